@@ -1,4 +1,3 @@
-using QuameTix.Properties;
 using System.Windows.Forms;
 using QuameTix.Enums;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 
-using QuameTix.Properties;
 using System.Windows.Forms;
 using System.Management;
 

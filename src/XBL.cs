@@ -94,7 +94,7 @@ namespace QuameTix
         /// isContainer is passed as the specialLen flag. Container content is parsed into child
         /// elements right away, and a null content leaves the list empty.
         /// </summary>
-        public XblNode(uint tagId, uint len, byte[] content, bool isContainer) : base(tagId, false, len, isContainer, content)
+        public XblNode(uint tagId, uint len, byte[] content, bool isContainer = false) : base(tagId, false, len, isContainer, content)
         {
             _children = new List<XblElement>();
 

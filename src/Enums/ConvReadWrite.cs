@@ -1,0 +1,12 @@
+namespace QuameTix.Enums
+{
+    /// <summary>
+    /// Direction of the values a conversion applies to.
+    /// </summary>
+    public enum ConvReadWrite
+    {
+        READ,
+        WRITE,
+        READWRITE
+    }
+}

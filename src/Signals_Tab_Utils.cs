@@ -1,0 +1,99 @@
+using QuameTix.Common;
+using System;
+using System.Windows.Forms;
+
+namespace QuameTix
+{
+    /// <summary>
+    /// Tools shown above the signals grid: automatic BACnet names, numbering of BACnet instances,
+    /// of registers and addresses, of KNX group addresses and of ASCII strings of the selected
+    /// signals. The project of the open pair shows the tools it supports
+    /// (GalneVan.GetSpecificSignalsHandlers) and handles the events they raise; the numbering
+    /// events carry the selected cells of the grid as their first argument.
+    /// </summary>
+    public class Signals_Tab_Utils : UserControl
+    {
+        public CheckBox cb_autoBacName;
+        public Button b_autoEnumBacInstance;
+        public CheckBox cb_autoASCIIString;
+        private FlowLayoutPanel flp_tools;
+        private readonly DataGridView _signalsGrid;
+
+        /// <summary>
+        /// Raised with the check box as sender when automatic BACnet names are switched.
+        /// </summary>
+        public event EventHandler AutoBacNameEnabledChanged;
+
+        /// <summary>
+        /// Raised with the chosen AutoEnumStruct as sender to number the BACnet instances.
+        /// </summary>
+        public event EventHandler AutoEnumBacInstance;
+
+        /// <summary>
+        /// Raised with the chosen AutoEnumStruct as sender to number the registers (or addresses)
+        /// of the selected cells.
+        /// </summary>
+        public event EventHandler<MyEventArgs> AutoEnumRegister;
+
+        /// <summary>
+        /// Raised with the chosen KnxAutoEnumStruct as sender to number the group addresses of the
+        /// selected cells.
+        /// </summary>
+        public event EventHandler<MyEventArgs> AutoEnumKNX;
+
+        /// <summary>
+        /// Raised with the chosen AsciiAutoEnumStruct as sender to number the ASCII strings of the
+        /// selected cells.
+        /// </summary>
+        public event EventHandler<MyEventArgs> AutoEnumASCII;
+
+        public Signals_Tab_Utils(DataGridView signalsGrid)
+        {
+            _signalsGrid = signalsGrid;
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            this.flp_tools = new FlowLayoutPanel();
+            this.cb_autoBacName = new CheckBox();
+            this.b_autoEnumBacInstance = new Button();
+            this.cb_autoASCIIString = new CheckBox();
+            this.flp_tools.SuspendLayout();
+            this.SuspendLayout();
+
+            this.cb_autoBacName.AutoSize = true;
+            this.cb_autoBacName.Name = "cb_autoBacName";
+            this.cb_autoBacName.Text = "Automatic BACnet names";
+            this.cb_autoBacName.CheckedChanged += new EventHandler(this.cb_autoBacName_CheckedChanged);
+
+            this.b_autoEnumBacInstance.AutoSize = true;
+            this.b_autoEnumBacInstance.Name = "b_autoEnumBacInstance";
+            this.b_autoEnumBacInstance.Text = "Number BACnet instances";
+
+            this.cb_autoASCIIString.AutoSize = true;
+            this.cb_autoASCIIString.Name = "cb_autoASCIIString";
+            this.cb_autoASCIIString.Text = "Automatic ASCII strings";
+
+            this.flp_tools.AutoSize = true;
+            this.flp_tools.Dock = DockStyle.Fill;
+            this.flp_tools.Name = "flp_tools";
+            this.flp_tools.Controls.Add(this.cb_autoBacName);
+            this.flp_tools.Controls.Add(this.b_autoEnumBacInstance);
+            this.flp_tools.Controls.Add(this.cb_autoASCIIString);
+
+            this.AutoSize = true;
+            this.Name = "Signals_Tab_Utils";
+            this.Controls.Add(this.flp_tools);
+            this.flp_tools.ResumeLayout(false);
+            this.flp_tools.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private void cb_autoBacName_CheckedChanged(object sender, EventArgs e)
+        {
+            AutoBacNameEnabledChanged?.Invoke(cb_autoBacName, e);
+        }
+    }
+}
