@@ -1,5 +1,5 @@
-using IntesisComm;
-using IntesisComm.Enums;
+using JalvirixComm;
+using JalvirixComm.Enums;
 using MetroFramework.Controls;
 using System;
 using System.Collections.Generic;
@@ -281,19 +281,19 @@ namespace QuameTix
 
             switch (errorCode)
             {
-                case DataReceptionError.EMPTY_MESSAGE:
+                case DataReceptionError.NOT_CONNECTED:
                     messageError = "Not connected";
                     break;
 
-                case DataReceptionError.READY_NOT_RECEIVED:
+                case DataReceptionError.READY_NO_RECEIVED:
                     messageError = "Ready message not received from the device";
                     break;
 
-                case DataReceptionError.WRONG_SIZE:
+                case DataReceptionError.INVALID_DATA:
                     messageError = "Invalid or empty data received from the device";
                     break;
 
-                case DataReceptionError.WRITE_ERROR:
+                case DataReceptionError.INVALID_PROJECT:
                     messageError = Properties.Resources.message_recProjInvalid;
                     break;
 
@@ -861,14 +861,14 @@ namespace QuameTix
                 connectedDevIdx = 0;
             }
 
-            ConnectionError connError = ConnectionError.None;
+            ConnectionError connError = ConnectionError.OK;
             string errorMessage = "";
 
             if (connectionMode == ConnMode.TCP)
             {
                 connError = _mComm.ConnectIPTCP(_discoveredDevices[connectedDevIdx].ip, 23, tb_connectionPwd.Text, out errorMessage);
 
-                if (connError == ConnectionError.ConnectionFailed)
+                if (connError == ConnectionError.UNKNOWN)
                 {
                     IntesisLog.WriteError(errorMessage);
                     MetroMessageBox.Show(Application.OpenForms[0], Properties.Resources.message_unableConnectUnknown + " -2", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -879,14 +879,14 @@ namespace QuameTix
             {
                 string comPortSelected = lb_devices.SelectedItem.ToString();
                 connError = _mComm.ConnectSerial(comPortSelected, out errorMessage);
-                if (connError == ConnectionError.ConnectionFailed)
+                if (connError == ConnectionError.UNKNOWN)
                 {
                     IntesisLog.WriteError(errorMessage);
                     MetroMessageBox.Show(Application.OpenForms[0], Properties.Resources.message_portConnFailed, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }
 
-                if (connError == ConnectionError.PortInUse)
+                if (connError == ConnectionError.USED_PORT)
                 {
                     MetroMessageBox.Show(Application.OpenForms[0], string.Format(Properties.Resources.message_portCheckUsed, comPortSelected), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;

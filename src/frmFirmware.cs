@@ -1,6 +1,7 @@
 using FileDlgExtenders;
 using QuameTix.JalvirixUtils;
 using JalvirixComm;
+using JalvirixComm.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -205,7 +206,7 @@ namespace QuameTix
             if (_mComm != null)
             {
                 fullLog.Add("AddressIP: " + _mComm.addressIP);
-                fullLog.Add("Mode: " + (_mComm.ConnectionMode == Enums.ConnMode.IP ? "IP" : "USB"));
+                fullLog.Add("Mode: " + (_mComm.ConnectionMode == ConnMode.TCP ? "IP" : "USB"));
             }
             fullLog.AddRange(JalvirixLog.GetDeviceInfo(_infoFirmware));
 
@@ -262,19 +263,19 @@ namespace QuameTix
         {
             string messageError;
             // The failing event reports its error code through the sender argument, so it must be
-            // an Enums.DataSentError value or this cast throws.
-            switch ((Enums.DataSentError)sender)
+            // a DataSentError value or this cast throws.
+            switch ((DataSentError)sender)
             {
-                case Enums.DataSentError.NotConnected:
+                case DataSentError.NOT_CONNECTED:
                     messageError = "Not connected";
                     break;
-                case Enums.DataSentError.ReadyMsgNotRecived:
+                case DataSentError.READY_NO_RECEIVED:
                     messageError = "Ready message not received from the device";
                     break;
-                case Enums.DataSentError.ErrorInXModem:
+                case DataSentError.XMODEM_ERROR:
                     messageError = "Error transfering data using XModem";
                     break;
-                case Enums.DataSentError.OkMsgNotRecived:
+                case DataSentError.OK_NOT_RECEIVED:
                     messageError = "OK message not received from the device";
                     break;
                 default:

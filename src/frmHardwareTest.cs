@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using IntesisComm;
+using JalvirixComm;
 using QuameTix.UI;
 using MetroFramework;
 using QuameTix.Config;
@@ -35,7 +35,7 @@ namespace QuameTix
         #region Constructor
 
         // C'tor
-        public frmHardwareTest(IntesisComm.V6CommObject comm, Internal_Protocol internalProt, External_Protocol externalProt)
+        public frmHardwareTest(JalvirixComm.V6CommObject comm, Internal_Protocol internalProt, External_Protocol externalProt)
         {
             // The main form is set as owner so this dialog stays above it.
             Owner = (Form)Program.GetMainForm(null);

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using DataGridViewAutoFilter;
 using QuameTix.IntesisUtils;
 using QuameTix.Projects;
-using IntesisComm;
+using JalvirixComm;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;

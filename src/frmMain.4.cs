@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Threading;
 using System.Collections.Generic;
-using IntesisComm;
+using JalvirixComm;
 using DataGridViewAutoFilter;
 using Ookii.Dialogs;
 using WeifenLuo.WinFormsUI.Docking;
@@ -621,7 +621,7 @@ namespace QuameTix
 
 
             // TABS 5 AND 6 - LOGS & CONSOLE
-            mLog = new IntesisCommLog(Path.GetTempPath(), saveFileName, mProject.GetInternalTabName(), mProject.GetExternalTabName());
+            mLog = new JalvirixCommLog(Path.GetTempPath(), saveFileName, mProject.GetInternalTabName(), mProject.GetExternalTabName());
 
             mServer.FirmwareAvailable += FirmwareAvailable;
 

@@ -12,7 +12,7 @@ using QuameTix.Forms.Controls;
 using QuameTix.IntesisUtils;
 using QuameTix.Projects;
 using QuameTix.Properties;
-using IntesisComm;
+using JalvirixComm;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;

@@ -5,7 +5,7 @@ using QuameTix.Connectors;
 using QuameTix.Device_properties;
 using QuameTix.IntesisUtils;
 using QuameTix.Projects;
-using IntesisComm;
+using JalvirixComm;
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;

@@ -280,20 +280,20 @@ namespace QuameTix
 
             switch (err)
             {
-                case DataReceptionError.NotConnected:
+                case DataReceptionError.NOT_CONNECTED:
                     messageError = "Not connected";
                     break;
-                case DataReceptionError.NotReady:
+                case DataReceptionError.READY_NO_RECEIVED:
                     messageError = "Ready message not received from the device";
                     break;
-                case DataReceptionError.InvalidData:
+                case DataReceptionError.INVALID_DATA:
                     messageError = "Invalid or empty data received from the device";
                     break;
-                case DataReceptionError.InvalidProject:
+                case DataReceptionError.INVALID_PROJECT:
                     //invalid project file
                     messageError = Properties.Resources.message_recProjInvalid;
                     break;
-                case DataReceptionError.NotOK:
+                case DataReceptionError.OK_NOT_RECEIVED:
                     messageError = "OK message not received from the device";
                     break;
                 default:

@@ -12,7 +12,7 @@ using QuameTix.Properties;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.External;
 using QuameTix.Common;
-using IntesisComm;
+using JalvirixComm;
 using static QuameTix.Protocols.ASCII.IntesisAscii;
 namespace QuameTix.Projects
 {

@@ -10,6 +10,7 @@ using QuameTix.Properties;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.Internal;
 using JalvirixComm;
+using JalvirixComm.Enums;
 using QuameTix.Protocols.DALI.Inputs;
 using QuameTix.Protocols.DALI;
 using QuameTix.Protocols.DALI.External;
@@ -333,9 +334,9 @@ namespace QuameTix.Projects
                 // reported licence is checked against it.
                 int appLicense = this.mExternal._portsCount * GalneVanBacnetDali.SIG_BAC_DALI_LED_REFRUNNING;
 
-                if (connMode == ConnMode.DETECT)
+                if (connMode == ConnMode.Serial)
                 {
-                    // In DETECT mode only the first discovered device is used. With an empty list
+                    // Over serial only the first discovered device is used. With an empty list
                     // the name stays empty and the licence stays -1.
                     if (devices.Any())
                     {
@@ -343,7 +344,7 @@ namespace QuameTix.Projects
                         license = Convert.ToInt32(devices[0].appLicense);
                     }
                 }
-                else if (connMode == ConnMode.IP)
+                else if (connMode == ConnMode.TCP)
                 {
                     string connectIP = connectDevice.Split(':')[0];
                     // A missing match returns null here, and the access on the null ends in the

@@ -679,7 +679,7 @@ namespace QuameTix.Projects
         {
             try
             {
-                if (connMode == ConnMode.TCP_Client)
+                if (connMode == ConnMode.TCP)
                 {
                     string connectIP = connectDevice.Split(':')[0];
 

@@ -2,7 +2,7 @@ using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.Internal.HVAC;
 using QuameTix.Protocols.ME;
 using QuameTix.Properties;
-using IntesisComm;
+using JalvirixComm;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -191,7 +191,7 @@ namespace QuameTix.Projects
 
         private int licenseType;
 
-        private IntesisComm.V6CommObject _mComm;
+        private JalvirixComm.V6CommObject _mComm;
         private List<UserGroupAddress> defaultGAList;
 
         #endregion

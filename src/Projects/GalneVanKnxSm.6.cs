@@ -7,7 +7,7 @@ using Ionic.Zip;
 using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.Internal.HVAC;
 using QuameTix.Protocols.SM;
-using IntesisComm;
+using JalvirixComm;
 
 namespace QuameTix.Projects
 {

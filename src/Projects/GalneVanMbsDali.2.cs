@@ -516,7 +516,7 @@ namespace QuameTix.Projects
             try
             {
                 int ecg;
-                if (connMode == ConnMode.ethernet)
+                if (connMode == ConnMode.TCP)
                 {
                     // Only the IP part before ':' is used to find the discovered device. If no
                     // device has that IP, the Find returns null, and the exception is caught

@@ -482,7 +482,7 @@ namespace QuameTix.Protocols.MD
             return _mdObjects[objConfigID];
         }
 
-        internal void LoadFormOptions(frmExternalMD externalForm, IntesisComm.V6CommObject mComm)
+        internal void LoadFormOptions(frmExternalMD externalForm, JalvirixComm.V6CommObject mComm)
         {
             externalForm.InitializeLinesArray(_linesList.ToList());
             externalForm.InitializeComms(mComm);

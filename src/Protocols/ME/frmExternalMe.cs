@@ -22,7 +22,7 @@ namespace QuameTix.Protocols.ME
         /// The caller's list, not a copy; its order must match the tree's node order.
         /// </summary>
         private List<MeController> _controllers;
-        private IntesisComm.V6CommObject _mComm;
+        private JalvirixComm.V6CommObject _mComm;
         private int _maxGroups;
         private int _maxControllers;
         public bool autoCheckNode;
@@ -115,7 +115,7 @@ namespace QuameTix.Protocols.ME
             tt_me.SetToolTip(nb_conTout, Resources.tooltip_me_nb_conTout);
         }
 
-        internal void InitializeComms(IntesisComm.V6CommObject mComm)
+        internal void InitializeComms(JalvirixComm.V6CommObject mComm)
         {
             _mComm = mComm;
         }

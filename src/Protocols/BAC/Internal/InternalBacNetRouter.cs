@@ -1,6 +1,6 @@
 using ClosedXML.Excel;
 using QuameTix.Forms.Controls;
-using IntesisComm;
+using JalvirixComm;
 using System;
 using System.Collections;
 using System.Collections.Generic;

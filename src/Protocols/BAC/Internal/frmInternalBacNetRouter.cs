@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using FileDlgExtenders;
 using QuameTix.Protocols.BAC.External;
-using IntesisComm;
+using JalvirixComm;
 using MetroFramework;
 using MetroFramework.Controls;
 using QuameTix;

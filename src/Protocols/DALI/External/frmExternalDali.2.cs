@@ -108,7 +108,7 @@ namespace QuameTix.Protocols.DALI.External
         /// The internal protocol is passed on to _daliComm. InitializeInternalProtocol must
         /// therefore run first, or a null is handed over.
         /// </summary>
-        internal void InitializeComms(IntesisComm.V6CommObject mComm)
+        internal void InitializeComms(JalvirixComm.V6CommObject mComm)
         {
             _mComm = mComm;
             _daliComm.InitializeComms(_mComm);
