@@ -3,7 +3,7 @@
 // (System.IO.Ports) with a plain line protocol, each line ended by CR LF:
 //   TCP login:      LOGIN:<password>                      -> LOGIN:OK | LOGIN:ERR
 //   Device info:    INFO?                                 -> name=value;name=value;...   then END
-//                   (names as the fields of DiscoveredDevice, plus cmpltSize and blMode)
+//                   (one line; names as the fields of DiscoveredDevice, plus cmpltSize and blMode)
 //   File to it:     <CMD>:<length>[,<field>...]           -> <CMD>:READY, the bytes, then <CMD>:OK | <CMD>:ERR
 //                   CMD: SENDPROJ (name, comments), SENDCFG (apply), SENDCMPLT (project length, name,
 //                   description), SENDFW
@@ -507,7 +507,7 @@ namespace JalvirixComm
                 return false;
             }
 
-            if (line.Contains("=") && line.Contains(";"))
+            if (line.Contains("appName="))
             {
                 foreach (string field in line.Split(';'))
                 {
