@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace QuameTix
+{
+    /// <summary>
+    /// The program's log: one text file a day, yyyyMMdd.log, in the Logs folder under the
+    /// program's data folder. Each line holds the time, the level and the text. Writing never
+    /// throws, so a full disk or a locked file cannot break the job that logs.
+    /// </summary>
+    public static class JalvirixLog
+    {
+        private static readonly object _fileLock = new object();
+
+        public static string LogFolder
+        {
+            get
+            {
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                    typeof(JalvirixLog).Assembly.GetName().Name, "Logs");
+            }
+        }
+
+        public static string CurrentLogFile
+        {
+            get { return Path.Combine(LogFolder, DateTime.Now.ToString("yyyyMMdd") + ".log"); }
+        }
+
+        public static void WriteError(Exception ex)
+        {
+            if (ex == null) return;
+            Write("ERROR", ex.GetType().Name + ": " + ex.Message + Environment.NewLine + ex.StackTrace);
+        }
+
+        public static void WriteError(string message, Exception ex)
+        {
+            Write("ERROR", ex == null ? message : message + " -> " + ex.GetType().Name + ": " + ex.Message);
+        }
+
+        public static void WriteError(string message, ConsoleLog level = ConsoleLog.ERROR)
+        {
+            Write(level.ToString(), message);
+        }
+
+        public static void WriteWarning(string message, ActionType type)
+        {
+            Write("WARNING", "[" + type + "] " + message);
+        }
+
+        public static void WriteMessage(string message, ActionKind kind, ActionType type)
+        {
+            Write("INFO", "[" + type + "/" + kind + "] " + message);
+        }
+
+        /// <summary>
+        /// Writes one action with its detail lines, joined by the separator (a new line puts each
+        /// detail on a line of its own).
+        /// </summary>
+        public static void WriteAction(ActionKind kind, ActionType type, string[] lines, string separator = "; ")
+        {
+            string details = lines == null ? "" : string.Join(separator, lines);
+            Write("ACTION", "[" + type + "/" + kind + "]" + (details.Length > 0 ? separator + details : ""));
+        }
+
+        private static void Write(string level, string text)
+        {
+            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " [" + level + "] " + text + Environment.NewLine;
+            try
+            {
+                lock (_fileLock)
+                {
+                    Directory.CreateDirectory(LogFolder);
+                    File.AppendAllText(CurrentLogFile, line, Encoding.UTF8);
+                }
+            }
+            catch (Exception e)
+            {
+                System.Diagnostics.Debug.WriteLine("Log not written: " + e.Message + " " + line);
+            }
+        }
+    }
+}
