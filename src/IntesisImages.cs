@@ -48,7 +48,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(Resources.message_errorModifyColor, ex);
+                JalvirixLog.WriteError(Resources.message_errorModifyColor, ex);
                 return imageBase;
             }
             return bitmap;

@@ -43,7 +43,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 return false;
             }
         }
@@ -73,7 +73,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 return false;
             }
         }

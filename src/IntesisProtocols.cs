@@ -97,5 +97,17 @@ namespace QuameTix
                 default: return "";
             }
         }
+
+        /// <summary>
+        /// Short name of the extra protocol; NONE gives an empty string.
+        /// </summary>
+        internal static string GetProtocolShortName(Extra_Protocol _extraProtocol)
+        {
+            switch (_extraProtocol)
+            {
+                case Extra_Protocol.MBS: return "Modbus";
+                default: return "";
+            }
+        }
     }
 }

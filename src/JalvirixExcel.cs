@@ -108,9 +108,9 @@ namespace QuameTix
                 _worksheet.Cell(3, 1).Value = JalvirixOem.ApplicationName + " Version";
                 _worksheet.Cell(3, 2).Value = Application.ProductVersion;
                 _worksheet.Cell(4, 1).Value = "Internal Protocol";
-                _worksheet.Cell(4, 2).Value = QuameTix.JalvirixUtils.ProtocolUtils.GetProtocolName(_project._internalProtocol);
+                _worksheet.Cell(4, 2).Value = IntesisProtocols.GetProtocolName(_project._internalProtocol);
                 _worksheet.Cell(5, 1).Value = "External Protocol";
-                _worksheet.Cell(5, 2).Value = QuameTix.JalvirixUtils.ProtocolUtils.GetProtocolName(_project._externalProtocol);
+                _worksheet.Cell(5, 2).Value = IntesisProtocols.GetProtocolName(_project._externalProtocol);
                 _worksheet.Cell(6, 1).Value = "Timestamp";
                 // Only the date is written, using the current culture's short date pattern.
                 _worksheet.Cell(6, 2).Value = DateTime.Now.ToShortDateString();

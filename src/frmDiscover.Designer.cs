@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 
 namespace QuameTix
 {
@@ -870,7 +870,7 @@ namespace QuameTix
 
                 if (connError == ConnectionError.ConnectionFailed)
                 {
-                    IntesisLog.WriteError(errorMessage);
+                    JalvirixLog.WriteError(errorMessage);
                     MetroMessageBox.Show(Application.OpenForms[0], Properties.Resources.message_unableConnectUnknown + " -2", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }
@@ -881,7 +881,7 @@ namespace QuameTix
                 connError = _mComm.ConnectSerial(comPortSelected, out errorMessage);
                 if (connError == ConnectionError.ConnectionFailed)
                 {
-                    IntesisLog.WriteError(errorMessage);
+                    JalvirixLog.WriteError(errorMessage);
                     MetroMessageBox.Show(Application.OpenForms[0], Properties.Resources.message_portConnFailed, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }

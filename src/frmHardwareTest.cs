@@ -47,7 +47,7 @@ namespace QuameTix
 
             InitializeComponent();
 
-            IntesisAnalytics.TrackScreen(this.Name);
+            JalvirixAnalytics.TrackScreen(this.Name);
         }
 
         #endregion

@@ -1,5 +1,5 @@
 using DropDownControls;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using QuameTix.Properties;
 using IntesisComm;
@@ -51,7 +51,7 @@ namespace QuameTix
                                 MetroMessageBox.Show(Application.OpenForms[0], String.Format(Resources.message_portCheckUsed, serialPort), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                             case ConnectionError.UNKNOWN:
-                                IntesisLog.WriteError(errorMessage, 0);
+                                JalvirixLog.WriteError(errorMessage, 0);
                                 MetroMessageBox.Show(Application.OpenForms[0], Resources.message_portConnFailed, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                         }
@@ -78,10 +78,10 @@ namespace QuameTix
 
                         if (deviceOfIP != null)
                         {
-                            lines.AddRange(IntesisLog.GetDeviceInfo(deviceOfIP));
+                            lines.AddRange(JalvirixLog.GetDeviceInfo(deviceOfIP));
                         }
 
-                        IntesisLog.WriteAction(ActionKind.Open, ActionType.Communication, lines.ToArray(), Environment.NewLine);
+                        JalvirixLog.WriteAction(ActionKind.Open, ActionType.Communication, lines.ToArray(), Environment.NewLine);
                     }
                     break;
                 case ConnMode.TCP:
@@ -105,7 +105,7 @@ namespace QuameTix
                                     this.DisconnectFromDevice();
                                     return;
                                 case ConnectionError.UNKNOWN:
-                                    IntesisLog.WriteError(errorMessage, 0);
+                                    JalvirixLog.WriteError(errorMessage, 0);
                                     MetroMessageBox.Show(Application.OpenForms[0], Resources.message_unableConnectUnknown + " -2", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.DisconnectFromDevice();
                                     return;
@@ -122,10 +122,10 @@ namespace QuameTix
 
                                     if (deviceOfIP != null)
                                     {
-                                        lines.AddRange(IntesisLog.GetDeviceInfo(deviceOfIP));
+                                        lines.AddRange(JalvirixLog.GetDeviceInfo(deviceOfIP));
                                     }
 
-                                    IntesisLog.WriteAction(ActionKind.Open, ActionType.Communication, lines.ToArray(), Environment.NewLine);
+                                    JalvirixLog.WriteAction(ActionKind.Open, ActionType.Communication, lines.ToArray(), Environment.NewLine);
                                     break;
                             }
 
@@ -187,7 +187,7 @@ namespace QuameTix
                     }
                     catch (ThreadAbortException tae)
                     {
-                        IntesisLog.WriteError((Exception)tae);
+                        JalvirixLog.WriteError((Exception)tae);
                     }
                 }
             }
@@ -433,12 +433,12 @@ namespace QuameTix
 
             if (connectedDevice != null)
             {
-                lines.AddRange(IntesisLog.GetDeviceInfo(connectedDevice));
+                lines.AddRange(JalvirixLog.GetDeviceInfo(connectedDevice));
             }
 
             // The size is logged in whole KB with integer division, so 1500 bytes is logged as
             // 1KB.
-            IntesisLog.WriteAction(ActionKind.Receive, ActionType.Project, new string[] { String.Format("Bytes size: {0}KB", (int)hexData.Length / 1024) }, Environment.NewLine);
+            JalvirixLog.WriteAction(ActionKind.Receive, ActionType.Project, new string[] { String.Format("Bytes size: {0}KB", (int)hexData.Length / 1024) }, Environment.NewLine);
 
             // The raw link is closed before parsing; the full disconnect with SPONS and COMMS
             // reset is done only at the end.
@@ -540,7 +540,7 @@ namespace QuameTix
             }
 
             this.Invoke((MethodInvoker)(() => MetroMessageBox.Show(this, Resources.message_errorTransfer + messageError, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk)));
-            IntesisLog.WriteError(Resources.message_errorTransfer + messageError, 0);
+            JalvirixLog.WriteError(Resources.message_errorTransfer + messageError, 0);
             this.SetControlProperties(p_status, p_send.BackColor, false, false);
 
             this.DisconnectFromDevice();
@@ -608,7 +608,7 @@ namespace QuameTix
             {
                 // The project is saved and then loaded again, so the form shows the XBL-updated
                 // values from disk.
-                IntesisXBL.UpdateProjectInfoFromXBL(xblData, ref this.mProject);
+                JalvirixXBL.UpdateProjectInfoFromXBL(xblData, ref this.mProject);
                 this.Invoke((MethodInvoker)(() => SaveConfiguration()));
                 
                 //Load Project
@@ -633,7 +633,7 @@ namespace QuameTix
 
             if (updateXBL)
             {
-                IntesisXBL.UpdateProjectInfoFromXBL(xblData, ref this.mProject);
+                JalvirixXBL.UpdateProjectInfoFromXBL(xblData, ref this.mProject);
                 this.Invoke((MethodInvoker)(() => SaveConfiguration()));
             }
 
@@ -767,8 +767,8 @@ namespace QuameTix
 
                 // Unlike the connect path, this line does not check connectedDevice for null
                 // before asking for its info.
-                lines.AddRange(IntesisLog.GetDeviceInfo(connectedDevice));
-                IntesisLog.WriteAction(ActionKind.Close, ActionType.Communication, lines.ToArray(), Environment.NewLine);
+                lines.AddRange(JalvirixLog.GetDeviceInfo(connectedDevice));
+                JalvirixLog.WriteAction(ActionKind.Close, ActionType.Communication, lines.ToArray(), Environment.NewLine);
             }
 
             this.ArrangeConnectionControls(CommStatus.NotConnected);

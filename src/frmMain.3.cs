@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using DataGridViewAutoFilter;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using IntesisComm;
 using MetroFramework;
@@ -260,7 +260,7 @@ namespace QuameTix
 			l_checkGeneration.Font = new Font(l_checkGeneration.Font, FontStyle.Bold);
 			l_checkGeneration.Update();
 			l_bytesSent.Text = "Creating XBL File...";
-			byte[] bFile = IntesisXBL.GenerateXBLFile(mProject, connectedDevice);
+			byte[] bFile = JalvirixXBL.GenerateXBLFile(mProject, connectedDevice);
 
 			// A null or empty image stops the send here. The send and receive buttons are not
 			// re-enabled on this path.
@@ -342,7 +342,7 @@ namespace QuameTix
 			UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, false);
 			
 			// 2. Generate config
-			byte[] bFilecfg = IntesisXBL.GenerateXBLFile(mProject, connectedDevice);
+			byte[] bFilecfg = JalvirixXBL.GenerateXBLFile(mProject, connectedDevice);
 
 			if (bFilecfg == null || bFilecfg.Length == 0) {
 				MetroMessageBox.Show(Application.OpenForms[0], Properties.Resources.message_unableGenerateXBL, "",
@@ -360,10 +360,10 @@ namespace QuameTix
 			pb_checkGeneration.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.check_INTESIS, true);
 			pb_checkGeneration.Update();
 			
-			byte[] bZipProject = IntesisXBL.CompressProjectFile(saveProjectPath, saveFileName);
+			byte[] bZipProject = JalvirixXBL.CompressProjectFile(saveProjectPath, saveFileName);
 			// Archives larger than MAX_ZIPLENGHT are rejected before anything is sent.
 			if (bZipProject.Length > MAX_ZIPLENGHT) {
-				IntesisLog.WriteWarning($"Zip Lenght is bigger than {MAX_ZIPLENGHT}. ZipLenght = {bZipProject.Length.ToString()}", ActionType.Zip);
+				JalvirixLog.WriteWarning($"Zip Lenght is bigger than {MAX_ZIPLENGHT}. ZipLenght = {bZipProject.Length.ToString()}", ActionType.Zip);
 				MetroMessageBox.Show(Application.OpenForms[0], Properties.Resources.message_maxFileBytes, "",
 					MessageBoxButtons.OK, MessageBoxIcon.Information);
 				
@@ -444,7 +444,7 @@ namespace QuameTix
 			saveFileName = Path.GetFileName(saveProjectPath);
 			SaveConfiguration();
 
-			byte[] bFile = IntesisXBL.CompressProjectFile(saveProjectPath, saveFileName);
+			byte[] bFile = JalvirixXBL.CompressProjectFile(saveProjectPath, saveFileName);
 			
 			pb_transferXBL.Value = 0;
 			pb_transferXBL.Maximum = bFile.Length;
@@ -460,7 +460,7 @@ namespace QuameTix
 			
 			// Whole kilobytes by integer division, for example 2500 bytes logs as 2KB.
 			int totalTransmissionSizeKB = bFile.Length / 1024;
-			IntesisLog.WriteAction(ActionKind.Send, ActionType.Project, new[] { $"Bytes size: {totalTransmissionSizeKB}KB" });
+			JalvirixLog.WriteAction(ActionKind.Send, ActionType.Project, new[] { $"Bytes size: {totalTransmissionSizeKB}KB" });
 			_mComm.SendProjectFile(bFile, saveFileName, "comments");
 		}
 
@@ -585,7 +585,7 @@ namespace QuameTix
 				
 				return true;
 			} catch (Exception ex) {
-			    IntesisLog.WriteError("Unable to get the CONFIGFILE date. Error: " + ex.Message);
+			    JalvirixLog.WriteError("Unable to get the CONFIGFILE date. Error: " + ex.Message);
 				return false;
 			}
 		}

@@ -14,7 +14,7 @@ using MetroFramework.Controls;
 using System.Linq;
 using MetroFramework;
 using MetroFramework.Forms;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using System.ServiceModel;
 using System.ServiceModel.Description;
@@ -305,7 +305,7 @@ namespace QuameTix
             {
                 // Any failure in reading, extracting or moving the files is logged and reported
                 // the same way, leaving the current project untouched.
-                IntesisLog.WriteError("Unable to import USB Project: " + ex.Message, 0);
+                JalvirixLog.WriteError("Unable to import USB Project: " + ex.Message, 0);
                 MetroMessageBox.Show(this, Properties.Resources.message_unableImportProject, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
@@ -319,7 +319,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to GetXBLDataBytes: " + ex.Message, 0);
+                JalvirixLog.WriteError("Unable to GetXBLDataBytes: " + ex.Message, 0);
                 return false;
             }
         }
@@ -334,7 +334,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to GetXBLDataBytes: " + ex.Message, 0);
+                JalvirixLog.WriteError("Unable to GetXBLDataBytes: " + ex.Message, 0);
                 return false;
             }
         }
@@ -350,7 +350,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to GetProjectDataBytes: " + ex.Message, 0);
+                JalvirixLog.WriteError("Unable to GetProjectDataBytes: " + ex.Message, 0);
                 return false;
             }
         }
@@ -814,7 +814,7 @@ namespace QuameTix
             {
                 // Any exception from the parser or control setup is logged with its stack trace
                 // and reported as a failed import.
-                IntesisLog.WriteError(Properties.Resources.message_error + e.Message + "  " + e.StackTrace, 0);
+                JalvirixLog.WriteError(Properties.Resources.message_error + e.Message + "  " + e.StackTrace, 0);
                 return false;
             }
         }
@@ -858,7 +858,7 @@ namespace QuameTix
             ts_save.Enabled = true;
             p_connected.Visible = true;
 
-            IntesisLog.WriteMessage(string.Format("Project {0} successfully Load!", path), ActionKind.Open, ActionType.Project);
+            JalvirixLog.WriteMessage(string.Format("Project {0} successfully Load!", path), ActionKind.Open, ActionType.Project);
             UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, false);
             b_refresh_Click("", new EventArgs());
 

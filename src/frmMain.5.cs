@@ -9,7 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using QuameTix.Forms;
 using QuameTix.Forms.Controls;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using QuameTix.Properties;
 using IntesisComm;
@@ -72,7 +72,7 @@ namespace QuameTix
                 _frmDiscover.Close();
             }
 
-            if (IntesisUtils.CommonUtils.CheckConnection(IntesisOem.NewsURL))
+            if (JalvirixUtils.CommonUtils.CheckConnection(IntesisOem.NewsURL))
             {
                 // Unsubscribing before subscribing keeps exactly one handler attached, however
                 // many times the news page is reloaded.
@@ -139,7 +139,7 @@ namespace QuameTix
 
             frmSignalsConfiguration cnf_columns = new frmSignalsConfiguration(selectableCols.ToList(), hideCols.ToList(), listInternalCols.ToList(), 
                 mProject.GetInternalTabName(), mProject.GetExternalTabName(), mProject.GetInternalIdxSelectables(), mProject.GetExternalIdxSelectables(),  mProject.ConversionsEnabled());
-            IntesisUtils.CommonUtils.EventsChangedOnForm(cnf_columns, c_ControlChanged);
+            JalvirixUtils.CommonUtils.EventsChangedOnForm(cnf_columns, c_ControlChanged);
             // This is reset before showing the dialog so that only changes made inside it mark the
             // project as needing a save.
             valueFormChanged = false;
@@ -300,7 +300,7 @@ namespace QuameTix
 
             if (exc != null)
             {
-                IntesisLog.WriteError("Setting cols width", exc);
+                JalvirixLog.WriteError("Setting cols width", exc);
                 MetroMessageBox.Show(this, Resources.message_errorInvalidProject, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }

@@ -3,7 +3,7 @@ using CSharpAnalytics.Protocols;
 using QuameTix.Common;
 using QuameTix.Connectors;
 using QuameTix.Device_properties;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using IntesisComm;
 using MetroFramework;
@@ -53,17 +53,17 @@ namespace QuameTix
             switch (ct_sendReceiveTab.SelectedIndex)
             {
                 case 1:
-                    string internalTab = "CFG_INTERNAL_" + ProtocolUtils.GetProtocolShortName(mProject._internalProtocol).ToUpper();
+                    string internalTab = "CFG_INTERNAL_" + IntesisProtocols.GetProtocolShortName(mProject._internalProtocol).ToUpper();
                     break;
                 case 2:
-                    string externalTab = "CFG_EXTERNAL_" + ProtocolUtils.GetProtocolShortName(mProject._externalProtocol).ToUpper();
+                    string externalTab = "CFG_EXTERNAL_" + IntesisProtocols.GetProtocolShortName(mProject._externalProtocol).ToUpper();
                     break;
                 case 3:
-                    string extraTab = "CFG_EXTRA_" + ProtocolUtils.GetProtocolShortName(mProject.ExtraProtocol).ToUpper();
+                    string extraTab = "CFG_EXTRA_" + IntesisProtocols.GetProtocolShortName(mProject.ExtraProtocol).ToUpper();
                     break;
             }
 
-            if (!string.IsNullOrEmpty(this.ct_configControlTab.SelectedTab.Text)) IntesisAnalytics.TrackTabClicked(this.ct_configControlTab.SelectedTab.Text);
+            if (!string.IsNullOrEmpty(this.ct_configControlTab.SelectedTab.Text)) JalvirixAnalytics.TrackTabClicked(this.ct_configControlTab.SelectedTab.Text);
         }
 
         private void ct_sendReceiveTab_SelectedIndexChanged(object sender, EventArgs e)
@@ -79,7 +79,7 @@ namespace QuameTix
             }
 
 
-            if (!string.IsNullOrEmpty(name)) IntesisAnalytics.TrackTabClicked(name);
+            if (!string.IsNullOrEmpty(name)) JalvirixAnalytics.TrackTabClicked(name);
         }
 
         private void customTabControlLeft1_MouseLeave(object sender, EventArgs e)
@@ -212,7 +212,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError($"Unable to change language. Error info: {ex.Message}");
+                JalvirixLog.WriteError($"Unable to change language. Error info: {ex.Message}");
             }
         }
 
@@ -260,7 +260,7 @@ namespace QuameTix
             }
             catch (Exception e)
             {
-                IntesisLog.WriteError($"Unable to set language. Error info: {e.Message}");
+                JalvirixLog.WriteError($"Unable to set language. Error info: {e.Message}");
                 // The fallback resets only the current thread's UI culture; the process-wide
                 // defaults are left as they were at the moment of failure.
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo("en");
@@ -289,7 +289,7 @@ namespace QuameTix
                 error = e;
             }
 
-            if (error != null) IntesisLog.WriteError(string.Format("Unable to send string '{0}' to device ", s), error);
+            if (error != null) JalvirixLog.WriteError(string.Format("Unable to send string '{0}' to device ", s), error);
         }
 
         private void SetOEMResources()
@@ -655,7 +655,7 @@ namespace QuameTix
 
             if (e != null)
             {
-                IntesisLog.WriteError(Properties.Resources.message_errorInvalidProject, e);
+                JalvirixLog.WriteError(Properties.Resources.message_errorInvalidProject, e);
                 MetroMessageBox.Show(this, Properties.Resources.message_errorInvalidProject, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 // On failure here mProject is cleared. The earlier failure returns above leave

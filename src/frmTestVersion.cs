@@ -1,5 +1,4 @@
 using QuameTix.JalvirixUtils;
-using JalvirixUtils;
 using MetroFramework.Forms;
 using System;
 using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using JalvirixCloud;
-using JalvirixUtils;
 using MetroFramework.Forms;
 using System;
 using System.Windows.Forms;
@@ -10,7 +9,6 @@ using QuameTix.ConfigXML;
 using QuameTix.Common_classes.Custom;
 using QuameTix.Common_classes.Enums;
 using QuameTix.Forms.Codesys;
-using JalvirixUtils.Globals;
 using QuameTix.TableCloud;
 using static QuameTix.Common_classes.JalvirixReflexion;
 using Newtonsoft.Json;

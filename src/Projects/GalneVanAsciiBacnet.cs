@@ -77,10 +77,10 @@ namespace QuameTix.Projects
         {
             try
             {
-                mInternal.baudRate = Convert.ToInt32(IntesisUtils.V4Utils.ExtractV4Value(true, iniFile.IniReadValue("ASCI-INT", "Baudios", "")));
-                mInternal.media = Convert.ToInt32(IntesisUtils.V4Utils.ExtractV4Value(false, iniFile.IniReadValue("ASCI-INT", "RS_TCP", "0")));
+                mInternal.baudRate = Convert.ToInt32(JalvirixUtils.V4Utils.ExtractV4Value(true, iniFile.IniReadValue("ASCI-INT", "Baudios", "")));
+                mInternal.media = Convert.ToInt32(JalvirixUtils.V4Utils.ExtractV4Value(false, iniFile.IniReadValue("ASCI-INT", "RS_TCP", "0")));
                 mInternal.connectionType = 0;
-                mInternal.tcpPort = Convert.ToInt32(IntesisUtils.V4Utils.ExtractV4Value(false, iniFile.IniReadValue("ASCI-INT", "Port", "0")));
+                mInternal.tcpPort = Convert.ToInt32(JalvirixUtils.V4Utils.ExtractV4Value(false, iniFile.IniReadValue("ASCI-INT", "Port", "0")));
                 mInternal.writeCommand = "=";
                 mInternal.readCommand = "?";
                 mInternal.keepAlive = 30;
@@ -257,7 +257,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 messageError = Resources.error_preXBLActions;
                 return false;
             }
@@ -314,7 +314,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 return false;
             }
             return true;
@@ -543,14 +543,14 @@ namespace QuameTix.Projects
                     Color newForeColor;
                     // Rows whose BACnet device is disabled are drawn in the disabled fore colour.
                     if (!mExternal.IsEnabledDevice(mExternal._bacObjects[i]))
-                        newForeColor = IntesisColors.FORE_CELL_DISABLED;
+                        newForeColor = JalvirixColors.FORE_CELL_DISABLED;
                     else
-                        newForeColor = IntesisColors.FORE_CELL_ENABLED;
+                        newForeColor = JalvirixColors.FORE_CELL_ENABLED;
 
                     foreach (DataGridViewCell segmentCell in dataGridViewRow.Cells)
                     {
                         if (mInternal._asciiObjects[i].isVirtual)
-                            segmentCell.Style.BackColor = IntesisColors.BACK_CELL_VIRTUAL;
+                            segmentCell.Style.BackColor = JalvirixColors.BACK_CELL_VIRTUAL;
                         else
                         {
                             // The white back colour depends on cell 1 holding a
@@ -869,7 +869,7 @@ namespace QuameTix.Projects
         public override Color GetRowForeColor(int objectIndex)
         {
             if (!mExternal.IsEnabledDevice(mExternal._bacObjects[objectIndex]))
-                return IntesisColors.FORE_CELL_DISABLED;
+                return JalvirixColors.FORE_CELL_DISABLED;
             else
                 return Color.Black;
         }
@@ -1093,7 +1093,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 id = -1;
                 value = -1;
             }
@@ -1117,7 +1117,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to CreateUpdateValueLine: " + ex.Message);
+                JalvirixLog.WriteError("Unable to CreateUpdateValueLine: " + ex.Message);
                 return "";
             }
         }
@@ -1135,7 +1135,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to CreateAskValueLine: " + ex.Message);
+                JalvirixLog.WriteError("Unable to CreateAskValueLine: " + ex.Message);
                 return "";
             }
         }
@@ -1155,7 +1155,7 @@ namespace QuameTix.Projects
             catch (Exception ex)
             {
                 string[] lines = new string[] { "", "" };
-                IntesisLog.WriteError("Unable to CreateAskValueLine: " + ex.Message);
+                JalvirixLog.WriteError("Unable to CreateAskValueLine: " + ex.Message);
                 return lines;
             }
         }
@@ -1210,7 +1210,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex) // Restore project if something goes wrong
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 if (error == -1)
                 {
                     MetroMessageBox.Show(Application.OpenForms[0], Resources.message_unableUpdate, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1837,7 +1837,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 return false;
             }
         }

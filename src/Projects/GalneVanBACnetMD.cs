@@ -17,7 +17,6 @@ using QuameTix.Protocols.CAREL;
 
 using Microsoft.VisualBasic;
 
-using QuameTix.Helpers;
 using QuameTix.Settings;
 using JalvirixComm;
 using System.Drawing;

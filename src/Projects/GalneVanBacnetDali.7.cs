@@ -282,7 +282,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 return false;
             }
         }

@@ -593,7 +593,7 @@ namespace QuameTix.Projects
             {
                 // Any exception leaves the tables partly built. The caller gets false and a
                 // generic resource message, and the exception goes only to the log.
-                IntesisLog.WriteError(e);
+                JalvirixLog.WriteError(e);
                 messageError = Resources.error_preXBLActions;
                 return false;
             }

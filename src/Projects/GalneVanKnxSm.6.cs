@@ -418,7 +418,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to execute CheckBWCompatibility: Error -> " + ex.Message);
+                JalvirixLog.WriteError("Unable to execute CheckBWCompatibility: Error -> " + ex.Message);
             }
 
             return true;
@@ -462,7 +462,7 @@ namespace QuameTix.Projects
             catch (Exception ex)
             {
                 // An out-of-range index ends up here and is drawn without a border.
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 return false;
             }
         }

@@ -1,5 +1,5 @@
 using GarroRa;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Properties;
 using System;
 using System.Collections.Generic;
@@ -91,7 +91,7 @@ namespace QuameTix.Protocols.ME
             TabOrderManager tabOrder = new TabOrderManager(this);
             tabOrder.SetTabOrder();
             SetCustomTooltips();
-            IntesisAnalytics.TrackScreen(this.Name);
+            JalvirixAnalytics.TrackScreen(this.Name);
 
             // Applies a setting made through SetURCVisible before the form loaded.
             p_urc.Visible = enabled_URC;
@@ -169,7 +169,7 @@ namespace QuameTix.Protocols.ME
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
             }
         }
 
@@ -178,7 +178,7 @@ namespace QuameTix.Protocols.ME
             EventHandler updateEvent = this.EnableGroup;
             // Raised on every check change, including those made while autoCheckNode is set.
             this.StopUpdate(null, new MyEventArgs());
-            bool isClicked = QuameTix.IntesisUtils.CommonUtils.TriStateTreeViewNodeClicked(this.tv_g50, e.Node);
+            bool isClicked = QuameTix.JalvirixUtils.CommonUtils.TriStateTreeViewNodeClicked(this.tv_g50, e.Node);
             bool spacePressed = tv_g50.SpaceBarPressed;
 
             // autoCheckNode is set while the tree is filled or relabelled in code, so those check
@@ -246,7 +246,7 @@ namespace QuameTix.Protocols.ME
             }
             catch(Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
             }
         }
 
@@ -660,7 +660,7 @@ namespace QuameTix.Protocols.ME
         {
             if (_mComm == null)
             {
-                IntesisLog.WriteError(Resources.error_mCommNull, 0);
+                JalvirixLog.WriteError(Resources.error_mCommNull, 0);
                 MetroFramework.MetroMessageBox.Show(this, Resources.state_notConnected, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }

@@ -36,22 +36,22 @@ namespace QuameTix.Protocols.ASCII.Internal
             this.label3 = new MetroFramework.Controls.MetroLabel();
             this.p_RTUConfig = new System.Windows.Forms.Panel();
             this.label7 = new MetroFramework.Controls.MetroLabel();
-            this.cb_dataType = new QuameTix.Helpers.ComboBoxEx();
+            this.cb_dataType = new QuameTix.ComboBoxEx();
             this.label10 = new MetroFramework.Controls.MetroLabel();
             this.label11 = new MetroFramework.Controls.MetroLabel();
             this.label12 = new MetroFramework.Controls.MetroLabel();
-            this.cb_stopBits = new QuameTix.Helpers.ComboBoxEx();
-            this.cb_parity = new QuameTix.Helpers.ComboBoxEx();
-            this.cb_dataBits = new QuameTix.Helpers.ComboBoxEx();
+            this.cb_stopBits = new QuameTix.ComboBoxEx();
+            this.cb_parity = new QuameTix.ComboBoxEx();
+            this.cb_dataBits = new QuameTix.ComboBoxEx();
             this.label6 = new MetroFramework.Controls.MetroLabel();
-            this.cb_baudrate = new QuameTix.Helpers.ComboBoxEx();
+            this.cb_baudrate = new QuameTix.ComboBoxEx();
             this.label5 = new MetroFramework.Controls.MetroLabel();
-            this.cb_conType = new QuameTix.Helpers.ComboBoxEx();
+            this.cb_conType = new QuameTix.ComboBoxEx();
             this.p_TCPConfig = new System.Windows.Forms.Panel();
             this.label14 = new MetroFramework.Controls.MetroLabel();
-            this.nb_keepAlive = new QuameTix.Helpers.NumericBoxEx();
+            this.nb_keepAlive = new QuameTix.NumericBoxEx();
             this.label9 = new MetroFramework.Controls.MetroLabel();
-            this.nb_tcpPort = new QuameTix.Helpers.NumericBoxEx();
+            this.nb_tcpPort = new QuameTix.NumericBoxEx();
             this.panel4 = new System.Windows.Forms.Panel();
             this.label4 = new MetroFramework.Controls.MetroLabel();
             this.label13 = new MetroFramework.Controls.MetroLabel();
@@ -67,7 +67,7 @@ namespace QuameTix.Protocols.ASCII.Internal
             this.cb_ansRequired = new MetroFramework.Controls.MetroCheckBox();
             this.cb_useCustomStrings = new MetroFramework.Controls.MetroCheckBox();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
-            this.cb_media = new QuameTix.Helpers.ComboBoxEx();
+            this.cb_media = new QuameTix.ComboBoxEx();
             this.p_RTUConfig.SuspendLayout();
             this.p_TCPConfig.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nb_keepAlive)).BeginInit();
@@ -503,23 +503,23 @@ namespace QuameTix.Protocols.ASCII.Internal
 
         protected internal System.Windows.Forms.Panel panel1;
         protected internal MetroFramework.Controls.MetroLabel label1;
-        public Helpers.ComboBoxEx cb_media;
+        public ComboBoxEx cb_media;
         protected internal MetroFramework.Controls.MetroLabel label2;
         protected internal System.Windows.Forms.Panel panel2;
         protected internal MetroFramework.Controls.MetroLabel label3;
         protected internal System.Windows.Forms.Panel p_RTUConfig;
-        public Helpers.ComboBoxEx cb_conType;
+        public ComboBoxEx cb_conType;
         protected internal System.Windows.Forms.Panel p_TCPConfig;
         protected internal System.Windows.Forms.Panel panel4;
         protected internal MetroFramework.Controls.MetroLabel label4;
-        public Helpers.ComboBoxEx cb_baudrate;
+        public ComboBoxEx cb_baudrate;
         protected internal MetroFramework.Controls.MetroLabel label5;
         protected internal MetroFramework.Controls.MetroLabel label6;
         protected internal MetroFramework.Controls.MetroLabel label9;
-        public Helpers.NumericBoxEx nb_tcpPort;
-        public Helpers.ComboBoxEx cb_stopBits;
-        public Helpers.ComboBoxEx cb_parity;
-        public Helpers.ComboBoxEx cb_dataBits;
+        public NumericBoxEx nb_tcpPort;
+        public ComboBoxEx cb_stopBits;
+        public ComboBoxEx cb_parity;
+        public ComboBoxEx cb_dataBits;
         protected internal MetroFramework.Controls.MetroLabel label10;
         protected internal MetroFramework.Controls.MetroLabel label11;
         protected internal MetroFramework.Controls.MetroLabel label12;
@@ -528,7 +528,7 @@ namespace QuameTix.Protocols.ASCII.Internal
         public MetroFramework.Controls.MetroRadioButton rb_updateCOV;
         protected internal MetroFramework.Components.MetroToolTip tt_internalMBS;
         protected internal MetroFramework.Controls.MetroLabel label14;
-        public Helpers.NumericBoxEx nb_keepAlive;
+        public NumericBoxEx nb_keepAlive;
         protected internal System.Windows.Forms.Panel p_notification;
         protected internal System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
         public MetroFramework.Controls.MetroCheckBox cb_useCustomStrings;
@@ -539,6 +539,6 @@ namespace QuameTix.Protocols.ASCII.Internal
         public MetroFramework.Controls.MetroCheckBox cb_ansRequired;
         protected internal System.Windows.Forms.Panel p_customStrings;
         protected internal MetroFramework.Controls.MetroLabel label7;
-        public Helpers.ComboBoxEx cb_dataType;
+        public ComboBoxEx cb_dataType;
     }
 }

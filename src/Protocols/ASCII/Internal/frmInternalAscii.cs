@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using QuameTix.Helpers;
 using QuameTix.Properties;
 using MetroFramework;
 

@@ -589,7 +589,7 @@ namespace QuameTix.Protocols.BAC.External
 
             if(prefix == "")
             {
-                pref = ProtocolUtils.GetProtocolPrefix(_internalProtocol);
+                pref = IntesisProtocols.GetProtocolPrefix(_internalProtocol);
             }
             else
             {
@@ -622,7 +622,7 @@ namespace QuameTix.Protocols.BAC.External
 
             if (prefix == "")
             {
-                pref = ProtocolUtils.GetProtocolPrefix(_internalProtocol);
+                pref = IntesisProtocols.GetProtocolPrefix(_internalProtocol);
             }
             else
             {

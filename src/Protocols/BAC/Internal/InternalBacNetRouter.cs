@@ -128,7 +128,7 @@ namespace QuameTix.Protocols.BAC.Internal
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError((Exception)ex);
+                JalvirixLog.WriteError((Exception)ex);
                 internalNode = null;
                 messageError = QuameTix.Properties.Resources.error_createInternalXBLNode;
                 return false;
@@ -458,7 +458,7 @@ namespace QuameTix.Protocols.BAC.Internal
             bool result = true;
             // The limit is checked in bytes rather than characters, so a name with multibyte
             // characters can fail below 64 characters.
-            if (colIndex == COL_BACNAME && !QuameTix.IntesisUtils.TypeUtils.CheckByteLength((string)value, MAX_BACNAME))
+            if (colIndex == COL_BACNAME && !QuameTix.JalvirixUtils.TypeUtils.CheckByteLength((string)value, MAX_BACNAME))
             {
                 result = false;
                 errorMessage = QuameTix.Properties.Resources.message_invalidTextLength;

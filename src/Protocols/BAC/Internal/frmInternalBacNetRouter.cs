@@ -39,7 +39,7 @@ namespace QuameTix.Protocols.BAC.Internal
         public frmInternalBacnetRouter()
         {
             InitializeComponent();
-            IntesisAnalytics.TrackScreen(this.Name);
+            JalvirixAnalytics.TrackScreen(this.Name);
         }
 
         private void frmInternalBacnetRouter_Load(object sender, EventArgs e)
@@ -185,7 +185,7 @@ namespace QuameTix.Protocols.BAC.Internal
             // _mComm is only set by InitializeComms, and until then the dialog is not opened.
             if(_mComm == null)
             {
-                IntesisLog.WriteError(Properties.Resources.error_mCommNull, 0);
+                JalvirixLog.WriteError(Properties.Resources.error_mCommNull, 0);
                 MetroMessageBox.Show(this, Properties.Resources.state_notConnected, "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }

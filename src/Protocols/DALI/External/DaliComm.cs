@@ -1571,7 +1571,7 @@ namespace QuameTix.Protocols.DALI.External
         /// </summary>
         internal void EnableInternalTraffic(bool _commsEnabled, int _debugLevel)
         {
-            string protocolPrefix = ProtocolUtils.GetProtocolPrefix(_internalProtocol);
+            string protocolPrefix = IntesisProtocols.GetProtocolPrefix(_internalProtocol);
 
             if(_commsEnabled)
                 _mComm.SendString("0" + protocolPrefix + ":COMMS=1", true);
@@ -1592,7 +1592,7 @@ namespace QuameTix.Protocols.DALI.External
             _commsEnabled = _mComm.internalCommsEnabled;
             _debugLevel = _mComm.internalDebugLevel;
 
-            string protocolPrefix = ProtocolUtils.GetProtocolPrefix(_internalProtocol);
+            string protocolPrefix = IntesisProtocols.GetProtocolPrefix(_internalProtocol);
 
             // Issue the commands to disable the debug
             if (_mComm.internalCommsEnabled)

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Properties;
 using QuameTix.UserControls;
 using MetroFramework.Components;
@@ -317,7 +317,7 @@ namespace QuameTix.Protocols.DALI.External
             finally
             {
                 if (exception != null)
-                    IntesisLog.WriteError("Loading ECG params", exception);
+                    JalvirixLog.WriteError("Loading ECG params", exception);
             }
         }
 
@@ -392,13 +392,13 @@ namespace QuameTix.Protocols.DALI.External
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 exception = ex;
             }
             finally
             {
                 if (exception != null)
-                    IntesisLog.WriteError("Checking Node", exception);
+                    JalvirixLog.WriteError("Checking Node", exception);
             }
 
         }
@@ -722,7 +722,7 @@ namespace QuameTix.Protocols.DALI.External
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
             }
         }
 

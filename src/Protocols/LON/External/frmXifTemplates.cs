@@ -579,7 +579,7 @@ namespace QuameTix.Protocols.LON.External
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             this.tt_mbmTemplates = new MetroFramework.Components.MetroToolTip();
-            this.p_templates = new QuameTix.Protocols.LON.External.TransparentPanel();
+            this.p_templates = new QuameTix.TransparentPanel();
             this.p_devInfo = new System.Windows.Forms.Panel();
             this.l_devName = new MetroFramework.Controls.MetroLabel();
             this.tb_devName = new MetroFramework.Controls.MetroTextBox();
