@@ -48,6 +48,15 @@ namespace QuameTix.Protocols.FJ {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to There is no connection with the device..
+        /// </summary>
+        internal static string error_mCommNull {
+            get {
+                return ResourceManager.GetString("error_mCommNull", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Maximum number of IUs for one FJ address reached..
         /// </summary>
         internal static string licenseError_maxIU {
@@ -62,6 +71,141 @@ namespace QuameTix.Protocols.FJ {
         internal static string licenseError_maxOU {
             get {
                 return ResourceManager.GetString("licenseError_maxOU", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Do you want to delete the selected units?.
+        /// </summary>
+        internal static string message_deleteFJAirUnit {
+            get {
+                return ResourceManager.GetString("message_deleteFJAirUnit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The refrigerant address must be between 0 and 99..
+        /// </summary>
+        internal static string message_fjRefValidRange {
+            get {
+                return ResourceManager.GetString("message_fjRefValidRange", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The indoor unit address must be between 0 and 63..
+        /// </summary>
+        internal static string message_fjunitValidRangeIU {
+            get {
+                return ResourceManager.GetString("message_fjunitValidRangeIU", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The outdoor unit address must be between 0 and 3..
+        /// </summary>
+        internal static string message_fjunitValidRangeOU {
+            get {
+                return ResourceManager.GetString("message_fjunitValidRangeOU", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter a valid number..
+        /// </summary>
+        internal static string message_validNumber {
+            get {
+                return ResourceManager.GetString("message_validNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not connected to a device..
+        /// </summary>
+        internal static string state_notConnected {
+            get {
+                return ResourceManager.GetString("state_notConnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add a unit.
+        /// </summary>
+        internal static string tooltip_b_addUnit {
+            get {
+                return ResourceManager.GetString("tooltip_b_addUnit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete the selected units.
+        /// </summary>
+        internal static string tooltip_b_applyDelete {
+            get {
+                return ResourceManager.GetString("tooltip_b_applyDelete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Discover units.
+        /// </summary>
+        internal static string tooltip_b_discoverUnits {
+            get {
+                return ResourceManager.GetString("tooltip_b_discoverUnits", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Number of the source.
+        /// </summary>
+        internal static string tooltip_cb_sourceNumber {
+            get {
+                return ResourceManager.GetString("tooltip_cb_sourceNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Temperature mode.
+        /// </summary>
+        internal static string tooltip_cb_tempMode {
+            get {
+                return ResourceManager.GetString("tooltip_cb_tempMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unit type: indoor or outdoor.
+        /// </summary>
+        internal static string tooltip_rb_typeIndoor {
+            get {
+                return ResourceManager.GetString("tooltip_rb_typeIndoor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Refrigerant address.
+        /// </summary>
+        internal static string tooltip_tb_refID {
+            get {
+                return ResourceManager.GetString("tooltip_tb_refID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Description of the unit.
+        /// </summary>
+        internal static string tooltip_tb_unitDescription {
+            get {
+                return ResourceManager.GetString("tooltip_tb_unitDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unit address.
+        /// </summary>
+        internal static string tooltip_tb_unitID {
+            get {
+                return ResourceManager.GetString("tooltip_tb_unitID", resourceCulture);
             }
         }
     }
