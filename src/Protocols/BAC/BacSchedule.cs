@@ -99,14 +99,14 @@ namespace QuameTix.Protocols.BAC
             // The type is always forced to Schedule. Any TypeIndex stored in the file is ignored
             // on load.
             TypeIndex = BacnetType.SCH;
-            ObjectID = IntesisBACnet.GetObjectID(TypeIndex, BacInstance);
+            ObjectID = JalvirixBACnet.GetObjectID(TypeIndex, BacInstance);
             ValueType = Convert.ToInt32(schNode.SelectSingleNode("ObjectType").InnerText);
             Priority = Convert.ToInt32(schNode.SelectSingleNode("Priority").InnerText);
             // Invariant culture, so "21.5" parses the same on any machine locale. ToXml writes it
             // the same way.
             ScheduleDefault = Convert.ToSingle(schNode.SelectSingleNode("DefaultValue").InnerText,CultureInfo.InvariantCulture);
-            EffectiveFrom = IntesisBACnet.GetDateEntryFromString(schNode.SelectSingleNode("EffectiveDateFrom").InnerText);
-            EffectiveTo = IntesisBACnet.GetDateEntryFromString(schNode.SelectSingleNode("EffectiveDateTo").InnerText);
+            EffectiveFrom = JalvirixBACnet.GetDateEntryFromString(schNode.SelectSingleNode("EffectiveDateFrom").InnerText);
+            EffectiveTo = JalvirixBACnet.GetDateEntryFromString(schNode.SelectSingleNode("EffectiveDateTo").InnerText);
 
             var weekSchNode = schNode.SelectSingleNode("WeeklyScheduler");
             // Replaces the WeekSchedule built above with the one parsed from the file.
@@ -120,9 +120,9 @@ namespace QuameTix.Protocols.BAC
                 except.Name = exceptNode.SelectSingleNode("Name").InnerText;
                 except.Index = Convert.ToInt32(exceptNode.SelectSingleNode("Id").InnerText); ;
                 except.Type = (ExceptionType)Convert.ToInt32(exceptNode.SelectSingleNode("Type").InnerText);
-                except.SingleDate = IntesisBACnet.GetDateEntryFromString(exceptNode.SelectSingleNode("Date").InnerText);
-                except.DateFrom = IntesisBACnet.GetDateEntryFromString(exceptNode.SelectSingleNode("DateFrom").InnerText);
-                except.DateTo = IntesisBACnet.GetDateEntryFromString(exceptNode.SelectSingleNode("DateTo").InnerText);
+                except.SingleDate = JalvirixBACnet.GetDateEntryFromString(exceptNode.SelectSingleNode("Date").InnerText);
+                except.DateFrom = JalvirixBACnet.GetDateEntryFromString(exceptNode.SelectSingleNode("DateFrom").InnerText);
+                except.DateTo = JalvirixBACnet.GetDateEntryFromString(exceptNode.SelectSingleNode("DateTo").InnerText);
                 except.WeekDay = Convert.ToInt32(exceptNode.SelectSingleNode("WeekDay").InnerText);
                 except.WeekMonth = Convert.ToInt32(exceptNode.SelectSingleNode("WeekMonth").InnerText);
                 except.Month = Convert.ToInt32(exceptNode.SelectSingleNode("Month").InnerText);
@@ -217,7 +217,7 @@ namespace QuameTix.Protocols.BAC
             var objidsNode = xDoc.CreateElement("ObjIds");
             foreach (var objId in ObjIds)
             {
-                objidsNode.AppendChild(IntesisBACnet.CreateObjectIdsNode(objId, xDoc));
+                objidsNode.AppendChild(JalvirixBACnet.CreateObjectIdsNode(objId, xDoc));
             }
             schNode.AppendChild(objidsNode);
 

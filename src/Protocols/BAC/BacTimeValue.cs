@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Controls.Primitives;
 using System.Xml;
 
 namespace QuameTix.Protocols.BAC

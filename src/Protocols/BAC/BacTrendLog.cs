@@ -152,7 +152,7 @@ namespace QuameTix.Protocols.BAC
             var objidsNode = xDoc.CreateElement("ObjIds");
             foreach (var objId in ObjectIdList)
             {
-                objidsNode.AppendChild(IntesisBACnet.CreateObjectIdsNode(objId, xDoc));
+                objidsNode.AppendChild(JalvirixBACnet.CreateObjectIdsNode(objId, xDoc));
             }
             tlNode.AppendChild(objidsNode);
 

@@ -53,9 +53,9 @@ namespace QuameTix.Protocols.BAC
         {
             Type = Convert.ToInt32(entryNode.SelectSingleNode("Type").InnerText);
             Description = entryNode.SelectSingleNode("Description").InnerText;
-            SingleDate = IntesisBACnet.GetDateEntryFromString(entryNode.SelectSingleNode("Date").InnerText);
-            DateFrom = IntesisBACnet.GetDateEntryFromString(entryNode.SelectSingleNode("DateFrom").InnerText);
-            DateTo = IntesisBACnet.GetDateEntryFromString(entryNode.SelectSingleNode("DateTo").InnerText);
+            SingleDate = JalvirixBACnet.GetDateEntryFromString(entryNode.SelectSingleNode("Date").InnerText);
+            DateFrom = JalvirixBACnet.GetDateEntryFromString(entryNode.SelectSingleNode("DateFrom").InnerText);
+            DateTo = JalvirixBACnet.GetDateEntryFromString(entryNode.SelectSingleNode("DateTo").InnerText);
             DayOfWeek = Convert.ToInt32(entryNode.SelectSingleNode("WeekDay").InnerText);
             WeekMonth = Convert.ToInt32(entryNode.SelectSingleNode("WeekMonth").InnerText);
             Month = Convert.ToInt32(entryNode.SelectSingleNode("Month").InnerText);

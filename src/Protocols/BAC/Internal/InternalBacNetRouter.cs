@@ -80,7 +80,7 @@ namespace QuameTix.Protocols.BAC.Internal
             // The grouped units cell is filled once and cloned for every row in PopulateRow,
             // rather than refilled per row.
             unitsComboBox = new GroupedComboBoxCell();
-            unitsComboBox = IntesisBACnet.PopulateGroupedUnitsComboBox(unitsComboBox);
+            unitsComboBox = JalvirixBACnet.PopulateGroupedUnitsComboBox(unitsComboBox);
         }
 
         #region Métodos de import/export de la configuración local
@@ -802,7 +802,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 {
                     // A table counts as used if an enabled multistate object or an error signal
                     // refers to it. Tables used only by disabled objects are left out.
-                    if (IntesisBACnet.ObjectIsMultistate(_enabledBacObjects[j]) && _enabledBacObjects[j].LutIndex == i)
+                    if (JalvirixBACnet.ObjectIsMultistate(_enabledBacObjects[j]) && _enabledBacObjects[j].LutIndex == i)
                     {
                         newIndex.Add(i);
                         wasFound = true;
@@ -813,7 +813,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 {
                     for (int j = 0; j < _errorSignals.Count; j++)
                     {
-                        if (IntesisBACnet.ObjectIsMultistate(_errorSignals[j]) && _errorSignals[j].LutIndex == i)
+                        if (JalvirixBACnet.ObjectIsMultistate(_errorSignals[j]) && _errorSignals[j].LutIndex == i)
                         {
                             newIndex.Add(i);
                             break;
@@ -837,7 +837,7 @@ namespace QuameTix.Protocols.BAC.Internal
                     // Contains is checked before the type test because newIndex holds multistate
                     // indices only. A binary object with the same number must not be renumbered in
                     // this pass.
-                    if (IntesisBACnet.ObjectIsMultistate(auxObjct))
+                    if (JalvirixBACnet.ObjectIsMultistate(auxObjct))
                     {
                         auxObjct.LutIndex = newIndex.IndexOf(_enabledBacObjects[i].LutIndex);
                         _enabledBacObjects[i] = auxObjct;
@@ -849,7 +849,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 if (newIndex.Contains(_errorSignals[i].LutIndex))
                 {
                     BACNetSrvObject auxObjct = new BACNetSrvObject(_errorSignals[i]);
-                    if (IntesisBACnet.ObjectIsMultistate(auxObjct))
+                    if (JalvirixBACnet.ObjectIsMultistate(auxObjct))
                     {
                         auxObjct.LutIndex = newIndex.IndexOf(_errorSignals[i].LutIndex);
                         _errorSignals[i] = auxObjct;
@@ -865,7 +865,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 bool wasFound = false;
                 for (int j = 0; j < _enabledBacObjects.Count; j++)
                 {
-                    if (IntesisBACnet.ObjectIsBinary(_enabledBacObjects[j]) && _enabledBacObjects[j].LutIndex == i)
+                    if (JalvirixBACnet.ObjectIsBinary(_enabledBacObjects[j]) && _enabledBacObjects[j].LutIndex == i)
                     {
                         newIndex.Add(i);
                         wasFound = true;
@@ -876,7 +876,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 {
                     for (int j = 0; j < _errorSignals.Count; j++)
                     {
-                        if (IntesisBACnet.ObjectIsBinary(_errorSignals[j]) && _errorSignals[j].LutIndex == i)
+                        if (JalvirixBACnet.ObjectIsBinary(_errorSignals[j]) && _errorSignals[j].LutIndex == i)
                         {
                             newIndex.Add(i);
                             break;
@@ -893,7 +893,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 if (newIndex.Contains(_enabledBacObjects[i].LutIndex))
                 {
                     BACNetSrvObject auxObjct = new BACNetSrvObject(_enabledBacObjects[i]);
-                    if (IntesisBACnet.ObjectIsBinary(auxObjct))
+                    if (JalvirixBACnet.ObjectIsBinary(auxObjct))
                     {
                         // Example: with two multistate tables kept and binary table 4 as the only
                         // one used, binary objects on table 4 get index 0 + 2 = 2.
@@ -907,7 +907,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 if (newIndex.Contains(_errorSignals[i].LutIndex))
                 {
                     BACNetSrvObject auxObjct = new BACNetSrvObject(_errorSignals[i]);
-                    if (IntesisBACnet.ObjectIsBinary(auxObjct))
+                    if (JalvirixBACnet.ObjectIsBinary(auxObjct))
                     {
                         auxObjct.LutIndex = newIndex.IndexOf(_errorSignals[i].LutIndex) + aux;
                         _errorSignals[i] = auxObjct;
@@ -927,7 +927,7 @@ namespace QuameTix.Protocols.BAC.Internal
             {
                 // Only multistate objects with a notification class (index not -1) add alarm and
                 // fault values; objects with -1 are skipped.
-                if (IntesisBACnet.ObjectIsMultistate(_enabledBacObjects[i]) && _enabledBacObjects[i].NcConfig.NotificationIndex != -1)
+                if (JalvirixBACnet.ObjectIsMultistate(_enabledBacObjects[i]) && _enabledBacObjects[i].NcConfig.NotificationIndex != -1)
                 {
                     _enabledBacObjects[i].NcConfig.UpdateAlarmValuesId(_alarmValues);
                     _enabledBacObjects[i].NcConfig.UpdateFaultValuesId(_faultValues);
@@ -935,7 +935,7 @@ namespace QuameTix.Protocols.BAC.Internal
             }
             for (int i = 0; i < _errorSignals.Count; i++)
             {
-                if (IntesisBACnet.ObjectIsMultistate(_errorSignals[i]) && _errorSignals[i].NcConfig.NotificationIndex != -1)
+                if (JalvirixBACnet.ObjectIsMultistate(_errorSignals[i]) && _errorSignals[i].NcConfig.NotificationIndex != -1)
                 {
                     _errorSignals[i].NcConfig.UpdateAlarmValuesId(_alarmValues);
                     _errorSignals[i].NcConfig.UpdateFaultValuesId(_faultValues);
@@ -1072,7 +1072,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 newObject.BacInstance = Convert.ToInt32(objectNode.SelectSingleNode("BACInstance").InnerText);
                 // ObjectID is recomputed from type and instance; the stored ObjectID element is
                 // not read.
-                newObject.ObjectID = IntesisBACnet.GetObjectID(newObject.TypeIndex, newObject.BacInstance);
+                newObject.ObjectID = JalvirixBACnet.GetObjectID(newObject.TypeIndex, newObject.BacInstance);
                 newObject.Polarity = Convert.ToBoolean(objectNode.SelectSingleNode("Polarity").InnerText);
                 newObject.LutIndex = Convert.ToInt32(objectNode.SelectSingleNode("LUT").InnerText);
                 newObject.MapIndex = Convert.ToInt32(objectNode.SelectSingleNode("MAP").InnerText);
@@ -1109,13 +1109,13 @@ namespace QuameTix.Protocols.BAC.Internal
                     // the object's type and table.
                     newObject.StatesCount = Convert.ToInt32(statesNode.InnerText);
                 }
-                else if (IntesisBACnet.ObjectIsMultistate(newObject) && newObject.LutIndex == -1)
+                else if (JalvirixBACnet.ObjectIsMultistate(newObject) && newObject.LutIndex == -1)
                 {
                     // A multistate object without a state table gets 65535 states, the same value
                     // the grid assigns when its table is cleared.
                     newObject.StatesCount = 65535;
                 }
-                else if (IntesisBACnet.ObjectIsMultistate(newObject))
+                else if (JalvirixBACnet.ObjectIsMultistate(newObject))
                 {
                     // LutIndex is used directly as a position in _multiStateValues, so it must be
                     // below the number of loaded tables.
@@ -1155,7 +1155,7 @@ namespace QuameTix.Protocols.BAC.Internal
         {
             // Example: an object of type AI with instance 5 gets a prefix such as the type text
             // followed by "_5_". PopulateRow puts it before the name when autoBacName is set.
-            return IntesisBACnet.GetStringFromBacType(newObject.TypeIndex) + "_" + newObject.BacInstance.ToString() + "_";
+            return JalvirixBACnet.GetStringFromBacType(newObject.TypeIndex) + "_" + newObject.BacInstance.ToString() + "_";
         }
 
         internal void ParseNotificationClasses(XmlNode auxNode)
@@ -1517,10 +1517,10 @@ namespace QuameTix.Protocols.BAC.Internal
 
             //---- TIPO BACNET
             cb = new DataGridViewComboBoxCell();
-            cb = IntesisBACnet.PopulateTypesComboBox(cb);
+            cb = JalvirixBACnet.PopulateTypesComboBox(cb);
             cb.FlatStyle = FlatStyle.Flat;
             cb.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
-            cb.Value = IntesisBACnet.ParseBacTypeString(_bacObjects[i].TypeIndex);
+            cb.Value = JalvirixBACnet.ParseBacTypeString(_bacObjects[i].TypeIndex);
             row.Cells.Add(cb);
             cb.ReadOnly = false;
             if (_bacObjects[i].IsFixed || forceType)
@@ -1621,7 +1621,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 i = Convert.ToInt32(selectedRow.Cells[0].Value.ToString()) - 1;
                 BACNetSrvObject clickedObject = new BACNetSrvObject();
                 clickedObject = _bacObjects[i];
-                if (IntesisBACnet.ObjectIsMultistate(clickedObject))
+                if (JalvirixBACnet.ObjectIsMultistate(clickedObject))
                 {
                     using (frmMultiStateSelectorText multiStateForm = new frmMultiStateSelectorText(_multiStateValues.ToList(), ParseLutIndex(e.Text)))
                     {
@@ -1649,7 +1649,7 @@ namespace QuameTix.Protocols.BAC.Internal
                         e.Handled = true;
                     }
                 }
-                else if (IntesisBACnet.ObjectIsBinary(clickedObject))
+                else if (JalvirixBACnet.ObjectIsBinary(clickedObject))
                 {
                     using (frmBinaryStateSelector binaryStateForm = new frmBinaryStateSelector(_binaryStateValues.ToList(), ParseLutIndex(e.Text)))
                     {
@@ -1675,7 +1675,7 @@ namespace QuameTix.Protocols.BAC.Internal
             {
                 button.Value = "-";
             }
-            else if (IntesisBACnet.ObjectIsMultistate(_bacObjects[i]))
+            else if (JalvirixBACnet.ObjectIsMultistate(_bacObjects[i]))
             {
                 button.Value = _bacObjects[i].LutIndex + ": " + _multiStateValues[_bacObjects[i].LutIndex].TextsList[0] + "; " + _multiStateValues[_bacObjects[i].LutIndex].TextsList[1];
                 if (_multiStateValues[_bacObjects[i].LutIndex].ElementsCount > 2)
@@ -1683,7 +1683,7 @@ namespace QuameTix.Protocols.BAC.Internal
                     button.Value = button.Value.ToString() + "(...)";
                 }
             }
-            else if (IntesisBACnet.ObjectIsBinary(_bacObjects[i]))
+            else if (JalvirixBACnet.ObjectIsBinary(_bacObjects[i]))
             {
                 // Binary tables show "index: active; inactive", for example "0: On; Off".
                 button.Value = _bacObjects[i].LutIndex + ": " + _binaryStateValues[_bacObjects[i].LutIndex].ActiveText + "; " + _binaryStateValues[_bacObjects[i].LutIndex].InactiveText;
@@ -1926,7 +1926,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 {
                     if (Convert.ToInt32(oldDataRow.Cells[COL_UNITS].Value) == -1)
                     {
-                        newDataRow.Cells[COL_UNITS].Value = (int)IntesisBACnet.TypeUnits.noUnits;
+                        newDataRow.Cells[COL_UNITS].Value = (int)JalvirixBACnet.TypeUnits.noUnits;
                     }
                     newDataRow.Cells[COL_UNITS].ReadOnly = false;
                     newDataRow.Cells[COL_MAPVALUE].Value = "-";
@@ -2010,7 +2010,7 @@ namespace QuameTix.Protocols.BAC.Internal
                     newObject.Name = tempDataRow.Cells[COL_BACNAME].Value.ToString();
                 }
             }
-            newObject.TypeIndex = (BacnetType)IntesisBACnet.ParseBacType(tempDataRow.Cells[COL_BACTYPE].Value.ToString());
+            newObject.TypeIndex = (BacnetType)JalvirixBACnet.ParseBacType(tempDataRow.Cells[COL_BACTYPE].Value.ToString());
             newObject.Description = tempDataRow.Cells[COL_DESCRIPTION].Value.ToString();
             newObject.BacInstance = Convert.ToInt32(tempDataRow.Cells[COL_BACID].Value.ToString());
             newObject.Active = Convert.ToBoolean(tempDataRow.Cells[COL_ENABLED].Value);
@@ -2023,7 +2023,7 @@ namespace QuameTix.Protocols.BAC.Internal
             // "-" round-trips to -1, the value ParseRDFromString shows as "-" again.
             newObject.RelinquishDefault = (float)GetRDFromString(tempDataRow.Cells[COL_RELDEFAULT].Value.ToString());
             newObject.Cov = GetCOVIncrementFromString(tempDataRow.Cells[COL_COVINCREMENT].Value.ToString());
-            newObject.ObjectID = IntesisBACnet.GetObjectID(newObject.TypeIndex, newObject.BacInstance);
+            newObject.ObjectID = JalvirixBACnet.GetObjectID(newObject.TypeIndex, newObject.BacInstance);
             _bacObjects[rowIndex] = newObject;
         }
 
@@ -2075,14 +2075,14 @@ namespace QuameTix.Protocols.BAC.Internal
             // family, multistate or binary. Other columns are always accepted.
             if (columnIndex == COL_MAPVALUE)
             {
-                if (IntesisBACnet.ObjectIsMultistate(_bacObjects[firstRowIndex]))
+                if (JalvirixBACnet.ObjectIsMultistate(_bacObjects[firstRowIndex]))
                 {
-                    if (IntesisBACnet.ObjectIsMultistate(_bacObjects[rowIndex]))
+                    if (JalvirixBACnet.ObjectIsMultistate(_bacObjects[rowIndex]))
                     {
                         return true;
                     }
                 }
-                else if (IntesisBACnet.ObjectIsBinary(_bacObjects[firstRowIndex]) && IntesisBACnet.ObjectIsBinary(_bacObjects[rowIndex]))
+                else if (JalvirixBACnet.ObjectIsBinary(_bacObjects[firstRowIndex]) && JalvirixBACnet.ObjectIsBinary(_bacObjects[rowIndex]))
                 {
                     return true;
                 }
@@ -2099,7 +2099,7 @@ namespace QuameTix.Protocols.BAC.Internal
         public override bool GetWriteEnabled(int index)
         {
             // Input objects are never writable; outputs and values are.
-            if (!IntesisBACnet.ObjectIsInput(_bacObjects[index]))
+            if (!JalvirixBACnet.ObjectIsInput(_bacObjects[index]))
             {
                 return true;
             }
@@ -2172,7 +2172,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 // Tag 6 of the IP node holds the BDT block, which replaces the whole table.
                 if (item.tagId == 6)
                 {
-                    _BDTTable = IntesisBACnet.ExtractBDTInfoFromXBL(item.rawContent);
+                    _BDTTable = JalvirixBACnet.ExtractBDTInfoFromXBL(item.rawContent);
                 }
             }
         }
@@ -2266,7 +2266,7 @@ namespace QuameTix.Protocols.BAC.Internal
             bacnetSheet.Cell(1, 1).Style.Font.Bold = true;
             bacnetSheet.Cell(1, 1).WorksheetColumn().Width = 100;
             DataGridViewComboBoxCell cb = new DataGridViewComboBoxCell();
-            cb = IntesisBACnet.PopulateUnitsComboBox(cb);
+            cb = JalvirixBACnet.PopulateUnitsComboBox(cb);
             for (int i = 0; i < cb.Items.Count; i++)
             {
                 bacnetSheet.Cell(i + 2, 1).Value = cb.Items[i];
@@ -2334,7 +2334,7 @@ namespace QuameTix.Protocols.BAC.Internal
 
         internal string CreateInternalUpdateValueLine(string value, int objConfigID, string priority)
         {
-            string text = IntesisBACnet.CreateSignalViewerLineNoPrefix(_enabledBacObjects.Find((BACNetSrvObject x) => x.ConfigID == objConfigID), value, priority);
+            string text = JalvirixBACnet.CreateSignalViewerLineNoPrefix(_enabledBacObjects.Find((BACNetSrvObject x) => x.ConfigID == objConfigID), value, priority);
             // An empty line from the helper stays empty and is not given the prefix.
             if (text == "")
             {

@@ -143,7 +143,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 // True only when the edit is in the enable column and sets it to checked.
                 bool isEnableColumn = e.ColumnIndex == 0 && (bool)e.FormattedValue;
                 bool rowSelected = ValidateRowSelected(e.RowIndex);
-                IntesisBACnet.ValidateCellsBBMD(e.ColumnIndex, enabled, isEnableColumn, e.FormattedValue.ToString(),rowSelected, out cancel, out errors);
+                JalvirixBACnet.ValidateCellsBBMD(e.ColumnIndex, enabled, isEnableColumn, e.FormattedValue.ToString(),rowSelected, out cancel, out errors);
 
                 e.Cancel = cancel;
                 if (errors != "")

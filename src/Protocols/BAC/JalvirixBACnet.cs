@@ -1,0 +1,638 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace QuameTix.Protocols.BAC
+{
+    /// <summary>
+    /// Shared BACnet helpers: object identifiers, object types and their texts, engineering units,
+    /// the texts of the configuration files and the default objects of the BACnet windows.
+    /// </summary>
+    public static class JalvirixBACnet
+    {
+        #region Constants
+
+        /// <summary>
+        /// An object identifier holds the type in its upper 10 bits and the instance in the lower
+        /// 22 bits.
+        /// </summary>
+        private const int INSTANCE_BITS = 22;
+        private const int INSTANCE_MASK = 0x3FFFFF;
+        public const int MAX_BAC_INSTANCE = 4194302;
+        public const int MAX_BDT_ENTRY = 10;
+
+        /// <summary>
+        /// The object types a BACnet server signal and a BACnet client signal can have.
+        /// </summary>
+        private static readonly BacnetType[] SIGNAL_TYPES =
+        {
+            BacnetType.AI, BacnetType.AO, BacnetType.AV,
+            BacnetType.BI, BacnetType.BO, BacnetType.BV,
+            BacnetType.MI, BacnetType.MO, BacnetType.MV
+        };
+
+        #endregion
+
+        #region Engineering units
+
+        /// <summary>
+        /// The BACnet engineering units, valued by their BACnet numbers.
+        /// </summary>
+        public enum TypeUnits
+        {
+            squareMeters = 0, squareFeet = 1, milliamperes = 2, amperes = 3, ohms = 4, volts = 5,
+            kilovolts = 6, megavolts = 7, voltAmperes = 8, kilovoltAmperes = 9, megavoltAmperes = 10,
+            voltAmperesReactive = 11, kilovoltAmperesReactive = 12, megavoltAmperesReactive = 13,
+            degreesPhase = 14, powerFactor = 15, joules = 16, kilojoules = 17, wattHours = 18,
+            kilowattHours = 19, btus = 20, therms = 21, tonHours = 22, joulesPerKilogramDryAir = 23,
+            btusPerPoundDryAir = 24, cyclesPerHour = 25, cyclesPerMinute = 26, hertz = 27,
+            gramsOfWaterPerKilogramDryAir = 28, percentRelativeHumidity = 29, millimeters = 30,
+            meters = 31, inches = 32, feet = 33, wattsPerSquareFoot = 34, wattsPerSquareMeter = 35,
+            lumens = 36, luxes = 37, footCandles = 38, kilograms = 39, poundsMass = 40, tons = 41,
+            kilogramsPerSecond = 42, kilogramsPerMinute = 43, kilogramsPerHour = 44,
+            poundsMassPerMinute = 45, poundsMassPerHour = 46, watts = 47, kilowatts = 48,
+            megawatts = 49, btusPerHour = 50, horsepower = 51, tonsRefrigeration = 52, pascals = 53,
+            kilopascals = 54, bars = 55, poundsForcePerSquareInch = 56, centimetersOfWater = 57,
+            inchesOfWater = 58, millimetersOfMercury = 59, centimetersOfMercury = 60,
+            inchesOfMercury = 61, degreesCelsius = 62, degreesKelvin = 63, degreesFahrenheit = 64,
+            degreeDaysCelsius = 65, degreeDaysFahrenheit = 66, years = 67, months = 68, weeks = 69,
+            days = 70, hours = 71, minutes = 72, seconds = 73, metersPerSecond = 74,
+            kilometersPerHour = 75, feetPerSecond = 76, feetPerMinute = 77, milesPerHour = 78,
+            cubicFeet = 79, cubicMeters = 80, imperialGallons = 81, liters = 82, usGallons = 83,
+            cubicFeetPerMinute = 84, cubicMetersPerSecond = 85, imperialGallonsPerMinute = 86,
+            litersPerSecond = 87, litersPerMinute = 88, usGallonsPerMinute = 89, degreesAngular = 90,
+            degreesCelsiusPerHour = 91, degreesCelsiusPerMinute = 92, degreesFahrenheitPerHour = 93,
+            degreesFahrenheitPerMinute = 94, noUnits = 95, partsPerMillion = 96,
+            partsPerBillion = 97, percent = 98, percentPerSecond = 99, perMinute = 100,
+            perSecond = 101, psiPerDegreeFahrenheit = 102, radians = 103,
+            revolutionsPerMinute = 104, currency1 = 105, currency2 = 106, currency3 = 107,
+            currency4 = 108, currency5 = 109, currency6 = 110, currency7 = 111, currency8 = 112,
+            currency9 = 113, currency10 = 114, squareInches = 115, squareCentimeters = 116,
+            btusPerPound = 117, centimeters = 118, poundsMassPerSecond = 119,
+            deltaDegreesFahrenheit = 120, deltaDegreesKelvin = 121, kilohms = 122, megohms = 123,
+            millivolts = 124, kilojoulesPerKilogram = 125, megajoules = 126,
+            joulesPerDegreeKelvin = 127, joulesPerKilogramDegreeKelvin = 128, kilohertz = 129,
+            megahertz = 130, perHour = 131, milliwatts = 132, hectopascals = 133, millibars = 134,
+            cubicMetersPerHour = 135, litersPerHour = 136, kilowattHoursPerSquareMeter = 137,
+            kilowattHoursPerSquareFoot = 138, megajoulesPerSquareMeter = 139,
+            megajoulesPerSquareFoot = 140, wattsPerSquareMeterDegreeKelvin = 141,
+            cubicFeetPerSecond = 142, percentObscurationPerFoot = 143,
+            percentObscurationPerMeter = 144, milliohms = 145, megawattHours = 146, kiloBtus = 147,
+            megaBtus = 148, kilojoulesPerKilogramDryAir = 149, megajoulesPerKilogramDryAir = 150,
+            kilojoulesPerDegreeKelvin = 151, megajoulesPerDegreeKelvin = 152, newton = 153,
+            gramsPerSecond = 154, gramsPerMinute = 155, tonsPerHour = 156, kiloBtusPerHour = 157,
+            hundredthsSeconds = 158, milliseconds = 159, newtonMeters = 160,
+            millimetersPerSecond = 161, millimetersPerMinute = 162, metersPerMinute = 163,
+            metersPerHour = 164, cubicMetersPerMinute = 165, metersPerSecondPerSecond = 166,
+            amperesPerMeter = 167, amperesPerSquareMeter = 168, ampereSquareMeters = 169,
+            farads = 170, henrys = 171, ohmMeters = 172, siemens = 173, siemensPerMeter = 174,
+            teslas = 175, voltsPerDegreeKelvin = 176, voltsPerMeter = 177, webers = 178,
+            candelas = 179, candelasPerSquareMeter = 180, degreesKelvinPerHour = 181,
+            degreesKelvinPerMinute = 182, jouleSeconds = 183, radiansPerSecond = 184,
+            squareMetersPerNewton = 185, kilogramsPerCubicMeter = 186, newtonSeconds = 187,
+            newtonsPerMeter = 188, wattsPerMeterPerDegreeKelvin = 189, microsiemens = 190,
+            cubicFeetPerHour = 191, usGallonsPerHour = 192, kilometers = 193, micrometers = 194,
+            grams = 195, milligrams = 196, milliliters = 197, millilitersPerSecond = 198,
+            decibels = 199, decibelsMillivolt = 200, decibelsVolt = 201, millisiemens = 202,
+            wattHoursReactive = 203, kilowattHoursReactive = 204, megawattHoursReactive = 205,
+            millimetersOfWater = 206, perMille = 207, gramsPerGram = 208,
+            kilogramsPerKilogram = 209, gramsPerKilogram = 210, milligramsPerGram = 211,
+            milligramsPerKilogram = 212, gramsPerMilliliter = 213, gramsPerLiter = 214,
+            milligramsPerLiter = 215, microgramsPerLiter = 216, gramsPerCubicMeter = 217,
+            milligramsPerCubicMeter = 218, microgramsPerCubicMeter = 219,
+            nanogramsPerCubicMeter = 220, gramsPerCubicCentimeter = 221, becquerels = 222,
+            kilobecquerels = 223, megabecquerels = 224, gray = 225, milligray = 226,
+            microgray = 227, sieverts = 228, millisieverts = 229, microsieverts = 230,
+            microsievertsPerHour = 231, decibelsA = 232, nephelometricTurbidityUnit = 233, pH = 234,
+            gramsPerSquareMeter = 235, minutesPerDegreeKelvin = 236,
+            ohmMeterSquaredPerMeter = 237, ampereSeconds = 238, voltAmpereHours = 239,
+            kilovoltAmpereHours = 240, megavoltAmpereHours = 241, voltAmpereHoursReactive = 242,
+            kilovoltAmpereHoursReactive = 243, megavoltAmpereHoursReactive = 244,
+            voltSquareHours = 245, ampereSquareHours = 246, joulePerHours = 247,
+            cubicFeetPerDay = 248, cubicMetersPerDay = 249, wattHoursPerCubicMeter = 250,
+            joulesPerCubicMeter = 251, molePercent = 252, pascalSeconds = 253,
+            millionStandardCubicFeetPerMinute = 254
+        }
+
+        /// <summary>
+        /// The text of a units index, or "unknown" for an index that is no BACnet unit (-1 is
+        /// "no units set").
+        /// </summary>
+        public static string GetUnitsDescriptionFromIndex(int index)
+        {
+            if (!Enum.IsDefined(typeof(TypeUnits), index))
+            {
+                return "unknown";
+            }
+            return ((TypeUnits)index).ToString();
+        }
+
+        public static BACUnits GetUnitsFromIndex(int index)
+        {
+            return new BACUnits() { index = index, description = GetUnitsDescriptionFromIndex(index) };
+        }
+
+        /// <summary>
+        /// The full text of a unit as the units lists show it: "62: degreesCelsius".
+        /// </summary>
+        public static string GetUnitsFullString(int index)
+        {
+            return index.ToString() + ": " + GetUnitsDescriptionFromIndex(index);
+        }
+
+        /// <summary>
+        /// The index of a full units text ("62: degreesCelsius"), of its number alone or of its
+        /// name; -1 when the text names no unit.
+        /// </summary>
+        public static int GetIndexUnitsFromFull(string fullString)
+        {
+            if (fullString == null)
+            {
+                return -1;
+            }
+            int index;
+            string number = fullString.Split(':')[0].Trim();
+            if (int.TryParse(number, NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
+            {
+                return Enum.IsDefined(typeof(TypeUnits), index) ? index : -1;
+            }
+            TypeUnits units;
+            if (Enum.TryParse(fullString.Trim(), false, out units) && Enum.IsDefined(typeof(TypeUnits), units))
+            {
+                return (int)units;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// The unit of a full units text; its description is "unknown" when the text names no
+        /// unit.
+        /// </summary>
+        public static BACUnits GetUnitsFromFullString(string fullString)
+        {
+            return GetUnitsFromIndex(GetIndexUnitsFromFull(fullString));
+        }
+
+        /// <summary>
+        /// The units of a V4 signals file ("62-degrees Celsius" or "62"), or defaultValue.
+        /// </summary>
+        public static int ParseBACUnitsFromV4(string text, int defaultValue)
+        {
+            int index;
+            if (text != null && int.TryParse(text.Split('-')[0].Trim(), out index) && Enum.IsDefined(typeof(TypeUnits), index))
+            {
+                return index;
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// Fills a combo box cell with the full text of every unit.
+        /// </summary>
+        public static DataGridViewComboBoxCell PopulateUnitsComboBox(DataGridViewComboBoxCell cell)
+        {
+            cell.Items.Clear();
+            foreach (int index in Enum.GetValues(typeof(TypeUnits)))
+            {
+                cell.Items.Add(GetUnitsFullString(index));
+            }
+            return cell;
+        }
+
+        #endregion
+
+        #region Object identifiers
+
+        public static int GetObjectID(BacnetType type, int instance)
+        {
+            return ((int)type << INSTANCE_BITS) + instance;
+        }
+
+        public static int GetTypeIndexFromObjectID(int objectID)
+        {
+            return (objectID >> INSTANCE_BITS) & 0x3FF;
+        }
+
+        public static BacnetType GetBACnetTypeFromObjectID(int objectID)
+        {
+            return (BacnetType)GetTypeIndexFromObjectID(objectID);
+        }
+
+        /// <summary>
+        /// The instance part of any object identifier (not only a device's).
+        /// </summary>
+        public static int GetDeviceInstanceFromObjectID(int objectID)
+        {
+            return objectID & INSTANCE_MASK;
+        }
+
+        /// <summary>
+        /// The text of an instance in the grids: "-" for no instance (-1).
+        /// </summary>
+        public static string GetInstanceString(int instance)
+        {
+            return instance == -1 ? "-" : instance.ToString();
+        }
+
+        /// <summary>
+        /// The reverse of GetInstanceString.
+        /// </summary>
+        public static int ParseBacInstance(string text)
+        {
+            if (text == null || text.Trim() == "-")
+            {
+                return -1;
+            }
+            return Convert.ToInt32(text.Trim());
+        }
+
+        /// <summary>
+        /// The instance of a V4 signals file; an empty or unreadable instance is -1 (none).
+        /// </summary>
+        public static int ParseBACInstanceFromV4(string text)
+        {
+            int instance;
+            if (text != null && int.TryParse(text.Trim(), out instance))
+            {
+                return instance;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// The lowest instance from start up that no calendar uses.
+        /// </summary>
+        public static int GetNextBACInstance(int start, List<BACCalendar> calendars)
+        {
+            return GetFirstFreeInstance(start, calendars.Select(x => x.BacInstance));
+        }
+
+        public static int GetNextBACInstance(int start, List<BacTrendLog> trendLogs)
+        {
+            return GetFirstFreeInstance(start, trendLogs.Select(x => x.BacInstance));
+        }
+
+        private static int GetFirstFreeInstance(int start, IEnumerable<int> usedInstances)
+        {
+            HashSet<int> used = new HashSet<int>(usedInstances);
+            int instance = Math.Max(start, 0);
+            while (used.Contains(instance) && instance < MAX_BAC_INSTANCE)
+            {
+                instance++;
+            }
+            return instance;
+        }
+
+        /// <summary>
+        /// The ObjIds child "Id" of a schedule or trend log node.
+        /// </summary>
+        public static XmlNode CreateObjectIdsNode(int objectID, XmlDocument xDoc)
+        {
+            XmlElement idNode = xDoc.CreateElement("Id");
+            idNode.InnerText = objectID.ToString();
+            return idNode;
+        }
+
+        #endregion
+
+        #region Object types
+
+        /// <summary>
+        /// The short name of a type ("AI"), or null for a type the program does not handle.
+        /// </summary>
+        public static string GetStringFromBacType(BacnetType type)
+        {
+            switch (type)
+            {
+                case BacnetType.AI: return "AI";
+                case BacnetType.AO: return "AO";
+                case BacnetType.AV: return "AV";
+                case BacnetType.BI: return "BI";
+                case BacnetType.BO: return "BO";
+                case BacnetType.BV: return "BV";
+                case BacnetType.CAL: return "CAL";
+                case BacnetType.DEV: return "DEV";
+                case BacnetType.LOOP: return "LOOP";
+                case BacnetType.MI: return "MI";
+                case BacnetType.MO: return "MO";
+                case BacnetType.NC: return "NC";
+                case BacnetType.SCH: return "SCH";
+                case BacnetType.MV: return "MV";
+                case BacnetType.TL_S: return "TL";
+                case BacnetType.ACCUM: return "ACC";
+                case BacnetType.TL_M: return "TLM";
+                default: return null;
+            }
+        }
+
+        /// <summary>
+        /// The text of a type in the type combo boxes: "0: AI".
+        /// </summary>
+        public static string ParseBacTypeString(BacnetType type)
+        {
+            return ((int)type).ToString() + ": " + GetStringFromBacType(type);
+        }
+
+        /// <summary>
+        /// The type number of a type text ("0: AI" or "0"); -1 when it has none.
+        /// </summary>
+        public static int ParseBacType(string text)
+        {
+            int type;
+            if (text != null && int.TryParse(text.Split(':')[0].Trim(), out type))
+            {
+                return type;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// True when the text is a type text ("0: AI") or type number of a known type.
+        /// </summary>
+        public static bool ValidTypeFromString(string text, out BacnetType type)
+        {
+            int value = ParseBacType(text);
+            type = (BacnetType)value;
+            if (value < 0 || GetStringFromBacType(type) == null)
+            {
+                return false;
+            }
+            return !text.Contains(":") || text.Trim() == ParseBacTypeString(type);
+        }
+
+        /// <summary>
+        /// The type of a V4 signals file ("0-AI" or "0"); the "999" of a general signal gives 999.
+        /// </summary>
+        public static BacnetType ParseBacTypeFromV4(string text)
+        {
+            return (BacnetType)Convert.ToInt32(text.Split('-')[0].Trim());
+        }
+
+        /// <summary>
+        /// Fills a type combo box cell with the given types, or the signal types.
+        /// </summary>
+        public static DataGridViewComboBoxCell PopulateTypesComboBox(DataGridViewComboBoxCell cell, bool client = false, List<BacnetType> types = null)
+        {
+            cell.Items.Clear();
+            foreach (BacnetType type in types ?? SIGNAL_TYPES.ToList())
+            {
+                if (client ? TypeSupportedBACnetClient(type) : TypeSupportedBACnetServer(type))
+                {
+                    cell.Items.Add(ParseBacTypeString(type));
+                }
+            }
+            return cell;
+        }
+
+        public static bool TypeSupportedBACnetServer(BacnetType type)
+        {
+            return SIGNAL_TYPES.Contains(type);
+        }
+
+        public static bool TypeSupportedBACnetClient(BacnetType type)
+        {
+            return SIGNAL_TYPES.Contains(type);
+        }
+
+        public static bool TypeIsAnalog(BacnetType type)
+        {
+            return type == BacnetType.AI || type == BacnetType.AO || type == BacnetType.AV;
+        }
+
+        public static bool TypeIsBinary(BacnetType type)
+        {
+            return type == BacnetType.BI || type == BacnetType.BO || type == BacnetType.BV;
+        }
+
+        public static bool TypeIsMultistate(BacnetType type)
+        {
+            return type == BacnetType.MI || type == BacnetType.MO || type == BacnetType.MV;
+        }
+
+        public static bool TypeIsInput(BacnetType type)
+        {
+            return type == BacnetType.AI || type == BacnetType.BI || type == BacnetType.MI;
+        }
+
+        public static bool TypeIsOutput(BacnetType type)
+        {
+            return type == BacnetType.AO || type == BacnetType.BO || type == BacnetType.MO;
+        }
+
+        public static bool TypeIsValue(BacnetType type)
+        {
+            return type == BacnetType.AV || type == BacnetType.BV || type == BacnetType.MV;
+        }
+
+        #endregion
+
+        #region State texts
+
+        /// <summary>
+        /// The texts of a binary state table: state 0 (inactive) and state 1 (active).
+        /// </summary>
+        public static BinaryStatesConfigObject CreateBxStateText(int index, string inactiveText, string activeText, string name)
+        {
+            return new BinaryStatesConfigObject()
+            {
+                Index = index,
+                InactiveText = inactiveText,
+                ActiveText = activeText,
+                Name = name
+            };
+        }
+
+        /// <summary>
+        /// A multistate text table of count states.
+        /// </summary>
+        public static MultiStatesConfigObject CreateMxStateText(int index, int count, string[] texts, string name)
+        {
+            return new MultiStatesConfigObject()
+            {
+                Index = index,
+                ElementsCount = count,
+                TextsList = texts.Take(count).ToList(),
+                Name = name
+            };
+        }
+
+        #endregion
+
+        #region Notification classes
+
+        /// <summary>
+        /// Priorities are saved as "p0;p1;p2" (to-offnormal, to-fault, to-normal).
+        /// </summary>
+        public static int[] ParsePriorityFromString(string text)
+        {
+            return text.Split(';').Select(x => Convert.ToInt32(x.Trim())).ToArray();
+        }
+
+        /// <summary>
+        /// The acknowledgement flags are saved as their integer bit mask.
+        /// </summary>
+        public static int ParseAckRequiredFromString(string text)
+        {
+            return Convert.ToInt32(text.Trim());
+        }
+
+        /// <summary>
+        /// The valid days are saved as their integer bit mask.
+        /// </summary>
+        public static int ParseValidDaysFromString(string text)
+        {
+            return Convert.ToInt32(text.Trim());
+        }
+
+        /// <summary>
+        /// Reads a "1;3;5" list of state values; an empty text is an empty list. False when a value
+        /// is no whole number.
+        /// </summary>
+        public static bool ParseAlarmValuesFromString(string text, out List<int> values)
+        {
+            values = new List<int>();
+            if (string.IsNullOrWhiteSpace(text))
+            {
+                return true;
+            }
+            foreach (string part in text.Split(';'))
+            {
+                int value;
+                if (!int.TryParse(part.Trim(), out value))
+                {
+                    values = null;
+                    return false;
+                }
+                values.Add(value);
+            }
+            return true;
+        }
+
+        #endregion
+
+        #region Calendars and schedules
+
+        /// <summary>
+        /// Reads a date entry saved with BacnetDateEntry.ToDefString ("day/month/year/weekday"
+        /// codes).
+        /// </summary>
+        public static BacnetDateEntry GetDateEntryFromString(string text)
+        {
+            string[] parts = text.Split('/');
+            return new BacnetDateEntry()
+            {
+                Day = Convert.ToInt32(parts[0]),
+                Month = Convert.ToInt32(parts[1]),
+                Year = Convert.ToInt32(parts[2]),
+                WeekDay = Convert.ToInt32(parts[3])
+            };
+        }
+
+        #endregion
+
+        #region Broadcast distribution table
+
+        /// <summary>
+        /// Reads the BDT block of a configuration: 10 bytes an entry, IP (4), port (2, big-endian)
+        /// and mask (4). An all-zero entry is a disabled one; the first entry is the device's own.
+        /// </summary>
+        public static List<BacBDTObject> ExtractBDTInfoFromXBL(byte[] rawContent)
+        {
+            List<BacBDTObject> table = new List<BacBDTObject>();
+            for (int offset = 0; offset + 10 <= rawContent.Length; offset += 10)
+            {
+                BacBDTObject entry = new BacBDTObject();
+                entry.FixedBDT = offset == 0;
+                entry.Enabled = rawContent.Skip(offset).Take(10).Any(x => x != 0);
+                entry.Ip = new IPAddress(rawContent.Skip(offset).Take(4).ToArray()).ToString();
+                entry.Port = (rawContent[offset + 4] << 8) + rawContent[offset + 5];
+                entry.Mask = new IPAddress(rawContent.Skip(offset + 6).Take(4).ToArray()).ToString();
+                entry.Description = "";
+                table.Add(entry);
+            }
+            return table;
+        }
+
+        /// <summary>
+        /// Checks an edit of the BDT grid (0 enabled, 1 IP, 2 port, 3 mask, 4 description). A row
+        /// is enabled only once IP, port and mask are filled; the IP and mask of an enabled row
+        /// must be IPv4 addresses and its port a UDP port.
+        /// </summary>
+        public static void ValidateCellsBBMD(int column, bool rowEnabled, bool enabling, string value, bool rowFilled, out bool cancel, out string errors)
+        {
+            cancel = false;
+            errors = "";
+            switch (column)
+            {
+                case 0:
+                    if (enabling && !rowFilled)
+                    {
+                        errors = "Fill in the IP, port and mask of the entry before enabling it";
+                    }
+                    break;
+                case 1:
+                case 3:
+                    if ((rowEnabled || value != "") && !IsIPv4(value))
+                    {
+                        errors = column == 1 ? "Invalid IP address" : "Invalid mask";
+                    }
+                    break;
+                case 2:
+                    ushort port;
+                    if ((rowEnabled || value != "") && !ushort.TryParse(value, out port))
+                    {
+                        errors = "Invalid port";
+                    }
+                    break;
+            }
+            cancel = errors != "";
+        }
+
+        private static bool IsIPv4(string value)
+        {
+            IPAddress address;
+            return value != null && value.Split('.').Length == 4 && IPAddress.TryParse(value, out address);
+        }
+
+        #endregion
+
+        #region Discovery
+
+        public static BACNetExplorerConfig InitDefaultExplorerConfig()
+        {
+            return new BACNetExplorerConfig()
+            {
+                mode = BacnetExplorerMode.IP,
+                Iterations = 1,
+                IpStartInstance = 0,
+                IpEndInstance = MAX_BAC_INSTANCE,
+                IpStep = MAX_BAC_INSTANCE + 1,
+                IpTout = 3,
+                IpScanMSTPSlaves = false,
+                IpMSTPnetNumber = 1,
+                IpSlavesStartMAC = 0,
+                IpSlavesEndMAC = 127,
+                IpSlavesTout = 3,
+                MstpStartInstance = 0,
+                MstpEndInstance = MAX_BAC_INSTANCE,
+                MstpStep = MAX_BAC_INSTANCE + 1,
+                MstpTout = 3,
+                MstpEnableSlaves = false,
+                MstpSlavesStartMAC = 0,
+                MstpSlavesEndMAC = 127,
+                MstpSlavesTout = 3
+            };
+        }
+
+        public static string GetExplorerModeString(BacnetExplorerMode mode)
+        {
+            return mode == BacnetExplorerMode.MSTP ? "MS/TP" : "IP";
+        }
+
+        #endregion
+    }
+}
