@@ -569,7 +569,7 @@ namespace QuameTix.Projects
                     signalsToAdd++;
                     signalsToAdd++;
                 }
-                else if (vanePos.DptValue == DptVanePosition.DPT_VALUE2)
+                else if (vanePos.DptValue == DptVanePosition.DPT_SCALING)
                 {
                     signalsToAdd++;
                     signalsToAdd++;
@@ -856,7 +856,7 @@ namespace QuameTix.Projects
 
             // Only one operating-mode signal is created, chosen by OpmodeDpt. If none of the three
             // values matches, the block is one signal shorter.
-            if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_201)
+            if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_20102)
             {
                 CreateKNXMEObject(-1, (byte)g50.index, (short)KnxSignalsFixedConfigMeKnx_BySite.SBack_OperatingMode, (short)idToInsert++, false, true, 0, true, false, 0, false); // Enum, don't care about intc
             }
@@ -893,7 +893,7 @@ namespace QuameTix.Projects
             mExternal.CreateMEObject(idToInsert, (short)idToInsert++, -1, (byte)g50.index, true, true, false, 11, 1, -1, false);
             mExternal.CreateMEObject(idToInsert, (short)idToInsert++, -1, (byte)g50.index, true, true, false, 0, 2, -1, false);
 
-            if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_201)
+            if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_20102)
             {
                 mExternal.CreateMEObject(idToInsert, (short)idToInsert++, -1, (byte)g50.index, true, true, false, SIG_KNX_ME_S_HEATMODE_ATW, 3, -1, false); // Enum, don't care about intc
             }

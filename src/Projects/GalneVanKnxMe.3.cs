@@ -40,7 +40,7 @@ namespace QuameTix.Projects
             if (group.type == MEGroupType.AU || group.type == MEGroupType.FU)
             {
                 //ID 2/3 para mandar o recibir el valor del modo de funcionamiento
-                if (opMode.OpmodeDpt == Base_Dpt_Hvac.DPT_204)
+                if (opMode.OpmodeDpt == Base_Dpt_Hvac.DPT_20102)
                 {
                     // Each mode encoding adds one pair. If OpmodeDpt matches none of the three
                     // values, no mode-value pair is created, and the on/off pair stays the only
@@ -280,7 +280,7 @@ namespace QuameTix.Projects
                         CreateKNXMEObject(group.idx, g50Index, SIG_KNX_ME_S_FANSPEED_ENUM2, c++, in_out: true, active: true, data: 0, temp_value: false, temp_reset: false, actual: -1, defaultValue: false);
                     }
                 }
-                else if (fanSpeed.DptValue == DptFanSpeed.DPT_SCALING)
+                else if (fanSpeed.DptValue == DptFanSpeed.DPT_VALUE2)
                 {
                     //Scale 0-255 velocidad del ventilador con DPT de 4 velocidades
                     if (group.fanSpeed == 4)
@@ -699,7 +699,7 @@ namespace QuameTix.Projects
             // block, but the type tests are exclusive.
             if (group.type == MEGroupType.AU || group.type == MEGroupType.FU)
             {
-                if (opMode.OpmodeDpt == Base_Dpt_Hvac.DPT_204)
+                if (opMode.OpmodeDpt == Base_Dpt_Hvac.DPT_20102)
                 {
                     //ID 2,3
                     mExternal.CreateMEObject(c, c++, group.idx, g50Index, false, true, false, 1, 2, actual: -1, defaultValue: false);
@@ -934,7 +934,7 @@ namespace QuameTix.Projects
                         mExternal.CreateMEObject(c, c++, group.idx, g50Index, false, true, true, 2, SIG_KNX_ME_S_FANSPEED_ENUM2, actual: 1, defaultValue: true);
                     }
                 }
-                else if (fanSpeed.DptValue == DptFanSpeed.DPT_SCALING)
+                else if (fanSpeed.DptValue == DptFanSpeed.DPT_VALUE2)
                 {
                     if (group.fanSpeed == 4)
                     {

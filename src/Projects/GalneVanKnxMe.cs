@@ -332,21 +332,21 @@ namespace QuameTix.Projects
                 {
                     // Groups 0..14 use middle level controllerIdx. For example, controller 0,
                     // group 0, signal 0 gives "1/0/1".
-                    IntesisKnx.ConvertStringToKNXAddress((groupIdx + 1).ToString() + "/" + controllerIdx.ToString() + "/" + signalIdx.ToString(), out groupAddress);
+                    JalvirixKnx.ConvertStringToKNXAddress((groupIdx + 1).ToString() + "/" + controllerIdx.ToString() + "/" + signalIdx.ToString(), out groupAddress);
                 }
                 // Controller 2
                 else if(groupIdx < SIG_KNX_ME_C_AUTOMODE_LS)
                 {
                     // Groups 15..29 use middle level controllerIdx + 1. For example, controller 0,
                     // group 20, signal 0 gives "6/1/1", and controller 1, group 20 gives "6/5/1".
-                    IntesisKnx.ConvertStringToKNXAddress((groupIdx + 1 - SIG_KNX_ME_S_HEATMODE_IC).ToString() + "/" + (controllerIdx + 1).ToString() + "/" + signalIdx.ToString(), out groupAddress);
+                    JalvirixKnx.ConvertStringToKNXAddress((groupIdx + 1 - SIG_KNX_ME_S_HEATMODE_IC).ToString() + "/" + (controllerIdx + 1).ToString() + "/" + signalIdx.ToString(), out groupAddress);
                 }
                 // Controller 3
                 else if(groupIdx < SIG_KNX_ME_S_ECOMODE_ATW)
                 {
                     // Groups 30..44 use middle level controllerIdx + 2. For example, group 30
                     // gives main level 1.
-                    IntesisKnx.ConvertStringToKNXAddress((groupIdx + 1 - SIG_KNX_ME_C_AUTOMODE_LS).ToString() + "/" + (controllerIdx + 2).ToString() + "/" + signalIdx.ToString(), out groupAddress);
+                    JalvirixKnx.ConvertStringToKNXAddress((groupIdx + 1 - SIG_KNX_ME_C_AUTOMODE_LS).ToString() + "/" + (controllerIdx + 2).ToString() + "/" + signalIdx.ToString(), out groupAddress);
                 }
                 // Controller 4
                 else
@@ -354,13 +354,13 @@ namespace QuameTix.Projects
                     // Groups 45 and above use middle level controllerIdx + 3. For example, group
                     // 47 gives main level 3. This is the last branch, so there is no upper bound
                     // check.
-                    IntesisKnx.ConvertStringToKNXAddress((groupIdx + 1 - SIG_KNX_ME_S_ECOMODE_ATW).ToString() + "/" + (controllerIdx + 3).ToString() + "/" + signalIdx.ToString(), out groupAddress);
+                    JalvirixKnx.ConvertStringToKNXAddress((groupIdx + 1 - SIG_KNX_ME_S_ECOMODE_ATW).ToString() + "/" + (controllerIdx + 3).ToString() + "/" + signalIdx.ToString(), out groupAddress);
                 }
             }
             
             // The string is rebuilt with 3 levels whatever the converter returned, and it honours
             // the extended address setting.
-            return IntesisKnx.ConvertKNXAddressToString(groupAddress, 3, mInternal.useExtendedAddresses);
+            return JalvirixKnx.ConvertKNXAddressToString(groupAddress, 3, mInternal.useExtendedAddresses);
         }
 
         #endregion

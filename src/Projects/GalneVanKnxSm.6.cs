@@ -60,7 +60,7 @@ namespace QuameTix.Projects
             CreateKNXSMObject(-1, -1, 0, currentIndex++, true, true, 0, true, true, -1); //OnOFF signal IU
             CreateKNXSMObject(-1, -1, 1, currentIndex++, false, true, 0, true, true, -1); //OnOFF status IU
             // Operating Mode
-            if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_1001)
+            if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_20102)
                 CreateKNXSMObject(-1, -1, 2, currentIndex++, false, true, 0, true, true, 0); //SM - Operating mode IU
             else if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_5X)
                 CreateKNXSMObject(-1, -1, 3, currentIndex++, false, true, 0, true, true); //SM - Operating mode IU
@@ -87,7 +87,7 @@ namespace QuameTix.Projects
             mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, true, 0, 0, -1, -1); //OnOFF signal IU
             mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 1, 1, -1, -1); //OnOFF status IU
             // Operating Mode
-            if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_1001)
+            if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_20102)
                 mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 2, 2); //SM - Operating mode IU
             else if (opModeConfig.OpmodeDpt == Base_Dpt_Hvac.DPT_5X)
                 mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 2, 3); //SM - Operating mode IU
@@ -251,7 +251,7 @@ namespace QuameTix.Projects
             // last field at the end.
             frm.autocheckNode = true;
             ///Load saved data from variables
-            frm.tb_physicalAddress.Text = IntesisKnx.ConvertKNXPhysicalAddressToString(mInternal.physicalAddress);
+            frm.tb_physicalAddress.Text = JalvirixKnx.ConvertKNXPhysicalAddressToString(mInternal.physicalAddress);
             frm.cb_useExtAddresses.Checked = mInternal.useExtendedAddresses;            
             // KNX Operating Mode
             frm.cb_opModeSetback.Visible = false;
