@@ -236,15 +236,15 @@ namespace QuameTix
             switch (index)
             {
                 case 0:
-                    return JalvirixImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_connection, selected);
+                    return IntesisImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_connection, selected);
                 case 1:
-                    return JalvirixImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_configuration, selected);
+                    return IntesisImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_configuration, selected);
                 case 2:
-                    return JalvirixImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_signals, selected);
+                    return IntesisImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_signals, selected);
                 case 3:
-                    return JalvirixImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_recive_send, selected);
+                    return IntesisImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_recive_send, selected);
                 case 4:
-                    return JalvirixImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_diagnostic, selected);
+                    return IntesisImages.ConvertImageByOem(QuameTix.Properties.Resources.enabled_diagnostic, selected);
                 default:
                     return null;
             }

@@ -235,7 +235,7 @@ namespace QuameTix
                         // saved without calculated values yields whatever is cached.
                         if (_range.Cell(r + 7, c+1).HasFormula)
                         {
-                            cell.Value = _range.Cell(r + 7, c + 1).ValueCached.ToString();
+                            cell.Value = _range.Cell(r + 7, c + 1).CachedValue.ToString();
                         } else
                         {
                             cell.Value = _range.Cell(r + 7, c + 1).Value.ToString();

@@ -13,7 +13,7 @@ namespace QuameTix
         /// </summary>
         public static Bitmap ConvertImageByOem(Bitmap imageBase, bool enabled = true)
         {
-            Color newColor = enabled ? IntesisOem.CorporativeColor : IntesisOem.DisabledColor;
+            Color newColor = enabled ? JalvirixOem.CorporativeColor : JalvirixOem.DisabledColor;
             return SetImageColor(imageBase, newColor);
         }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using QuameTix.Common_classes.Models;
+using QuameTix.Projects;
 
 namespace QuameTix
 {

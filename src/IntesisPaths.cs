@@ -24,7 +24,7 @@ namespace QuameTix
         /// Writes every path into config. If one write throws, the rest are skipped and false is
         /// returned.
         /// </summary>
-        public static bool SavePaths(IntesisConfig mConfig)
+        public static bool SavePaths(JalvirixConfig mConfig)
         {
             try
             {
@@ -52,7 +52,7 @@ namespace QuameTix
         /// Each path's current value serves as the default when its key is missing. On an
         /// exception, the paths read before it keep their new values and false is returned.
         /// </summary>
-        public static bool LoadPaths(IntesisConfig mConfig)
+        public static bool LoadPaths(JalvirixConfig mConfig)
         {
             try
             {

@@ -1,8 +1,6 @@
 using ClosedXML.Excel;
-using QuameTix.Common_classes.Custom;
 using QuameTix.Common_classes.Enums;
 using QuameTix.Projects;
-using QuameTix.TableCloud;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -167,7 +165,7 @@ namespace QuameTix
                     {
                         var dataGridViewCell = _signals.Rows[i].Cells[j];
                         var xlCell = _worksheet.Cell(row_Idx + i, j + 1);
-                        xlCell.SetDataType(XLCellValues.Text);
+                        xlCell.SetDataType(XLDataType.Text);
                         // Every cell is stored as text with a leading apostrophe. A null grid
                         // value becomes the apostrophe alone.
                         xlCell.Value = string.Format("'{0}", dataGridViewCell.Value != null ? dataGridViewCell.Value.ToString() : "");
@@ -293,7 +291,7 @@ namespace QuameTix
         void PutDataToXCell(IXLWorksheet worksheet, object value, int posRow, int posCol)
         {
             var xlCell = worksheet.Cell(posRow, posCol);
-            xlCell.SetDataType(XLCellValues.Text);
+            xlCell.SetDataType(XLDataType.Text);
             // Uses the same apostrophe-prefixed text rule as the Signals sheet. A null value
             // formats as empty, leaving only the apostrophe.
             xlCell.Value = string.Format("'{0}", value);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml;
 using MetroFramework.Forms;
 using System.Drawing;
+using QuameTix.Projects;
 
 namespace QuameTix
 {

@@ -166,7 +166,7 @@ namespace QuameTix
 
                     // Filters and operations share one Conversions node and are split only by
                     // Type.
-                    if (item.Type == ConversionType.Filter)
+                    if (item.Type == ConversionType.FILTER)
                         filters.Add(item);
                     else
                         operations.Add(item);

@@ -481,7 +481,7 @@ namespace QuameTix
 
                 // The release check runs before any section is parsed. A rejected project is
                 // cleared to null so Project never exposes a project outside the release.
-                if (!JalvirixLicense.ProjectInRelease(_project.CompatibilityID))
+                if (!IntesisLicense.ProjectInRelease(_project.CompatibilityID))
                 {
                     _project = null;
                     error = Project_Error.NOT_RELEASE;

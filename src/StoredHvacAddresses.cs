@@ -30,15 +30,15 @@ namespace QuameTix
         {
             // Attributes that are missing fall back to RequiresCustom and Enabled being true and
             // the indices being -1. Values that are present but unparsable throw.
-            this.RequiresCustom = Convert.ToBoolean(IntesisXML.GetAttributeWithDefault(objectNode, "RequiresCustom", "True"));
-            this.Enabled = Convert.ToBoolean(IntesisXML.GetAttributeWithDefault(objectNode, "Enabled", "True"));
-            this.Signal = Convert.ToInt32(IntesisXML.GetAttributeWithDefault(objectNode, "SignalIndex", "-1"));
-            this.HvacUnitIndex = Convert.ToInt32(IntesisXML.GetAttributeWithDefault(objectNode, "HvacUnitIndex", "-1"));
-            this.ObjectAddress = IntesisXML.GetAttributeWithDefault(objectNode, "Address", "-1");
-            this.AddressExtra = IntesisXML.GetAttributeWithDefault(objectNode, "AddressExtra", "");
-            this.AddressFlags = IntesisXML.GetAttributeWithDefault(objectNode, "AddressFlags", "");
-            this.PortIndex = Convert.ToInt32(IntesisXML.GetAttributeWithDefault(objectNode, "Port", "-1"));
-            this.OuIndex = Convert.ToInt32(IntesisXML.GetAttributeWithDefault(objectNode, "OUIndex", "-1"));
+            this.RequiresCustom = Convert.ToBoolean(JalvirixXML.GetAttributeWithDefault(objectNode, "RequiresCustom", "True"));
+            this.Enabled = Convert.ToBoolean(JalvirixXML.GetAttributeWithDefault(objectNode, "Enabled", "True"));
+            this.Signal = Convert.ToInt32(JalvirixXML.GetAttributeWithDefault(objectNode, "SignalIndex", "-1"));
+            this.HvacUnitIndex = Convert.ToInt32(JalvirixXML.GetAttributeWithDefault(objectNode, "HvacUnitIndex", "-1"));
+            this.ObjectAddress = JalvirixXML.GetAttributeWithDefault(objectNode, "Address", "-1");
+            this.AddressExtra = JalvirixXML.GetAttributeWithDefault(objectNode, "AddressExtra", "");
+            this.AddressFlags = JalvirixXML.GetAttributeWithDefault(objectNode, "AddressFlags", "");
+            this.PortIndex = Convert.ToInt32(JalvirixXML.GetAttributeWithDefault(objectNode, "Port", "-1"));
+            this.OuIndex = Convert.ToInt32(JalvirixXML.GetAttributeWithDefault(objectNode, "OUIndex", "-1"));
         }
 
         internal XmlNode ToXML(XmlDocument xDoc)
@@ -51,8 +51,8 @@ namespace QuameTix
             node.SetAttribute("Address", this.ObjectAddress);
             // AddressExtra and AddressFlags go through SetAttributeWithDefault with an empty
             // default, so they must not be null or ToString throws.
-            IntesisXML.SetAttributeWithDefault(node, "AddressExtra", this.AddressExtra.ToString(), "");
-            IntesisXML.SetAttributeWithDefault(node, "AddressFlags", this.AddressFlags.ToString(),"");
+            JalvirixXML.SetAttributeWithDefault(node, "AddressExtra", this.AddressExtra.ToString(), "");
+            JalvirixXML.SetAttributeWithDefault(node, "AddressFlags", this.AddressFlags.ToString(),"");
             node.SetAttribute("Port", this.PortIndex.ToString());
             node.SetAttribute("OUIndex", this.OuIndex.ToString());
             return node;

@@ -33,7 +33,7 @@ namespace QuameTix
             this.ExternalProtocol = node.Attributes["ExternalProtocol"].Value;
             this.Description = node.Attributes["ProjectDescription"].Value;
             this.OrderCode = node.Attributes["DeviceOrderCode"].Value;
-            this.OrderCodeList = IntesisXML.ParseOrderCodesFromXML(IntesisXML.GetAttributeWithDefault(node, "ExtraOrderCodes", ""));
+            this.OrderCodeList = JalvirixXML.ParseOrderCodesFromXML(JalvirixXML.GetAttributeWithDefault(node, "ExtraOrderCodes", ""));
             if (node.Attributes["OEMCode"] != null)
             {
                 // The OEMCode attribute is a comma-separated list of integers, such as "1,3"

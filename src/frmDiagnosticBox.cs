@@ -125,19 +125,19 @@ namespace QuameTix
         private void SetOEMIcons()
         {
             // Toolbar
-            b_autoLogs.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_log, true);
-            b_adminMode.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_admin, true);
-            b_supportMode.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_support, true);
-            b_testHW.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_hardware, true);
+            b_autoLogs.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_log, true);
+            b_adminMode.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_admin, true);
+            b_supportMode.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_support, true);
+            b_testHW.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_hardware, true);
 
-            b_sendCMD.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_cmd, true);
+            b_sendCMD.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_cmd, true);
 
-            b_preset.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset, true);
-            b_preset1.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p1, true);
-            b_preset2.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p2, true);
-            b_preset3.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p3, true);
-            b_preset4.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p4, true);
-            b_preset5.Image = (Image)JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p5, true);
+            b_preset.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset, true);
+            b_preset1.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p1, true);
+            b_preset2.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p2, true);
+            b_preset3.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p3, true);
+            b_preset4.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p4, true);
+            b_preset5.Image = (Image)IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p5, true);
         }
 
         #endregion
@@ -291,7 +291,7 @@ namespace QuameTix
         internal void EnableLogs()
         {
             enableLogsToolStripMenuItem.Checked = true;
-            b_autoLogs.Image = (Image)JalvirixImages.SetImageColor(QuameTix.Properties.Resources.diag_log, JalvirixColors.DIAG_LOG_ENABLED);
+            b_autoLogs.Image = (Image)IntesisImages.SetImageColor(QuameTix.Properties.Resources.diag_log, JalvirixColors.DIAG_LOG_ENABLED);
 
             enableCOMMSToolStripMenuItem.Checked = true;
             enableDEBUGToolStripMenuItem.Checked = true;
@@ -308,7 +308,7 @@ namespace QuameTix
             this.Invoke((Action)(() =>
             {
                 b_autoLogs.BackColor = System.Drawing.Color.FromArgb(240, 240, 240);
-                b_autoLogs.Image = (Image)JalvirixImages.ConvertImageByOem(QuameTix.Properties.Resources.diag_log, true);
+                b_autoLogs.Image = (Image)IntesisImages.ConvertImageByOem(QuameTix.Properties.Resources.diag_log, true);
 
                 enableLogsToolStripMenuItem.Checked = false;
                 if (!commsEnabled)

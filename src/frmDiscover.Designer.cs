@@ -19,7 +19,7 @@ namespace QuameTix
         #endregion Private fields
 
         #region Commons
-        public static string PROJECT_EXTENSION = IntesisOem.ProjectExtension;
+        public static string PROJECT_EXTENSION = JalvirixOem.ProjectExtension;
 
         public event EventHandler<MyEventArgs> CreateProject;
         public void SetMaximumProgressBar(MetroProgressBar pb, int max)
@@ -107,8 +107,8 @@ namespace QuameTix
         }
         private void SetOEMResources()
         {
-            dgv_deviceInfo.RowsDefaultCellStyle.SelectionBackColor = IntesisOem.CorporativeColor;
-            dgv_deviceInfo.DefaultCellStyle.SelectionBackColor = IntesisOem.CorporativeColor;
+            dgv_deviceInfo.RowsDefaultCellStyle.SelectionBackColor = JalvirixOem.CorporativeColor;
+            dgv_deviceInfo.DefaultCellStyle.SelectionBackColor = JalvirixOem.CorporativeColor;
         }
 
 
@@ -1246,7 +1246,7 @@ namespace QuameTix
 
         private bool CheckOEMCompatibility(DiscoveredDevice discoveredDevice)
         {
-            if (IntesisOem.SupportedAppName(IntesisLicense.GetCompIdFromAppName(discoveredDevice.appName)))
+            if (JalvirixOem.SupportedAppName(IntesisLicense.GetCompIdFromAppName(discoveredDevice.appName)))
                 return true;
 
             return false;

@@ -425,7 +425,7 @@ namespace QuameTix
         {
             try
             {
-                string sFilePath = FileUtils.OpenFileDialog(JalvirixPaths._PATH_FWFILE, FileUtils.EDialogFilter.FilterFW, "Open file", false);
+                string sFilePath = FileUtils.OpenFileDialog(IntesisPaths._PATH_FWFILE, FileUtils.EDialogFilter.FilterFW, "Open file", false);
                 // Assigned before the empty check, so cancelling the file dialog clears any
                 // firmware chosen earlier.
                 updateFileName = sFilePath;
@@ -433,7 +433,7 @@ namespace QuameTix
                 if (!string.IsNullOrEmpty(sFilePath))
                 {
                     // Remembers the folder so the next browse opens there.
-                    JalvirixPaths._PATH_FWFILE = Path.GetDirectoryName(sFilePath);
+                    IntesisPaths._PATH_FWFILE = Path.GetDirectoryName(sFilePath);
 
                     LoadFirmwareInfo(sFilePath);
                 }

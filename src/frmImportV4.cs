@@ -51,12 +51,12 @@ namespace QuameTix {
                                                
             string fileFullPath;
             VistaFolderBrowserDialog b = new VistaFolderBrowserDialog();
-            b.SelectedPath = JalvirixPaths._PATH_V4FOLDER;
+            b.SelectedPath = IntesisPaths._PATH_V4FOLDER;
             if(b.ShowDialog(this) == DialogResult.OK) {
                 fileFullPath = b.SelectedPath;
                 // Remembered so the next browse starts in the last chosen folder, even if that
                 // folder turns out not to be a valid project.
-                JalvirixPaths._PATH_V4FOLDER = fileFullPath;
+                IntesisPaths._PATH_V4FOLDER = fileFullPath;
             } else return;
 
             // If the supplied path is valid, retrieve all information to show it on the form.

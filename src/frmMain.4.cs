@@ -389,14 +389,14 @@ namespace QuameTix
                 string filter = String.Format("Project Files (*.{0})|*.{0}", PROJECT_EXTENSION);
                 // A second filter entry is added only when the OEM defines an extra project
                 // extension.
-                if (IntesisOem.ProjectExtraExtension != string.Empty)
+                if (JalvirixOem.ProjectExtraExtension != string.Empty)
                 {
-                    filter += "|" + String.Format("Project Files (*.{0})|*.{0}", IntesisOem.ProjectExtraExtension);
+                    filter += "|" + String.Format("Project Files (*.{0})|*.{0}", JalvirixOem.ProjectExtraExtension);
                 }
 
                 CustomOpenFileDialog _cOpenFileDialog = new CustomOpenFileDialog
                 {
-                    FileDlgCaption = IntesisOem.SelectFileString,
+                    FileDlgCaption = JalvirixOem.SelectFileString,
                     FileDlgInitialDirectory = IntesisPaths._PATH_LOADPROJECT,
                     FileDlgDefaultViewMode = Win32Types.FolderViewMode.List,
                     FileDlgFilter = filter,
@@ -545,14 +545,14 @@ namespace QuameTix
                     b_subConnect.Visible = true;
                     ts_save.Enabled = true;
                     p_connected.Visible = true;
-                    pb_logoIntesis.BackgroundImage = IntesisOem.GetLogo;
-                    pb_logoIntesis.Size = IntesisOem.GetLogoSize;
+                    pb_logoIntesis.BackgroundImage = JalvirixOem.GetLogo;
+                    pb_logoIntesis.Size = JalvirixOem.GetLogoSize;
 
                     // An imported project has no file yet, so it is marked unsaved and named after
                     // the config name plus the project extension.
                     NeedSave = true;
                     saveFileName = tb_configName.Text + "." + PROJECT_EXTENSION;
-                    this.Text = saveFileName + " - " + IntesisOem.ApplicationName + " - " + VersioningUtils.GetSWVersion();
+                    this.Text = saveFileName + " - " + JalvirixOem.ApplicationName + " - " + VersioningUtils.GetSWVersion();
                     this.Invalidate();
 
                     UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, false);
@@ -876,7 +876,7 @@ namespace QuameTix
 
             // When the OEM forces a template, the wizard is skipped and the project is created
             // straight from the templates folder beside the executable.
-            string forcedTemplate = IntesisOem.ForcedTemplate;
+            string forcedTemplate = JalvirixOem.ForcedTemplate;
             if (forcedTemplate != null)
             {
                 // open template

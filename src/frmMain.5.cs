@@ -72,13 +72,13 @@ namespace QuameTix
                 _frmDiscover.Close();
             }
 
-            if (JalvirixUtils.CommonUtils.CheckConnection(IntesisOem.NewsURL))
+            if (JalvirixUtils.CommonUtils.CheckConnection(JalvirixOem.NewsURL))
             {
                 // Unsubscribing before subscribing keeps exactly one handler attached, however
                 // many times the news page is reloaded.
                 wb_news.DocumentCompleted -= wb_news_DocumentCompleted;
                 wb_news.DocumentCompleted += wb_news_DocumentCompleted;
-                wb_news.Url = new Uri(IntesisOem.NewsURL);
+                wb_news.Url = new Uri(JalvirixOem.NewsURL);
             }
             else
             {
@@ -669,7 +669,7 @@ namespace QuameTix
 
         private void b_shrink_MouseLeave(object sender, EventArgs e)
         {
-            b_shrink.BackColor = IntesisOem.CorporativeColor;
+            b_shrink.BackColor = JalvirixOem.CorporativeColor;
             if (!Compressed)
                 this.b_shrink.BackgroundImage = global::QuameTix.Properties.Resources.compress_up;
             else

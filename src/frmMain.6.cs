@@ -808,7 +808,7 @@ namespace QuameTix
                 i.Image = null;
             }
 
-            englishToolStripMenuItem.Image = JalvirixImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
+            englishToolStripMenuItem.Image = IntesisImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
         }
 
         private void españolToolStripMenuItem_Click(object sender, EventArgs e)
@@ -820,7 +820,7 @@ namespace QuameTix
                 i.Image = null;
             }
 
-            españolToolStripMenuItem.Image = JalvirixImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
+            españolToolStripMenuItem.Image = IntesisImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
         }
 
         private void chineseToolStripMenuItem_Click(object sender, EventArgs e)
@@ -831,7 +831,7 @@ namespace QuameTix
                 i.Image = null;
             }
 
-            chineseToolStripMenuItem.Image = JalvirixImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
+            chineseToolStripMenuItem.Image = IntesisImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
         }
 
         private void rusoToolStripMenuItem_Click(object sender, EventArgs e)
@@ -843,7 +843,7 @@ namespace QuameTix
                 i.Image = null;
             }
 
-            rusoToolStripMenuItem.Image = JalvirixImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
+            rusoToolStripMenuItem.Image = IntesisImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
         }
 
         private void francesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -854,7 +854,7 @@ namespace QuameTix
                 i.Image = null;
             }
 
-            francesToolStripMenuItem.Image = JalvirixImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
+            francesToolStripMenuItem.Image = IntesisImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
         }
 
         private void alemanToolStripMenuItem_Click(object sender, EventArgs e)
@@ -865,7 +865,7 @@ namespace QuameTix
                 i.Image = null;
             }
 
-            alemanToolStripMenuItem.Image = JalvirixImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
+            alemanToolStripMenuItem.Image = IntesisImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
         }
 
         private void polacoToolStripMenuItem_Click(object sender, EventArgs e)
@@ -876,7 +876,7 @@ namespace QuameTix
                 i.Image = null;
             }
 
-            polacoToolStripMenuItem.Image = JalvirixImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
+            polacoToolStripMenuItem.Image = IntesisImages.ConvertImageByOem(Properties.Resources.check_JALVIRIX, true);
         }
 
         private void dgv_signals_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)

@@ -88,14 +88,14 @@ namespace QuameTix
         }
 
         /// <summary>
-        /// Each entry of IntesisOem.LanguagesSupported, split on ';', is a menu index and not a
+        /// Each entry of JalvirixOem.LanguagesSupported, split on ';', is a menu index and not a
         /// culture code; "0;2" shows the first and third language items. A non-numeric entry makes
         /// Convert.ToInt32 throw, and an index past the end of DropDownItems throws as well.
         /// </summary>
         private void SetLanguages()
         {
             // Check which languages are supported and make them visible
-            string optionString = IntesisOem.LanguagesSupported;
+            string optionString = JalvirixOem.LanguagesSupported;
             List<string> options = optionString.Split(';').ToList();
             // Split never returns null, so this check never fails; an empty string still yields
             // one empty entry, and Convert.ToInt32 throws on it.
@@ -295,13 +295,13 @@ namespace QuameTix
         private void SetOEMResources()
         {
             // Colors
-            ms_generalMenu.BackColor = IntesisOem.CorporativeColor;
-            b_shrink.BackColor = IntesisOem.CorporativeColor;
-            this.dgv_signals.DefaultCellStyle.SelectionBackColor = IntesisOem.CorporativeColor;
-            this.dgv_signals.RowsDefaultCellStyle.SelectionBackColor = IntesisOem.CorporativeColor;
+            ms_generalMenu.BackColor = JalvirixOem.CorporativeColor;
+            b_shrink.BackColor = JalvirixOem.CorporativeColor;
+            this.dgv_signals.DefaultCellStyle.SelectionBackColor = JalvirixOem.CorporativeColor;
+            this.dgv_signals.RowsDefaultCellStyle.SelectionBackColor = JalvirixOem.CorporativeColor;
 
             // Logo
-            this.Icon = IntesisOem.Icon ;
+            this.Icon = JalvirixOem.Icon ;
         }
 
         /// <summary>
@@ -315,10 +315,10 @@ namespace QuameTix
             p_moduleImport.Location = new System.Drawing.Point(p_moduleImport.Location.X, p_moduleImport.Location.Y - 70);
 
             // Disabling "Import" submodule
-            if (!IntesisOem.ImportAvailable) p_moduleImport.Visible = false;
+            if (!JalvirixOem.ImportAvailable) p_moduleImport.Visible = false;
 
             // Disabling "Check source for updates if available" button
-            if (!IntesisOem.CheckForUpdateAvailable) checkForUpdatesToolStripMenuItem.Visible = false;
+            if (!JalvirixOem.CheckForUpdateAvailable) checkForUpdatesToolStripMenuItem.Visible = false;
 
             // Showing "News" submodule
             p_moduleNews.Visible = true;
@@ -453,7 +453,7 @@ namespace QuameTix
         private void SetCaptionText(string projectFilename = "")
         {
             this.IsMainForm = true;
-            AppName = $"{IntesisOem.ApplicationName} - {VersioningUtils.GetSWVersion()}";
+            AppName = $"{JalvirixOem.ApplicationName} - {VersioningUtils.GetSWVersion()}";
 
             if (string.IsNullOrEmpty(projectFilename)) projectFilename = saveFileName;
             // A single space stands for "no name", so the title is set to an empty string; any
@@ -503,14 +503,14 @@ namespace QuameTix
                         break;
                     case Project_Error.VERSION:
                         owner = TopLevelControl;
-                        message = String.Format(Properties.Resources.message_newerMapsVersion, IntesisOem.ApplicationName);
+                        message = String.Format(Properties.Resources.message_newerMapsVersion, JalvirixOem.ApplicationName);
                         buttons = MessageBoxButtons.YesNo;
 
                         // Only the VERSION case offers Yes/No; answering Yes starts the updater,
                         // and the project is still not loaded.
                         action = new Action(() =>
                         {
-                            IntesisUpdater.Start(IntesisOem.UpdateURL, true);
+                            IntesisUpdater.Start(JalvirixOem.UpdateURL, true);
                         });
                         break;
                 }
@@ -565,13 +565,13 @@ namespace QuameTix
                 if (pb_logoIntesis.InvokeRequired)
                     this.Invoke(new Action(() =>
                     {
-                        pb_logoIntesis.BackgroundImage = IntesisOem.GetLogo;
-                        pb_logoIntesis.Size = IntesisOem.GetLogoSize;
+                        pb_logoIntesis.BackgroundImage = JalvirixOem.GetLogo;
+                        pb_logoIntesis.Size = JalvirixOem.GetLogoSize;
                     }));
                 else
                 {
-                    pb_logoIntesis.BackgroundImage = IntesisOem.GetLogo;
-                    pb_logoIntesis.Size = IntesisOem.GetLogoSize;
+                    pb_logoIntesis.BackgroundImage = JalvirixOem.GetLogo;
+                    pb_logoIntesis.Size = JalvirixOem.GetLogoSize;
                 }
             }
 

@@ -105,11 +105,11 @@ namespace QuameTix
             tom.SetTabOrder();
             // Each preview passes through ConvertImageByOem. pb_layoutN is shown beside rb_layoutN
             // in the same table row.
-            this.pb_layout1.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p1, true);
-            this.pb_layout2.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p2, true);
-            this.pb_layout3.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p3, true);
-            this.pb_layout4.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p4, true);
-            this.pb_layout5.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p5, true);
+            this.pb_layout1.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p1, true);
+            this.pb_layout2.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p2, true);
+            this.pb_layout3.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p3, true);
+            this.pb_layout4.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p4, true);
+            this.pb_layout5.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p5, true);
         }
         /// <summary>
         /// Handles the KeyDown event of the frmView control.

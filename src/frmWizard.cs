@@ -326,7 +326,7 @@ namespace QuameTix
         /// </summary>
         private bool IsContainedInChilds(string parentOrderCode, string templateString)
         {
-            var allOrderCodes = JalvirixLicense.InitializeAllOrderCodes();
+            var allOrderCodes = IntesisLicense.InitializeAllOrderCodes();
             var containsParent = allOrderCodes.Any(x => parentOrderCode.Contains(x.OrderCode.ToUpper()));
             return containsParent && allOrderCodes.Find(x => parentOrderCode.Contains(x.OrderCode.ToUpper())).ChildOrderCodes.Any(x => x.Contains(templateString));
         }

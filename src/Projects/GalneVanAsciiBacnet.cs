@@ -73,7 +73,7 @@ namespace QuameTix.Projects
             return mExternal.GetXMLProtocol(node, xDoc);
         }
 
-        public override bool ParseInternalProtocolFromV4(IntesisIni iniFile, string signalsFile, string externalName)
+        public override bool ParseInternalProtocolFromV4(JalvirixIni iniFile, string signalsFile, string externalName)
         {
             try
             {
@@ -94,7 +94,7 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool ParseExternalProtocolFromV4(IntesisIni iniFile, string signalsFile, string externalName, out List<ConversionV4> conversions)
+        public override bool ParseExternalProtocolFromV4(JalvirixIni iniFile, string signalsFile, string externalName, out List<ConversionV4> conversions)
         {
             conversions = null;
             try
@@ -278,7 +278,7 @@ namespace QuameTix.Projects
                 int convPos = 0xFF;
                 if (mInternal._enabledAsciiObjects[i].filterIDs.Count > 0 || mInternal._enabledAsciiObjects[i].operationIDs.Count > 0)
                 {
-                    convPos = IntesisConversion.CreateConversionList(mInternal._enabledAsciiObjects[i].filterIDs, mInternal._enabledAsciiObjects[i].operationIDs,
+                    convPos = JalvirixConversion.CreateConversionList(mInternal._enabledAsciiObjects[i].filterIDs, mInternal._enabledAsciiObjects[i].operationIDs,
                                     mFilters, mOperations, activeConversions);
                 }
                 AsciiObject modifiedObject = new AsciiObject(mInternal._enabledAsciiObjects[i]);
@@ -291,7 +291,7 @@ namespace QuameTix.Projects
                 int convPos = 0xFF;
                 if (mExternal._enabledBacObjects[i].FilterIDs.Count > 0 || mExternal._enabledBacObjects[i].OperationIDs.Count > 0)
                 {
-                    convPos = IntesisConversion.CreateConversionList(mExternal._enabledBacObjects[i].FilterIDs, mExternal._enabledBacObjects[i].OperationIDs,
+                    convPos = JalvirixConversion.CreateConversionList(mExternal._enabledBacObjects[i].FilterIDs, mExternal._enabledBacObjects[i].OperationIDs,
                                     mFilters, mOperations, activeConversions);
                 }
                 BACNetClientObject modifiedObject = new BACNetClientObject(mExternal._enabledBacObjects[i]);
@@ -667,20 +667,20 @@ namespace QuameTix.Projects
                 // The assignment overwrites the captured i with the current row's object index.
                 i = Convert.ToInt32(cell.OwningRow.Cells[0].Value) - 1;
                 DataGridViewCell conversionsCell = ((DataGridView)c.Parent.Parent).Rows[cell.RowIndex].Cells[cell.ColumnIndex-1];
-                ConversionObject objInternal = IntesisConversion.GetConversionObject(mInternal._asciiObjects[i]);
-                ConversionObject objExternal = IntesisConversion.GetConversionObject(mExternal._bacObjects[i]);
+                ConversionObject objInternal = JalvirixConversion.GetConversionObject(mInternal._asciiObjects[i]);
+                ConversionObject objExternal = JalvirixConversion.GetConversionObject(mExternal._bacObjects[i]);
                 using (frmSelectConversion form = new frmSelectConversion(mFilters, mOperations, objInternal, objExternal, Internal_Protocol.ASCII, External_Protocol.BACNET))
                 {
                     form.ShowDialog();
                     if (form.saveResults)
                     {
-                        mInternal._asciiObjects[i] = IntesisConversion.ReplaceConversions(mInternal._asciiObjects[i], form.InternalObject);
-                        mExternal._bacObjects[i] = IntesisConversion.ReplaceConversions(mExternal._bacObjects[i], form.ExternalObject);
+                        mInternal._asciiObjects[i] = JalvirixConversion.ReplaceConversions(mInternal._asciiObjects[i], form.InternalObject);
+                        mExternal._bacObjects[i] = JalvirixConversion.ReplaceConversions(mExternal._bacObjects[i], form.ExternalObject);
 
                         if (form.InternalObject.filterIDs.Count != 0 || form.InternalObject.operationIDs.Count != 0 ||
                                 form.ExternalObject.filterIDs.Count != 0 || form.ExternalObject.operationIDs.Count != 0)
                         {
-                            conversionsCell.Value = IntesisConversion.CreateStringFromConversions(form.InternalObject.filterIDs, form.InternalObject.operationIDs,
+                            conversionsCell.Value = JalvirixConversion.CreateStringFromConversions(form.InternalObject.filterIDs, form.InternalObject.operationIDs,
                                                          form.ExternalObject.filterIDs, form.ExternalObject.operationIDs, -1);
                             // The button text shows whether any conversion is set on either side.
                             e.Text = "Enabled";
@@ -700,7 +700,7 @@ namespace QuameTix.Projects
             if (mInternal._asciiObjects[i].filterIDs.Count != 0 || mInternal._asciiObjects[i].operationIDs.Count != 0 ||
                     mExternal._bacObjects[i].FilterIDs.Count != 0 || mExternal._bacObjects[i].OperationIDs.Count != 0)
             {
-                dgvc_text.Value = IntesisConversion.CreateStringFromConversions(mInternal._asciiObjects[i].filterIDs, mInternal._asciiObjects[i].operationIDs,
+                dgvc_text.Value = JalvirixConversion.CreateStringFromConversions(mInternal._asciiObjects[i].filterIDs, mInternal._asciiObjects[i].operationIDs,
                                     mExternal._bacObjects[i].FilterIDs, mExternal._bacObjects[i].OperationIDs, -1);
                 dgvc.Value = "Enabled";
             }
@@ -1685,7 +1685,7 @@ namespace QuameTix.Projects
             List<DataGridViewColumn> colHeaderConversions = new List<DataGridViewColumn>();
             if (ConversionsEnabled())
             {
-                colHeaderConversions.AddRange(IntesisConversion.GetColumnHeaders());
+                colHeaderConversions.AddRange(JalvirixConversion.GetColumnHeaders());
             }
             return colHeaderConversions;
         }

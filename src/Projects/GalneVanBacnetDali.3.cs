@@ -354,7 +354,7 @@ namespace QuameTix.Projects
                 }
 
                 //CHeck license ecg and ports
-                return JalvirixLicense.CheckDeviceAppname(CompatibilityID, appName, license, appLicense);
+                return IntesisLicense.CheckDeviceAppname(CompatibilityID, appName, license, appLicense);
             }
             catch (Exception ex)
             {
@@ -462,7 +462,7 @@ namespace QuameTix.Projects
             try
             {
                 Version addParameterVersion;
-                CompId _compID = JalvirixLicense.GetCompIdFromAppName(connectedDevice.appName);
+                CompId _compID = IntesisLicense.GetCompIdFromAppName(connectedDevice.appName);
 
                 switch (_compID)
                 {

@@ -221,11 +221,11 @@ namespace QuameTix.Projects
 
             // Conversion ids 0 to 4 are positional; signals created later presumably point at them
             // by id. Example for id 3: SCALE maps 0..100 to 0..254, so 50 % becomes 127.
-            mOperations.Add(IntesisConversion.CreateConversion(0, ConversionType.ARITH, 0, 2, 0, 0));
-            mOperations.Add(IntesisConversion.CreateConversion(1, ConversionType.ARITH, 0, 0.5f, 0, 0));
-            mOperations.Add(IntesisConversion.CreateConversion(2, ConversionType.ARITH, 0, 0.25f, 0, 0));
-            mOperations.Add(IntesisConversion.CreateConversion(3, ConversionType.SCALE, 0, 100, 0, 254));
-            mOperations.Add(IntesisConversion.CreateConversion(4, ConversionType.ARITH, 0, 4, 0, 0));
+            mOperations.Add(JalvirixConversion.CreateConversion(0, ConversionType.ARITH, 0, 2, 0, 0));
+            mOperations.Add(JalvirixConversion.CreateConversion(1, ConversionType.ARITH, 0, 0.5f, 0, 0));
+            mOperations.Add(JalvirixConversion.CreateConversion(2, ConversionType.ARITH, 0, 0.25f, 0, 0));
+            mOperations.Add(JalvirixConversion.CreateConversion(3, ConversionType.SCALE, 0, 100, 0, 254));
+            mOperations.Add(JalvirixConversion.CreateConversion(4, ConversionType.ARITH, 0, 4, 0, 0));
 
             mRemappings.Clear();
         }

@@ -3108,7 +3108,7 @@ namespace QuameTix.Projects
             try
             {
                 Version checkVersion = new Version(connectedDevice.appVersion);
-                switch (JalvirixLicense.GetCompIdFromAppName(connectedDevice.appName))
+                switch (IntesisLicense.GetCompIdFromAppName(connectedDevice.appName))
                 {
                     case CompId.IBOX_BAC_MBUS:
                         if (checkVersion < new Version("1.0.4.0")) return false;

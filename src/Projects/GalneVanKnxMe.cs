@@ -617,7 +617,7 @@ namespace QuameTix.Projects
                 {
                     // A conversion ID is cast to short when stored, and 255 is the sentinel, so
                     // IDs are expected to stay below that.
-                    convID = IntesisConversion.CreateConversionList(mInternal._enabledKnxObjects[knxIndex].FilterIDs,
+                    convID = JalvirixConversion.CreateConversionList(mInternal._enabledKnxObjects[knxIndex].FilterIDs,
                         mInternal._enabledKnxObjects[knxIndex].OperationIDs, mFilters, mOperations, activeConversions);
                 }
 
@@ -638,7 +638,7 @@ namespace QuameTix.Projects
                 // that case the ME side builds from its own lists, which may be empty.
                 if (mExternal._enabledMEObjects[meIndex].filterIDs.Count > 0 || mExternal._enabledMEObjects[meIndex].operationIDs.Count > 0 || mInternal._enabledKnxObjects[knxIndex].FilterIDs.Count > 0)
                 {
-                    convID = IntesisConversion.CreateConversionList(mExternal._enabledMEObjects[meIndex].filterIDs,
+                    convID = JalvirixConversion.CreateConversionList(mExternal._enabledMEObjects[meIndex].filterIDs,
                         mExternal._enabledMEObjects[meIndex].operationIDs, mFilters, mOperations, activeConversions);
                 }
 

@@ -27,82 +27,82 @@ namespace QuameTix.Projects
             // Each conversion ties a signal index to a LUT_REMAP. The third argument is the index
             // of the remapping table added below, so the two lists must stay aligned index for
             // index.
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 0, ConversionType.LUT_REMAP, 0, 0, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 1, ConversionType.LUT_REMAP, 1, 4, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 2, ConversionType.LUT_REMAP, 2, 0, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 3, ConversionType.LUT_REMAP, 3, 4, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 4, ConversionType.LUT_REMAP, 4, 4, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 5, ConversionType.LUT_REMAP, 5, 4, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 6, ConversionType.LUT_REMAP, 6, 4, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 7, ConversionType.LUT_REMAP, 7, 4, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 8, ConversionType.LUT_REMAP, 8, 4, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 9, ConversionType.LUT_REMAP, 9, 4, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 10, ConversionType.LUT_REMAP, 10, 1, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 SIG_KNX_SM_IU_C_MODEON_COOL, ConversionType.LUT_REMAP, 11, 0, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 SIG_KNX_SM_IU_C_MODE_AUTO  , ConversionType.LUT_REMAP, 12, 0, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 SIG_KNX_SM_IU_S_MODE_AUTO  , ConversionType.LUT_REMAP, 13, 0, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 SIG_KNX_SM_IU_C_MODE_HEAT  , ConversionType.LUT_REMAP, 14, 1, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 SIG_KNX_SM_IU_S_MODE_HEAT  , ConversionType.LUT_REMAP, 15, 0, 0, 0));
-            this.mOperations.Add(IntesisConversion.CreateConversion(
+            this.mOperations.Add(JalvirixConversion.CreateConversion(
                 SIG_KNX_SM_IU_C_MODE_COOL  , ConversionType.LUT_REMAP, 16, 0, 0, 0));
                         
             // Each remapping gives a count followed by two arrays of that same length: the source
             // values and the value each one maps to. For example, table 0 maps 3 to 4 and 14 to 2.
             this.mRemappings.Clear();
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 0, 5, 0, 0, 
                 new float[] {0, 1, 3, 9, 14},
                 new float[] {0, 1, 4, 3, 2}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 1, 2, 0, 0, new float[] {1, 0}, new float[] {0, 1}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 2, 2, 0, 0, new float[] {0, 1}, new float[] {4, 1}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 3, 1, 0, 0, new float[] {1}, new float[] {0}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 4, 1, 0, 0, new float[] {1}, new float[] {1}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 5, 1, 0, 0, new float[] {1}, new float[] {4}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 6, 1, 0, 0, new float[] {1}, new float[] {3}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 7, 1, 0, 0, new float[] {1}, new float[] {2}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 8, 1, 0, 0, new float[] {1}, new float[] {5}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 9, 1, 0, 0, new float[] {1}, new float[] {6}));
             // This table maps the ranges up to 48, 82 and 100 to 1, 2 and 3, so a percentage
             // collapses into three steps. Table 94 uses 49 instead of 48 for its first bound.
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 10,3, 0, 0, new float[] {48, 82, 100}, new float[] {1, 2, 3}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 SIG_KNX_SM_IU_C_MODEON_COOL ,3, 0, 0, new float[] {33, 67, 100}, new float[] {1, 2, 3}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 SIG_KNX_SM_IU_C_MODE_AUTO   ,4, 0, 0, new float[] {1, 2, 3, 4}, new float[] {0, 1, 2, 3}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 SIG_KNX_SM_IU_S_MODE_AUTO   ,3, 0, 0, new float[] {1, 2, 3}, new float[] {0, 1, 2}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 SIG_KNX_SM_IU_C_MODE_HEAT   ,3, 0, 0, new float[] {49, 82, 100}, new float[] {0, 1, 2}));
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 SIG_KNX_SM_IU_S_MODE_HEAT   ,3, 0, 0, new float[] {33, 67, 100}, new float[] {0, 1, 2}));
             // This seven-entry table swaps 0 and 4 and leaves the other values unchanged.
-            this.mRemappings.Add(IntesisConversion.CreateRemapping(
+            this.mRemappings.Add(JalvirixConversion.CreateRemapping(
                 SIG_KNX_SM_IU_C_MODE_COOL   ,7, 0, 0,
                 new float[] {0, 1, 2, 3, 4, 5, 6},
                 new float[] {4, 1, 2, 3, 0, 5, 6}));

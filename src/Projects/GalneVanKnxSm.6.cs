@@ -238,7 +238,7 @@ namespace QuameTix.Projects
             List<DataGridViewColumn> allList = new List<DataGridViewColumn>();
 
             if (ConversionsEnabled())
-                allList.AddRange(IntesisConversion.GetColumnHeaders());
+                allList.AddRange(JalvirixConversion.GetColumnHeaders());
 
             return allList;
         }

@@ -522,7 +522,7 @@ namespace QuameTix.Projects
                     // device has that IP, the Find returns null, and the exception is caught
                     // below.
                     string connectIP = connectDevice.Split(':')[0];
-                    CompId compId = JalvirixLicense.GetCompIdFromAppName(devices.Find(x => x.ip == connectIP).appName);
+                    CompId compId = IntesisLicense.GetCompIdFromAppName(devices.Find(x => x.ip == connectIP).appName);
                     ecg = Convert.ToInt32(devices.Find(x => x.ip == connectIP).appLicense);
                     // The licence value is divided by SIG_DALI_EMG_START_DURATION_TEST before it
                     // is compared with the port count. A result of 0 matches any port count.
@@ -554,7 +554,7 @@ namespace QuameTix.Projects
                     // null list passes as a match.
                     if (devices != null && devices.Count > 0)
                     {
-                        CompId compId = JalvirixLicense.GetCompIdFromAppName(devices[0].appName);
+                        CompId compId = IntesisLicense.GetCompIdFromAppName(devices[0].appName);
                         ecg = Convert.ToInt32(devices[0].appLicense);
                         ecg = ecg / SIG_DALI_EMG_START_DURATION_TEST;
                         if (JalvirixOem.Code == OemCode.STANDARD)
@@ -622,7 +622,7 @@ namespace QuameTix.Projects
             try
             {
                 Version appVersion = new Version(connectedDevice.appVersion);
-                switch (JalvirixLicense.GetCompIdFromAppName(connectedDevice.appName))
+                switch (IntesisLicense.GetCompIdFromAppName(connectedDevice.appName))
                 {
                     case CompId.IBOX_MBS_DALI:
                         // Minimum device versions differ per gateway type; other ids always pass.

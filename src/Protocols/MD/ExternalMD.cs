@@ -240,7 +240,7 @@ namespace QuameTix.Protocols.MD
         {
             //Read XML
             _linesCount = Convert.ToInt32(node.SelectSingleNode("Lines").InnerText);
-            TemperatureMode = (MdTemperatureMode)Convert.ToInt32(IntesisXML.GetInnerTextWithDefault(node, "TemperatureMode", "0"));
+            TemperatureMode = (MdTemperatureMode)Convert.ToInt32(JalvirixXML.GetInnerTextWithDefault(node, "TemperatureMode", "0"));
             //Parse Lines
 
             XmlNode auxNode = node.SelectSingleNode("LinesList");
@@ -401,8 +401,8 @@ namespace QuameTix.Protocols.MD
             {
                 ConfigID = offsetCfgId,
                 ExternalID = (short)offsetCfgId,
-                FilterIDs = IntesisConversion.ConvertStringToConversion(false, true, row.Cells[row.Cells.Count - 2].Value.ToString()),
-                OperationIDs = IntesisConversion.ConvertStringToConversion(false, false, row.Cells[row.Cells.Count - 2].Value.ToString())
+                FilterIDs = JalvirixConversion.ConvertStringToConversion(false, true, row.Cells[row.Cells.Count - 2].Value.ToString()),
+                OperationIDs = JalvirixConversion.ConvertStringToConversion(false, false, row.Cells[row.Cells.Count - 2].Value.ToString())
             };
         }
 

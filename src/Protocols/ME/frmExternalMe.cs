@@ -26,7 +26,7 @@ namespace QuameTix.Protocols.ME
         private int _maxGroups;
         private int _maxControllers;
         public bool autoCheckNode;
-        private Color intesisGreen = IntesisOem.CorporativeColor;
+        private Color intesisGreen = JalvirixOem.CorporativeColor;
         private int updateNodeCounter;
         public TreeNode previousSelectedNode;
         public bool enabled_URC = true;

@@ -419,7 +419,7 @@ namespace QuameTix.Protocols.BAC.Internal
             isBBMD = Convert.ToBoolean(auxNode.SelectSingleNode("BBMD").InnerText);
             // Files without IPNetNumber get 1, and files without MSTPNetNumber get 2, so old
             // projects load with distinct numbers that pass CheckBacNetParams.
-            ipNetNumber = (ushort)Convert.ToInt32(IntesisXML.GetInnerTextWithDefault(auxNode, "IPNetNumber", "1"));
+            ipNetNumber = (ushort)Convert.ToInt32(JalvirixXML.GetInnerTextWithDefault(auxNode, "IPNetNumber", "1"));
             auxNode = auxNode.SelectSingleNode("BDTTables");
             // ParseBDTTables reads the BDT list from under BACnetIP. A missing BDTTables node is
             // not guarded here.
@@ -429,7 +429,7 @@ namespace QuameTix.Protocols.BAC.Internal
             maxInfoFrames = Convert.ToInt16(auxNode.SelectSingleNode("MaxInfoFrames").InnerText);
             macAddress = Convert.ToInt32(auxNode.SelectSingleNode("MACAddress").InnerText);
             baudRate = Convert.ToInt16(auxNode.SelectSingleNode("Baudrate").InnerText);
-            mstpNetNumber = (ushort)Convert.ToInt32(IntesisXML.GetInnerTextWithDefault(auxNode, "MSTPNetNumber", "2"));
+            mstpNetNumber = (ushort)Convert.ToInt32(JalvirixXML.GetInnerTextWithDefault(auxNode, "MSTPNetNumber", "2"));
             auxNode = node.SelectSingleNode("MultiStateTextTables");
             // State tables must be parsed before objects. ParseBACObjects looks up
             // _multiStateValues to count states when NumOfStates is absent.
@@ -1089,8 +1089,8 @@ namespace QuameTix.Protocols.BAC.Internal
                 {
                     newObject.MapIndex = -1;
                 }
-                newObject.FilterIDs = IntesisConversion.ParseConversionIDs(objectNode.SelectSingleNode("IdxFilters").InnerText);
-                newObject.OperationIDs = IntesisConversion.ParseConversionIDs(objectNode.SelectSingleNode("IdxOperations").InnerText);
+                newObject.FilterIDs = JalvirixConversion.ParseConversionIDs(objectNode.SelectSingleNode("IdxFilters").InnerText);
+                newObject.OperationIDs = JalvirixConversion.ParseConversionIDs(objectNode.SelectSingleNode("IdxOperations").InnerText);
                 // 255 marks no conversion on every loaded object.
                 newObject.ConversionID = 255;
                 XmlNode unitsNode = objectNode.SelectSingleNode("Units");

@@ -58,8 +58,8 @@ namespace QuameTix.Protocols.BAC.Internal
         private void SetOEMResources()
         {
             //Default selection color for datagridview's
-            dgv_bdt.RowsDefaultCellStyle.SelectionBackColor = IntesisOem.CorporativeColor;
-            dgv_bdt.DefaultCellStyle.SelectionBackColor = IntesisOem.CorporativeColor;
+            dgv_bdt.RowsDefaultCellStyle.SelectionBackColor = JalvirixOem.CorporativeColor;
+            dgv_bdt.DefaultCellStyle.SelectionBackColor = JalvirixOem.CorporativeColor;
         }
 
         private void SetCustomToolTips()

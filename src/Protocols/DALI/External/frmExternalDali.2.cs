@@ -178,7 +178,7 @@ namespace QuameTix.Protocols.DALI.External
                     tv_devices.SetChecked(child, TriStateTreeView.CheckState.Unchecked);
             }
 
-            if (IntesisOem.DaliInputDevicesEnabled)
+            if (JalvirixOem.DaliInputDevicesEnabled)
             {
                 // "Sensors" is added only when input devices are enabled for the OEM. With it
                 // absent, level-1 index 1 does not exist.
