@@ -1,0 +1,71 @@
+using QuameTix.Enums;
+using System.Collections.Generic;
+using System.Xml;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    public class CoreTests
+    {
+        [Fact]
+        public void ConversionsAndRemappingsReadBackFromTheProjectFileNodes()
+        {
+            var xDoc = new XmlDocument();
+            var filters = new List<Conversion> { new Conversion { Index = 0, Description = "f", Type = ConversionType.FILTER, Param1 = 2 } };
+            var operations = new List<Conversion> { new Conversion { Index = 1, Description = "x2", Type = ConversionType.ARITH, Param1 = 0, Param2 = 2 } };
+            XmlElement conversions = JalvirixXML.GetConversionsNode(xDoc, filters, operations);
+
+            Assert.True(JalvirixXML.ParseConversionsFromXML(conversions, out List<Conversion> readOperations, out List<Conversion> readFilters));
+            Assert.Single(readFilters);
+            Assert.Equal(ConversionType.FILTER, readFilters[0].Type);
+            Assert.Single(readOperations);
+            Assert.Equal(ConversionType.ARITH, readOperations[0].Type);
+            Assert.Equal(2f, readOperations[0].Param2);
+
+            var map = new RemapLut { index = 0, numberOfElements = 2, inputValues = new List<float> { 0, 1 }, outputValues = new List<float> { 10, 20 } };
+            XmlElement remaps = JalvirixXML.GetRemappingsNode(xDoc, new List<RemapLut> { map });
+            var readMaps = new List<RemapLut>();
+            Assert.True(JalvirixXML.ParseRemappingFromXML(remaps, readMaps));
+            Assert.Equal(new List<float> { 0, 1 }, readMaps[0].inputValues);
+            Assert.Equal(new List<float> { 10, 20 }, readMaps[0].outputValues);
+        }
+
+        [Fact]
+        public void ConversionNodeWithoutAnAttributeIsRejected()
+        {
+            var xDoc = new XmlDocument();
+            xDoc.LoadXml("<Conversions><Conversion Id=\"0\" Description=\"a\" Type=\"2\" Param1=\"1\" /></Conversions>");
+            Assert.False(JalvirixXML.ParseConversionsFromXML(xDoc.DocumentElement, out _, out _));
+        }
+
+        [Fact]
+        public void ConfigurationNodesAndArraysReadBackFromTheirBytes()
+        {
+            var root = new XblNode(7, 0, null, true);
+            root.Items.Add(new XblNode(1, 4, XBLParser.ConvertStringToByteArrayNull("Gateway", 3, 10)));
+            var array = new XblArray(2, 0, null, true, 2);
+            for (int i = 0; i < 2; i++)
+            {
+                array.items[i] = new List<XblElement> { new XblNode(200, 2, new byte[] { (byte)i, 0xFF }) };
+                XBLParser.UpdateArrayLenghtAndData(ref array, i);
+            }
+            root.Items.Add(array);
+            XBLParser.UpdateNodeLenghtAndData(ref root);
+
+            List<XblElement> parsed = XBLParser.parse(XBLParser.Serialize(root));
+
+            var readRoot = Assert.IsType<XblNode>(Assert.Single(parsed));
+            Assert.Equal(7u, readRoot.tagId);
+            Assert.Equal("Gat", XBLParser.ConvertByteArrayFixedToString(readRoot.Items[0].rawContent));
+            var readArray = Assert.IsType<XblArray>(readRoot.Items[1]);
+            Assert.Equal(200u, readArray.items[1][0].tagId);
+            Assert.Equal(new byte[] { 1, 0xFF }, readArray.items[1][0].rawContent);
+        }
+
+        [Fact]
+        public void TruncatedConfigurationIsRejected()
+        {
+            Assert.Throws<System.FormatException>(() => XBLParser.parse(new byte[] { 0x01, 0x05, 0x00 }));
+        }
+    }
+}
