@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
-using MetroFramework.Drawing;
-using MetroFramework.Native;
 using MetroFramework.Components;
 
 using Ookii.Dialogs;

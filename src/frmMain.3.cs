@@ -15,12 +15,9 @@ using Microsoft.VisualBasic.Logging;
 using Ionic.Zip;
 using QuameTix.Projects.V6DLL;
 using System.ComponentModel.Design;
-using WireViewer;
 using QuameTix.pGeneric;
 using Newtonsoft.Json;
 using QuameTix.Projects.Controllers.CCTDigital;
-using CSharpAnalytics;
-using CSharpAnalytics.Protocols;
 
 namespace QuameTix
 {

@@ -18,7 +18,6 @@ using QuameTix.IntesisUtils;
 using QuameTix.Projects;
 using System.ServiceModel;
 using System.ServiceModel.Description;
-using Skybound.VisualStyles;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 

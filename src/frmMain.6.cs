@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using CSharpAnalytics.Protocols;
 using QuameTix.Properties;
 using QuameTix.Projects;
 using JalvirixComm;

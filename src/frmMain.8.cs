@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using CSharpAnalytics;
 using System.Drawing;
 using MetroFramework.Forms;
 using MetroFramework;

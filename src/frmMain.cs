@@ -1,5 +1,3 @@
-using CSharpAnalytics;
-using CSharpAnalytics.Protocols;
 using QuameTix.Common;
 using QuameTix.Connectors;
 using QuameTix.Device_properties;

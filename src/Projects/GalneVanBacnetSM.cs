@@ -1,4 +1,3 @@
-using CSharpAnalytics;
 using QuameTix.Enums;
 using QuameTix.MAPS;
 using QuameTix.Protocols;

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using QuameTix.Protocols.DALI.Inputs;
 using MetroFramework;
-using MetroFramework.Drawing;
 
 #endregion
 

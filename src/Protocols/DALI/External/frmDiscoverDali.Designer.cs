@@ -6,7 +6,6 @@ using System.Data;
 using System.IO.Ports;
 using System.Windows.Forms;
 using QuameTix.API.Classes;
-using MetroFramework.Media.Effects;
 using MetroFramework;
 using System.Net.NetworkInformation;
 using ClosedXML.Excel;

@@ -10,7 +10,6 @@ using QuameTix.IntesisUtils;
 using QuameTix.Properties;
 using QuameTix.UserControls;
 using MetroFramework.Components;
-using MetroFramework.Drawing;
 using MetroFramework.Forms;
 
 #endregion

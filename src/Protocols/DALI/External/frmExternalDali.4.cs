@@ -11,7 +11,6 @@ using QuameTix.MyComponents;
 using QuameTix.Protocols.DALI.Inputs;
 using QuameTix.Properties;
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.PowerPacks;
 using MetroFramework;
 using MetroFramework.Controls;
 using System.Management;

@@ -4,9 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using Microsoft.VisualBasic.PowerPacks.Printing;
 using MetroFramework;
-using CSharpAnalytics;
 using QuameTix.Properties;
 using QuameTix.Projects;
 using System.Windows.Forms.VisualStyles;
