@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Properties;
 using QuameTix.UserControls;
 using MetroFramework.Components;
@@ -107,7 +107,7 @@ namespace QuameTix.Protocols.DALI.External
         /// The internal protocol is passed on to _daliComm. InitializeInternalProtocol must
         /// therefore run first, or a null is handed over.
         /// </summary>
-        internal void InitializeComms(IntesisComm.V6CommObject mComm)
+        internal void InitializeComms(JalvirixComm.V6CommObject mComm)
         {
             _mComm = mComm;
             _daliComm.InitializeComms(_mComm);
@@ -316,7 +316,7 @@ namespace QuameTix.Protocols.DALI.External
             finally
             {
                 if (exception != null)
-                    IntesisLog.WriteError("Loading ECG params", exception);
+                    JalvirixLog.WriteError("Loading ECG params", exception);
             }
         }
 
@@ -391,13 +391,13 @@ namespace QuameTix.Protocols.DALI.External
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 exception = ex;
             }
             finally
             {
                 if (exception != null)
-                    IntesisLog.WriteError("Checking Node", exception);
+                    JalvirixLog.WriteError("Checking Node", exception);
             }
 
         }
@@ -721,7 +721,7 @@ namespace QuameTix.Protocols.DALI.External
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
             }
         }
 
