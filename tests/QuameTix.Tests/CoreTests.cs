@@ -1,4 +1,5 @@
 using QuameTix.Enums;
+using QuameTix.Projects;
 using System.Collections.Generic;
 using System.Xml;
 using Xunit;
@@ -7,6 +8,30 @@ namespace QuameTix.Tests
 {
     public class CoreTests
     {
+        [Theory]
+        [InlineData("4", true)]
+        [InlineData("0,4", true)]
+        [InlineData("0,3", false)]
+        [InlineData("0,,4", false)]
+        public void ProjectOpensOnlyWithThisEditionsCode(string codes, bool compatible)
+        {
+            var xDoc = new XmlDocument();
+            XmlAttribute attribute = xDoc.CreateAttribute("OEMCode");
+            attribute.Value = codes;
+            Assert.Equal(compatible, JalvirixOem.CheckProjectCompatibilityOEM(attribute));
+            Assert.True(JalvirixOem.CheckProjectCompatibilityOEM(null));
+        }
+
+        [Fact]
+        public void EditionSupportsOnlyItsOwnApplications()
+        {
+            Assert.True(JalvirixOem.SupportedAppName(CompId.SCY_1DALI));
+            Assert.True(JalvirixOem.SupportedAppName(CompId.SCY_2DALI));
+            Assert.False(JalvirixOem.SupportedAppName(CompId.IBOX_BAC_DALI));
+            Assert.True(JalvirixOem.CheckOrderCode("SCY-1DALI"));
+            Assert.False(JalvirixOem.CheckOrderCode("scy-1DALI"));
+        }
+
         [Fact]
         public void ConversionsAndRemappingsReadBackFromTheProjectFileNodes()
         {
