@@ -156,9 +156,8 @@ namespace QuameTix
                     item.Description = conv.Attributes["Description"].Value.ToString();
                     item.Index = Convert.ToInt32(conv.Attributes["Id"].Value);
                     item.Type = (ConversionType)Convert.ToInt32(conv.Attributes["Type"].Value);
-                    // Params are read with InvariantCulture, but CreateConversionXMLNode writes
-                    // them with the current culture. On a comma-decimal system, 1.5 saved as "1,5"
-                    // fails to read back.
+                    // Params are read with InvariantCulture, as CreateConversionXMLNode writes
+                    // them.
                     item.Param1 = Convert.ToSingle(conv.Attributes["Param1"].Value, CultureInfo.InvariantCulture);
                     item.Param2 = Convert.ToSingle(conv.Attributes["Param2"].Value, CultureInfo.InvariantCulture);
                     item.Param3 = Convert.ToSingle(conv.Attributes["Param3"].Value, CultureInfo.InvariantCulture);
@@ -460,18 +459,17 @@ namespace QuameTix
             XmlElement remap = xDoc.CreateElement("RemapLUT");
             remap.SetAttribute("Id", map.index.ToString());
             remap.SetAttribute("NumOfElements", map.numberOfElements.ToString());
-            // Floats are written with the current culture but parsed back with InvariantCulture in
-            // ParseRemappingFromXML.
-            remap.SetAttribute("Default", map.defaultInput.ToString());
-            remap.SetAttribute("InvDefault", map.invDefault.ToString());
+            // Floats are written with InvariantCulture, as ParseRemappingFromXML reads them.
+            remap.SetAttribute("Default", map.defaultInput.ToString(CultureInfo.InvariantCulture));
+            remap.SetAttribute("InvDefault", map.invDefault.ToString(CultureInfo.InvariantCulture));
 
             // Loops over numberOfElements, not the list length, so a count larger than inputValues
             // or outputValues throws ArgumentOutOfRangeException.
             for (int i = 0; i < map.numberOfElements; i++)
             {
                 XmlElement element = xDoc.CreateElement("Element");
-                element.SetAttribute("InValue", map.inputValues[i].ToString());
-                element.SetAttribute("OutValue", map.outputValues[i].ToString());
+                element.SetAttribute("InValue", map.inputValues[i].ToString(CultureInfo.InvariantCulture));
+                element.SetAttribute("OutValue", map.outputValues[i].ToString(CultureInfo.InvariantCulture));
                 remap.AppendChild(element);
             }
             return remap;
@@ -483,10 +481,10 @@ namespace QuameTix
             conversion.SetAttribute("Id", conv.Index.ToString());
             conversion.SetAttribute("Description", conv.Description);
             conversion.SetAttribute("Type", ((int)conv.Type).ToString());
-            conversion.SetAttribute("Param1", conv.Param1.ToString());
-            conversion.SetAttribute("Param2", conv.Param2.ToString());
-            conversion.SetAttribute("Param3", conv.Param3.ToString());
-            conversion.SetAttribute("Param4", conv.Param4.ToString());
+            conversion.SetAttribute("Param1", conv.Param1.ToString(CultureInfo.InvariantCulture));
+            conversion.SetAttribute("Param2", conv.Param2.ToString(CultureInfo.InvariantCulture));
+            conversion.SetAttribute("Param3", conv.Param3.ToString(CultureInfo.InvariantCulture));
+            conversion.SetAttribute("Param4", conv.Param4.ToString(CultureInfo.InvariantCulture));
             return conversion;
         }
 

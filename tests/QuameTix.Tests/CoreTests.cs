@@ -35,9 +35,23 @@ namespace QuameTix.Tests
         [Fact]
         public void ConversionsAndRemappingsReadBackFromTheProjectFileNodes()
         {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                ConversionsAndRemappingsReadBack();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        private static void ConversionsAndRemappingsReadBack()
+        {
             var xDoc = new XmlDocument();
             var filters = new List<Conversion> { new Conversion { Index = 0, Description = "f", Type = ConversionType.FILTER, Param1 = 2 } };
-            var operations = new List<Conversion> { new Conversion { Index = 1, Description = "x2", Type = ConversionType.ARITH, Param1 = 0, Param2 = 2 } };
+            var operations = new List<Conversion> { new Conversion { Index = 1, Description = "x2", Type = ConversionType.ARITH, Param1 = 0, Param2 = 2.5f } };
             XmlElement conversions = JalvirixXML.GetConversionsNode(xDoc, filters, operations);
 
             Assert.True(JalvirixXML.ParseConversionsFromXML(conversions, out List<Conversion> readOperations, out List<Conversion> readFilters));
@@ -45,14 +59,14 @@ namespace QuameTix.Tests
             Assert.Equal(ConversionType.FILTER, readFilters[0].Type);
             Assert.Single(readOperations);
             Assert.Equal(ConversionType.ARITH, readOperations[0].Type);
-            Assert.Equal(2f, readOperations[0].Param2);
+            Assert.Equal(2.5f, readOperations[0].Param2);
 
-            var map = new RemapLut { index = 0, numberOfElements = 2, inputValues = new List<float> { 0, 1 }, outputValues = new List<float> { 10, 20 } };
+            var map = new RemapLut { index = 0, numberOfElements = 2, inputValues = new List<float> { 0, 1 }, outputValues = new List<float> { 10, 20.5f } };
             XmlElement remaps = JalvirixXML.GetRemappingsNode(xDoc, new List<RemapLut> { map });
             var readMaps = new List<RemapLut>();
             Assert.True(JalvirixXML.ParseRemappingFromXML(remaps, readMaps));
             Assert.Equal(new List<float> { 0, 1 }, readMaps[0].inputValues);
-            Assert.Equal(new List<float> { 10, 20 }, readMaps[0].outputValues);
+            Assert.Equal(new List<float> { 10, 20.5f }, readMaps[0].outputValues);
         }
 
         [Fact]
