@@ -1,6 +1,5 @@
 using QuameTix.Common_classes.Models;
 using QuameTix.Forms.Controls;
-using QuameTix.Modules;
 using QuameTix.Properties;
 using System;
 using System.Collections.Generic;
