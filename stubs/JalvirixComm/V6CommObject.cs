@@ -447,6 +447,13 @@ namespace JalvirixComm
                 if (text.Length > 0)
                     text.Append(END_OF_LINE);
                 text.Append(line);
+                if (line == "END" && session.Info.Count > 0)
+                {
+                    // The program reads the information first, then hears that the link is up.
+                    Flush(text);
+                    InfoReceived(session);
+                    session.Info.Clear();
+                }
             }
             Flush(text);
         }
@@ -515,11 +522,6 @@ namespace JalvirixComm
                     if (equal > 0)
                         session.Info[field.Substring(0, equal).Trim()] = field.Substring(equal + 1).Trim();
                 }
-            }
-            else if (line == "END" && session.Info.Count > 0)
-            {
-                InfoReceived(session);
-                session.Info.Clear();
             }
             return false;
         }
