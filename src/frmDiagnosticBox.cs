@@ -665,7 +665,6 @@ namespace QuameTix
             this.ControlBox = false;
             this.Controls.Add(this.p_DiagnosticBox);
             this.Name = "frmDiagnosticBox";
-            this.ShadowType = MetroFramework.Forms.MetroFormShadowType.None;
             this.Load += new EventHandler(this.frmDiagnosticBox_Load);
             this.SizeChanged += new EventHandler(this.frmDiagnosticBox_SizeChanged);
             this.KeyDown += new KeyEventHandler(this.frmDiagnosticBox_KeyDown);

@@ -673,10 +673,7 @@ namespace QuameTix
             this.KeyPreview = true;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Movable = false;
             this.Name = "frmDiagnosticConsole";
-            this.Resizable = false;
-            this.ShadowType = MetroFramework.Forms.MetroFormShadowType.None;
             this.Load += new System.EventHandler(this.frmDiagnosticConsole_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmDiagnosticConsole_KeyDown);
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.frmDiagnosticConsole_MouseMove);

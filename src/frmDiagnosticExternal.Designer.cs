@@ -149,10 +149,7 @@ namespace QuameTix
             this.Controls.Add(this.b_dock);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Movable = false;
             this.Name = "frmDiagnosticExternal";
-            this.Resizable = false;
-            this.ShadowType = MetroFramework.Forms.MetroFormShadowType.None;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.Load += new System.EventHandler(this.frmDiagnosticExternal_Load);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmDiagnosticExternal_Paint);

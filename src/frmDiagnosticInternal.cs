@@ -493,10 +493,7 @@ namespace QuameTix
             this.Controls.Add(this.panel1);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Movable = false;
             this.Name = "frmDiagnosticInternal";
-            this.Resizable = false;
-            this.ShadowType = MetroFormShadowType.None;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.Load += new System.EventHandler(this.frmDiagnosticInternal_Load);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmDiagnosticInternal_Paint);

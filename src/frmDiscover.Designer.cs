@@ -1,5 +1,6 @@
 using JalvirixComm;
 using JalvirixComm.Enums;
+using MetroFramework;
 using MetroFramework.Controls;
 using System;
 using System.Collections.Generic;
