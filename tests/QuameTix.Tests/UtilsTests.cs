@@ -54,5 +54,93 @@ namespace QuameTix.Tests
                 Assert.Equal(TriStateTreeView.CheckState.Unchecked, tree.GetChecked(root));
             }
         }
+
+        [Fact]
+        public void TextButtonCellTakesTheTextItsDialogHandlerGives()
+        {
+            using (var form = new Form())
+            {
+                var grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
+                grid.Columns.Add(new DataGridViewTextButtonColumn { Name = "conv" });
+                form.Controls.Add(grid);
+                form.Show();
+                var cell = new DataGridViewTextButtonCell { Value = "-" };
+                string seen = null;
+                cell.ButtonClickHandler = (o, e) =>
+                {
+                    seen = e.Text;
+                    Assert.IsType<DataGridView>(((Control)o).Parent.Parent);
+                    e.Text = "Enabled";
+                    e.Handled = true;
+                };
+                var row = new DataGridViewRow();
+                row.Cells.Add(cell);
+                grid.Rows.Add(row);
+
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Assert.True(grid.BeginEdit(false));
+                ((TextButton)grid.EditingControl).PerformButtonClick();
+                grid.EndEdit();
+
+                Assert.Equal("-", seen);
+                Assert.Equal("Enabled", grid.Rows[0].Cells[0].Value);
+            }
+        }
+
+        [Fact]
+        public void GatewayFieldsAndAddressesConvert()
+        {
+            Assert.Equal("12", TypeUtils.ParseParameter("ADDRESS[12]"));
+            Assert.Equal("a[b]", TypeUtils.ParseParameter("DESC[a[b]]"));
+
+            byte[] mac = TypeUtils.IpPortToByteArray("192.168.1.10", 47808);
+            Assert.Equal("C0A8010ABAC0", TypeUtils.ByteArrayToString(mac));
+            Assert.True(TypeUtils.ConvertHexStringToIPPort("C0A8010ABAC0", out string ip, out ushort port));
+            Assert.Equal("192.168.1.10", ip);
+            Assert.Equal(47808, port);
+            Assert.False(TypeUtils.ConvertHexStringToIPPort("0A", out ip, out port));   // an MS/TP MAC
+            Assert.False(TypeUtils.IsValidHexByteArray("0A1"));
+
+            Assert.True(TypeUtils.ConvertStringToIPPort("10.0.0.5", out string address, out int tcpPort, 23));
+            Assert.Equal(23, tcpPort);
+            Assert.True(TypeUtils.ConvertStringToIPPort(TypeUtils.ConvertIPPortToString("10.0.0.5", 5000), out address, out tcpPort, 23));
+            Assert.Equal("10.0.0.5", address);
+            Assert.Equal(5000, tcpPort);
+            Assert.False(TypeUtils.ConvertStringToIPPort("10.0.0.5:70000", out address, out tcpPort, 23));
+
+            // Byte limits count UTF-8 bytes and never split a character.
+            Assert.Equal("ab\u00e9", TypeUtils.GetStringWithTruncate("ab\u00e9\u00e9", 5));
+            Assert.False("\u00e9\u00e9\u00e9".CheckByteLength(5));
+            Assert.True(TypeUtils.CheckInteger("5", out int v, 0, 5));
+            Assert.False(TypeUtils.CheckFloat("86.5", out float f, 60.8f, 86.0f));
+        }
+
+        [Fact]
+        public void ExternalIdsAreWrittenBigEndianAndLinkTableIdsMarked()
+        {
+            Assert.Equal(new byte[] { 0x01, 0x2C }, JalvirixBinaryOps.GetExternalIdBytes(300, false));
+            Assert.Equal(new byte[] { 0x80, 0x00 }, JalvirixBinaryOps.GetExternalIdBytes(short.MinValue, false));
+            Assert.Equal(new byte[] { JalvirixBinaryOps.LINK_TABLE_MARK, 0x00, 0x05 }, JalvirixBinaryOps.GetExternalIdBytes(5, true));
+        }
+
+        [Fact]
+        public void CalibrationLineAndLightLevelsFollowTheirCurves()
+        {
+            Assert.True(JalvirixMath.LinearRegression(new double[] { 0, 10, 20 }, new double[] { 5, 25, 45 }, out double r2, out double intercept, out double slope));
+            Assert.Equal(2, slope, 6);
+            Assert.Equal(5, intercept, 6);
+            Assert.Equal(1, r2, 6);
+            Assert.False(JalvirixMath.LinearRegression(new double[] { 3, 3 }, new double[] { 1, 2 }, out r2, out intercept, out slope));
+
+            bool inverted = false;
+            Assert.Equal(100, JalvirixMath.ApplyLogarithmicScale(254, 0, 100, 0, 254, ref inverted, true), 6);
+            Assert.Equal(0.1, JalvirixMath.ApplyLogarithmicScale(1, 0, 100, 0, 254, ref inverted, true), 6);
+            Assert.Equal(0, JalvirixMath.ApplyLogarithmicScale(0, 0, 100, 0, 254, ref inverted, true));
+            Assert.Equal(170, JalvirixMath.ApplyLogarithmicScale(JalvirixMath.ApplyLogarithmicScale(170, 0, 100, 0, 254, ref inverted, true), 0, 100, 0, 254, ref inverted, false), 6);
+            Assert.False(inverted);
+
+            Assert.Equal(50m, JalvirixMath.RoundOff(74, 50));
+            Assert.Equal(100m, JalvirixMath.RoundOff(75, 50));
+        }
     }
 }
