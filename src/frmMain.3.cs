@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using DataGridViewAutoFilter;
 using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
-using IntesisComm;
+using JalvirixComm;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
