@@ -64,6 +64,31 @@ namespace QuameTix
             Write("ACTION", "[" + type + "/" + kind + "]" + (details.Length > 0 ? separator + details : ""));
         }
 
+        /// <summary>
+        /// The lines that identify a device in the log, one field a line, for the fields it
+        /// reported.
+        /// </summary>
+        public static string[] GetDeviceInfo(DiscoveredDevice device)
+        {
+            List<string> lines = new List<string>();
+            if (device == null) return lines.ToArray();
+            AddInfo(lines, "Gateway", device.gatewayName);
+            AddInfo(lines, "Serial number", device.serialNumber);
+            AddInfo(lines, "MAC", device.macAddress);
+            AddInfo(lines, "IP", device.ip);
+            AddInfo(lines, "Port", string.IsNullOrEmpty(device.comPort) ? device.port : device.comPort);
+            AddInfo(lines, "Application", device.appName);
+            AddInfo(lines, "Version", device.appVersion);
+            AddInfo(lines, "License", device.appLicense);
+            AddInfo(lines, "Configuration date", device.cfgFileDate);
+            return lines.ToArray();
+        }
+
+        private static void AddInfo(List<string> lines, string name, string value)
+        {
+            if (!string.IsNullOrEmpty(value)) lines.Add(name + ": " + value);
+        }
+
         private static void Write(string level, string text)
         {
             string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " [" + level + "] " + text + Environment.NewLine;

@@ -142,5 +142,23 @@ namespace QuameTix.Tests
             Assert.Equal(50m, JalvirixMath.RoundOff(74, 50));
             Assert.Equal(100m, JalvirixMath.RoundOff(75, 50));
         }
+
+        [Fact]
+        public void DiscoveryAnswerFillsTheDeviceOnce()
+        {
+            // The answer's lines arrive joined, the closing END included.
+            string info = "gatewayName=GW1;serialNumber=000000001;appName=IBOX-BAC-KNX;appVersion=1.0.0.0;macAddress=02:00:00:00:00:01;ip=127.0.0.1;port=5000;isSwap=1;END";
+            var device = new DiscoveredDevice();
+            DeviceUtils.ExtractRelevantInformation(ref device, info);
+            Assert.Equal("GW1", device.gatewayName);
+            Assert.Equal("1.0.0.0", device.appVersion);
+            Assert.True(device.isSwap);
+            Assert.Equal("IBOX-BAC-KNX", DeviceUtils.ReturnCellValue(2, device));
+            Assert.Equal("-", DeviceUtils.ReturnCellValue(3, device));
+
+            var again = new DiscoveredDevice();
+            DeviceUtils.ExtractRelevantInformation(ref again, info);
+            Assert.True(DeviceUtils.DeviceAlreadyDiscovered(again, new List<DiscoveredDevice> { device }));
+        }
     }
 }

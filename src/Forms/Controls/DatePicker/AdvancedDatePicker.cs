@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
 using System.ComponentModel;
+using QuameTix.Properties;
 
 namespace QuameTix.Forms.Controls.DatePicker
 {
