@@ -113,7 +113,7 @@ namespace QuameTix.Protocols.MBUS.External
             _tInterFrame = timeInterFrame;
             // These are the default timeouts for each baudrate. They are indexed through
             // GetBaudrateIndex and may be replaced from the advanced dialog.
-            _timeouts = MbusUtils.JalvirixMbus.GetDefaultTimeouts();
+            _timeouts = JalvirixMbus.GetDefaultTimeouts();
             _myProject = myProject;
 
             InitializeComponent();
@@ -409,7 +409,7 @@ namespace QuameTix.Protocols.MBUS.External
 
         private void SendBuscanStart(MbusScanMode scanMode, int baudrate)
         {
-            int index = MbusUtils.JalvirixMbus.GetBaudrateIndex(baudrate);
+            int index = JalvirixMbus.GetBaudrateIndex(baudrate);
 
             string blRate = baudrate.ToString();
             // Timeouts are kept per baudrate and looked up by that rate's index in the list from
@@ -451,7 +451,7 @@ namespace QuameTix.Protocols.MBUS.External
             // 9600} it uses 9600. currentBaudrateIndex is moved to that rate so that register
             // matching in ParseScannedRegister uses the same rate.
             int blRate = _scannedMeters[meterIndex].Baudrates.Max();
-            int index = MbusUtils.JalvirixMbus.GetBaudrateIndex(blRate);
+            int index = JalvirixMbus.GetBaudrateIndex(blRate);
             string baudrate = blRate.ToString();
             currentBaudrateIndex = index;//Make sure is pointing to the right baudrates index
 
@@ -616,7 +616,7 @@ namespace QuameTix.Protocols.MBUS.External
                 {
                     bool nextMeter;
                     MbusScannedMeter meter;
-                    if (MbusUtils.JalvirixMbus.ParseScannedMeter(line, out meter, _selectedBaudrates, _scannedMeters, currentBaudrateIndex, out nextMeter))
+                    if (JalvirixMbus.ParseScannedMeter(line, out meter, _selectedBaudrates, _scannedMeters, currentBaudrateIndex, out nextMeter))
                     {
                         //ADD TO DATAGRIDMETERS
                         if (nextMeter == true)
@@ -837,7 +837,7 @@ namespace QuameTix.Protocols.MBUS.External
                 // address and by the baudrate currently in use. The same address can appear once
                 // per baudrate. FindIndex gives -1 when nothing matches, and such a register then
                 // belongs to no meter row.
-                register.MeterIndex = _scannedMeters.FindIndex(x => x.Address == meterAddress && x.Baudrates.Contains(MbusUtils.JalvirixMbus.GetBaudrateFromIndex(currentBaudrateIndex)));
+                register.MeterIndex = _scannedMeters.FindIndex(x => x.Address == meterAddress && x.Baudrates.Contains(JalvirixMbus.GetBaudrateFromIndex(currentBaudrateIndex)));
             }
             else
             {
