@@ -1,12 +1,11 @@
 using JalvirixBox.UI;
 using QuameTix.JalvirixUtils;
-using JalvirixToolkit;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using static JalvirixToolkit.JalvirixAnalytics;
+using static QuameTix.JalvirixAnalytics;
 
 namespace QuameTix.Protocols.MB.External
 {
