@@ -70,7 +70,7 @@ namespace QuameTix.JalvirixUtils
         /// <summary>
         /// { 0x0A, 0x1B } gives "0A1B".
         /// </summary>
-        public static string ByteArrayToString(byte[] bytes)
+        public static string ByteArrayToString(this byte[] bytes)
         {
             if (bytes == null) return "";
             StringBuilder sb = new StringBuilder(bytes.Length * 2);

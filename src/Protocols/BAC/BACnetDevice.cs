@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
-using QuameTix.DeviceClasses;
 using QuameTix.JalvirixUtils;
 
 namespace QuameTix.Protocols.BAC

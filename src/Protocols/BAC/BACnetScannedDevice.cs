@@ -1,4 +1,3 @@
-using QuameTix.DeviceClasses;
 using QuameTix.JalvirixUtils;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,9 +1,6 @@
 using System;
-using QuameTix.Datalogger;
 using QuameTix.JalvirixUtils;
 using QuameTix.Protocols.BAC.External;
-using QuameTix.Protocols.SPMODB.Helpers;
-using QuameTix.Protocols.SPMODB.HelpersMAPS;
 
 
 namespace QuameTix.Protocols.BAC.External

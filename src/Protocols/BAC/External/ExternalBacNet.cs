@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Windows.Forms;
-using QuameTix.Common;
-using QuameTix.JalvirixModels.signals;
 using QuameTix.Properties;
 using System.Text;
 using System.IO.Ports;

@@ -1,4 +1,3 @@
-using QuameTix.Protocols.BAC.Export;
 using QuameTix.JalvirixUtils;
 using System;
 using System.Collections.Generic;

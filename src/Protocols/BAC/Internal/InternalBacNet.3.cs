@@ -1,5 +1,4 @@
 using QuameTix.JalvirixUtils;
-using QuameTix.Protocols.BAC.Serialize;
 using System;
 using System.Collections.Generic;
 using System.Linq;

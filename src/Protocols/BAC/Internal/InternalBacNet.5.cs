@@ -8,10 +8,8 @@ using ClosedXML.Excel;
 using QuameTix.JalvirixUtils;
 using QuameTix.Properties;
 using QuameTix.Protocols.BAC.External;
-using QuameTix.Protocols.BAC.Services;
 using Char = System.Char;
 using String = System.String;
-using QuameTix.Windows;
 
 namespace QuameTix.Protocols.BAC.Internal
 {

@@ -11,8 +11,6 @@ using System.ComponentModel;
 using System.IO.Compression;
 using Ionic.Zip;
 using QuameTix.Protocols.KNX;
-using QuameTix.Utilities;
-using JalvirixUtilities;
 using QuameTix.Protocols.MB;
 using QuameTix.Protocols.MBUS;
 

@@ -1,10 +1,6 @@
-using BACsharp;
 using FileDlgExtenders;
-using QuameTix.BoxModels;
 using QuameTix.Forms;
 using QuameTix.Forms.Controls;
-using QuameTix.Protocols.BAC.DataTypes;
-using QuameTix.Protocols.BAC.GlobalObjects;
 using Ookii.Dialogs;
 using System;
 using System.Collections.Generic;

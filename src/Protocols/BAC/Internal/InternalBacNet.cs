@@ -1,4 +1,3 @@
-using QuameTix.Forms.InternalForms;
 using QuameTix.JalvirixUtils;
 using QuameTix.Properties;
 using System;

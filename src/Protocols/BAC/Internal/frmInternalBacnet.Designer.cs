@@ -1,4 +1,3 @@
-using JalvirixBox.Controls;
 
 namespace QuameTix.Protocols.BAC.Internal
 {

@@ -1,7 +1,5 @@
-using JalvirixBox.Controls;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.Internal;
-using QuameTix.Protocols.BAC.Internal.Type;
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;
@@ -9,10 +7,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Net;
-using QuameTix.Protocols.BAC.Internal.Type.Schedule;
-using QuameTix.Protocols.BAC.Internal.Type.Calendar;
-using QuameTix.Protocols.BAC.Internal.Type.TrendLog;
-using QuameTix.Protocols.BAC.Internal.Type.State;
 using System.Text.RegularExpressions;
 using QuameTix.Properties;
 

@@ -261,7 +261,7 @@ namespace QuameTix.Protocols.BAC.Internal
             this.dgv_stateText.AllowUserToResizeRows = false;
             resources.ApplyResources(this.dgv_stateText, "dgv_stateText");
             this.dgv_stateText.BackgroundColor = Color.FromArgb(255, 255, 255);
-            this.dgv_stateText.BorderStyle = BorderStyle.Fixed3D;
+            this.dgv_stateText.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.dgv_stateText.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dgv_stateText.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgv_stateText.Columns.AddRange(new DataGridViewColumn[] {
