@@ -167,7 +167,7 @@ namespace GatewayStandIn
 
             Match match = CommandLine.Match(line);
             if (match.Success)
-                Scan(stream, match.Groups[1].Value, match.Groups[2].Value);
+                Scan(stream, match.Groups[1].Value, match.Groups[2].Value, line.Split(','));
             return true;
         }
 
@@ -231,7 +231,7 @@ namespace GatewayStandIn
         /// Answers a protocol command: OK, then for all but the STOP commands the device lines of that
         /// prefix and verb, and the END line of the verb.
         /// </summary>
-        private void Scan(Stream stream, string prefix, string topic)
+        private void Scan(Stream stream, string prefix, string topic, string[] arguments)
         {
             Thread.Sleep(ANSWER_DELAY);
             Send(stream, prefix + ":CMD:OK");
@@ -242,12 +242,28 @@ namespace GatewayStandIn
             List<string> parts = topic.Split(':').ToList();
             int verb = parts.FindIndex(p => p.Contains("SCAN") || p == "DISCOVER");
             string path = prefix + ":CMD:" + string.Join(":", verb < 0 ? parts : parts.Take(verb + 1)) + ":";
-            foreach (string device in _devices.Where(d => d.StartsWith(path)))
+            foreach (string device in _devices.Where(d => d.StartsWith(path) && Discovers(d, topic, arguments)))
             {
                 Thread.Sleep(ANSWER_DELAY);
                 Send(stream, device);
             }
             Send(stream, path + "END");
+        }
+
+        /// <summary>
+        /// A BACnet DISCOVER asks one device (D,instance,mac,net) for its objects or one of its objects
+        /// (O,instance,mac,net,object,property) for a property: the lines that name that device, and
+        /// that object and property or none, answer it.
+        /// </summary>
+        private static bool Discovers(string device, string topic, string[] arguments)
+        {
+            if (topic != "DISCOVER" || arguments.Length < 3)
+                return true;
+            if (!device.Contains("DEVINST[" + arguments[2] + "]"))
+                return false;
+            if (arguments[1] == "O" && arguments.Length > 6)
+                return device.Contains("OBJID[" + arguments[5] + "]:PROP[" + arguments[6] + "]");
+            return !device.Contains(":PROP[");
         }
 
         private static void Send(Stream stream, string line)
