@@ -90,6 +90,24 @@ namespace QuameTix.Protocols.MB
         }
 
         /// <summary>
+        /// Preset of a data coding combo that matches the serial settings: 0 8N1, 1 8E1, 2 8O1,
+        /// 3 8N2, -1 for any other.
+        /// </summary>
+        public static int GetDataTypeIndex(int dataBits, int parity, int stopBits)
+        {
+            int[] presetOfParity = { 0, 2, 1 };
+            if (dataBits != 8 || parity < 0 || parity > 2)
+            {
+                return -1;
+            }
+            if (stopBits == 1)
+            {
+                return presetOfParity[parity];
+            }
+            return stopBits == 2 && parity == 0 ? 3 : -1;
+        }
+
+        /// <summary>
         /// Position of a description in one of the lists above, -1 when the text is not one of
         /// them. A plain number is also taken as the position.
         /// </summary>
