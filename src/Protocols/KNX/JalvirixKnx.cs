@@ -815,6 +815,14 @@ namespace QuameTix.Protocols.KNX
         }
         #region extra functions
         /// <summary>
+        /// The four priority labels in priority order, so a label's position is its priority.
+        /// </summary>
+        internal static object[] GetPriorityStrings()
+        {
+            return new object[] { SYSTEM_PRIORITY_STRING, NORMAL_PRIORITY_STRING, URGENT_PRIORITY_STRING, LOW_PRIORITY_STRING };
+        }
+
+        /// <summary>
         /// Maps the object size text to a bare "main.x" code without a description. The text must
         /// match exactly, including "Bit" against "Bytes"; anything else returns null.
         /// </summary>
@@ -2125,9 +2133,9 @@ namespace QuameTix.Protocols.KNX
 
         public static BacnetType GetBACTypeFromKNXEIS(String dpt)
         {
-            // Null gives AV.
+            // Null gives AV. Only main type 1 is binary, so "12.x" and "14.x" stay analog.
             if (dpt == null) { return BacnetType.AV; }
-            if (dpt.ToString().StartsWith("1"))
+            if (dpt.ToString().StartsWith("1."))
             {
                 return BacnetType.BV;
             }
