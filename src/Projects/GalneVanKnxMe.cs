@@ -2,7 +2,7 @@ using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.Internal.HVAC;
 using QuameTix.Protocols.ME;
 using QuameTix.Properties;
-using IntesisComm;
+using JalvirixComm;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -191,7 +191,7 @@ namespace QuameTix.Projects
 
         private int licenseType;
 
-        private IntesisComm.V6CommObject _mComm;
+        private JalvirixComm.V6CommObject _mComm;
         private List<UserGroupAddress> defaultGAList;
 
         #endregion
@@ -593,7 +593,7 @@ namespace QuameTix.Projects
             {
                 // Any exception leaves the tables partly built. The caller gets false and a
                 // generic resource message, and the exception goes only to the log.
-                IntesisLog.WriteError(e);
+                JalvirixLog.WriteError(e);
                 messageError = Resources.error_preXBLActions;
                 return false;
             }

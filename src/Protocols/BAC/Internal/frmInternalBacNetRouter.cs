@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using FileDlgExtenders;
 using QuameTix.Protocols.BAC.External;
-using IntesisComm;
+using JalvirixComm;
 using MetroFramework;
 using MetroFramework.Controls;
 using QuameTix;
@@ -39,7 +39,7 @@ namespace QuameTix.Protocols.BAC.Internal
         public frmInternalBacnetRouter()
         {
             InitializeComponent();
-            IntesisAnalytics.TrackScreen(this.Name);
+            JalvirixAnalytics.TrackScreen(this.Name);
         }
 
         private void frmInternalBacnetRouter_Load(object sender, EventArgs e)
@@ -143,7 +143,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 // True only when the edit is in the enable column and sets it to checked.
                 bool isEnableColumn = e.ColumnIndex == 0 && (bool)e.FormattedValue;
                 bool rowSelected = ValidateRowSelected(e.RowIndex);
-                IntesisBACnet.ValidateCellsBBMD(e.ColumnIndex, enabled, isEnableColumn, e.FormattedValue.ToString(),rowSelected, out cancel, out errors);
+                JalvirixBACnet.ValidateCellsBBMD(e.ColumnIndex, enabled, isEnableColumn, e.FormattedValue.ToString(),rowSelected, out cancel, out errors);
 
                 e.Cancel = cancel;
                 if (errors != "")
@@ -185,7 +185,7 @@ namespace QuameTix.Protocols.BAC.Internal
             // _mComm is only set by InitializeComms, and until then the dialog is not opened.
             if(_mComm == null)
             {
-                IntesisLog.WriteError(Properties.Resources.error_mCommNull, 0);
+                JalvirixLog.WriteError(Properties.Resources.error_mCommNull, 0);
                 MetroMessageBox.Show(this, Properties.Resources.state_notConnected, "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
