@@ -1,5 +1,4 @@
 using QuameTix.Protocols.BAC;
-using QuameTix.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
