@@ -11,7 +11,6 @@ using MetroFramework.Forms;
 
 using JalvirixComm;
 using JalvirixComm.Enums;
-using QuameTix.JalvirixBox;
 using QuameTix.JalvirixUtils;
 
 /* Build notes frmReceive.cs
