@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using QuameTix.JalvirixUtils;
 using Xunit;
@@ -159,6 +160,32 @@ namespace QuameTix.Tests
             var again = new DiscoveredDevice();
             DeviceUtils.ExtractRelevantInformation(ref again, info);
             Assert.True(DeviceUtils.DeviceAlreadyDiscovered(again, new List<DiscoveredDevice> { device }));
+        }
+
+        [Fact]
+        public void CompleteFileGivesBackItsConfigurationAndProject()
+        {
+            string projectPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "utils_test_project.dimaps");
+            System.IO.File.WriteAllText(projectPath, "<Project Name=\"P\" />");
+            byte[] zip = JalvirixXBL.CompressProjectFile(projectPath, "received.dimaps");
+            System.IO.File.Delete(projectPath);
+
+            // A configuration as GenerateXBLFile starts it: its own length, then the general node.
+            byte[] general = XBLParser.Serialize(new XblNode(JalvirixXBL.TAG_GENERAL, 3, new byte[] { 1, 2, 3 }, false));
+            byte[] length = XBLParser.Serialize(new XblNode(JalvirixXBL.TAG_LENGTH, 4, new byte[] { 0, 0, 0, (byte)(6 + general.Length) }, false));
+            byte[] xbl = length.Concat(general).ToArray();
+
+            foreach (int header in new[] { 0, ProjectUtils.HEADER_LENGTH })   // sent over TCP / kept on USB
+            {
+                byte[] complete = xbl.Concat(new byte[header]).Concat(zip).ToArray();
+                Assert.Equal(xbl, ProjectUtils.ExtractXBLDataFromComplete(complete));
+                byte[] project = ProjectUtils.ExtractProjectData(complete, header);
+                string saved = "";
+                Assert.True(ProjectUtils.SaveProjectFileData(project, ref saved));
+                Assert.Equal("received.dimaps", System.IO.Path.GetFileName(saved));
+                Assert.Equal("<Project Name=\"P\" />", System.IO.File.ReadAllText(saved));
+            }
+            Assert.False(ProjectUtils.SaveProjectFileData(new byte[] { 1, 2, 3 }, ref projectPath));
         }
     }
 }
