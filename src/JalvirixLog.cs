@@ -6,9 +6,9 @@ using System.Text;
 namespace QuameTix
 {
     /// <summary>
-    /// The program's log: one text file a day, yyyyMMdd.log, in the Logs folder under the
-    /// program's data folder. Each line holds the time, the level and the text. Writing never
-    /// throws, so a full disk or a locked file cannot break the job that logs.
+    /// The program's log: one text file a day, yyyyMMdd.log, in the Logs folder of the program's
+    /// data folder, where its settings file is too. Each line holds the time, the level and the
+    /// text. Writing never throws, so a full disk or a locked file cannot break the job that logs.
     /// </summary>
     public static class JalvirixLog
     {
@@ -19,7 +19,7 @@ namespace QuameTix
             get
             {
                 return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                    typeof(JalvirixLog).Assembly.GetName().Name, "Logs");
+                    JalvirixOem.ApplicationName, "Logs");
             }
         }
 
