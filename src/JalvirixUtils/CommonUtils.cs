@@ -23,8 +23,9 @@ namespace QuameTix.JalvirixUtils
         /// <summary>
         /// Subscribes the handler to the change event of every input control on the control and
         /// inside it: text boxes, combo boxes, numeric boxes, check boxes, radio buttons, date
-        /// pickers, track bars, tree check boxes, checked lists and grid cells. Containers are
-        /// searched through; an input control's own inner parts are not.
+        /// pickers, track bars, tree check boxes, checked lists and grid cells. Containers (panels,
+        /// group boxes, tabs, user controls) are searched through; any other control made of parts,
+        /// such as a text box with its own button, counts as one input whose text changes.
         /// </summary>
         public static void EventsChangedOnForm(Control parent, EventHandler handler)
         {
@@ -55,8 +56,10 @@ namespace QuameTix.JalvirixUtils
                     ((CheckedListBox)control).ItemCheck += (s, e) => handler(s, e);
                 else if (control is DataGridView)
                     ((DataGridView)control).CellValueChanged += (s, e) => handler(s, e);
-                else
+                else if (control is Panel || control is GroupBox || control is TabControl || control is ContainerControl)
                     EventsChangedOnForm(control, handler);
+                else if (control.HasChildren)
+                    control.TextChanged += handler;
             }
         }
 

@@ -187,5 +187,28 @@ namespace QuameTix.Tests
             }
             Assert.False(ProjectUtils.SaveProjectFileData(new byte[] { 1, 2, 3 }, ref projectPath));
         }
+
+        [Fact]
+        public void FormChangesAreReportedByTheInputThatChanged()
+        {
+            using (var form = new Form())
+            {
+                var panel = new Panel();
+                var number = new NumericBoxEx { Name = "nb_port", Maximum = 100 };
+                var text = new MetroFramework.Controls.MetroTextBox { Name = "tb_name" };
+                var check = new CheckBox { Name = "cb_enabled" };
+                var label = new Label { Name = "l_title" };
+                panel.Controls.AddRange(new Control[] { number, text, check, label });
+                form.Controls.Add(panel);
+                var senders = new List<string>();
+                CommonUtils.EventsChangedOnForm(form, (s, e) => senders.Add(((Control)s).Name));
+
+                number.Value = 5;
+                text.Text = "GW";
+                check.Checked = true;
+                label.Text = "not an input";
+                Assert.Equal(new[] { "nb_port", "tb_name", "cb_enabled" }, senders);
+            }
+        }
     }
 }
