@@ -13,7 +13,7 @@ namespace QuameTix
         /// </summary>
         public static Bitmap ConvertImageByOem(Bitmap imageBase, bool enabled = true)
         {
-            Color newColor = enabled ? IntesisOem.CorporativeColor : IntesisOem.DisabledColor;
+            Color newColor = enabled ? JalvirixOem.CorporativeColor : JalvirixOem.DisabledColor;
             return SetImageColor(imageBase, newColor);
         }
 
@@ -48,7 +48,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(Resources.message_errorModifyColor, ex);
+                JalvirixLog.WriteError(Resources.message_errorModifyColor, ex);
                 return imageBase;
             }
             return bitmap;

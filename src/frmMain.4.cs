@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Threading;
 using System.Collections.Generic;
-using IntesisComm;
+using JalvirixComm;
 using DataGridViewAutoFilter;
 using Ookii.Dialogs;
 using WeifenLuo.WinFormsUI.Docking;
@@ -14,11 +14,10 @@ using MetroFramework.Controls;
 using System.Linq;
 using MetroFramework;
 using MetroFramework.Forms;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using System.ServiceModel;
 using System.ServiceModel.Description;
-using Skybound.VisualStyles;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 
@@ -305,7 +304,7 @@ namespace QuameTix
             {
                 // Any failure in reading, extracting or moving the files is logged and reported
                 // the same way, leaving the current project untouched.
-                IntesisLog.WriteError("Unable to import USB Project: " + ex.Message, 0);
+                JalvirixLog.WriteError("Unable to import USB Project: " + ex.Message, 0);
                 MetroMessageBox.Show(this, Properties.Resources.message_unableImportProject, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
@@ -319,7 +318,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to GetXBLDataBytes: " + ex.Message, 0);
+                JalvirixLog.WriteError("Unable to GetXBLDataBytes: " + ex.Message, 0);
                 return false;
             }
         }
@@ -334,7 +333,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to GetXBLDataBytes: " + ex.Message, 0);
+                JalvirixLog.WriteError("Unable to GetXBLDataBytes: " + ex.Message, 0);
                 return false;
             }
         }
@@ -350,7 +349,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to GetProjectDataBytes: " + ex.Message, 0);
+                JalvirixLog.WriteError("Unable to GetProjectDataBytes: " + ex.Message, 0);
                 return false;
             }
         }
@@ -389,14 +388,14 @@ namespace QuameTix
                 string filter = String.Format("Project Files (*.{0})|*.{0}", PROJECT_EXTENSION);
                 // A second filter entry is added only when the OEM defines an extra project
                 // extension.
-                if (IntesisOem.ProjectExtraExtension != string.Empty)
+                if (JalvirixOem.ProjectExtraExtension != string.Empty)
                 {
-                    filter += "|" + String.Format("Project Files (*.{0})|*.{0}", IntesisOem.ProjectExtraExtension);
+                    filter += "|" + String.Format("Project Files (*.{0})|*.{0}", JalvirixOem.ProjectExtraExtension);
                 }
 
                 CustomOpenFileDialog _cOpenFileDialog = new CustomOpenFileDialog
                 {
-                    FileDlgCaption = IntesisOem.SelectFileString,
+                    FileDlgCaption = JalvirixOem.SelectFileString,
                     FileDlgInitialDirectory = IntesisPaths._PATH_LOADPROJECT,
                     FileDlgDefaultViewMode = Win32Types.FolderViewMode.List,
                     FileDlgFilter = filter,
@@ -545,14 +544,14 @@ namespace QuameTix
                     b_subConnect.Visible = true;
                     ts_save.Enabled = true;
                     p_connected.Visible = true;
-                    pb_logoIntesis.BackgroundImage = IntesisOem.GetLogo;
-                    pb_logoIntesis.Size = IntesisOem.GetLogoSize;
+                    pb_logoIntesis.BackgroundImage = JalvirixOem.GetLogo;
+                    pb_logoIntesis.Size = JalvirixOem.GetLogoSize;
 
                     // An imported project has no file yet, so it is marked unsaved and named after
                     // the config name plus the project extension.
                     NeedSave = true;
                     saveFileName = tb_configName.Text + "." + PROJECT_EXTENSION;
-                    this.Text = saveFileName + " - " + IntesisOem.ApplicationName + " - " + VersioningUtils.GetSWVersion();
+                    this.Text = saveFileName + " - " + JalvirixOem.ApplicationName + " - " + VersioningUtils.GetSWVersion();
                     this.Invalidate();
 
                     UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, false);
@@ -621,7 +620,7 @@ namespace QuameTix
 
 
             // TABS 5 AND 6 - LOGS & CONSOLE
-            mLog = new IntesisCommLog(Path.GetTempPath(), saveFileName, mProject.GetInternalTabName(), mProject.GetExternalTabName());
+            mLog = new JalvirixCommLog(Path.GetTempPath(), saveFileName, mProject.GetInternalTabName(), mProject.GetExternalTabName());
 
             mServer.FirmwareAvailable += FirmwareAvailable;
 
@@ -814,7 +813,7 @@ namespace QuameTix
             {
                 // Any exception from the parser or control setup is logged with its stack trace
                 // and reported as a failed import.
-                IntesisLog.WriteError(Properties.Resources.message_error + e.Message + "  " + e.StackTrace, 0);
+                JalvirixLog.WriteError(Properties.Resources.message_error + e.Message + "  " + e.StackTrace, 0);
                 return false;
             }
         }
@@ -858,7 +857,7 @@ namespace QuameTix
             ts_save.Enabled = true;
             p_connected.Visible = true;
 
-            IntesisLog.WriteMessage(string.Format("Project {0} successfully Load!", path), ActionKind.Open, ActionType.Project);
+            JalvirixLog.WriteMessage(string.Format("Project {0} successfully Load!", path), ActionKind.Open, ActionType.Project);
             UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, false);
             b_refresh_Click("", new EventArgs());
 
@@ -876,7 +875,7 @@ namespace QuameTix
 
             // When the OEM forces a template, the wizard is skipped and the project is created
             // straight from the templates folder beside the executable.
-            string forcedTemplate = IntesisOem.ForcedTemplate;
+            string forcedTemplate = JalvirixOem.ForcedTemplate;
             if (forcedTemplate != null)
             {
                 // open template

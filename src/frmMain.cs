@@ -1,11 +1,9 @@
-using CSharpAnalytics;
-using CSharpAnalytics.Protocols;
 using QuameTix.Common;
 using QuameTix.Connectors;
 using QuameTix.Device_properties;
-using QuameTix.IntesisUtils;
+using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
-using IntesisComm;
+using JalvirixComm;
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;
@@ -53,17 +51,17 @@ namespace QuameTix
             switch (ct_sendReceiveTab.SelectedIndex)
             {
                 case 1:
-                    string internalTab = "CFG_INTERNAL_" + ProtocolUtils.GetProtocolShortName(mProject._internalProtocol).ToUpper();
+                    string internalTab = "CFG_INTERNAL_" + IntesisProtocols.GetProtocolShortName(mProject._internalProtocol).ToUpper();
                     break;
                 case 2:
-                    string externalTab = "CFG_EXTERNAL_" + ProtocolUtils.GetProtocolShortName(mProject._externalProtocol).ToUpper();
+                    string externalTab = "CFG_EXTERNAL_" + IntesisProtocols.GetProtocolShortName(mProject._externalProtocol).ToUpper();
                     break;
                 case 3:
-                    string extraTab = "CFG_EXTRA_" + ProtocolUtils.GetProtocolShortName(mProject.ExtraProtocol).ToUpper();
+                    string extraTab = "CFG_EXTRA_" + IntesisProtocols.GetProtocolShortName(mProject.ExtraProtocol).ToUpper();
                     break;
             }
 
-            if (!string.IsNullOrEmpty(this.ct_configControlTab.SelectedTab.Text)) IntesisAnalytics.TrackTabClicked(this.ct_configControlTab.SelectedTab.Text);
+            if (!string.IsNullOrEmpty(this.ct_configControlTab.SelectedTab.Text)) JalvirixAnalytics.TrackTabClicked(this.ct_configControlTab.SelectedTab.Text);
         }
 
         private void ct_sendReceiveTab_SelectedIndexChanged(object sender, EventArgs e)
@@ -79,7 +77,7 @@ namespace QuameTix
             }
 
 
-            if (!string.IsNullOrEmpty(name)) IntesisAnalytics.TrackTabClicked(name);
+            if (!string.IsNullOrEmpty(name)) JalvirixAnalytics.TrackTabClicked(name);
         }
 
         private void customTabControlLeft1_MouseLeave(object sender, EventArgs e)
@@ -88,14 +86,14 @@ namespace QuameTix
         }
 
         /// <summary>
-        /// Each entry of IntesisOem.LanguagesSupported, split on ';', is a menu index and not a
+        /// Each entry of JalvirixOem.LanguagesSupported, split on ';', is a menu index and not a
         /// culture code; "0;2" shows the first and third language items. A non-numeric entry makes
         /// Convert.ToInt32 throw, and an index past the end of DropDownItems throws as well.
         /// </summary>
         private void SetLanguages()
         {
             // Check which languages are supported and make them visible
-            string optionString = IntesisOem.LanguagesSupported;
+            string optionString = JalvirixOem.LanguagesSupported;
             List<string> options = optionString.Split(';').ToList();
             // Split never returns null, so this check never fails; an empty string still yields
             // one empty entry, and Convert.ToInt32 throws on it.
@@ -212,7 +210,7 @@ namespace QuameTix
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError($"Unable to change language. Error info: {ex.Message}");
+                JalvirixLog.WriteError($"Unable to change language. Error info: {ex.Message}");
             }
         }
 
@@ -260,7 +258,7 @@ namespace QuameTix
             }
             catch (Exception e)
             {
-                IntesisLog.WriteError($"Unable to set language. Error info: {e.Message}");
+                JalvirixLog.WriteError($"Unable to set language. Error info: {e.Message}");
                 // The fallback resets only the current thread's UI culture; the process-wide
                 // defaults are left as they were at the moment of failure.
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo("en");
@@ -289,19 +287,19 @@ namespace QuameTix
                 error = e;
             }
 
-            if (error != null) IntesisLog.WriteError(string.Format("Unable to send string '{0}' to device ", s), error);
+            if (error != null) JalvirixLog.WriteError(string.Format("Unable to send string '{0}' to device ", s), error);
         }
 
         private void SetOEMResources()
         {
             // Colors
-            ms_generalMenu.BackColor = IntesisOem.CorporativeColor;
-            b_shrink.BackColor = IntesisOem.CorporativeColor;
-            this.dgv_signals.DefaultCellStyle.SelectionBackColor = IntesisOem.CorporativeColor;
-            this.dgv_signals.RowsDefaultCellStyle.SelectionBackColor = IntesisOem.CorporativeColor;
+            ms_generalMenu.BackColor = JalvirixOem.CorporativeColor;
+            b_shrink.BackColor = JalvirixOem.CorporativeColor;
+            this.dgv_signals.DefaultCellStyle.SelectionBackColor = JalvirixOem.CorporativeColor;
+            this.dgv_signals.RowsDefaultCellStyle.SelectionBackColor = JalvirixOem.CorporativeColor;
 
             // Logo
-            this.Icon = IntesisOem.Icon ;
+            this.Icon = JalvirixOem.Icon ;
         }
 
         /// <summary>
@@ -315,10 +313,10 @@ namespace QuameTix
             p_moduleImport.Location = new System.Drawing.Point(p_moduleImport.Location.X, p_moduleImport.Location.Y - 70);
 
             // Disabling "Import" submodule
-            if (!IntesisOem.ImportAvailable) p_moduleImport.Visible = false;
+            if (!JalvirixOem.ImportAvailable) p_moduleImport.Visible = false;
 
             // Disabling "Check source for updates if available" button
-            if (!IntesisOem.CheckForUpdateAvailable) checkForUpdatesToolStripMenuItem.Visible = false;
+            if (!JalvirixOem.CheckForUpdateAvailable) checkForUpdatesToolStripMenuItem.Visible = false;
 
             // Showing "News" submodule
             p_moduleNews.Visible = true;
@@ -453,7 +451,7 @@ namespace QuameTix
         private void SetCaptionText(string projectFilename = "")
         {
             this.IsMainForm = true;
-            AppName = $"{IntesisOem.ApplicationName} - {VersioningUtils.GetSWVersion()}";
+            AppName = $"{JalvirixOem.ApplicationName} - {VersioningUtils.GetSWVersion()}";
 
             if (string.IsNullOrEmpty(projectFilename)) projectFilename = saveFileName;
             // A single space stands for "no name", so the title is set to an empty string; any
@@ -503,14 +501,14 @@ namespace QuameTix
                         break;
                     case Project_Error.VERSION:
                         owner = TopLevelControl;
-                        message = String.Format(Properties.Resources.message_newerMapsVersion, IntesisOem.ApplicationName);
+                        message = String.Format(Properties.Resources.message_newerMapsVersion, JalvirixOem.ApplicationName);
                         buttons = MessageBoxButtons.YesNo;
 
                         // Only the VERSION case offers Yes/No; answering Yes starts the updater,
                         // and the project is still not loaded.
                         action = new Action(() =>
                         {
-                            IntesisUpdater.Start(IntesisOem.UpdateURL, true);
+                            IntesisUpdater.Start(JalvirixOem.UpdateURL, true);
                         });
                         break;
                 }
@@ -565,13 +563,13 @@ namespace QuameTix
                 if (pb_logoIntesis.InvokeRequired)
                     this.Invoke(new Action(() =>
                     {
-                        pb_logoIntesis.BackgroundImage = IntesisOem.GetLogo;
-                        pb_logoIntesis.Size = IntesisOem.GetLogoSize;
+                        pb_logoIntesis.BackgroundImage = JalvirixOem.GetLogo;
+                        pb_logoIntesis.Size = JalvirixOem.GetLogoSize;
                     }));
                 else
                 {
-                    pb_logoIntesis.BackgroundImage = IntesisOem.GetLogo;
-                    pb_logoIntesis.Size = IntesisOem.GetLogoSize;
+                    pb_logoIntesis.BackgroundImage = JalvirixOem.GetLogo;
+                    pb_logoIntesis.Size = JalvirixOem.GetLogoSize;
                 }
             }
 
@@ -655,7 +653,7 @@ namespace QuameTix
 
             if (e != null)
             {
-                IntesisLog.WriteError(Properties.Resources.message_errorInvalidProject, e);
+                JalvirixLog.WriteError(Properties.Resources.message_errorInvalidProject, e);
                 MetroMessageBox.Show(this, Properties.Resources.message_errorInvalidProject, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 // On failure here mProject is cleared. The earlier failure returns above leave

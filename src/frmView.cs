@@ -1,7 +1,6 @@
 using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using JalvirixCloud;
-using JalvirixUtils;
 using MetroFramework.Forms;
 using System;
 using System.Windows.Forms;
@@ -10,7 +9,6 @@ using QuameTix.ConfigXML;
 using QuameTix.Common_classes.Custom;
 using QuameTix.Common_classes.Enums;
 using QuameTix.Forms.Codesys;
-using JalvirixUtils.Globals;
 using QuameTix.TableCloud;
 using static QuameTix.Common_classes.JalvirixReflexion;
 using Newtonsoft.Json;
@@ -107,11 +105,11 @@ namespace QuameTix
             tom.SetTabOrder();
             // Each preview passes through ConvertImageByOem. pb_layoutN is shown beside rb_layoutN
             // in the same table row.
-            this.pb_layout1.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p1, true);
-            this.pb_layout2.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p2, true);
-            this.pb_layout3.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p3, true);
-            this.pb_layout4.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p4, true);
-            this.pb_layout5.BackgroundImage = JalvirixImages.ConvertImageByOem(Properties.Resources.diag_preset_p5, true);
+            this.pb_layout1.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p1, true);
+            this.pb_layout2.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p2, true);
+            this.pb_layout3.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p3, true);
+            this.pb_layout4.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p4, true);
+            this.pb_layout5.BackgroundImage = IntesisImages.ConvertImageByOem(Properties.Resources.diag_preset_p5, true);
         }
         /// <summary>
         /// Handles the KeyDown event of the frmView control.

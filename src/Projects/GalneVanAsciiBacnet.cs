@@ -12,7 +12,7 @@ using QuameTix.Properties;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.External;
 using QuameTix.Common;
-using IntesisComm;
+using JalvirixComm;
 using static QuameTix.Protocols.ASCII.IntesisAscii;
 namespace QuameTix.Projects
 {
@@ -73,14 +73,14 @@ namespace QuameTix.Projects
             return mExternal.GetXMLProtocol(node, xDoc);
         }
 
-        public override bool ParseInternalProtocolFromV4(IntesisIni iniFile, string signalsFile, string externalName)
+        public override bool ParseInternalProtocolFromV4(JalvirixIni iniFile, string signalsFile, string externalName)
         {
             try
             {
-                mInternal.baudRate = Convert.ToInt32(IntesisUtils.V4Utils.ExtractV4Value(true, iniFile.IniReadValue("ASCI-INT", "Baudios", "")));
-                mInternal.media = Convert.ToInt32(IntesisUtils.V4Utils.ExtractV4Value(false, iniFile.IniReadValue("ASCI-INT", "RS_TCP", "0")));
+                mInternal.baudRate = Convert.ToInt32(JalvirixUtils.V4Utils.ExtractV4Value(true, iniFile.IniReadValue("ASCI-INT", "Baudios", "")));
+                mInternal.media = Convert.ToInt32(JalvirixUtils.V4Utils.ExtractV4Value(false, iniFile.IniReadValue("ASCI-INT", "RS_TCP", "0")));
                 mInternal.connectionType = 0;
-                mInternal.tcpPort = Convert.ToInt32(IntesisUtils.V4Utils.ExtractV4Value(false, iniFile.IniReadValue("ASCI-INT", "Port", "0")));
+                mInternal.tcpPort = Convert.ToInt32(JalvirixUtils.V4Utils.ExtractV4Value(false, iniFile.IniReadValue("ASCI-INT", "Port", "0")));
                 mInternal.writeCommand = "=";
                 mInternal.readCommand = "?";
                 mInternal.keepAlive = 30;
@@ -94,7 +94,7 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool ParseExternalProtocolFromV4(IntesisIni iniFile, string signalsFile, string externalName, out List<ConversionV4> conversions)
+        public override bool ParseExternalProtocolFromV4(JalvirixIni iniFile, string signalsFile, string externalName, out List<ConversionV4> conversions)
         {
             conversions = null;
             try
@@ -257,7 +257,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 messageError = Resources.error_preXBLActions;
                 return false;
             }
@@ -278,7 +278,7 @@ namespace QuameTix.Projects
                 int convPos = 0xFF;
                 if (mInternal._enabledAsciiObjects[i].filterIDs.Count > 0 || mInternal._enabledAsciiObjects[i].operationIDs.Count > 0)
                 {
-                    convPos = IntesisConversion.CreateConversionList(mInternal._enabledAsciiObjects[i].filterIDs, mInternal._enabledAsciiObjects[i].operationIDs,
+                    convPos = JalvirixConversion.CreateConversionList(mInternal._enabledAsciiObjects[i].filterIDs, mInternal._enabledAsciiObjects[i].operationIDs,
                                     mFilters, mOperations, activeConversions);
                 }
                 AsciiObject modifiedObject = new AsciiObject(mInternal._enabledAsciiObjects[i]);
@@ -291,7 +291,7 @@ namespace QuameTix.Projects
                 int convPos = 0xFF;
                 if (mExternal._enabledBacObjects[i].FilterIDs.Count > 0 || mExternal._enabledBacObjects[i].OperationIDs.Count > 0)
                 {
-                    convPos = IntesisConversion.CreateConversionList(mExternal._enabledBacObjects[i].FilterIDs, mExternal._enabledBacObjects[i].OperationIDs,
+                    convPos = JalvirixConversion.CreateConversionList(mExternal._enabledBacObjects[i].FilterIDs, mExternal._enabledBacObjects[i].OperationIDs,
                                     mFilters, mOperations, activeConversions);
                 }
                 BACNetClientObject modifiedObject = new BACNetClientObject(mExternal._enabledBacObjects[i]);
@@ -314,7 +314,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 return false;
             }
             return true;
@@ -543,14 +543,14 @@ namespace QuameTix.Projects
                     Color newForeColor;
                     // Rows whose BACnet device is disabled are drawn in the disabled fore colour.
                     if (!mExternal.IsEnabledDevice(mExternal._bacObjects[i]))
-                        newForeColor = IntesisColors.FORE_CELL_DISABLED;
+                        newForeColor = JalvirixColors.FORE_CELL_DISABLED;
                     else
-                        newForeColor = IntesisColors.FORE_CELL_ENABLED;
+                        newForeColor = JalvirixColors.FORE_CELL_ENABLED;
 
                     foreach (DataGridViewCell segmentCell in dataGridViewRow.Cells)
                     {
                         if (mInternal._asciiObjects[i].isVirtual)
-                            segmentCell.Style.BackColor = IntesisColors.BACK_CELL_VIRTUAL;
+                            segmentCell.Style.BackColor = JalvirixColors.BACK_CELL_VIRTUAL;
                         else
                         {
                             // The white back colour depends on cell 1 holding a
@@ -667,20 +667,20 @@ namespace QuameTix.Projects
                 // The assignment overwrites the captured i with the current row's object index.
                 i = Convert.ToInt32(cell.OwningRow.Cells[0].Value) - 1;
                 DataGridViewCell conversionsCell = ((DataGridView)c.Parent.Parent).Rows[cell.RowIndex].Cells[cell.ColumnIndex-1];
-                ConversionObject objInternal = IntesisConversion.GetConversionObject(mInternal._asciiObjects[i]);
-                ConversionObject objExternal = IntesisConversion.GetConversionObject(mExternal._bacObjects[i]);
+                ConversionObject objInternal = JalvirixConversion.GetConversionObject(mInternal._asciiObjects[i]);
+                ConversionObject objExternal = JalvirixConversion.GetConversionObject(mExternal._bacObjects[i]);
                 using (frmSelectConversion form = new frmSelectConversion(mFilters, mOperations, objInternal, objExternal, Internal_Protocol.ASCII, External_Protocol.BACNET))
                 {
                     form.ShowDialog();
                     if (form.saveResults)
                     {
-                        mInternal._asciiObjects[i] = IntesisConversion.ReplaceConversions(mInternal._asciiObjects[i], form.InternalObject);
-                        mExternal._bacObjects[i] = IntesisConversion.ReplaceConversions(mExternal._bacObjects[i], form.ExternalObject);
+                        mInternal._asciiObjects[i] = JalvirixConversion.ReplaceConversions(mInternal._asciiObjects[i], form.InternalObject);
+                        mExternal._bacObjects[i] = JalvirixConversion.ReplaceConversions(mExternal._bacObjects[i], form.ExternalObject);
 
                         if (form.InternalObject.filterIDs.Count != 0 || form.InternalObject.operationIDs.Count != 0 ||
                                 form.ExternalObject.filterIDs.Count != 0 || form.ExternalObject.operationIDs.Count != 0)
                         {
-                            conversionsCell.Value = IntesisConversion.CreateStringFromConversions(form.InternalObject.filterIDs, form.InternalObject.operationIDs,
+                            conversionsCell.Value = JalvirixConversion.CreateStringFromConversions(form.InternalObject.filterIDs, form.InternalObject.operationIDs,
                                                          form.ExternalObject.filterIDs, form.ExternalObject.operationIDs, -1);
                             // The button text shows whether any conversion is set on either side.
                             e.Text = "Enabled";
@@ -700,7 +700,7 @@ namespace QuameTix.Projects
             if (mInternal._asciiObjects[i].filterIDs.Count != 0 || mInternal._asciiObjects[i].operationIDs.Count != 0 ||
                     mExternal._bacObjects[i].FilterIDs.Count != 0 || mExternal._bacObjects[i].OperationIDs.Count != 0)
             {
-                dgvc_text.Value = IntesisConversion.CreateStringFromConversions(mInternal._asciiObjects[i].filterIDs, mInternal._asciiObjects[i].operationIDs,
+                dgvc_text.Value = JalvirixConversion.CreateStringFromConversions(mInternal._asciiObjects[i].filterIDs, mInternal._asciiObjects[i].operationIDs,
                                     mExternal._bacObjects[i].FilterIDs, mExternal._bacObjects[i].OperationIDs, -1);
                 dgvc.Value = "Enabled";
             }
@@ -869,7 +869,7 @@ namespace QuameTix.Projects
         public override Color GetRowForeColor(int objectIndex)
         {
             if (!mExternal.IsEnabledDevice(mExternal._bacObjects[objectIndex]))
-                return IntesisColors.FORE_CELL_DISABLED;
+                return JalvirixColors.FORE_CELL_DISABLED;
             else
                 return Color.Black;
         }
@@ -1093,7 +1093,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 id = -1;
                 value = -1;
             }
@@ -1117,7 +1117,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to CreateUpdateValueLine: " + ex.Message);
+                JalvirixLog.WriteError("Unable to CreateUpdateValueLine: " + ex.Message);
                 return "";
             }
         }
@@ -1135,7 +1135,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError("Unable to CreateAskValueLine: " + ex.Message);
+                JalvirixLog.WriteError("Unable to CreateAskValueLine: " + ex.Message);
                 return "";
             }
         }
@@ -1155,7 +1155,7 @@ namespace QuameTix.Projects
             catch (Exception ex)
             {
                 string[] lines = new string[] { "", "" };
-                IntesisLog.WriteError("Unable to CreateAskValueLine: " + ex.Message);
+                JalvirixLog.WriteError("Unable to CreateAskValueLine: " + ex.Message);
                 return lines;
             }
         }
@@ -1210,7 +1210,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex) // Restore project if something goes wrong
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 if (error == -1)
                 {
                     MetroMessageBox.Show(Application.OpenForms[0], Resources.message_unableUpdate, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1685,7 +1685,7 @@ namespace QuameTix.Projects
             List<DataGridViewColumn> colHeaderConversions = new List<DataGridViewColumn>();
             if (ConversionsEnabled())
             {
-                colHeaderConversions.AddRange(IntesisConversion.GetColumnHeaders());
+                colHeaderConversions.AddRange(JalvirixConversion.GetColumnHeaders());
             }
             return colHeaderConversions;
         }
@@ -1837,7 +1837,7 @@ namespace QuameTix.Projects
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 return false;
             }
         }

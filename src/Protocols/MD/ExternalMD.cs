@@ -190,7 +190,7 @@ namespace QuameTix.Protocols.MD
             }
             catch (Exception ex)
             {
-                IntesisLog.WriteError(ex);
+                JalvirixLog.WriteError(ex);
                 externalNode = null;
                 messageError = Properties.Resources.error_createExternalXBLNode;
                 return false;
@@ -240,7 +240,7 @@ namespace QuameTix.Protocols.MD
         {
             //Read XML
             _linesCount = Convert.ToInt32(node.SelectSingleNode("Lines").InnerText);
-            TemperatureMode = (MdTemperatureMode)Convert.ToInt32(IntesisXML.GetInnerTextWithDefault(node, "TemperatureMode", "0"));
+            TemperatureMode = (MdTemperatureMode)Convert.ToInt32(JalvirixXML.GetInnerTextWithDefault(node, "TemperatureMode", "0"));
             //Parse Lines
 
             XmlNode auxNode = node.SelectSingleNode("LinesList");
@@ -401,8 +401,8 @@ namespace QuameTix.Protocols.MD
             {
                 ConfigID = offsetCfgId,
                 ExternalID = (short)offsetCfgId,
-                FilterIDs = IntesisConversion.ConvertStringToConversion(false, true, row.Cells[row.Cells.Count - 2].Value.ToString()),
-                OperationIDs = IntesisConversion.ConvertStringToConversion(false, false, row.Cells[row.Cells.Count - 2].Value.ToString())
+                FilterIDs = JalvirixConversion.ConvertStringToConversion(false, true, row.Cells[row.Cells.Count - 2].Value.ToString()),
+                OperationIDs = JalvirixConversion.ConvertStringToConversion(false, false, row.Cells[row.Cells.Count - 2].Value.ToString())
             };
         }
 
@@ -482,7 +482,7 @@ namespace QuameTix.Protocols.MD
             return _mdObjects[objConfigID];
         }
 
-        internal void LoadFormOptions(frmExternalMD externalForm, IntesisComm.V6CommObject mComm)
+        internal void LoadFormOptions(frmExternalMD externalForm, JalvirixComm.V6CommObject mComm)
         {
             externalForm.InitializeLinesArray(_linesList.ToList());
             externalForm.InitializeComms(mComm);
