@@ -1,4 +1,7 @@
 using System.Drawing;
+using System.Linq;
+using QuameTix.Protocols.ASCII.Internal;
+using QuameTix.Protocols.MB.Router;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -14,6 +17,31 @@ namespace QuameTix.Tests
             Assert.NotNull(icon);
             Assert.Equal("Port COM3 is in use or not available.",
                 string.Format(QuameTix.Properties.Resources.message_portCheckUsed, "COM3"));
+        }
+
+        [Fact]
+        public void AsciiFormTakesItsItemsAndLayoutFromItsResources()
+        {
+            using (var form = new frmInternalAscii())
+            {
+                form.Show();
+                form.ApplyExtraOptions(1, 0);
+                Assert.Equal(3, form.cb_media.Items.Count);
+                Assert.False(form.p_RTUConfig.Visible);
+                Assert.True(form.p_TCPConfig.Visible);
+                Assert.True(form.p_TCPConfig.Height > 0);
+            }
+        }
+
+        [Fact]
+        public void RouterFormListsTheSerialSettingsTheProjectParses()
+        {
+            using (var form = new frmExternalMBSRouter())
+            {
+                Assert.Contains("9600", form.cb_baudrate.Items.Cast<object>());
+                Assert.Equal(4, form.cb_dataType.Items.Count);
+                Assert.NotEqual(form.cb_baudrate.Location, form.cb_dataType.Location);
+            }
         }
     }
 }
