@@ -17,7 +17,7 @@ namespace QuameTix.JalvirixUtils
         /// The value of one "KEY[value]" field of a gateway line: "ADDRESS[12]" gives "12", and
         /// "DESC[a[b]]" gives "a[b]". A field without brackets is returned as it is.
         /// </summary>
-        public static string ParseParameter(string parameter)
+        public static string ParseParameter(this string parameter)
         {
             if (parameter == null) return "";
             int start = parameter.IndexOf('[');

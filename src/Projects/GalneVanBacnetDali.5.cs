@@ -6,7 +6,6 @@ using QuameTix.Protocols.DALI;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols;
 using Ionic.Zip;
-using QuameTix.Protocols.MODBUS;
 
 namespace QuameTix.Projects
 {

@@ -4,11 +4,8 @@ using QuameTix.Protocols.DALI.External;
 using System;
 using System.Linq;
 
-using QuameTix.IO;
-using QuameTix.SNMP;
 using QuameTix.Protocols.DALI;
 
-using QuameTix.Protocols.DALI.Internal;
 using Newtonsoft.Json;
 
 namespace QuameTix.Projects

@@ -146,7 +146,7 @@ namespace QuameTix.Projects
             // valid row of _dlObjects.
             DaliObject daliObj = new DaliObject(mExternal._dlObjects[objIndex]);
 
-            return IntesisDali.GetSignalAllowedValues(daliObj.SignalIndex, daliObj.Type);
+            return JalvirixDali.GetSignalAllowedValues(daliObj.SignalIndex, daliObj.Type);
         }
 
         public override bool NeedRecreateSignals(Version projVersion)

@@ -1,10 +1,8 @@
-using QuameTix.Configurator;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.Internal;
 using QuameTix.Protocols.DALI;
 using QuameTix.Protocols.DALI.External;
 using QuameTix.Protocols.MB.Internal;
-using QuameTix.Util;
 using JalvirixComm;
 using System;
 using System.Collections.Generic;
@@ -15,7 +13,7 @@ using System.Xml;
 
 namespace QuameTix.Projects
 {
-    public class GalneVanBacnetDali : GalneVan
+    public partial class GalneVanBacnetDali : GalneVan
     {
 
         #region SignalConstants

@@ -4,7 +4,6 @@ using QuameTix.Protocols.DALI.External;
 using QuameTix.Protocols.DALI.Inputs;
 using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.Internal;
-using QuameTix.Protocols.Modbus;
 using QuameTix.Protocols;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,7 @@
-using QuameTix.Common.Extensions;
-using QuameTix.Desktop;
 using QuameTix.Protocols.DALI;
 using QuameTix.Protocols.DALI.External;
 using QuameTix.Protocols.DALI.Inputs;
 using QuameTix.Protocols.KNX;
-using QuameTix.Protocols.KNX.Communication;
 using QuameTix.Protocols.KNX.Internal;
 using System;
 using System.Collections.Generic;

@@ -210,7 +210,7 @@ namespace QuameTix.Projects
             {
                 // mode affects only the generic error name. Every other signal ignores it.
                 case SIG_KNX_DALI_GENERIC_ERROR:
-                    if (mode == DALIFailSignalMode.COMMSERROR)
+                    if (mode == DALIFailSignalMode.COMM)
                         return "DALI Comm. Error";
                     // Any mode other than COMMSERROR gets the combined communication and
                     // ballast/lamp failure name.

@@ -3,7 +3,6 @@ using QuameTix.Protocols.DALI;
 using QuameTix.Protocols.DALI.External;
 using QuameTix.Protocols.DALI.Inputs;
 using QuameTix.Protocols.KNX;
-using QuameTix.Protocols.KNX.Inputs;
 using QuameTix.Protocols.KNX.Internal;
 using JalvirixComm;
 using System;

@@ -1,8 +1,3 @@
-using Intesis.Bootloader;
-using Intesis.ExtensionMethods;
-using QuameTix.Json;
-using QuameTix.Json.Core;
-using QuameTix.Json.Dali;
 using QuameTix.Protocols;
 using QuameTix.Protocols.DALI;
 using System;

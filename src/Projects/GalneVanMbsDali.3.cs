@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuameTix.Dictionary;
 using QuameTix.Protocols;
 using QuameTix.Protocols.MB;
 using QuameTix.Protocols.DALI;

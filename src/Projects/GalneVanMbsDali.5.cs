@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using QuameTix.Libraries;
 using QuameTix.Protocols.DALI;
 using QuameTix.Enums;
 using QuameTix.Protocols.MB;
@@ -162,7 +161,7 @@ namespace QuameTix.Projects
             return "";
         }
 
-        private Int32 GetRegisterFromSpecIndex(int portIndex, int signalIndex, int idx, DaliSignalType type, int instanceIndex)
+        private Int32 GetRegisterFromSpecIndex(int portIndex, int signalIndex, int idx, DaliSignalType type, int instanceIndex = -1)
         {
             switch (mInternal.AddressMode)
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using QuameTix.Generic;
 using QuameTix.Protocols;
 using QuameTix.Protocols.MB;
 using QuameTix.Protocols.MB.Internal;
@@ -9,7 +8,6 @@ using QuameTix.Protocols.DALI.External;
 using QuameTix.Protocols.DALI.Inputs;
 using System.Data;
 using QuameTix.Common;
-using QuameTix.App;
 
 namespace QuameTix.Projects
 {
@@ -84,10 +82,10 @@ namespace QuameTix.Projects
         /// <param name="idxPort">Specifies the port it belongs to</param>
         /// <param name="idxConfigOffset">Specifies the OFFSET in the _dlObjects (adding to itself if multiple objects are created within the offset)</param>
         /// <param name="idxInstance">Specifies index of instance config if signal belonging to another signal</param>
-        /// <param name="signalType">Specifies the type of request (ECG, GROUP)</param>
-        /// <param name="readWrite">Specifies the read write mode</param>
+        /// <param name="type">Specifies the type of request (ECG, GROUP)</param>
+        /// <param name="dataType">Specifies the read write mode</param>
         /// <param name="isVirtual">Specifies whether the signal is virtual</param>
-        private void CreateDALIMBSObject(int idxECG, int idxSignal, int idxPort, int idxConfigOffset, int idxInstance, DaliSignalType signalType, int readWrite, bool isVirtual, bool isGeneral, int conversionID = -1, bool conversionInverted = false)
+        private void CreateDALIMBSObject(int idxECG, int idxSignal, int idxPort, int idxConfigOffset, int idxInstance = -1, DaliSignalType type = DaliSignalType.GROUP, int dataType = 2, bool isVirtual = false, bool isGeneral = false, int conversionID = -1, bool conversionInverted = false)
         {
             // The configuration offset is passed as both the position and the config ID, so the
             // Modbus object's ID always equals where it is inserted.
@@ -97,9 +95,9 @@ namespace QuameTix.Projects
             GetEnabledSignal(mInternal.AddressMode, idxSignal), // get enabled signal string for EnableMatrix
             SIG_DALI_ARC_POWERONOFF,
             0, // didx
-            GetRegisterFromSpecIndex(idxPort, idxSignal, idxECG, signalType, idxInstance), // get register index from Projects spec based on the signal type and enabled index value
+            GetRegisterFromSpecIndex(idxPort, idxSignal, idxECG, type, idxInstance), // get register index from Projects spec based on the signal type and enabled index value
             255,
-            readWrite, // Read/Write mode
+            dataType, // Read/Write mode
             true, // isWritable is always true
             isVirtual,
             isGeneral, // isGeneral variable for json file identification

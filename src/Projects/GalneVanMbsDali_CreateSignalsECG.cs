@@ -1,5 +1,4 @@
 using QuameTix.Protocols.DALI;
-using FormsClass;
 using System;
 using System.Linq;
 
@@ -38,7 +37,7 @@ namespace QuameTix.Projects
             // + 1. For example, with C = 10 this passes 10 and 11, and C ends at 11. The bit index
             // is Index modulo SIG_DALI_ARC_POWERONOFF, which keeps it below that constant for a
             // non-negative Index.
-            mInternal.CreateMBSObject(C++, C, base.GetSignalDescriptionFromIndex(1, mExternal._portsList[portIndex].FailSignalMode) + " " + base.GetAllowedValues(1, mExternal._portsList[portIndex].FailSignalMode), true, SIG_DALI_ARC_POWERONOFF, 4, GetRegisterFromSpecIndex(portIndex, 1, newECG.Index, DaliSignalType.ERROR), emgLampTimeBit, 0);
+            mInternal.CreateMBSObject(C++, C, GetSignalDescriptionFromIndex(1, mExternal._portsList[portIndex].FailSignalMode) + " " + GetAllowedValues(1, mExternal._portsList[portIndex].FailSignalMode), true, SIG_DALI_ARC_POWERONOFF, 4, GetRegisterFromSpecIndex(portIndex, 1, newECG.Index, DaliSignalType.ERROR), emgLampTimeBit, 0);
             // The last argument differs between calls and is 0, 1 or 2 across this block. It
             // follows the same grouping as the DALI objects below, where status values are read
             // and commands are written.

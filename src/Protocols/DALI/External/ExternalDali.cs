@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using JalvirixComm;
+using QuameTix.Properties;
 
 namespace QuameTix.Protocols.DALI.External
 {
@@ -41,7 +42,7 @@ namespace QuameTix.Protocols.DALI.External
 
         public List<DaliObject> _enabledDlbjects;
         public List<List<DaliEcg>> _enabledDLECG;
-        public List<List<Inputs.DaliInstance>> _enabledInstances;
+        public List<List<DALI.Inputs.DaliInstance>> _enabledInstances;
 
         private DataGridViewColumn ch_index,
             ch_port,
@@ -592,12 +593,12 @@ namespace QuameTix.Protocols.DALI.External
         internal void MountEnabledECGArray()
         {
             _enabledDLECG = new List<List<DaliEcg>>();
-            _enabledInstances = new List<List<Inputs.DaliInstance>>();
+            _enabledInstances = new List<List<DALI.Inputs.DaliInstance>>();
             
             for (int ind = 0; ind < _portsList.Count; ind++)
             {
                 List<DaliEcg> enabledEcgOnPort = new List<DaliEcg>();
-                List<Inputs.DaliInstance> enabledInstancesOnPort = new List<Inputs.DaliInstance>();
+                List<DALI.Inputs.DaliInstance> enabledInstancesOnPort = new List<DALI.Inputs.DaliInstance>();
 
                 for (int i = 0; i < _portsList[ind].EcgList.Count; i++)
                 {
@@ -649,7 +650,7 @@ namespace QuameTix.Protocols.DALI.External
 
                         // Add instance to enabled instances list
                         enabledInstancesOnPort.Add(
-                            new Inputs.DaliInstance(_portsList[ind].InputDeviceList[i].Instances[j])
+                            new DALI.Inputs.DaliInstance(_portsList[ind].InputDeviceList[i].Instances[j])
                             {
                                 // Not all the info is copied to the enabledInstancesOnPort list (it needs the ShortAddress from the ID)
                                 ShortAddress = _portsList[ind].InputDeviceList[i].ShortAddress,
@@ -667,7 +668,7 @@ namespace QuameTix.Protocols.DALI.External
             }
         }
 
-        private void SortEnabledInstancesArray(List<Inputs.DaliInstance> enabledInstancesOnPort, int portIndex)
+        private void SortEnabledInstancesArray(List<DALI.Inputs.DaliInstance> enabledInstancesOnPort, int portIndex)
         {
             // The sorted result is assigned to the local parameter only, so the caller's list
             // keeps its unsorted order; only the Index fields and the signal InstanceIndex values
@@ -876,10 +877,10 @@ namespace QuameTix.Protocols.DALI.External
             // Check the instances of each input device on every port
             for (int i = 0; i < _portsCount; i++)
             {
-                foreach (Inputs.DaliInputDevice dev in _portsList[i].InputDeviceList.Where(
+                foreach (DALI.Inputs.DaliInputDevice dev in _portsList[i].InputDeviceList.Where(
                     x => x.Enabled && x.ShortAddress != -1))
                 {
-                    List<Inputs.DaliInstance> instances = dev.Instances.Where(
+                    List<DALI.Inputs.DaliInstance> instances = dev.Instances.Where(
                         x => x.Enabled && x.InstanceNumber != -1).ToList();
 
                     // An enabled input device may hold at most two enabled instances with a valid
@@ -995,15 +996,15 @@ namespace QuameTix.Protocols.DALI.External
             return daliBinaryInputs;
         }
 
-        private List<Inputs.DaliInputDevice> ParseDaliInputDevices(XmlNode node)
+        private List<DALI.Inputs.DaliInputDevice> ParseDaliInputDevices(XmlNode node)
         {
-            List<Inputs.DaliInputDevice> daliInputDevices = new List<Inputs.DaliInputDevice>();
+            List<DALI.Inputs.DaliInputDevice> daliInputDevices = new List<DALI.Inputs.DaliInputDevice>();
 
             if (node == null) return daliInputDevices;
 
             foreach (XmlNode inputDeviceNode in node.SelectNodes("InputDevice"))
             {
-                Inputs.DaliInputDevice daliInputDev = new Inputs.DaliInputDevice(inputDeviceNode);
+                DALI.Inputs.DaliInputDevice daliInputDev = new DALI.Inputs.DaliInputDevice(inputDeviceNode);
                 daliInputDevices.Add(daliInputDev);
             }
 
@@ -1162,7 +1163,7 @@ namespace QuameTix.Protocols.DALI.External
 
         public void CreateDaliObject(int idxConfig, int portIndex, int ecgIndex, int groupIndex, int binputIndex,
             int inputDeviceIndex, int instanceIndex, bool isVirtual, bool isFixed, bool isStatus, int signalIndex,
-            int signalSpecIndex, DaliSignalType signalType, DaliReadType triggerPoll, int conversionID = -1,
+            int signalSpecIndex, DaliSignalType signalType, DaliReadType triggerPoll = DaliReadType.NONE, int conversionID = -1,
             bool conversionInverted = false)
         {
             DaliObject auxDaliobject = new DaliObject();
@@ -1435,14 +1436,14 @@ namespace QuameTix.Protocols.DALI.External
             }
         }
 
-        internal void DeleteInputDevice(int portIndex, Inputs.DaliInputDevice deletedInputDevice)
+        internal void DeleteInputDevice(int portIndex, DALI.Inputs.DaliInputDevice deletedInputDevice)
         {
             // Later devices and signals that refer to them are shifted down by one so indexes stay
             // equal to positions.
             _portsList[portIndex].InputDeviceList.RemoveAt(deletedInputDevice.Idx);
 
             // rebase
-            foreach (Inputs.DaliInputDevice inputDevice in _portsList[portIndex].InputDeviceList.Where(
+            foreach (DALI.Inputs.DaliInputDevice inputDevice in _portsList[portIndex].InputDeviceList.Where(
                 x => x.Idx > deletedInputDevice.Idx))
             {
                 inputDevice.Idx--;
@@ -1456,14 +1457,14 @@ namespace QuameTix.Protocols.DALI.External
             }
         }
 
-        internal void DeleteInstance(int portIndex, int idxInpDev, Inputs.DaliInstance deletedInstance)
+        internal void DeleteInstance(int portIndex, int idxInpDev, DALI.Inputs.DaliInstance deletedInstance)
         {
             // Instance indexes must equal positions; later instances and their signals on this
             // device are shifted down by one.
             _portsList[portIndex].InputDeviceList[idxInpDev].Instances.RemoveAt(deletedInstance.Index);
 
             // rebase
-            foreach (Inputs.DaliInstance inputDevice in _portsList[portIndex].InputDeviceList[idxInpDev].Instances.Where(
+            foreach (DALI.Inputs.DaliInstance inputDevice in _portsList[portIndex].InputDeviceList[idxInpDev].Instances.Where(
                 x => x.Index > deletedInstance.Index))
             {
                 inputDevice.Index--;
@@ -1569,12 +1570,12 @@ namespace QuameTix.Protocols.DALI.External
         {
             MyEventArgs myEventArgs = (MyEventArgs)e;
 
-            Inputs.DaliInstance instance = new Inputs.DaliInstance((Inputs.DaliInstance)sender);
+            DALI.Inputs.DaliInstance instance = new DALI.Inputs.DaliInstance((DALI.Inputs.DaliInstance)sender);
             int portID = (int)myEventArgs.Args[0];
             int inpDeviceID = (int)myEventArgs.Args[1];
             int instanceID = (int)myEventArgs.Args[2];
 
-            _portsList[portID].InputDeviceList[inpDeviceID].Instances[instanceID] = new Inputs.DaliInstance(instance);
+            _portsList[portID].InputDeviceList[inpDeviceID].Instances[instanceID] = new DALI.Inputs.DaliInstance(instance);
 
             UpdateNeedSave.Invoke("", e);
         }
@@ -1617,7 +1618,7 @@ namespace QuameTix.Protocols.DALI.External
 
         internal void CreateInputDevice(object sender, EventArgs e)
         {
-            Inputs.DaliInputDevice inputDevice = new Inputs.DaliInputDevice((Inputs.DaliInputDevice)sender);
+            DALI.Inputs.DaliInputDevice inputDevice = new DALI.Inputs.DaliInputDevice((DALI.Inputs.DaliInputDevice)sender);
             MyEventArgs myEventArgs = (MyEventArgs)e;
 
             int portIndex = (int)myEventArgs.Args[0];
@@ -1634,14 +1635,14 @@ namespace QuameTix.Protocols.DALI.External
 
         internal void CreateInstance(object sender, EventArgs e)
         {
-            Inputs.DaliInstance newInstance = new Inputs.DaliInstance((Inputs.DaliInstance)sender);
+            DALI.Inputs.DaliInstance newInstance = new DALI.Inputs.DaliInstance((DALI.Inputs.DaliInstance)sender);
             MyEventArgs myEventArgs = (MyEventArgs)e;
 
             int portIndex = (int)myEventArgs.Args[0];
             int inputDeviceIndex = (int)myEventArgs.Args[1];
             bool refreshOutputs = (bool)myEventArgs.Args[2];
 
-            _portsList[portIndex].InputDeviceList[inputDeviceIndex].Instances.Add(new Inputs.DaliInstance(newInstance));
+            _portsList[portIndex].InputDeviceList[inputDeviceIndex].Instances.Add(new DALI.Inputs.DaliInstance(newInstance));
 
             if (refreshOutputs)
             {
@@ -1656,9 +1657,9 @@ namespace QuameTix.Protocols.DALI.External
             int portID = (int)myEventArgs.Args[0];
             int inpDevID = (int)myEventArgs.Args[1];
 
-            Inputs.DaliInputDevice inputDevice = new Inputs.DaliInputDevice((Inputs.DaliInputDevice)sender);
+            DALI.Inputs.DaliInputDevice inputDevice = new DALI.Inputs.DaliInputDevice((DALI.Inputs.DaliInputDevice)sender);
 
-            _portsList[portID].InputDeviceList[inpDevID] = new Inputs.DaliInputDevice(inputDevice);
+            _portsList[portID].InputDeviceList[inpDevID] = new DALI.Inputs.DaliInputDevice(inputDevice);
             
             UpdateNeedSave.Invoke("", e);
         }
@@ -1682,7 +1683,7 @@ namespace QuameTix.Protocols.DALI.External
 
         internal void CloneInstance(object sender, EventArgs e)
         {
-            Inputs.DaliInstance newInstance = new Inputs.DaliInstance((Inputs.DaliInstance)sender);
+            DALI.Inputs.DaliInstance newInstance = new DALI.Inputs.DaliInstance((DALI.Inputs.DaliInstance)sender);
             MyEventArgs myEventArgs = (MyEventArgs)e;
 
             int portIndex = (int)myEventArgs.Args[0];
@@ -1701,7 +1702,7 @@ namespace QuameTix.Protocols.DALI.External
 
         internal void CloneInputDevice(object sender, EventArgs e)
         {
-            Inputs.DaliInputDevice inputDevice = new Inputs.DaliInputDevice((Inputs.DaliInputDevice)sender);
+            DALI.Inputs.DaliInputDevice inputDevice = new DALI.Inputs.DaliInputDevice((DALI.Inputs.DaliInputDevice)sender);
             MyEventArgs myEventArgs = (MyEventArgs)e;
 
             int portIndex = (int)myEventArgs.Args[0];
@@ -1719,7 +1720,7 @@ namespace QuameTix.Protocols.DALI.External
         internal void ModifyInputDevice(object sender, EventArgs e)
         {
             MyEventArgs myEventArgs = (MyEventArgs)e;
-            Inputs.DaliInputDevice inputDevice = new Inputs.DaliInputDevice((Inputs.DaliInputDevice)sender);
+            DALI.Inputs.DaliInputDevice inputDevice = new DALI.Inputs.DaliInputDevice((DALI.Inputs.DaliInputDevice)sender);
 
             int portIndex = (int)myEventArgs.Args[0];
             int inputDeviceIndex = (int)myEventArgs.Args[1];

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QuameTix.Document;
 using QuameTix.Properties;
 using MetroFramework;
 using Timer = System.Timers.Timer;

@@ -1,5 +1,4 @@
 using System;
-using QuameTix.Document;
 using QuameTix.Properties;
 using MetroFramework;
 using Timer = System.Timers.Timer;

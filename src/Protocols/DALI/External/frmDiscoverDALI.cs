@@ -54,7 +54,7 @@ namespace QuameTix.Protocols.DALI.External
 			}
 		}
 
-		private void SetControlProperties(Control ctrl, bool enabled, bool visible)
+		private void SetControlProperties(Control ctrl, bool enabled, bool visible = true)
 		{
 			if (ctrl.InvokeRequired)
 			{

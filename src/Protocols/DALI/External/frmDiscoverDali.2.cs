@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using QuameTix.Properties;
 
 namespace QuameTix.Protocols.DALI.External
 {
@@ -33,7 +34,7 @@ namespace QuameTix.Protocols.DALI.External
                     foreach (var instance in _scannedInstances[this._selectedPort].Where(x => x.ShortAddress == scaSA.ShortAddress))
                     {
                         instance.RandomAddress = scaSA.RandomAddress;
-                        this.UpdateCellWithValue(this.dgv_scanList, instance.RowIndex, 1, IntesisDali.GetStringFromRndAddress(scaSA.RandomAddress));
+                        this.UpdateCellWithValue(this.dgv_scanList, instance.RowIndex, 1, JalvirixDali.GetStringFromRndAddress(scaSA.RandomAddress));
                     }
                 }
                 else
@@ -133,8 +134,8 @@ namespace QuameTix.Protocols.DALI.External
                             aux.ShortAddress = _newSA;
                             aux.Type = DaliTypeEcg.UNKNOWN;
                             _scannedECGs[_selectedPort][toUpdateECGIndex] = aux;
-                            this.UpdateCellWithValue(this.dgv_scanList, i, 0, IntesisDali.GetStringFromShortAddress(aux.ShortAddress));
-                            this.UpdateCellWithValue(this.dgv_scanList, i, 3, IntesisDali.GetStringFromECGType(aux.Type));
+                            this.UpdateCellWithValue(this.dgv_scanList, i, 0, JalvirixDali.GetStringFromShortAddress(aux.ShortAddress));
+                            this.UpdateCellWithValue(this.dgv_scanList, i, 3, JalvirixDali.GetStringFromECGType(aux.Type));
                         }
                     }
                 }
@@ -145,7 +146,7 @@ namespace QuameTix.Protocols.DALI.External
                     _scannedECGs[_selectedPort][toUpdateECGIndex] = aux;
                     // Grid rows of the scan list are assumed to be in the same order as
                     // _scannedECGs, so the list index is used as the row index.
-                    this.UpdateCellWithValue(this.dgv_scanList, toUpdateECGIndex, 0, IntesisDali.GetStringFromShortAddress(aux.ShortAddress));
+                    this.UpdateCellWithValue(this.dgv_scanList, toUpdateECGIndex, 0, JalvirixDali.GetStringFromShortAddress(aux.ShortAddress));
                 }
             }
         }
@@ -207,7 +208,7 @@ namespace QuameTix.Protocols.DALI.External
                     foreach (var instance in this._scannedInstances[this._selectedPort].Where(x => x.RandomAddress == _oldChgInstance.RandomAddress))
                     {
                         instance.ShortAddress = _newSA;
-                        this.UpdateCellWithValue(this.dgv_scanList, instance.RowIndex, 0, IntesisDali.GetStringFromShortAddress(instance.ShortAddress));
+                        this.UpdateCellWithValue(this.dgv_scanList, instance.RowIndex, 0, JalvirixDali.GetStringFromShortAddress(instance.ShortAddress));
                     }
                     // The instance list on the device is read again only if the old entry had no
                     // short address or no instance number.
@@ -380,7 +381,7 @@ namespace QuameTix.Protocols.DALI.External
 
                 this._scannedECGs[_selectedPort][toUpdateECG] = aux;
 
-                string deviceType = IntesisDali.GetStringFromECGType(type);
+                string deviceType = JalvirixDali.GetStringFromECGType(type);
 
                 // Column 3 of the scan list shows the type. The list index is used as the row
                 // index here too.

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using QuameTix.Protocols.DALI.Inputs;
 using MetroFramework;
+using QuameTix.Properties;
 
 #endregion
 

@@ -7,13 +7,12 @@ using System.Windows.Forms;
 
 using MetroFramework.Forms;
 
-using JalvirixGUI_UI;
 
 using QuameTix.JalvirixUtils;
-using QuameTix.Protocols.DALI.Eca;
 using QuameTix.Protocols.DALI.Inputs;
 
 using DataGridViewAutoFilter;
+using QuameTix.Properties;
 
 namespace QuameTix.Protocols.DALI.External
 {

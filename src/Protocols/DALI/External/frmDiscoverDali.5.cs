@@ -10,22 +10,13 @@ using QuameTix.Properties;
 using QuameTix.Protocols.DALI;
 using System.Threading;
 using Point = System.Drawing.Point;
-using QuameTix.Protocols.EKEABUS.Dali.Method;
-using QuameTix.Protocols.DALI.Passive;
 using QuameTix.Protocols.DALI.Inputs;
-using QuameTix.Protocols.DALI.Device;
+using static QuameTix.Protocols.DALI.JalvirixDali;
 using Ookii.Dialogs;
 using MetroFramework.Components;
-using IntesisDriverLib;
-using XMLConn;
-using BacnetToModbus;
-using static BacnetToModbus.Bacnet;
-using static QuameTix.Protocols.DALI.ElveRel;
-using static QuameTix.Protocols.EKEABUS.Dali.Method.BacnetHelper;
-using GarroRa;
-using QuameTix.MiscellaneousForms;
 using System.ComponentModel;
 using System.ServiceModel;
+using MetroFramework;
 
 namespace QuameTix.Protocols.DALI.External
 {
@@ -506,11 +497,11 @@ namespace QuameTix.Protocols.DALI.External
             if (cb_channelSelector.SelectedIndex != _selectedPort)
             {
                 _selectedPort = cb_channelSelector.SelectedIndex;
-                _daliComm.PortString = ElveRel.GetPortTypeString((DaliPortType)_portList[_selectedPort].ChannelID);
+                _daliComm.PortString = JalvirixDali.GetPortTypeString((DaliPortType)_portList[_selectedPort].ChannelID);
                 l_configuredECG.Text = Resources.discover_l_statusECG;
                 l_configuredInst.Text = Resources.discover_l_statusInstances;
                 l_configuredScan.Text = Resources.discover_l_statusScan;
-                l_channelTitle.Text = "Channel " + ElveRel.GetPortTypeString((DaliPortType)_selectedPort) + " Commissioning";
+                l_channelTitle.Text = "Channel " + JalvirixDali.GetPortTypeString((DaliPortType)_selectedPort) + " Commissioning";
                 LoadECGListInTable();
                 LoadInputDeviceListInTable();
                 LoadScannedDevicesInTable(_selectedPort);
@@ -594,7 +585,7 @@ namespace QuameTix.Protocols.DALI.External
 
                     if (i == dgv_scanList.Rows.Count - 1)
                     {
-                        PerformSetECGAddress(index, currAddr);
+                        PerformSetECGAddress(index, currAddr, true);
                     }
                     else
                     {

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using QuameTix.JalvirixUtils;
-using QuameTix.Protocols.DALI.Communications;
 using MetroFramework.Controls;
-using QuameTix.Protocols.DALI.Properties;
 
 namespace QuameTix.Protocols.DALI.External
 {

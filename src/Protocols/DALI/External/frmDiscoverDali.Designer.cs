@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Data;
 using System.IO.Ports;
 using System.Windows.Forms;
-using QuameTix.API.Classes;
 using MetroFramework;
 using System.Net.NetworkInformation;
 using ClosedXML.Excel;
@@ -232,7 +231,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_ecgList.AllowUserToResizeRows = false;
             resources.ApplyResources(this.dgv_ecgList, "dgv_ecgList");
             this.dgv_ecgList.BackgroundColor = System.Drawing.Color.White;
-            this.dgv_ecgList.BorderStyle = BorderStyle.None;
+            this.dgv_ecgList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dgv_ecgList.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dgv_ecgList.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgv_ecgList.Columns.AddRange(new DataGridViewColumn[] {
@@ -451,7 +450,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_inputDevList.AllowUserToResizeRows = false;
             resources.ApplyResources(this.dgv_inputDevList, "dgv_inputDevList");
             this.dgv_inputDevList.BackgroundColor = System.Drawing.Color.White;
-            this.dgv_inputDevList.BorderStyle = BorderStyle.None;
+            this.dgv_inputDevList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dgv_inputDevList.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dgv_inputDevList.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgv_inputDevList.Columns.AddRange(new DataGridViewColumn[] {
@@ -640,7 +639,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_scanList.AllowUserToResizeRows = false;
             resources.ApplyResources(this.dgv_scanList, "dgv_scanList");
             this.dgv_scanList.BackgroundColor = System.Drawing.Color.White;
-            this.dgv_scanList.BorderStyle = BorderStyle.None;
+            this.dgv_scanList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dgv_scanList.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dgv_scanList.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgv_scanList.Columns.AddRange(new DataGridViewColumn[] {

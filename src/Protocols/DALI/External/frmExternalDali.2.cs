@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using QuameTix.JalvirixUtils;
 using QuameTix.Properties;
-using QuameTix.UserControls;
 using MetroFramework.Components;
 using MetroFramework.Forms;
 
@@ -163,7 +162,7 @@ namespace QuameTix.Protocols.DALI.External
             // rebuilt here.
             tv_devices.Nodes[portNumber].Nodes.Clear();
             tv_devices.Nodes[portNumber].Text = "DALI Channel " +
-                                                IntesisDali.GetPortTypeString((DaliPortType) _portList[portNumber].ChannelID);
+                                                JalvirixDali.GetPortTypeString((DaliPortType) _portList[portNumber].ChannelID);
             tv_devices.Nodes[portNumber].Nodes.Add("ECG");
             for (int i = 0; i < _portList[portNumber].EcgList.Count; i++)
             {
@@ -177,7 +176,7 @@ namespace QuameTix.Protocols.DALI.External
                     tv_devices.SetChecked(child, TriStateTreeView.CheckState.Unchecked);
             }
 
-            if (IntesisOem.DaliInputDevicesEnabled)
+            if (JalvirixOem.DaliInputDevicesEnabled)
             {
                 // "Sensors" is added only when input devices are enabled for the OEM. With it
                 // absent, level-1 index 1 does not exist.
@@ -208,7 +207,7 @@ namespace QuameTix.Protocols.DALI.External
             TreeNode result = new TreeNode();
             result.Name = "ECG " + ecg.Index;
             result.Text = ecg.Description;
-            result.Text += " - " + IntesisDali.GetECGTypePrefix(ecg.Type);
+            result.Text += " - " + JalvirixDali.GetECGTypePrefix(ecg.Type);
             // A short address of -1 is not shown in the label.
             if (ecg.ShortAddress != -1)
                 result.Text += " (" + ecg.ShortAddress + ")";
@@ -216,7 +215,7 @@ namespace QuameTix.Protocols.DALI.External
             return result;
         }
 
-        private TreeNode GetInputDevicesTreeNode(Inputs.DaliInputDevice inputDevice)
+        private TreeNode GetInputDevicesTreeNode(DALI.Inputs.DaliInputDevice inputDevice)
         {
             TreeNode result = new TreeNode();
             result.Name = "Sensor " + inputDevice.Idx;
@@ -227,7 +226,7 @@ namespace QuameTix.Protocols.DALI.External
             return result;
         }
 
-        private TreeNode GetInstanceTreeNode(Inputs.DaliInstance instance)
+        private TreeNode GetInstanceTreeNode(DALI.Inputs.DaliInstance instance)
         {
             return new TreeNode {
                                     Name = GetInstanceNodeName(instance),
@@ -239,24 +238,24 @@ namespace QuameTix.Protocols.DALI.External
         /// <summary>
         /// Unknown and any type not listed give an empty label.
         /// </summary>
-        private string GetInstanceNodeName(Inputs.DaliInstance instance)
+        private string GetInstanceNodeName(DALI.Inputs.DaliInstance instance)
         {
             string result = "";
             switch (instance.Type)
             {
-                case Inputs.DaliInstanceType.PUSH_BUTTONS:
+                case DALI.Inputs.DaliInstanceType.PUSH_BUTTONS:
                     result = "1: Push Buttons";
                     break;
-                case Inputs.DaliInstanceType.ABSOLUTE_ID:
+                case DALI.Inputs.DaliInstanceType.ABSOLUTE_ID:
                     result = "2: Absolute Input Device";
                     break;
-                case Inputs.DaliInstanceType.OCCUPANCY:
+                case DALI.Inputs.DaliInstanceType.OCCUPANCY:
                     result = "3: Occupancy Instance";
                     break;
-                case Inputs.DaliInstanceType.LIGHT:
+                case DALI.Inputs.DaliInstanceType.LIGHT:
                     result = "4: Light Instance";
                     break;
-                case Inputs.DaliInstanceType.UNKNOWN:
+                case DALI.Inputs.DaliInstanceType.UNKNOWN:
                     result = "Unknown";
                     break;
             }
@@ -518,8 +517,8 @@ namespace QuameTix.Protocols.DALI.External
 
                                 if (wasClicked && !autoCheckNode)
                                 {
-                                    Inputs.DaliInputDevice inputDevice =
-                                        new Inputs.DaliInputDevice(_portList[portIndex].InputDeviceList[inputDeviceIndex]);
+                                    DALI.Inputs.DaliInputDevice inputDevice =
+                                        new DALI.Inputs.DaliInputDevice(_portList[portIndex].InputDeviceList[inputDeviceIndex]);
                                     // A sensor counts as enabled whenever its state is not
                                     // Unchecked, so an indeterminate sensor (some instances on)
                                     // stays enabled. ECGs and instances need a full Checked.
@@ -539,8 +538,8 @@ namespace QuameTix.Protocols.DALI.External
 
                                     updateDevCounter++;
 
-                                    Inputs.DaliInputDevice inputDevice =
-                                        new Inputs.DaliInputDevice(_portList[portIndex].InputDeviceList[inputDeviceIndex]);
+                                    DALI.Inputs.DaliInputDevice inputDevice =
+                                        new DALI.Inputs.DaliInputDevice(_portList[portIndex].InputDeviceList[inputDeviceIndex]);
                                     inputDevice.Enabled =
                                         (tv_devices.GetChecked(selectedNode) != TriStateTreeView.CheckState.Unchecked);
                                     _portList[portIndex].InputDeviceList[inputDeviceIndex] = inputDevice;
@@ -570,8 +569,8 @@ namespace QuameTix.Protocols.DALI.External
                         instanceIndex = selectedNode.Index;
                         if (wasClicked && !autoCheckNode)
                         {
-                            Inputs.DaliInstance instance =
-                                new Inputs.DaliInstance(_portList[portIndex].InputDeviceList[inputDeviceIndex].Instances[
+                            DALI.Inputs.DaliInstance instance =
+                                new DALI.Inputs.DaliInstance(_portList[portIndex].InputDeviceList[inputDeviceIndex].Instances[
                                     instanceIndex]);
                             instance.Enabled = (tv_devices.GetChecked(selectedNode) == TriStateTreeView.CheckState.Checked);
                             _portList[portIndex].InputDeviceList[inputDeviceIndex].Instances[instanceIndex] = instance;
@@ -583,8 +582,8 @@ namespace QuameTix.Protocols.DALI.External
                             if (!autoCheckNode)
                             {
                                 updateInstanceCounter++;
-                                Inputs.DaliInstance instance =
-                                    new Inputs.DaliInstance(_portList[portIndex].InputDeviceList[inputDeviceIndex].Instances[
+                                DALI.Inputs.DaliInstance instance =
+                                    new DALI.Inputs.DaliInstance(_portList[portIndex].InputDeviceList[inputDeviceIndex].Instances[
                                         instanceIndex]);
                                 instance.Enabled =
                                     (tv_devices.GetChecked(selectedNode) == TriStateTreeView.CheckState.Checked);

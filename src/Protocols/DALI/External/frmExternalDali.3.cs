@@ -65,11 +65,11 @@ namespace QuameTix.Protocols.DALI.External
                 case "l_shrtAddress":
                     // The address is parsed from the label text, so the label must hold text that
                     // GetShortAddressFromString accepts.
-                    if (configuration.ShortAddress == IntesisDali.GetShortAddressFromString(l_shrtAddress.Text))
+                    if (configuration.ShortAddress == JalvirixDali.GetShortAddressFromString(l_shrtAddress.Text))
                     {
                         return false;
                     }
-                    configuration.ShortAddress = IntesisDali.GetShortAddressFromString(l_shrtAddress.Text);
+                    configuration.ShortAddress = JalvirixDali.GetShortAddressFromString(l_shrtAddress.Text);
                     break;
                 case "nb_ecgMinLevel":
                     // The decimal from the NumericUpDown is cast to double before both the
@@ -234,11 +234,11 @@ namespace QuameTix.Protocols.DALI.External
                     configuration.Description = tb_inputDeviceDescription.Text;
                     break;
                 case "l_inputDeviceSA":
-                    if (configuration.ShortAddress == IntesisDali.GetShortAddressFromString(l_inputDeviceSA.Text))
+                    if (configuration.ShortAddress == JalvirixDali.GetShortAddressFromString(l_inputDeviceSA.Text))
                     {
                         return false;
                     }
-                    configuration.ShortAddress = IntesisDali.GetShortAddressFromString(l_inputDeviceSA.Text);
+                    configuration.ShortAddress = JalvirixDali.GetShortAddressFromString(l_inputDeviceSA.Text);
                     break;
                 default:
                     break;
@@ -268,11 +268,11 @@ namespace QuameTix.Protocols.DALI.External
                     configuration.Type = GetInstanceTypeFromIndex(cb_instanceType.SelectedIndex);
                     break;
                 case "l_instanceNumber":
-                    if (configuration.InstanceNumber == IntesisDali.GetShortAddressFromString(l_instanceNumber.Text))
+                    if (configuration.InstanceNumber == JalvirixDali.GetShortAddressFromString(l_instanceNumber.Text))
                     {
                         return false;
                     }
-                    configuration.InstanceNumber = IntesisDali.GetShortAddressFromString(l_instanceNumber.Text);
+                    configuration.InstanceNumber = JalvirixDali.GetShortAddressFromString(l_instanceNumber.Text);
                     break;
                 case "rb_instActiveYes":
                     if (configuration.InstanceActive == rb_instActiveYes.Checked)
@@ -505,7 +505,7 @@ namespace QuameTix.Protocols.DALI.External
             // The SelectedIndex is set from the enum value, and it throws if that value is not a
             // valid item index.
             cb_ecgType.SelectedIndex = (int)_portList[portIndex].EcgList[selectedIndex].Type;
-            l_shrtAddress.Text = IntesisDali.GetStringFromShortAddress(_portList[portIndex].EcgList[selectedIndex].ShortAddress);
+            l_shrtAddress.Text = JalvirixDali.GetStringFromShortAddress(_portList[portIndex].EcgList[selectedIndex].ShortAddress);
             tb_ecgPhysMinLvl.Text = _portList[portIndex].EcgList[selectedIndex].PhysicalMin.ToString("N2");
             // The stored double is cast to decimal, and Value throws if the result is outside the
             // control's range.
@@ -618,7 +618,7 @@ namespace QuameTix.Protocols.DALI.External
 
             int selectedIndex = selectedNode.Index;
             tb_inputDeviceDescription.Text = _portList[portIndex].InputDeviceList[selectedIndex].Description;
-            l_inputDeviceSA.Text = IntesisDali.GetStringFromShortAddress(_portList[portIndex].InputDeviceList[selectedIndex].ShortAddress);
+            l_inputDeviceSA.Text = JalvirixDali.GetStringFromShortAddress(_portList[portIndex].InputDeviceList[selectedIndex].ShortAddress);
 
             if (selectedNodes.Count > 1)
             {
@@ -647,12 +647,12 @@ namespace QuameTix.Protocols.DALI.External
             int selectedIndex = selectedNode.Index;
             DaliInstance selectedInstance = _portList[portIndex].InputDeviceList[inputDeviceIndex].Instances[selectedIndex];
             cb_instanceType.SelectedIndex = GetInstanceTypeSelectedIndex(selectedInstance.Type);
-            l_instanceNumber.Text = IntesisDali.GetStringFromShortAddress(selectedInstance.InstanceNumber);
+            l_instanceNumber.Text = JalvirixDali.GetStringFromShortAddress(selectedInstance.InstanceNumber);
             // Both buttons are set explicitly, so the pair matches the stored value whatever their
             // grouping.
             rb_instActiveYes.Checked = selectedInstance.InstanceActive;
             rb_instActiveNo.Checked = !selectedInstance.InstanceActive;
-            l_instanceResolution.Text = IntesisDali.GetStringFromResolution(selectedInstance.Resolution);
+            l_instanceResolution.Text = JalvirixDali.GetStringFromResolution(selectedInstance.Resolution);
             rb_instOccEvOccupiedYes.Checked = selectedInstance.OccConfig.OccEvEnabled;
             rb_instOccEvOccupiedNo.Checked = !selectedInstance.OccConfig.OccEvEnabled;
             rb_instOccEvVacantYes.Checked = selectedInstance.OccConfig.VacantEvEnabled;
@@ -665,22 +665,22 @@ namespace QuameTix.Protocols.DALI.External
             rb_instOccEvNoMovNo.Checked = !selectedInstance.OccConfig.NoMovementEvEnabled;
             // NumericUpDown.Value throws ArgumentOutOfRangeException when the stored value lies
             // outside the control's Minimum and Maximum.
-            nb_instOccHoldtime.Value = selectedInstance.OccConfig.HoldTime;
+            nb_instOccHoldtime.Value = (decimal)selectedInstance.OccConfig.HoldTime;
             // The numeric field is greyed out while its feature is disabled.
             nb_instOccHoldtime.Enabled = selectedInstance.OccConfig.HoldTimeEnabled;
             cb_instOccHoldtimeDis.Checked = !selectedInstance.OccConfig.HoldTimeEnabled;
-            nb_instOccReporttime.Value = selectedInstance.OccConfig.ReportTime;
+            nb_instOccReporttime.Value = (decimal)selectedInstance.OccConfig.ReportTime;
             nb_instOccReporttime.Enabled = selectedInstance.OccConfig.ReportTimeEnabled;
             cb_instOccReporttimeDis.Checked = !selectedInstance.OccConfig.ReportTimeEnabled;
-            nb_instOccDeadtime.Value = selectedInstance.OccConfig.DeadTime;
+            nb_instOccDeadtime.Value = (decimal)selectedInstance.OccConfig.DeadTime;
             rb_instLightEvIllumYes.Checked = selectedInstance.LightConfig.IlumEvEnabled;
             rb_instLightEvIllumNo.Checked = !selectedInstance.LightConfig.IlumEvEnabled;
-            nb_instLightReporttime.Value = selectedInstance.LightConfig.ReportTime;
+            nb_instLightReporttime.Value = (decimal)selectedInstance.LightConfig.ReportTime;
             nb_instLightReporttime.Enabled = selectedInstance.LightConfig.ReportTimeEnabled;
             cb_instLightReporttimeDis.Checked = !selectedInstance.LightConfig.ReportTimeEnabled;
-            nb_instLightDeadtime.Value = selectedInstance.LightConfig.DeadTime;
-            nb_instLightHysMin.Value = selectedInstance.LightConfig.HysteresisMin;
-            nb_instLightHys.Value = selectedInstance.LightConfig.Hysteresis;
+            nb_instLightDeadtime.Value = (decimal)selectedInstance.LightConfig.DeadTime;
+            nb_instLightHysMin.Value = (decimal)selectedInstance.LightConfig.HysteresisMin;
+            nb_instLightHys.Value = (decimal)selectedInstance.LightConfig.Hysteresis;
 
             // With several instances selected, the type cannot be changed, and clone and
             // calibration are off. The common values are applied over the fields that were just

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DataGridViewAutoFilter;
-using QuameTix.Comm;
-using QuameTix.MyComponents;
 using QuameTix.Protocols.DALI.Inputs;
 using QuameTix.Properties;
 using Microsoft.VisualBasic;
@@ -273,7 +271,7 @@ namespace QuameTix.Protocols.DALI.External
             cb_updateOnInit.Checked = _portList[portIndex].UpdateOnInit;
             cb_powerBus.Checked = _portList[portIndex].PowerBus;
             cb_enableFailsafe.Checked = _portList[portIndex].EnabledFailsafe;
-            nb_failsafeLevel.Value = _portList[portIndex].FailSafeLevel;
+            nb_failsafeLevel.Value = (decimal)_portList[portIndex].FailSafeLevel;
             // The combo box items must be in the same order as the FailSignalMode enum values,
             // because the cast value is used as the index.
             cb_failSignalMode.SelectedIndex = (int)_portList[portIndex].FailSignalMode;
@@ -305,7 +303,7 @@ namespace QuameTix.Protocols.DALI.External
 
                 // The tree label is rebuilt even when the type change was rejected, so it shows
                 // whatever type the stored ECG now holds.
-                this.UpdateDeviceTreeView(ecgIndex: ecgIndex, deviceType: 0, pIndex: tv_devices.SelectedNode.Parent.Index, DeviceName: deviceName, val: _portList[portIndex].EcgList[ecgIndex].Enabled);
+                this.UpdateDeviceTreeView(idx: ecgIndex, nodeType: 0, portIndex: tv_devices.SelectedNode.Parent.Index, newText: deviceName, checkState: _portList[portIndex].EcgList[ecgIndex].Enabled);
 
                 // Only a type change that was accepted is pushed out as a modification.
                 if (validECGType)

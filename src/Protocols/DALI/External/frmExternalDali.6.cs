@@ -1,5 +1,4 @@
 using FileDlgExtenders;
-using QuameTix.General.Resources;
 using MetroFramework;
 using MetroFramework.Controls;
 using Ookii.Dialogs;

@@ -3,16 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using FileDlgExtenders;
-using QuameTix.Configuration;
-using QuameTix.Configuration.DALI;
-using QuameTix.Tools;
-using QuameTix.CommonControls;
-using QuameTix.General;
-using QuameTix.Protocols.Values;
 using QuameTix.Protocols.DALI;
-using QuameTix.Protocols.Values.DALI;
 using System.ComponentModel;
-using QuameTix.Common.UserManagement.Authorisation;
 using MetroFramework;
 using MetroFramework.Controls;
 

@@ -1,6 +1,5 @@
 using QuameTix.Properties;
 using JalvirixComm;
-using JalvirixOem;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

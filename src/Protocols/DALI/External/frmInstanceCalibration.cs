@@ -3,26 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using JalvirixBox;
-using JalvirixBoxMSW;
-using JalvirixBoxMSW.Errors;
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
 using DataGridViewAutoFilter;
-using QuameTix.Comm;
 using QuameTix.JalvirixUtils;
-using QuameTix.Persistence;
-using QuameTix.Protocols.DALI.Common;
 using QuameTix.Protocols.DALI.Inputs;
-using QuameTix.Protocols.DALI.SpecialControllers;
-using QuameTix.Protocols.DALI.SpecialControllers.Mapping;
-using QuameTix.Protocols.DALI.Structs;
-using QuameTix.Protocols.ModbusUI.MapTables;
-using JalvirixBoxOEM;
-using JalvirixBoxOEM.Forms;
-using QuameTix.Web.ConnectionType;
 using Microsoft.VisualBasic;
 
 namespace QuameTix.Protocols.DALI.External
@@ -389,7 +376,7 @@ namespace QuameTix.Protocols.DALI.External
             dgv_calibration.AllowUserToResizeRows = false;
             resources.ApplyResources(dgv_calibration, "dgv_calibration");
             dgv_calibration.BackgroundColor = Color.White;
-            dgv_calibration.BorderStyle = BorderStyle.Fixed3D;
+            dgv_calibration.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             dgv_calibration.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             dgv_calibration.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             dgv_calibration.Columns.AddRange(new DataGridViewColumn[]

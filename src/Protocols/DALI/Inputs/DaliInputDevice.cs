@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Xml;
 using System.Windows.Forms;
 using QuameTix.Protocols.DALI.External;
+using QuameTix.Properties;
 
 namespace QuameTix.Protocols.DALI.Inputs
 {
