@@ -1,24 +1,35 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using QuameTix.Common_classes.Models;
 
 namespace QuameTix
 {
     /// <summary>
     /// Communication log of a project: the diagnostic windows hand it the lines they show, sent and
-    /// received, and it writes each with its time, its window and its direction to the log file in the
-    /// given folder.
+    /// received, and a writer thread adds each, with its time, its window and its direction, to the
+    /// log file in the given folder.
     /// </summary>
     public class JalvirixCommLog
     {
+        /// <summary>
+        /// Wait before the writer thread takes the pending lines, so that a line handed over just
+        /// before the log is switched on (its opening marker) is written with the lines after it.
+        /// </summary>
+        private const int WRITE_DELAY = 200;
+
+        private readonly List<Tuple<string, bool>> _pending = new List<Tuple<string, bool>>();
+        private bool _writerRunning;
         private readonly string _logFilePath;
         private readonly string _internalTabName;
         private readonly string _externalTabName;
         private readonly object _fileLock = new object();
 
         /// <summary>
-        /// While true no line is added to the log. The diagnostic windows clear it when their log is
-        /// switched on.
+        /// While true the writer thread leaves out the lines handed over meanwhile. The diagnostic
+        /// windows clear it when their log is switched on.
         /// </summary>
         public bool stopLogThread = true;
 
@@ -45,9 +56,6 @@ namespace QuameTix
         /// </summary>
         public void AppendLog(string text, LogType type, bool received)
         {
-            if (stopLogThread)
-                return;
-
             string source;
             switch (type)
             {
@@ -63,10 +71,36 @@ namespace QuameTix
             }
 
             string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " [" + source + "] "
-                + (received ? MessageCategory.MSG_RX : MessageCategory.MSG_TX) + " " + text + Environment.NewLine;
+                + (received ? MessageCategory.MSG_RX : MessageCategory.MSG_TX) + " " + text;
+            lock (_pending)
+            {
+                _pending.Add(Tuple.Create(line, !stopLogThread));
+                if (_writerRunning)
+                    return;
+                _writerRunning = true;
+            }
+            new Thread(WritePending) { IsBackground = true, Name = "Communication log" }.Start();
+        }
+
+        /// <summary>
+        /// Writes the pending lines that were handed over while the log was on, or that the log is on
+        /// for now.
+        /// </summary>
+        private void WritePending()
+        {
+            Thread.Sleep(WRITE_DELAY);
+            List<string> lines;
+            lock (_pending)
+            {
+                lines = _pending.Where(p => p.Item2 || !stopLogThread).Select(p => p.Item1).ToList();
+                _pending.Clear();
+                _writerRunning = false;
+            }
+            if (lines.Count == 0)
+                return;
             lock (_fileLock)
             {
-                File.AppendAllText(_logFilePath, line);
+                File.AppendAllLines(_logFilePath, lines);
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using GatewayStandIn;
@@ -39,13 +40,19 @@ namespace QuameTix.Tests
             Assert.True(_comm.Connected);
             Assert.Equal(new List<string> { "IBOX-BAC-KNX", "1" }, appInfo);
 
-            byte[] complete = new byte[5000];
-            new Random(1).NextBytes(complete);
+            // A complete file as the program builds it: the configuration, here its length element
+            // alone, then the zipped project.
+            string projectFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ibox");
+            File.WriteAllText(projectFile, "<Project ProjectName=\"p\" />");
+            byte[] xbl = XBLParser.Serialize(new XblNode(JalvirixXBL.TAG_LENGTH, 4, new byte[] { 0, 0, 0, 6 }));
+            byte[] zip = JalvirixXBL.CompressProjectFile(projectFile, "received.ibox");
+            byte[] complete = xbl.Concat(zip).ToArray();
+
             var sent = new ManualResetEventSlim();
             int sentBytes = 0;
             _comm.IncrementSendData += (s, e) => sentBytes = (int)s;
             _comm.CompleteSentOK += (s, e) => sent.Set();
-            _comm.SendCompleteFile(complete, "name", "description", 3000);
+            _comm.SendCompleteFile(complete, "name", "description", zip.Length);
             Assert.True(sent.Wait(5000));
             Assert.Equal(complete.Length, sentBytes);
 
@@ -56,8 +63,14 @@ namespace QuameTix.Tests
             _comm.CompleteReceivedOK += (s, e) => { back = (byte[])s; received.Set(); };
             _comm.ReceiveCMPLTFile();
             Assert.True(received.Wait(5000));
-            Assert.Equal(complete, back);
-            Assert.Equal("5000;5000", progress);
+            Assert.Equal(complete.Length + ";" + complete.Length, progress);
+
+            var parser = new RecProjectParser();
+            Assert.True(parser.InitializeProject(back, out Project_Rec_Error error));
+            Assert.Equal(xbl, parser.XBLData);
+            Assert.Equal(File.ReadAllText(projectFile), File.ReadAllText(parser.ProjectPath));
+            parser.ClearFiles();
+            File.Delete(projectFile);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using QuameTix.Common_classes.Models;
@@ -28,6 +29,30 @@ namespace QuameTix.Tests
                 ConfigureFilter(list, "^INFO", true);
                 Assert.Equal(new[] { "INFO?" }, Lines(list));
             }
+        }
+
+        [Fact]
+        public void ConsoleLinesGoToTheLogFileWithTheirDirection()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            var log = new JalvirixCommLog(folder, "project.ibox", "BACnet", "KNX");
+            using (var console = new frmDiagnosticConsole(log))
+            {
+                console.WriteInformation("before", true);
+                console.EnableLogs();
+                console.WriteInformation("INFO?", true);
+                console.WriteInformation("END", false);
+                for (int i = 0; i < 50 && !File.Exists(Path.Combine(folder, "project_comm.log")); i++)
+                    System.Threading.Thread.Sleep(100);
+                console.DisableLogs();
+                console.WriteInformation("after", false);
+            }
+
+            string[] lines = File.ReadAllLines(Path.Combine(folder, "project_comm.log"));
+            Directory.Delete(folder, true);
+            Assert.Equal(new[] { "[Console] MSG_TX ----LOG ENABLED----", "[Console] MSG_TX INFO?", "[Console] MSG_RX END" },
+                lines.Select(l => l.Substring(l.IndexOf('['))));
         }
 
         private static IEnumerable<string> Lines(ListBox list)
