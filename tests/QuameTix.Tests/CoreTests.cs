@@ -69,6 +69,34 @@ namespace QuameTix.Tests
             Assert.Equal(new List<float> { 10, 20.5f }, readMaps[0].outputValues);
         }
 
+        [Theory]
+        [InlineData("-", RowValidation.OK)]
+        [InlineData("DIRECTION[>]:INDEXES[0;1;-;-]", RowValidation.OK)]
+        [InlineData("DIRECTION[</>]:INDEXES[-;-;2;0]", RowValidation.OK)]
+        [InlineData("DIRECTION[>]:INDEXES[0;0;-;-]", RowValidation.ERROR)]
+        [InlineData("DIRECTION[>]:INDEXES[1;-;-;-]", RowValidation.ERROR)]
+        [InlineData("DIRECTION[>]:INDEXES[7;-;-;-;-]", RowValidation.OK)]
+        [InlineData("DIRECTION[=]:INDEXES[0;-;-;-]", RowValidation.ERROR_FORMAT)]
+        [InlineData("DIRECTION[>]:INDEXES[0;-;-]", RowValidation.ERROR_FORMAT)]
+        public void ImportedConversionCellIsCheckedAgainstTheConversionsTable(string cell, RowValidation expected)
+        {
+            var conversions = new List<Conversion>
+            {
+                new Conversion { Index = 0, Type = ConversionType.FILTER },
+                new Conversion { Index = 1, Type = ConversionType.ARITH },
+                new Conversion { Index = 2, Type = ConversionType.SCALE }
+            };
+            Assert.Equal(expected, JalvirixConversion.CheckConversionsTable(cell, conversions));
+        }
+
+        [Fact]
+        public void ConversionCellMapIndexMustBeAStateMap()
+        {
+            var maps = new List<QuameTix.Protocols.BAC.BACnetMAPState> { new QuameTix.Protocols.BAC.BACnetMAPState { index = 3 } };
+            Assert.Equal(RowValidation.OK, JalvirixConversion.CheckThisConversionValue("DIRECTION[>]:INDEXES[3;-;-;-;-]", maps));
+            Assert.Equal(RowValidation.ERROR_FORMAT, JalvirixConversion.CheckThisConversionValue("DIRECTION[>]:INDEXES[4;-;-;-;-]", maps));
+        }
+
         [Fact]
         public void ConversionNodeWithoutAnAttributeIsRejected()
         {
