@@ -1,6 +1,7 @@
 using QuameTix.Enums;
 using QuameTix.Properties;
 using QuameTix.Protocols.BAC;
+using QuameTix.Protocols.MB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -1037,5 +1038,89 @@ namespace QuameTix
       }
     }
     #endregion
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="mbsObject">The MBS object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(MbsObject mbsObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = mbsObject.filterIDs;
+      convObj.operationIDs = mbsObject.operationIDs;
+      convObj.typeDescriptor = mbsObject.format.ToString();
+      if (mbsObject.readWrite == MbsReadWrite.READ)
+      {
+        convObj.rwMode = ConvReadWrite.READ;
+      }
+      else if (mbsObject.readWrite == MbsReadWrite.TRIGGER)
+      {
+        convObj.rwMode = ConvReadWrite.WRITE;
+      }
+      else
+      {
+        convObj.rwMode = ConvReadWrite.READWRITE;
+      }
+      return convObj;
+    }
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="mbsObject">The MBS object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(MbsRouterObject mbsObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = mbsObject.filterIDs;
+      convObj.operationIDs = mbsObject.operationIDs;
+      convObj.typeDescriptor = "";
+      convObj.rwMode = ConvReadWrite.READWRITE;
+      return convObj;
+    }
+
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="mbmObject">The MBM object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(MbmObject mbmObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = mbmObject.filterIDs;
+      convObj.operationIDs = mbmObject.operationIDs;
+      convObj.typeDescriptor = mbmObject.format.ToString();
+      convObj.rwMode = ConvReadWrite.READWRITE;
+      return convObj;
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The MBS object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static MbsObject ReplaceConversions(MbsObject obj, ConversionObject convObj)
+    {
+      return (new MbsObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The MBS object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static MbsRouterObject ReplaceConversions(MbsRouterObject obj, ConversionObject convObj)
+    {
+      return (new MbsRouterObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The MBM object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static MbmObject ReplaceConversions(MbmObject obj, ConversionObject convObj)
+    {
+      return (new MbmObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
+    }
   }
 }

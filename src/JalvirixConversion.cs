@@ -77,45 +77,6 @@ namespace QuameTix
     /// <summary>
     /// Gets the conversion object.
     /// </summary>
-    /// <param name="mbsObject">The MBS object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(MbsObject mbsObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = mbsObject.filterIDs;
-      convObj.operationIDs = mbsObject.operationIDs;
-      convObj.typeDescriptor = mbsObject.format.ToString();
-      if (mbsObject.readWrite == MbsReadWrite.READ)
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      else if (mbsObject.readWrite == MbsReadWrite.TRIGGER)
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.READWRITE;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
-    /// <param name="mbsObject">The MBS object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(MbsRouterObject mbsObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = mbsObject.filterIDs;
-      convObj.operationIDs = mbsObject.operationIDs;
-      convObj.typeDescriptor = "";
-      convObj.rwMode = ConvReadWrite.READWRITE;
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
     /// <param name="knxObject">The kNX object.</param>
     /// <returns></returns>
     public static ConversionObject GetConversionObject(KnxComObject knxObject)
@@ -148,21 +109,6 @@ namespace QuameTix
       {
         convObj.rwMode = ConvReadWrite.READ;
       }
-      return convObj;
-    }
-
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
-    /// <param name="mbmObject">The MBM object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(MbmObject mbmObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = mbmObject.filterIDs;
-      convObj.operationIDs = mbmObject.operationIDs;
-      convObj.typeDescriptor = mbmObject.format.ToString();
-      convObj.rwMode = ConvReadWrite.READWRITE;
       return convObj;
     }
     /// <summary>
@@ -389,42 +335,12 @@ namespace QuameTix
     /// <summary>
     /// Replaces the conversions.
     /// </summary>
-    /// <param name="obj">The MBS object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static MbsObject ReplaceConversions(MbsObject obj, ConversionObject convObj)
-    {
-      return (new MbsObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The MBS object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static MbsRouterObject ReplaceConversions(MbsRouterObject obj, ConversionObject convObj)
-    {
-      return (new MbsRouterObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
     /// <param name="obj">The kNX COM object.</param>
     /// <param name="convObj">The conv object.</param>
     /// <returns></returns>
     internal static KnxComObject ReplaceConversions(KnxComObject obj, ConversionObject convObj)
     {
       return (new KnxComObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The MBM object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static MbmObject ReplaceConversions(MbmObject obj, ConversionObject convObj)
-    {
-      return (new MbmObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
     }
     /// <summary>
     /// Replaces the conversions.
