@@ -22,6 +22,40 @@ namespace QuameTix.Tests
             Assert.True(JalvirixOem.CheckProjectCompatibilityOEM(null));
         }
 
+        [Theory]
+        [InlineData(CompId.IBOX_BAC_DALI, "IBOX-BAC-DALI", true)]
+        [InlineData(CompId.IBOX_BAC_MBM, "IBOX-BACIP-MBM", true)]
+        [InlineData(CompId.IBOX_BACIP_MBM, "IBOX-BAC-MBM", false)]
+        [InlineData(CompId.IBOX_BAC_KNX, "IBOX-BAC-KNX-d", true)]
+        [InlineData(CompId.SCY_2DALI, "IBOX-BAC-DALI", true)]
+        [InlineData(CompId.SCY_1DALI, "IBOX-BACIP-DALI", true)]
+        [InlineData(CompId.SCY_1DALI, "IBOX-BAC-DALI", false)]
+        [InlineData(CompId.IBOX_KNX_DALI, "ibox-knx-dali", false)]
+        public void GatewayApplicationMustMatchTheProject(CompId projectId, string appName, bool accepted)
+        {
+            Assert.Equal(accepted, IntesisLicense.CheckDeviceAppname(projectId, appName));
+        }
+
+        [Fact]
+        public void GatewayLicenceMustMatchWhenTheProjectAsksForIt()
+        {
+            Assert.True(IntesisLicense.CheckDeviceAppname(CompId.IBOX_BAC_DALI, "IBOX-BAC-DALI", 64, -1));
+            Assert.True(IntesisLicense.CheckDeviceAppname(CompId.IBOX_BAC_DALI, "IBOX-BAC-DALI", 64, 64));
+            Assert.False(IntesisLicense.CheckDeviceAppname(CompId.IBOX_BAC_DALI, "IBOX-BAC-DALI", 64, 128));
+            Assert.False(IntesisLicense.CheckDeviceAppname(CompId.SCY_2DALI, "IBOX-BAC-DALI", 64, 128));
+        }
+
+        [Theory]
+        [InlineData("IBOX-BACIP-DALI", "64", "IBOX_BAC_DALI (64)")]
+        [InlineData("IBOX-MBTCP-MBUS", "64", "IBOX_MBS_MBUS")]
+        [InlineData("PA-AC-KNX", "16", "PA_AC_KNX (16)")]
+        [InlineData("IBOX-BAC-KNX", "1", "IBOX_BAC_KNX")]
+        [InlineData("NOT-AN-APP", "1", "NOT_DEF")]
+        public void TemplateNameComesFromTheApplicationAndLicence(string appName, string licence, string expected)
+        {
+            Assert.Equal(expected, IntesisLicense.GetTemplateAppname(appName, licence));
+        }
+
         [Fact]
         public void EditionSupportsOnlyItsOwnApplications()
         {
