@@ -4,6 +4,10 @@ using QuameTix.Protocols.ASCII.Internal;
 using QuameTix.Protocols.MB.Router;
 using Xunit;
 
+// Windows Forms and GDI+ under Mono are not safe to use from several threads at once, and many test
+// classes create controls, so the tests run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace QuameTix.Tests
 {
     public class ResourcesTests
