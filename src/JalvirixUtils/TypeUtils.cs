@@ -43,7 +43,7 @@ namespace QuameTix.JalvirixUtils
         /// True when the text is a number between min and max, both included. A decimal point or a
         /// decimal comma is accepted.
         /// </summary>
-        public static bool CheckFloat(string value, out float result, float min, float max)
+        public static bool CheckFloat(this string value, out float result, float min, float max)
         {
             result = 0;
             if (string.IsNullOrEmpty(value)) return false;
@@ -206,7 +206,50 @@ namespace QuameTix.JalvirixUtils
             return true;
         }
 
-        public static void SwapListItems<T>(List<T> list, int indexA, int indexB)
+        /// <summary>
+        /// True when the text is a whole number from min to max, both included.
+        /// </summary>
+        public static bool CheckUInt32(this string value, out uint result, uint min, uint max)
+        {
+            return uint.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) && result >= min && result <= max;
+        }
+
+        /// <summary>
+        /// True for "-" (no value) or a whole number from min to max.
+        /// </summary>
+        public static bool CheckUIntAndDash(this string value, out uint result, uint min, uint max)
+        {
+            result = 0;
+            return value == "-" || value.CheckUInt32(out result, min, max);
+        }
+
+        /// <summary>
+        /// True for "-" (no value) or a number from min to max.
+        /// </summary>
+        public static bool CheckFloatAndDash(this string value, out float result, float min, float max)
+        {
+            result = 0;
+            return value == "-" || value.CheckFloat(out result, min, max);
+        }
+
+        /// <summary>
+        /// True when the value is of one of the given types and reads as a boolean: a Boolean, or a
+        /// text "True" or "False".
+        /// </summary>
+        public static bool CheckBoolean(this object value, out bool result, List<Type> types)
+        {
+            result = false;
+            if (value == null || !types.Contains(value.GetType()))
+                return false;
+            if (value is bool)
+            {
+                result = (bool)value;
+                return true;
+            }
+            return bool.TryParse(value.ToString(), out result);
+        }
+
+        public static void SwapListItems<T>(this List<T> list, int indexA, int indexB)
         {
             T item = list[indexA];
             list[indexA] = list[indexB];

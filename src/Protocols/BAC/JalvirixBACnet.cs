@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using System.Xml;
+using QuameTix.Forms.Controls;
 
 namespace QuameTix.Protocols.BAC
 {
@@ -119,11 +120,15 @@ namespace QuameTix.Protocols.BAC
         }
 
         /// <summary>
-        /// The text of a units index, or "unknown" for an index that is no BACnet unit (-1 is
-        /// "no units set").
+        /// The text of a units index: "-" for no units set (-1), "unknown" for an index that is no
+        /// BACnet unit.
         /// </summary>
         public static string GetUnitsDescriptionFromIndex(int index)
         {
+            if (index == -1)
+            {
+                return "-";
+            }
             if (!Enum.IsDefined(typeof(TypeUnits), index))
             {
                 return "unknown";
@@ -141,6 +146,10 @@ namespace QuameTix.Protocols.BAC
         /// </summary>
         public static string GetUnitsFullString(int index)
         {
+            if (index == -1)
+            {
+                return "-";
+            }
             return index.ToString() + ": " + GetUnitsDescriptionFromIndex(index);
         }
 
@@ -150,7 +159,7 @@ namespace QuameTix.Protocols.BAC
         /// </summary>
         public static int GetIndexUnitsFromFull(string fullString)
         {
-            if (fullString == null)
+            if (fullString == null || fullString.Trim() == "-")
             {
                 return -1;
             }
@@ -174,7 +183,12 @@ namespace QuameTix.Protocols.BAC
         /// </summary>
         public static BACUnits GetUnitsFromFullString(string fullString)
         {
-            return GetUnitsFromIndex(GetIndexUnitsFromFull(fullString));
+            int index = GetIndexUnitsFromFull(fullString);
+            if (index == -1 && (fullString == null || fullString.Trim() != "-"))
+            {
+                return new BACUnits() { index = -1, description = "unknown" };
+            }
+            return GetUnitsFromIndex(index);
         }
 
         /// <summary>
@@ -203,6 +217,65 @@ namespace QuameTix.Protocols.BAC
             return cell;
         }
 
+
+        /// <summary>
+        /// The units of each group of the grouped units lists, in the order of the BACnet
+        /// standard's groups.
+        /// </summary>
+        private static readonly Tuple<string, int[]>[] UNITS_GROUPS =
+        {
+            Tuple.Create("Acceleration", new[] { 166 }),
+            Tuple.Create("Area", new[] { 0, 116, 1, 115 }),
+            Tuple.Create("Currency", new[] { 105, 106, 107, 108, 109, 110, 111, 112, 113, 114 }),
+            Tuple.Create("Electrical", new[] { 2, 3, 167, 168, 169, 199, 200, 201, 170, 171, 4, 237, 172, 145, 122, 123, 190, 202, 173, 174, 175, 5, 124, 6, 7, 8, 9, 10, 11, 12, 13, 176, 177, 14, 15, 178, 238, 239, 240, 241, 242, 243, 244, 245, 246 }),
+            Tuple.Create("Energy", new[] { 16, 17, 125, 126, 18, 19, 146, 203, 204, 205, 20, 147, 148, 21, 22, 137, 138, 139, 140, 250, 251 }),
+            Tuple.Create("Enthalpy", new[] { 23, 149, 150, 24, 117 }),
+            Tuple.Create("Entropy", new[] { 127, 151, 152, 128 }),
+            Tuple.Create("Force", new[] { 153 }),
+            Tuple.Create("Frequency", new[] { 25, 26, 27, 129, 130, 131 }),
+            Tuple.Create("Humidity", new[] { 28, 29 }),
+            Tuple.Create("Length", new[] { 194, 30, 118, 31, 193, 32, 33 }),
+            Tuple.Create("Light", new[] { 179, 180, 34, 35, 36, 37, 38 }),
+            Tuple.Create("Mass", new[] { 196, 195, 39, 40, 41 }),
+            Tuple.Create("Mass Flow", new[] { 154, 155, 42, 43, 44, 119, 45, 46, 156 }),
+            Tuple.Create("Power", new[] { 132, 47, 48, 49, 50, 157, 51, 52, 247 }),
+            Tuple.Create("Pressure", new[] { 53, 133, 54, 134, 55, 56, 57, 58, 206, 59, 60, 61 }),
+            Tuple.Create("Temperature", new[] { 62, 63, 64, 65, 66, 120, 121 }),
+            Tuple.Create("Time", new[] { 67, 68, 69, 70, 71, 72, 73, 158, 159 }),
+            Tuple.Create("Torque", new[] { 160 }),
+            Tuple.Create("Velocity", new[] { 161, 162, 163, 164, 74, 75, 76, 77, 78 }),
+            Tuple.Create("Volume", new[] { 79, 80, 81, 197, 82, 83 }),
+            Tuple.Create("Volumetric Flow", new[] { 142, 84, 191, 248, 254, 85, 165, 135, 249, 86, 198, 87, 88, 136, 89, 192 }),
+            Tuple.Create("Other", new[] { 90, 91, 92, 93, 94, 95, 96, 97, 98, 99, 100, 101, 102, 103, 104, 141, 143, 144, 181, 182, 183, 184, 185, 186, 187, 188, 189, 207, 208, 209, 210, 211, 212, 213, 214, 215, 216, 217, 218, 219, 220, 221, 222, 223, 224, 225, 226, 227, 228, 229, 230, 231, 232, 233, 234, 235, 236, 252, 253 })
+        };
+
+        /// <summary>
+        /// An item of the grouped units lists.
+        /// </summary>
+        public class UnitsItem
+        {
+            public string Group { get; set; }
+            public string Text { get; set; }
+            public int Value { get; set; }
+        }
+
+        /// <summary>
+        /// Fills a grouped units cell: "-" (no units, -1) and every unit under its group. The cell
+        /// value is the units index.
+        /// </summary>
+        public static GroupedComboBoxCell PopulateGroupedUnitsComboBox(GroupedComboBoxCell cell)
+        {
+            List<UnitsItem> items = new List<UnitsItem>() { new UnitsItem() { Group = "", Text = GetUnitsFullString(-1), Value = -1 } };
+            foreach (Tuple<string, int[]> group in UNITS_GROUPS)
+            {
+                items.AddRange(group.Item2.Select(x => new UnitsItem() { Group = group.Item1, Text = GetUnitsFullString(x), Value = x }));
+            }
+            cell.DisplayMember = "Text";
+            cell.ValueMember = "Value";
+            cell.GroupMember = "Group";
+            cell.DataSource = items;
+            return cell;
+        }
         #endregion
 
         #region Object identifiers
@@ -261,6 +334,24 @@ namespace QuameTix.Protocols.BAC
                 return instance;
             }
             return -1;
+        }
+
+        /// <summary>
+        /// bacInstance when it is given (not -1); otherwise the lowest instance from 0 up that no
+        /// object of the same type uses.
+        /// </summary>
+        public static int GetNextBACInstance(int bacInstance, BacnetType type, List<BACNetSrvObject> objects)
+        {
+            if (bacInstance != -1)
+            {
+                return bacInstance;
+            }
+            return GetFirstFreeInstance(0, objects.Where(x => x.TypeIndex == type).Select(x => x.BacInstance));
+        }
+
+        public static int GetNextBACInstance(int start, List<NotificationClassObject> notificationClasses)
+        {
+            return GetFirstFreeInstance(start, notificationClasses.Select(x => x.BacInstance));
         }
 
         /// <summary>
@@ -353,15 +444,20 @@ namespace QuameTix.Protocols.BAC
         /// <summary>
         /// True when the text is a type text ("0: AI") or type number of a known type.
         /// </summary>
-        public static bool ValidTypeFromString(string text, out BacnetType type)
+        public static bool ValidTypeFromString(string text, out BacnetType? type)
         {
             int value = ParseBacType(text);
-            type = (BacnetType)value;
-            if (value < 0 || GetStringFromBacType(type) == null)
+            type = null;
+            if (value < 0 || GetStringFromBacType((BacnetType)value) == null)
             {
                 return false;
             }
-            return !text.Contains(":") || text.Trim() == ParseBacTypeString(type);
+            if (text.Contains(":") && text.Trim() != ParseBacTypeString((BacnetType)value))
+            {
+                return false;
+            }
+            type = (BacnetType)value;
+            return true;
         }
 
         /// <summary>
@@ -428,6 +524,56 @@ namespace QuameTix.Protocols.BAC
             return type == BacnetType.AV || type == BacnetType.BV || type == BacnetType.MV;
         }
 
+
+        public static bool ObjectIsAnalog(BACNetSrvObject obj) { return TypeIsAnalog(obj.TypeIndex); }
+        public static bool ObjectIsBinary(BACNetSrvObject obj) { return TypeIsBinary(obj.TypeIndex); }
+        public static bool ObjectIsMultistate(BACNetSrvObject obj) { return TypeIsMultistate(obj.TypeIndex); }
+        public static bool ObjectIsInput(BACNetSrvObject obj) { return TypeIsInput(obj.TypeIndex); }
+        public static bool ObjectIsOutput(BACNetSrvObject obj) { return TypeIsOutput(obj.TypeIndex); }
+        public static bool ObjectIsValue(BACNetSrvObject obj) { return TypeIsValue(obj.TypeIndex); }
+
+
+        /// <summary>
+        /// The gateway's line that writes a value to a server object: "OOOOOOOO=value;priority",
+        /// the object identifier in 8 hexadecimal digits. Empty when there is no object or the value
+        /// does not suit it (a number; 0 or 1 for a binary, a state from 1 for a multistate).
+        /// </summary>
+        public static string CreateSignalViewerLineNoPrefix(BACNetSrvObject obj, string value, string priority)
+        {
+            if (obj == null || !ValueSuitsType(obj.TypeIndex, value))
+            {
+                return "";
+            }
+            return obj.ObjectID.ToString("X").PadLeft(8, '0') + "=" + GetValueText(value) + GetPriorityText(priority);
+        }
+
+        private static bool ValueSuitsType(BacnetType type, string value)
+        {
+            float number;
+            if (value == null || !float.TryParse(GetValueText(value), NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+            {
+                return false;
+            }
+            if (TypeIsBinary(type))
+            {
+                return number == 0 || number == 1;
+            }
+            if (TypeIsMultistate(type))
+            {
+                return number >= 1 && number == Math.Floor(number);
+            }
+            return true;
+        }
+
+        private static string GetValueText(string value)
+        {
+            return value.Trim().Replace(',', '.');
+        }
+
+        private static string GetPriorityText(string priority)
+        {
+            return string.IsNullOrEmpty(priority) ? "" : ";" + priority;
+        }
         #endregion
 
         #region State texts
@@ -512,6 +658,37 @@ namespace QuameTix.Protocols.BAC
             return true;
         }
 
+
+        /// <summary>
+        /// A new recipient of a notification class: every day, all day, every transition, to a
+        /// device; its name is the first "Destination_N" that the class does not hold yet.
+        /// </summary>
+        public static BacNetDestination CreateDefaultBACDestination(List<BacNetDestination> destinations)
+        {
+            int number = destinations.Count;
+            while (destinations.Exists(x => x.Name == "Destination_" + number))
+            {
+                number++;
+            }
+            return new BacNetDestination()
+            {
+                Name = "Destination_" + number,
+                ValidDays = 127,
+                FromTime = DateTime.Today,
+                ToTime = DateTime.Today.AddHours(23).AddMinutes(59).AddSeconds(59),
+                Transitions = 7,
+                IssueConfirmedNotifications = false,
+                RecipientType = BacRecipientType.DEVICE,
+                RecipientInstance = 0,
+                RecipientNetworkNumber = 0,
+                RecipientAddressMSTP = 0,
+                RecipientAddressIP = "192.168.1.1",
+                RecipientAddressPort = 47808,
+                RecipientOtherAddress = new byte[] { 255 },
+                IsBroadcast = false,
+                IsGlobalBroadcast = false
+            };
+        }
         #endregion
 
         #region Calendars and schedules
@@ -601,6 +778,60 @@ namespace QuameTix.Protocols.BAC
         #endregion
 
         #region Discovery
+
+        /// <summary>
+        /// A new field device with the default settings. Its Index is -1 until it is placed in a
+        /// list; with the project's devices, its name and instance are ones that none of them has.
+        /// </summary>
+        public static BACnetDevice CreateDefaultDevice(List<BACnetDevice> devices = null)
+        {
+            List<BACnetDevice> others = devices ?? new List<BACnetDevice>();
+            return new BACnetDevice()
+            {
+                Index = -1,
+                Name = GetFirstFreeScannedDeviceName("Device", others),
+                Enabled = true,
+                ReadType = 0,
+                WritePriority = 16,
+                LifeTimeCOV = 300,
+                KeepAliveCOV = 1,
+                TimeInterFrame = 0,
+                RecipientType = BacRecipientType.DEVICE,
+                RecipientInstance = GetFirstFreeInstance(0, others.Select(x => x.RecipientInstance)),
+                RecipientNetworkNumber = 0,
+                RecipientAddressIP = "192.168.1.1",
+                RecipientAddressPort = 47808,
+                RecipientAddressMSTP = 0,
+                RecipientOtherAddress = new byte[] { 255 }
+            };
+        }
+
+        /// <summary>
+        /// The name itself when no device has it, else the name with the first free "_N".
+        /// </summary>
+        public static string GetFirstFreeScannedDeviceName(string name, List<BACnetDevice> devices)
+        {
+            if (devices == null || !devices.Exists(x => x.Name == name))
+            {
+                return name;
+            }
+            int number = 1;
+            while (devices.Exists(x => x.Name == name + "_" + number))
+            {
+                number++;
+            }
+            return name + "_" + number;
+        }
+
+        /// <summary>
+        /// The read type of a V4 project's device ("Lectura"): its number, polling when absent.
+        /// </summary>
+        public static BacDeviceReadType ParseReadTypeV4(string text)
+        {
+            int value;
+            int.TryParse(text, out value);
+            return (BacDeviceReadType)value;
+        }
 
         public static BACNetExplorerConfig InitDefaultExplorerConfig()
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Windows.Forms;
+using QuameTix.Common;
 using QuameTix.Properties;
 using System.Text;
 using System.IO.Ports;
