@@ -1,7 +1,6 @@
 using QuameTix.Protocols.MB;
 using QuameTix.Protocols.MB.Internal;
 using QuameTix.Protocols.MB.Router;
-using QuameTix.Protocols.BACnet;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,7 +9,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using System.IO.BACnet;
 using QuameTix.Protocols;
 using QuameTix.Properties;
 using Newtonsoft.Json.Linq;
@@ -279,7 +277,7 @@ namespace QuameTix.Projects
             }
             catch (Exception excp)
             {
-                errorMessage = Resources.message_errorDataGrid + excp.Message;
+                errorMessage = Properties.Resources.message_errorDataGrid + excp.Message;
                 rows = null;
                 return false;
             }

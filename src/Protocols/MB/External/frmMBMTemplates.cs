@@ -1,4 +1,3 @@
-using QuameTix.Domain.Bacnet;
 using QuameTix.Properties;
 using MetroFramework;
 using MetroFramework.Forms;

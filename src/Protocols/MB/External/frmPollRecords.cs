@@ -1,4 +1,3 @@
-using JalvirixBox.UI;
 using QuameTix.JalvirixUtils;
 using System;
 using System.Collections.Generic;
@@ -297,7 +296,7 @@ namespace QuameTix.Protocols.MB.External
             dgv_pollRecords.AllowUserToDeleteRows = false;
             dgv_pollRecords.AllowUserToResizeRows = false;
             dgv_pollRecords.BackgroundColor = System.Drawing.Color.White;
-            dgv_pollRecords.BorderStyle = BorderStyle.Fixed3D;
+            dgv_pollRecords.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             dgv_pollRecords.CellBorderStyle = DataGridViewCellBorderStyle.SingleHorizontal;
             dgv_pollRecords.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             dgv_pollRecords.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
