@@ -126,17 +126,14 @@ namespace QuameTix.Protocols.DALI.Inputs
                 m.Raw = m.GetLimitedRaw(MAX_LIMITED_RESOLUTION, resolution, isLimited);
             }
 
-            double[] x = new double[limitedMeasures.Count];
-            double[] y = new double[limitedMeasures.Count];
-            for (int i = 0; i < limitedMeasures.Count; i++)
+            // Only complete pairs enter the regression.
+            List<CalibrationMeasure> completeMeasures = limitedMeasures.Where(m => m.Raw != -1 && m.Lux != -1).ToList();
+            double[] x = new double[completeMeasures.Count];
+            double[] y = new double[completeMeasures.Count];
+            for (int i = 0; i < completeMeasures.Count; i++)
             {
-                // Incomplete pairs keep x and y at 0, so they still enter the regression as a
-                // point at the origin.
-                if (limitedMeasures[i].Raw != -1 && limitedMeasures[i].Lux != -1)
-                {
-                    x[i] = (double)limitedMeasures[i].Raw;
-                    y[i] = (double)limitedMeasures[i].Lux;
-                }
+                x[i] = (double)completeMeasures[i].Raw;
+                y[i] = (double)completeMeasures[i].Lux;
             }
 
             double intercept, slopeLog, r;
