@@ -24,6 +24,7 @@ namespace GatewayStandIn
         private readonly List<string> _gateways = new List<string>();
         private readonly List<string> _devices = new List<string>();
         private readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
+        private readonly Dictionary<string, Dictionary<string, string>> _daliSettings = new Dictionary<string, Dictionary<string, string>>();
         private readonly DateTime _started = DateTime.Now;
         private DateTime _configDate = DateTime.Now;
         private TcpListener _listener;
@@ -166,6 +167,8 @@ namespace GatewayStandIn
             }
 
             Match match = CommandLine.Match(line);
+            if (match.Success && DaliCommand(stream, match.Groups[1].Value, match.Groups[2].Value))
+                return true;
             if (match.Success)
                 Scan(stream, match.Groups[1].Value, match.Groups[2].Value, line.Split(','));
             return true;
@@ -264,6 +267,127 @@ namespace GatewayStandIn
             if (arguments[1] == "O" && arguments.Length > 6)
                 return device.Contains("OBJID[" + arguments[5] + "]:PROP[" + arguments[6] + "]");
             return !device.Contains(":PROP[");
+        }
+
+        /// <summary>
+        /// The DALI commands other than the scans, for the gear (BUSSCAN lines) and the input devices
+        /// (IBUSSCAN lines) of a channel, addressed SA[short address] or RA[random address]:
+        /// SETSA/ISETSA give a device a new short address (NEWSA, FF for none); WINK/IID flash it;
+        /// GETINST lists the instances of an input device; SETCFG/ISETCFG keep its NAME[value] items
+        /// and GETCFG/IGETCFG give back those asked for, from what was kept or from its device line;
+        /// INVAL gives an instance's value from its INVAL device line (SA, IN, VAL). An unknown device
+        /// gets CMD:ERR.
+        /// </summary>
+        private bool DaliCommand(Stream stream, string prefix, string topic)
+        {
+            string[] parts = topic.Split(new[] { ':' }, 3);
+            string[] verbs = { "GETINST", "SETSA", "ISETSA", "WINK", "IID", "GETCFG", "SETCFG", "IGETCFG", "ISETCFG", "INVAL" };
+            if (prefix != "1DL" || parts.Length < 3 || !verbs.Contains(parts[1]))
+                return false;
+            string channel = parts[0], verb = parts[1];
+            Dictionary<string, string> items = DaliItems(parts[2]);
+            bool input = verb.StartsWith("I") && verb != "INVAL" || verb == "GETINST" || verb == "INVAL";
+            string scan = prefix + ":CMD:" + channel + (input ? ":IBUSSCAN:" : ":BUSSCAN:");
+            string head = prefix + ":CMD:" + channel + ":" + verb + ":";
+            Thread.Sleep(ANSWER_DELAY);
+            lock (_devices)
+            {
+                List<string> found = _devices.Where(d => d.StartsWith(scan) && DaliMatches(DaliItems(d.Substring(scan.Length)), items)).ToList();
+                string device = verb == "INVAL" ? _devices.Find(d => d.StartsWith(head) && DaliMatches(DaliItems(d.Substring(head.Length)), items, "IN")) : found.FirstOrDefault();
+                if (device == null)
+                {
+                    Send(stream, prefix + ":CMD:ERR");
+                    return true;
+                }
+                Send(stream, prefix + ":CMD:OK");
+                string address = "SA[" + DaliItems(device.Substring(device.IndexOf("SA["))).First().Value + "]";
+                string key = channel + ":" + address + (items.ContainsKey("IN") ? ":IN[" + items["IN"] + "]" : "");
+                switch (verb)
+                {
+                    case "SETSA":
+                    case "ISETSA":
+                        string newAddress = "SA[" + Convert.ToInt32(items["NEWSA"], 16).ToString("X2") + "]";
+                        // An input device's instance and value lines move with it; a gear is its own line.
+                        for (int i = 0; i < _devices.Count; i++)
+                        {
+                            bool ofDevice = input ? (_devices[i].StartsWith(scan) || _devices[i].StartsWith(prefix + ":CMD:" + channel + ":INVAL:")) : found.Contains(_devices[i]);
+                            if (ofDevice && _devices[i].Contains(address))
+                                _devices[i] = _devices[i].Replace(address, newAddress);
+                        }
+                        foreach (string oldKey in _daliSettings.Keys.Where(k => k.StartsWith(channel + ":" + address)).ToList())
+                        {
+                            _daliSettings[oldKey.Replace(address, newAddress)] = _daliSettings[oldKey];
+                            _daliSettings.Remove(oldKey);
+                        }
+                        Send(stream, head + "OK");
+                        break;
+                    case "WINK":
+                    case "IID":
+                        Send(stream, head + "OK");
+                        break;
+                    case "GETINST":
+                        foreach (string instance in found.Where(d => d.Contains("IN[")))
+                            Send(stream, head + instance.Substring(scan.Length));
+                        Send(stream, head + "END");
+                        break;
+                    case "SETCFG":
+                    case "ISETCFG":
+                        if (!_daliSettings.ContainsKey(key))
+                            _daliSettings[key] = new Dictionary<string, string>();
+                        // An instance's write codes (P80 and up) set what its read codes give back: P80, the
+                        // active flag, is bit 1 of the status P1, and P81 to P88 are read as P2 to P9.
+                        foreach (KeyValuePair<string, string> item in items.Where(x => x.Key != "SA" && x.Key != "IN"))
+                        {
+                            int code;
+                            if (verb == "ISETCFG" && item.Key.StartsWith("P") && int.TryParse(item.Key.Substring(1), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out code) && code >= 0x80)
+                                _daliSettings[key]["P" + (code - 0x7F).ToString("X")] = code == 0x80 ? (Convert.ToInt32(item.Value, 16) << 1).ToString("X") : item.Value;
+                            else
+                                _daliSettings[key][item.Key] = item.Value;
+                        }
+                        Send(stream, head + key.Substring(channel.Length + 1) + ";");
+                        break;
+                    case "GETCFG":
+                    case "IGETCFG":
+                        Dictionary<string, string> kept = _daliSettings.ContainsKey(key) ? _daliSettings[key] : new Dictionary<string, string>();
+                        Dictionary<string, string> known = DaliItems(device.Substring(scan.Length));
+                        StringBuilder answer = new StringBuilder(head + key.Substring(channel.Length + 1) + ";");
+                        foreach (string name in items.Keys.Where(x => x != "SA" && x != "IN"))
+                        {
+                            if (kept.ContainsKey(name) || known.ContainsKey(name))
+                                answer.Append(name + "[" + (kept.ContainsKey(name) ? kept[name] : known[name]) + "];");
+                        }
+                        Send(stream, answer.ToString());
+                        break;
+                    case "INVAL":
+                        Send(stream, prefix + ":CMD:" + channel + ":INVAL[" + DaliItems(device.Substring(head.Length))["VAL"] + "]");
+                        break;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>The NAME[value] items of a DALI line, separated by ';' or ':'.</summary>
+        private static Dictionary<string, string> DaliItems(string text)
+        {
+            Dictionary<string, string> items = new Dictionary<string, string>();
+            foreach (Match item in Regex.Matches(text, @"([A-Z0-9]+)\[([^\]]*)\]"))
+                items[item.Groups[1].Value] = item.Groups[2].Value;
+            return items;
+        }
+
+        /// <summary>A device line names the device a command addresses: the same SA (or RA), and IN if asked.</summary>
+        private static bool DaliMatches(Dictionary<string, string> device, Dictionary<string, string> command, string needed = null)
+        {
+            foreach (string name in new[] { "SA", "RA", "IN" })
+            {
+                if (!command.ContainsKey(name))
+                    continue;
+                int value;
+                if (!device.ContainsKey(name) || !int.TryParse(device[name], NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value)
+                    || value != Convert.ToInt32(command[name], 16))
+                    return false;
+            }
+            return needed == null || device.ContainsKey(needed);
         }
 
         private static void Send(Stream stream, string line)
