@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using QuameTix.JalvirixUtils;
 using Xunit;
@@ -159,6 +160,55 @@ namespace QuameTix.Tests
             var again = new DiscoveredDevice();
             DeviceUtils.ExtractRelevantInformation(ref again, info);
             Assert.True(DeviceUtils.DeviceAlreadyDiscovered(again, new List<DiscoveredDevice> { device }));
+        }
+
+        [Fact]
+        public void CompleteFileGivesBackItsConfigurationAndProject()
+        {
+            string projectPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "utils_test_project.dimaps");
+            System.IO.File.WriteAllText(projectPath, "<Project Name=\"P\" />");
+            byte[] zip = JalvirixXBL.CompressProjectFile(projectPath, "received.dimaps");
+            System.IO.File.Delete(projectPath);
+
+            // A configuration as GenerateXBLFile starts it: its own length, then the general node.
+            byte[] general = XBLParser.Serialize(new XblNode(JalvirixXBL.TAG_GENERAL, 3, new byte[] { 1, 2, 3 }, false));
+            byte[] length = XBLParser.Serialize(new XblNode(JalvirixXBL.TAG_LENGTH, 4, new byte[] { 0, 0, 0, (byte)(6 + general.Length) }, false));
+            byte[] xbl = length.Concat(general).ToArray();
+
+            foreach (int header in new[] { 0, ProjectUtils.HEADER_LENGTH })   // sent over TCP / kept on USB
+            {
+                byte[] complete = xbl.Concat(new byte[header]).Concat(zip).ToArray();
+                Assert.Equal(xbl, ProjectUtils.ExtractXBLDataFromComplete(complete));
+                byte[] project = ProjectUtils.ExtractProjectData(complete, header);
+                string saved = "";
+                Assert.True(ProjectUtils.SaveProjectFileData(project, ref saved));
+                Assert.Equal("received.dimaps", System.IO.Path.GetFileName(saved));
+                Assert.Equal("<Project Name=\"P\" />", System.IO.File.ReadAllText(saved));
+            }
+            Assert.False(ProjectUtils.SaveProjectFileData(new byte[] { 1, 2, 3 }, ref projectPath));
+        }
+
+        [Fact]
+        public void FormChangesAreReportedByTheInputThatChanged()
+        {
+            using (var form = new Form())
+            {
+                var panel = new Panel();
+                var number = new NumericBoxEx { Name = "nb_port", Maximum = 100 };
+                var text = new MetroFramework.Controls.MetroTextBox { Name = "tb_name" };
+                var check = new CheckBox { Name = "cb_enabled" };
+                var label = new Label { Name = "l_title" };
+                panel.Controls.AddRange(new Control[] { number, text, check, label });
+                form.Controls.Add(panel);
+                var senders = new List<string>();
+                CommonUtils.EventsChangedOnForm(form, (s, e) => senders.Add(((Control)s).Name));
+
+                number.Value = 5;
+                text.Text = "GW";
+                check.Checked = true;
+                label.Text = "not an input";
+                Assert.Equal(new[] { "nb_port", "tb_name", "cb_enabled" }, senders);
+            }
         }
     }
 }
