@@ -383,6 +383,52 @@ namespace QuameTix.Protocols.DALI.External
             }
         }
 
+        /// <summary>
+        /// A double click on the short address of a scanned ECG asks for its new address
+        /// (frmChgAddress) and sends it to the gear.
+        /// </summary>
+        private void dgv_scanList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex != COL_SCAN_SA || _daliComm.IsWaitingInfo() || !RowIsECG(dgv_scanList.Rows[e.RowIndex]))
+                return;
+
+            int ecgIndex = GetECGIndexFromScannedRow(_scannedECGs[_selectedPort], dgv_scanList.Rows[e.RowIndex]);
+            if (ecgIndex == -1)
+                return;
+
+            using (frmChgAddress chgAddress = new frmChgAddress(_scannedECGs[_selectedPort][ecgIndex].ShortAddress, _scannedECGs[_selectedPort], false))
+            {
+                if (chgAddress.ShowDialog() == DialogResult.OK)
+                    PerformSetECGAddress(ecgIndex, chgAddress.newAddress == 255 ? -1 : chgAddress.newAddress, true);
+            }
+        }
+
+        /// <summary>
+        /// A double click on the name of a linked ECG or input device renames it (frmChgName).
+        /// </summary>
+        private void dgv_linkedList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex != 0)
+                return;
+
+            bool isECG = sender == dgv_ecgList;
+            int index = isECG ? e.RowIndex : Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[COL_INST_IDIDX].Value);
+            string oldName = isECG ? _portList[_selectedPort].EcgList[index].Description : _portList[_selectedPort].InputDeviceList[index].Description;
+
+            using (frmChgName chgName = new frmChgName(oldName))
+            {
+                if (chgName.ShowDialog() != DialogResult.OK || chgName.newName == oldName)
+                    return;
+
+                if (isECG)
+                    _portList[_selectedPort].EcgList[index].Description = chgName.newName;
+                else
+                    _portList[_selectedPort].InputDeviceList[index].Description = chgName.newName;
+                _needInitializeSignals = true;
+                UpdateTables();
+            }
+        }
+
         private bool RowIsECG(DataGridViewRow row)
         {
             return JalvirixDali.DiscoverRowIsExpectedType(row, Resources.discover_scannedType_ECG);

@@ -268,6 +268,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_ecgList.RowTemplate.Height = 25;
             this.dgv_ecgList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgv_ecgList.CellContentClick += new DataGridViewCellEventHandler(this.dgv_ecgList_CellContentClick);
+            this.dgv_ecgList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgv_linkedList_CellDoubleClick);
             this.dgv_ecgList.RowStateChanged += new DataGridViewRowStateChangedEventHandler(this.dgv_ecgList_RowStateChanged);
             this.dgv_ecgList.Scroll += new ScrollEventHandler(this.dgv_ecgList_Scroll);
             // 
@@ -491,6 +492,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_inputDevList.RowTemplate.Height = 25;
             this.dgv_inputDevList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgv_inputDevList.CellContentClick += new DataGridViewCellEventHandler(this.dgv_inputDevList_CellContentClick);
+            this.dgv_inputDevList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgv_linkedList_CellDoubleClick);
             this.dgv_inputDevList.RowStateChanged += new DataGridViewRowStateChangedEventHandler(this.dgv_inputDevList_RowStateChanged);
             // 
             // dataGridViewTextBoxColumn8
@@ -672,6 +674,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_scanList.RowTemplate.Height = 25;
             this.dgv_scanList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgv_scanList.CellContentClick += new DataGridViewCellEventHandler(this.dgv_scanList_CellContentClick);
+            this.dgv_scanList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgv_scanList_CellDoubleClick);
             this.dgv_scanList.CellValidating += new DataGridViewCellValidatingEventHandler(this.dgv_scanList_CellValidating);
             this.dgv_scanList.RowStateChanged += new DataGridViewRowStateChangedEventHandler(this.dgv_scanList_RowStateChanged);
             this.dgv_scanList.Scroll += new ScrollEventHandler(this.dgv_scanList_Scroll);
