@@ -1122,5 +1122,41 @@ namespace QuameTix
     {
       return (new MbmObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
     }
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="obj">The BACNet SRV object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(BACNetSrvObject obj)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = obj.FilterIDs;
+      convObj.operationIDs = obj.OperationIDs;
+      convObj.typeDescriptor = JalvirixBACnet.ParseBacTypeString(obj.TypeIndex);
+      if (JalvirixBACnet.ObjectIsInput(obj))
+      {
+        convObj.rwMode = ConvReadWrite.READ;
+      }
+      else if (JalvirixBACnet.ObjectIsOutput(obj))
+      {
+        convObj.rwMode = ConvReadWrite.WRITE;
+      }
+      else
+      {
+        convObj.rwMode = ConvReadWrite.READWRITE;
+      }
+      return convObj;
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The BAC SRV object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <param name="mapIndex">Index of the map.</param>
+    /// <returns></returns>
+    internal static BACNetSrvObject ReplaceConversions(BACNetSrvObject obj, ConversionObject convObj, int mapIndex)
+    {
+      return (new BACNetSrvObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs, MapIndex = mapIndex });
+    }
   }
 }

@@ -27,31 +27,6 @@ namespace QuameTix
     /// <summary>
     /// Gets the conversion object.
     /// </summary>
-    /// <param name="obj">The BACNet SRV object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(BACNetSrvObject obj)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = obj.FilterIDs;
-      convObj.operationIDs = obj.OperationIDs;
-      convObj.typeDescriptor = JalvirixBACnet.ParseBacTypeString(obj.TypeIndex);
-      if (JalvirixBACnet.ObjectIsInput(obj))
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      else if (JalvirixBACnet.ObjectIsOutput(obj))
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.READWRITE;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
     /// <param name="asciiOobj">The ASCII oobj.</param>
     /// <returns></returns>
     public static ConversionObject GetConversionObject(AsciiObject asciiOobj)
@@ -320,17 +295,6 @@ namespace QuameTix
     internal static AsciiObject ReplaceConversions(AsciiObject obj, ConversionObject convObj)
     {
       return (new AsciiObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The BAC SRV object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <param name="mapIndex">Index of the map.</param>
-    /// <returns></returns>
-    internal static BACNetSrvObject ReplaceConversions(BACNetSrvObject obj, ConversionObject convObj, int mapIndex)
-    {
-      return (new BACNetSrvObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs, MapIndex = mapIndex });
     }
     /// <summary>
     /// Replaces the conversions.
