@@ -210,5 +210,25 @@ namespace QuameTix.Tests
                 Assert.Equal(new[] { "nb_port", "tb_name", "cb_enabled" }, senders);
             }
         }
+
+        [Fact]
+        public void DatePickerPopupWritesTheChosenDatePattern()
+        {
+            using (var form = new Form())
+            {
+                var picker = new QuameTix.Forms.Controls.DatePicker.AdvancedDatePicker { Text = "Last Day/Odd/*/Monday" };
+                form.Controls.Add(picker);
+                form.Show();
+                picker.Controls.OfType<Button>().First().PerformClick();
+                var popup = Application.OpenForms.OfType<QuameTix.Forms.Controls.DatePicker.frmDatePicker>().Single();
+                Application.DoEvents();
+                popup.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                Application.DoEvents();
+
+                string[] parts = picker.Text.Split('/');
+                Assert.Equal(new[] { "Last Day", "Odd", "*" }, parts.Take(3));
+                Assert.Contains(parts[3], System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.DayNames);
+            }
+        }
     }
 }
