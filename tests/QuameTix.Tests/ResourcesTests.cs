@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using QuameTix.Protocols.ASCII.Internal;
 using QuameTix.Protocols.MB.Router;
 using Xunit;
@@ -21,6 +25,29 @@ namespace QuameTix.Tests
             Assert.NotNull(icon);
             Assert.Equal("Port COM3 is in use or not available.",
                 string.Format(QuameTix.Properties.Resources.message_portCheckUsed, "COM3"));
+        }
+
+        [Fact]
+        public void EveryBuiltFormInitializesFromItsResources()
+        {
+            // A form whose resx lacks a value its designer casts fails inside InitializeComponent;
+            // failures of a constructor's own work after that are not about resources.
+            var asm = typeof(QuameTix.Properties.Resources).Assembly;
+            var names = new HashSet<string>(asm.GetManifestResourceNames());
+            var failures = new List<string>();
+            foreach (var type in asm.GetTypes().Where(t => typeof(Form).IsAssignableFrom(t) && !t.IsAbstract
+                && names.Contains(t.FullName + ".resources")))
+            {
+                var ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (ctor == null) continue;
+                try { ((Form)ctor.Invoke(null)).Dispose(); }
+                catch (TargetInvocationException e) when (e.InnerException.StackTrace != null && e.InnerException.StackTrace.Contains("InitializeComponent"))
+                {
+                    failures.Add(type.Name + ": " + e.InnerException.Message);
+                }
+                catch (TargetInvocationException) { }
+            }
+            Assert.Empty(failures);
         }
 
         [Fact]
