@@ -814,6 +814,30 @@ namespace QuameTix.Protocols.KNX
         }
         #region extra functions
         /// <summary>
+        /// Name of a signal taken from a row of the ESF or ETS project import grid: the chosen
+        /// names among the main group (column 1), middle group (column 2), group address (column
+        /// 4) and object (column 6) names, in that order, joined with separator. Empty names are
+        /// left out.
+        /// </summary>
+        internal static string GetImportedSignalName(DataGridViewRow row, bool useGPName, bool useGSName, bool useGAName, bool useObjectName, string separator)
+        {
+            List<string> names = new List<string>();
+            if (useGPName) { names.Add(Convert.ToString(row.Cells[1].Value)); }
+            if (useGSName) { names.Add(Convert.ToString(row.Cells[2].Value)); }
+            if (useGAName) { names.Add(Convert.ToString(row.Cells[4].Value)); }
+            if (useObjectName) { names.Add(Convert.ToString(row.Cells[6].Value)); }
+            return String.Join(separator, names.Where(x => x.Trim() != ""));
+        }
+
+        /// <summary>
+        /// A flag cell of an import row shows the flag letter when set and a blank otherwise.
+        /// </summary>
+        internal static bool IsImportedFlagSet(DataGridViewRow row, int column, string flag)
+        {
+            return row.Cells.Count > column && Convert.ToString(row.Cells[column].Value).Trim() == flag;
+        }
+
+        /// <summary>
         /// The four priority labels in priority order, so a label's position is its priority.
         /// </summary>
         internal static object[] GetPriorityStrings()
