@@ -2,9 +2,22 @@ using System;
 using System.Net;
 using System.Security.Cryptography;
 using System.Collections.Concurrent;
+using System.Windows.Forms;
 
 namespace QuameTix
 {
+    internal static class Program
+    {
+        /// <summary>
+        /// The program's main window (the first form opened), which the dialogs take as their
+        /// owner; defaultForm when no window is open yet.
+        /// </summary>
+        internal static Form GetMainForm(Form defaultForm = null)
+        {
+            return Application.OpenForms.Count > 0 ? Application.OpenForms[0] : defaultForm;
+        }
+    }
+
     /// <summary>
     /// Event argument carrying a single boolean; the parameterless constructor leaves Value false.
     /// </summary>

@@ -9,7 +9,6 @@ using MetroFramework.Controls;
 using MetroFramework.Forms;
 
 using JalvirixComm; 
-using QuameTix.JalvirixBox;
 
 /* Build notes frmExtraProtocol
  * 

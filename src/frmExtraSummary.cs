@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using QuameTix.Projects;
 using MetroFramework;
 using QuameTix.JalvirixUtils;
-using QuameTix.Miscellaneous;
 
 namespace QuameTix
 {

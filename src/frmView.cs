@@ -1,20 +1,12 @@
 using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
-using JalvirixCloud;
 using MetroFramework.Forms;
 using System;
 using System.Windows.Forms;
 
-using QuameTix.ConfigXML;
-using QuameTix.Common_classes.Custom;
 using QuameTix.Common_classes.Enums;
-using QuameTix.Forms.Codesys;
-using QuameTix.TableCloud;
-using static QuameTix.Common_classes.JalvirixReflexion;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using JalvirixCloud.SignalMsg;
-using JalvirixCloud.MapsLib;
 using System.Dynamic;
 
 namespace QuameTix
