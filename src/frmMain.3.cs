@@ -13,11 +13,8 @@ using MetroFramework.Controls;
 using MetroFramework.Forms;
 using Microsoft.VisualBasic.Logging;
 using Ionic.Zip;
-using QuameTix.Projects.V6DLL;
 using System.ComponentModel.Design;
-using QuameTix.pGeneric;
 using Newtonsoft.Json;
-using QuameTix.Projects.Controllers.CCTDigital;
 
 namespace QuameTix
 {

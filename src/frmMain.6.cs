@@ -10,7 +10,6 @@ using JalvirixComm;
 using MetroFramework;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
-using QuameTix.IOModule;
 using System.Reflection;
 using QuameTix.Forms.Controls;
 using QuameTix.JalvirixUtils;

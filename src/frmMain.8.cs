@@ -11,7 +11,6 @@ using System.Net.NetworkInformation;
 using ClosedXML.Excel;
 using FileDlgExtenders;
 using WeifenLuo.WinFormsUI.Docking;
-using IntesisBox;
 
 namespace QuameTix {
     public partial class frmMain : MetroForm {

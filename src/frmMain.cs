@@ -1,6 +1,4 @@
 using QuameTix.Common;
-using QuameTix.Connectors;
-using QuameTix.Device_properties;
 using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
 using JalvirixComm;
@@ -24,7 +22,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using DropDownControls;
 using System.ServiceModel.Syndication;
 using System.Xml.Serialization;
-using TELMETORReport.Models;
 
 namespace QuameTix
 {
