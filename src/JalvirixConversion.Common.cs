@@ -2,6 +2,7 @@ using QuameTix.Enums;
 using QuameTix.Properties;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.MB;
+using QuameTix.Protocols.SM;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -1041,6 +1042,27 @@ namespace QuameTix
     /// <summary>
     /// Gets the conversion object.
     /// </summary>
+    /// <param name="smObject">The sm object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(SMObject smObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = smObject.filterIDs;
+      convObj.operationIDs = smObject.operationIDs;
+      convObj.typeDescriptor = "";
+      if (smObject.isStatus)
+      {
+        convObj.rwMode = ConvReadWrite.WRITE;
+      }
+      else
+      {
+        convObj.rwMode = ConvReadWrite.READ;
+      }
+      return convObj;
+    }
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
     /// <param name="mbsObject">The MBS object.</param>
     /// <returns></returns>
     public static ConversionObject GetConversionObject(MbsObject mbsObject)
@@ -1091,6 +1113,16 @@ namespace QuameTix
       convObj.typeDescriptor = mbmObject.format.ToString();
       convObj.rwMode = ConvReadWrite.READWRITE;
       return convObj;
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The sm object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static SMObject ReplaceConversions(SMObject obj, ConversionObject convObj)
+    {
+      return (new SMObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
     }
     /// <summary>
     /// Replaces the conversions.

@@ -110,27 +110,6 @@ namespace QuameTix
     /// <summary>
     /// Gets the conversion object.
     /// </summary>
-    /// <param name="smObject">The sm object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(SMObject smObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = smObject.filterIDs;
-      convObj.operationIDs = smObject.operationIDs;
-      convObj.typeDescriptor = "";
-      if (smObject.isStatus)
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
     /// <param name="hsObject">The hs object.</param>
     /// <returns></returns>
     public static ConversionObject GetConversionObject(HsObject hsObject)
@@ -340,16 +319,6 @@ namespace QuameTix
     internal static MeObject ReplaceConversions(MeObject obj, ConversionObject convObj)
     {
       return (new MeObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The sm object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static SMObject ReplaceConversions(SMObject obj, ConversionObject convObj)
-    {
-      return (new SMObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
     }
     /// <summary>
     /// Replaces the conversions.

@@ -140,7 +140,7 @@ namespace QuameTix
             return false;
         }
 
-        internal bool Contains(int signalSpecIndex, int deviceIndex, int ouIndex, int port, bool requiresCustom)
+        internal bool Contains(int signalSpecIndex, int deviceIndex, int ouIndex, int port = -1, bool requiresCustom = true)
         {
             return _addresses.Any(x => x.Signal == signalSpecIndex && x.HvacUnitIndex == deviceIndex && x.OuIndex == ouIndex && x.PortIndex == port && x.RequiresCustom == requiresCustom);
         }
@@ -168,7 +168,7 @@ namespace QuameTix
         /// Only looks at entries where RequiresCustom is false, and falls back to defaultActive
         /// when none matches.
         /// </summary>
-        internal bool GetActiveFromUnit(bool defaultActive, int signalIndex, int unitIdx, int ouIndex, int portIndex)
+        internal bool GetActiveFromUnit(bool defaultActive, int signalIndex, int unitIdx, int ouIndex, int portIndex = -1)
         {
             if (this.Contains(signalIndex, unitIdx, ouIndex, portIndex, false))
             {

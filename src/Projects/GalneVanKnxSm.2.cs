@@ -1,6 +1,5 @@
 namespace QuameTix.Projects
 {
-    using QuameTix.BaseForms;
     using QuameTix.Protocols.KNX;
     using QuameTix.Protocols.KNX.Internal;
     using QuameTix.Protocols.KNX.Internal.HVAC;
@@ -16,15 +15,8 @@ namespace QuameTix.Projects
     /// Joins KNX objects to SM objects by list index. The entry at each index on both sides
     /// describes one signal, so every add, delete and renumber must touch both lists alike.
     /// </summary>
-    public class GalneVanKnxSm : GalneVan
+    public partial class GalneVanKnxSm : GalneVan
     {
-        #region Public Atributes
-
-        public InternalKnx_Hvac mInternal;
-        public ExternalSM mExternal;
-
-        #endregion Public Atributes
-
         #region PopulateSignalsGridView
 
         public override bool PopulateSignalsGridView(out List<DataGridViewRow> rows, out string errorMessage)

@@ -12,7 +12,7 @@ namespace QuameTix.Projects
             // Snapshot with ToList so deleting doesn't modify the collection being enumerated;
             // delete highest configID first, so any index shifting done by DeleteObject cannot
             // renumber signals still waiting to be removed.
-            foreach (SMObject itemToRemove in mExternal._smObjects.Where(s => s.unitIndex == unitIndex).ToList().OrderByDescending(s => s.configID).ToList())
+            foreach (SMObject itemToRemove in mExternal._smObjects.Where(s => s.unitID == unitIndex).ToList().OrderByDescending(s => s.configID).ToList())
             {
                 DeleteObject(itemToRemove.configID);
             }

@@ -116,7 +116,7 @@ namespace QuameTix.Projects
             // Every temperature signal follows the project-wide unit setting, so changing
             // temperatureMode changes the DPT shown for all of them.
             string temperatureDpt;
-            if (this.mExternal.temperatureMode == SMTemperatureMode.C)
+            if (this.mExternal.temperatureMode == SMTemperatureMode.CELSIUS)
             {
                 temperatureDpt = "9.001: temperature (ºC)";
             }

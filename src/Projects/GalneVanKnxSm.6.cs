@@ -8,6 +8,7 @@ using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.Internal.HVAC;
 using QuameTix.Protocols.SM;
 using JalvirixComm;
+using QuameTix.Protocols;
 
 namespace QuameTix.Projects
 {
@@ -257,7 +258,7 @@ namespace QuameTix.Projects
             frm.cb_opModeSetback.Visible = false;
             frm.label20.Visible = false;            
 
-            frm.cb_opModeBaseDPT.Items.Add(IntesisSM.GetDPTDescription(Base_Dpt_Hvac.DPT_5X_LEG_ME));
+            frm.cb_opModeBaseDPT.Items.Add(JalvirixSM.GetDPTDescription(Base_Dpt_Hvac.DPT_5X_LEG_ME));
 
             // The combo index is taken from the enum value, so items must sit in enum order. The
             // entry added above must exist before this assignment.
@@ -428,7 +429,7 @@ namespace QuameTix.Projects
         public override string GetExternalDiagnosticTooltip(int objIndex)
         {
             SMObject smobject = new SMObject(mExternal._smObjects[objIndex]);
-            return IntesisSM.GetSignalAllowedValues(smobject.signalIndex, smobject.OUid, smobject.unitID, mExternal.temperatureMode);
+            return JalvirixSM.GetSignalAllowedValues(smobject.signalIndex, smobject.OUid, smobject.unitID, mExternal.temperatureMode);
         }
 
         public override string GetInternalDiagnosticTooltip(int objIndex)

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using QuameTix.Protocols.KNX;
 using QuameTix.JalvirixUtils;
-using QuameTix.Protocols.SMgeneric;
 
 namespace QuameTix.Protocols.SM
 {

@@ -3,7 +3,6 @@ using System.Dynamic;
 
 using System.Runtime.CompilerServices;
 using QuameTix.Common.Models;
-using QuameTix.Protocols.SM.Common;
 
 namespace QuameTix.Protocols.SM
 {
