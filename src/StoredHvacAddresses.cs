@@ -108,7 +108,7 @@ namespace QuameTix
         /// updating, only the address, enabled flag, extra and flags change. A signal index of -1
         /// is rejected and returns false.
         /// </summary>
-        public bool AddItem(int signalSpecIndex, string address, bool enabled, int deviceIndex, int ouIndex, int port, bool requiresCustom, string extraAddress = "", string addressFlags = "")
+        public bool AddItem(int signalSpecIndex, string address, bool enabled, int deviceIndex, int ouIndex, int port = -1, bool requiresCustom = false, string extraAddress = "", string addressFlags = "")
         {
             if (signalSpecIndex != -1)
             {

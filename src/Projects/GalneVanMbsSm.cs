@@ -1,4 +1,3 @@
-using JalvirixBox;
 using QuameTix.Common;
 using QuameTix.Enums;
 using QuameTix.Properties;
@@ -240,7 +239,7 @@ namespace QuameTix.Projects
                     }
                     // The last argument tells the encoder whether the Modbus side of this signal
                     // is READWRITE.
-                    mbsObj.externalID = JalvirixSM.ConstructSMExternalID(smObj, iuIdx, ouIdx, (mbsObj.readWrite == MbsReadWrite.READWRITE));
+                    mbsObj.externalID = (short)JalvirixSM.ConstructSMExternalID(smObj, iuIdx, ouIdx, (mbsObj.readWrite == MbsReadWrite.READWRITE));
                     mInternal.EnabledMbsObjects[i] = mbsObj;
                 }
             }

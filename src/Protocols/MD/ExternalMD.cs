@@ -526,9 +526,9 @@ namespace QuameTix.Protocols.MD
             {
                 // The gateway counts units only among the enabled units of the line, so the
                 // position is relative to EnabledUnitList.
-                iuIdx = IntesisMD.GetRelativeIUIndex(auxMD, _linesList[lineIdx].EnabledUnitList);
+                iuIdx = JalvirixMD.GetRelativeIUIndex(auxMD, _linesList[lineIdx].EnabledUnitList);
             }
-            string auxID = IntesisMD.ConstructMDExternalID(auxMD, iuIdx, false).ToString("X");
+            string auxID = JalvirixMD.ConstructMDExternalID(auxMD, iuIdx, false).ToString("X");
             // The id is padded to 8 hex digits, so 0x4085 becomes "00004085".
             auxID = auxID.PadLeft(8, '0');
             return "1" + _myPrefix + ":" + auxID + "?";
@@ -544,9 +544,9 @@ namespace QuameTix.Protocols.MD
 
             if (auxMD.UnitIndex != -1)
             {
-                iuIdx = IntesisMD.GetRelativeIUIndex(auxMD, _linesList[lineIdx].EnabledUnitList);
+                iuIdx = JalvirixMD.GetRelativeIUIndex(auxMD, _linesList[lineIdx].EnabledUnitList);
             }
-            runValueToConvertToString = IntesisMD.CreateSignalViewerLineNoPrefix(auxMD, value, iuIdx, -1);
+            runValueToConvertToString = JalvirixMD.CreateSignalViewerLineNoPrefix(auxMD, value, iuIdx, -1);
             if (runValueToConvertToString == "")
             {
                 return "";

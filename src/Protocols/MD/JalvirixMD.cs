@@ -1,4 +1,3 @@
-using QuameTix.Interfaces;
 using QuameTix.JalvirixUtils;
 using QuameTix.Protocols.MD.Models;
 using System;

@@ -1,4 +1,3 @@
-using QuameTix.Interfaces.ConfigurationTool;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -6,16 +6,12 @@ using System.Linq;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
-using static JalvirixBox.DsTemps;
-using JalvirixBox;
-using JalvirixBox.UI;
 using JalvirixComm;
 using System.Threading;
 using System.Windows.Forms;
 using QuameTix.JalvirixUtils;
 using System.CodeDom;
 using System.Text.RegularExpressions;
-using static JalvirixBox.JalvirixCommon;
 
 namespace QuameTix.Protocols.MD
 {

@@ -1,6 +1,5 @@
 using QuameTix.Protocols.MD.Models;
 using JalvirixComm;
-using JalvirixGateWayV5._0.forms;
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;
