@@ -460,6 +460,8 @@ namespace QuameTix
                 string[] protocols = InitializeProject_getProtocols(nl);
                 internalName = protocols[0];
                 externalName = protocols[1];
+                _internalName = internalName;
+                _externalName = externalName;
                 // An unknown protocol pair yields null without an exception, so the method returns
                 // false here and error can still be OK.
                 _project = InitializeDefaultproject(internalName, externalName, out error, initializeForm);

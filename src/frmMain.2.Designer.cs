@@ -495,14 +495,14 @@ namespace QuameTix
             this.tt_common.SetToolTip(this.p_diagnostic, resources.GetString("p_diagnostic.ToolTip"));
             this.tt_signals.SetToolTip(this.p_diagnostic, resources.GetString("p_diagnostic.ToolTip1"));
             // 
-            // pb_logoIntesis
+            // pb_logoJalvirix
             // 
-            resources.ApplyResources(this.pb_logoIntesis, "pb_logoIntesis");
-            this.pb_logoIntesis.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(240)))), ((int)(((byte)(240)))));
-            this.pb_logoIntesis.Name = "pb_logoIntesis";
-            this.pb_logoIntesis.TabStop = false;
-            this.tt_common.SetToolTip(this.pb_logoIntesis, resources.GetString("pb_logoIntesis.ToolTip"));
-            this.tt_signals.SetToolTip(this.pb_logoIntesis, resources.GetString("pb_logoIntesis.ToolTip1"));
+            resources.ApplyResources(this.pb_logoJalvirix, "pb_logoJalvirix");
+            this.pb_logoJalvirix.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(240)))), ((int)(((byte)(240)))));
+            this.pb_logoJalvirix.Name = "pb_logoJalvirix";
+            this.pb_logoJalvirix.TabStop = false;
+            this.tt_common.SetToolTip(this.pb_logoJalvirix, resources.GetString("pb_logoJalvirix.ToolTip"));
+            this.tt_signals.SetToolTip(this.pb_logoJalvirix, resources.GetString("pb_logoJalvirix.ToolTip1"));
             // 
             // p_welcomePanel2
             // 
@@ -534,7 +534,7 @@ namespace QuameTix
             this.AllowDrop = true;
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.mpb_loadProject);
-            this.Controls.Add(this.pb_logoIntesis);
+            this.Controls.Add(this.pb_logoJalvirix);
             this.Controls.Add(this.p_welcomePanel2);
             this.Controls.Add(this.b_shrink);
             this.Controls.Add(this.p_connected);
@@ -627,7 +627,7 @@ namespace QuameTix
             ((System.ComponentModel.ISupportInitialize)(this.pb_checkProject)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pb_checkConnected)).EndInit();
             this.tp_diagnosticTab.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.pb_logoIntesis)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pb_logoJalvirix)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.b_shrink)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -38,7 +38,7 @@ namespace QuameTix
 
 			if (ct_mainControlTab.Visible) {
 				ct_mainControlTab.Visible = false;
-				pb_logoIntesis.Visible = false;
+				pb_logoJalvirix.Visible = false;
 				p_welcomePanel.Visible = true;
 				p_welcomePanel2.Visible = true;
                 b_back.Visible = true;
@@ -51,7 +51,7 @@ namespace QuameTix
 					ct_mainControlTab.Visible = true;
 					// The logo is shown only on windows wider than 1000 pixels.
 					if (Width > 1000) {
-						pb_logoIntesis.Visible = true;
+						pb_logoJalvirix.Visible = true;
 					}
 					p_welcomePanel.Visible = false;
 					p_welcomePanel2.Visible = false;

@@ -446,7 +446,7 @@ namespace QuameTix
             }
             ms_generalMenu.Visible = true;
             ct_mainControlTab.Visible = true;
-            pb_logoIntesis.Visible = true;
+            pb_logoJalvirix.Visible = true;
             p_welcomePanel.Visible = false;
             p_welcomePanel2.Visible = false;
             l_connected.Visible = true;
@@ -536,7 +536,7 @@ namespace QuameTix
                         return;
                     ct_mainControlTab.Visible = true;
                     ms_generalMenu.Visible = true;
-                    pb_logoIntesis.Visible = true;
+                    pb_logoJalvirix.Visible = true;
                     p_welcomePanel.Visible = false;
                     p_welcomePanel2.Visible = false;
                     l_connected.Visible = true;
@@ -544,8 +544,8 @@ namespace QuameTix
                     b_subConnect.Visible = true;
                     ts_save.Enabled = true;
                     p_connected.Visible = true;
-                    pb_logoIntesis.BackgroundImage = JalvirixOem.GetLogo;
-                    pb_logoIntesis.Size = JalvirixOem.GetLogoSize;
+                    pb_logoJalvirix.BackgroundImage = JalvirixOem.GetLogo;
+                    pb_logoJalvirix.Size = JalvirixOem.GetLogoSize;
 
                     // An imported project has no file yet, so it is marked unsaved and named after
                     // the config name plus the project extension.
@@ -565,7 +565,7 @@ namespace QuameTix
             // A fresh communication object and server replace any left from a previous project
             // before the device tab is built.
             _mComm = new V6CommObject();
-            mServer = new IntesisServer();
+            mServer = new JalvirixServer();
             p_status.Visible = false;
 
             // INITIALIZE IBOX TAB
@@ -848,7 +848,7 @@ namespace QuameTix
 
             ms_generalMenu.Visible = true;
             ct_mainControlTab.Visible = true;
-            pb_logoIntesis.Visible = true;
+            pb_logoJalvirix.Visible = true;
             p_welcomePanel.Visible = false;
             p_welcomePanel2.Visible = false;
             l_connected.Visible = true;

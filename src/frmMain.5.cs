@@ -95,7 +95,7 @@ namespace QuameTix
         {
             wb_news.DocumentCompleted -= wb_news_DocumentCompleted;
             wb_news.Visible = false;
-            wb_news.Url = null;
+            wb_news.Navigate("about:blank");
         }
 
         /// <summary>
@@ -489,7 +489,7 @@ namespace QuameTix
                 this.b_shrink.BackgroundImageLayout = ImageLayout.Stretch;
                 ct_mainControlTab.compressedMode = false;
                 ms_generalMenu.Visible = true;
-                pb_logoIntesis.Visible = true;
+                pb_logoJalvirix.Visible = true;
                 ct_mainControlTab.Location = new Point(ct_mainControlTab.Location.X, ct_mainControlTab.Location.Y + COMPRESS_MODE_SUB);
                 ct_mainControlTab.Size = new Size(ct_mainControlTab.Size.Width, ct_mainControlTab.Size.Height - COMPRESS_MODE_SUB);
                 ct_mainControlTab.ItemSize = new Size(COMPRESS_MODE_SUB_WIDTH, 90);
@@ -505,7 +505,7 @@ namespace QuameTix
                     this.b_shrink.BackgroundImageLayout = ImageLayout.Stretch;
                     ct_mainControlTab.compressedMode = true;
                     ms_generalMenu.Visible = false;
-                    pb_logoIntesis.Visible = false;
+                    pb_logoJalvirix.Visible = false;
                     ct_mainControlTab.Location = new Point(ct_mainControlTab.Location.X, ct_mainControlTab.Location.Y - COMPRESS_MODE_SUB);
                     ct_mainControlTab.Size = new Size(ct_mainControlTab.Size.Width, ct_mainControlTab.Size.Height + COMPRESS_MODE_SUB);
                     ct_mainControlTab.ItemSize = new Size(ct_mainControlTab.ItemSize.Width, ct_mainControlTab.ItemSize.Height - COMPRESS_MODE_SUB);
@@ -751,7 +751,7 @@ namespace QuameTix
                 // Show the relevant controls
                 ct_mainControlTab.Visible = true;
                 ms_generalMenu.Visible = true;
-                pb_logoIntesis.Visible = true;
+                pb_logoJalvirix.Visible = true;
                 p_welcomePanel.Visible = false;
                 p_welcomePanel2.Visible = false;
                 l_connected.Visible = true;
@@ -816,7 +816,7 @@ namespace QuameTix
             // Show the relevant controls
             ct_mainControlTab.Visible = true;
             ms_generalMenu.Visible = true;
-            pb_logoIntesis.Visible = true;
+            pb_logoJalvirix.Visible = true;
             p_welcomePanel.Visible = false;
             p_welcomePanel2.Visible = false;
             l_connected.Visible = true;
@@ -890,7 +890,7 @@ namespace QuameTix
             {
                 // Grouped combo cells show a full units text, which is converted to its index
                 // before being applied to other rows.
-                valToApply = QuameTix.Protocols.BAC.IntesisBACnet.GetIndexUnitsFromFull(e.FormattedValue.ToString());
+                valToApply = QuameTix.Protocols.BAC.JalvirixBACnet.GetIndexUnitsFromFull(e.FormattedValue.ToString());
             }
 
             //Check if cell data is the same

@@ -161,6 +161,16 @@ namespace QuameTix.JalvirixUtils
         }
 
         /// <summary>
+        /// The same for a port kept as text, as a project file keeps it; text that is no number
+        /// leaves the address alone.
+        /// </summary>
+        public static string ConvertIPPortToString(string address, string port)
+        {
+            int value;
+            return ConvertIPPortToString(address, int.TryParse(port, out value) ? value : 0);
+        }
+
+        /// <summary>
         /// The text cut to at most maxLength characters.
         /// </summary>
         public static string TruncateString(string text, int maxLength)

@@ -79,6 +79,12 @@ namespace MetroFramework.Controls
             set { baseTextBox.ScrollBars = value; }
         }
 
+        public bool Multiline
+        {
+            get => baseTextBox.Multiline;
+            set => baseTextBox.Multiline = value;
+        }
+
         public bool ReadOnly
         {
             get { return baseTextBox.ReadOnly; }
