@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using GatewayStandIn;
+using JalvirixComm;
+using JalvirixComm.Enums;
+using QuameTix.Protocols.MD;
+using QuameTix.Protocols.MD.Models;
+using QuameTix.Protocols.SM;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    public class AirConditionerBus1Tests
+    {
+        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static Gateway StartGateway(out V6CommObject comm)
+        {
+            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            comm = new V6CommObject();
+            var established = new ManualResetEventSlim();
+            comm.ConnectionStablished += (s, e) => established.Set();
+            Assert.Equal(ConnectionError.OK, comm.ConnectIPTCP(IPAddress.Loopback.ToString(), gateway.Port, "", out _));
+            Assert.True(established.Wait(5000));
+            return gateway;
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static void Click(Form form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        private static XmlElement SaveNode(Func<XmlElement, XmlDocument, XmlElement> write)
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement node = doc.CreateElement("ExternalProtocol");
+            doc.AppendChild(node);
+            return write(node, doc);
+        }
+
+        #region SM
+
+        [Fact]
+        public void SmDiscoveryListsTheIndoorUnitsTheGatewayFinds()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                using (frmDiscoverSM form = new frmDiscoverSM(comm, 64))
+                {
+                    form.Show();
+                    Click(form, "b_scanStart_Click");
+                    WaitFor(() => form.dgv_units.Rows.Count == 2);
+                    Click(form, "b_save_Click");
+
+                    Assert.True(form.saveChanges);
+                    Assert.Equal(0, form.exportMode);
+                    Assert.Equal(new[] { "IU 0/1 NA", "EHS 1/4 ENABLED" },
+                        form._scannedUnits.Select(u => u.type + " " + u.outdoorUnit + "/" + u.indoorUnit + " " + u.tempSensor));
+                    Assert.Equal(new[] { 0, 1 }, form._scannedUnits.Select(u => u.idx));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void SmUnitSettingsEditedInTheFormAreSavedInTheProjectAndReadBack()
+        {
+            ExternalSM external = new ExternalSM(false);
+            external._unitList[0].enabled = true;
+            using (frmExternalSM form = (frmExternalSM)external.GetMyForm())
+            {
+                SMUnit modified = null;
+                form.ModifyUnit += (s, e) => { modified = (SMUnit)s; external._unitList[modified.idx] = modified; };
+                form.AddRemoveUnit += (s, e) => external._unitList[((SMUnit)s).idx] = (SMUnit)s;
+                form.UpdateTemperatureMode += (s, e) => external.temperatureMode = (SMTemperatureMode)s;
+                form.Show();
+                external.LoadFormOptions(form, null);
+
+                DataGridViewRow row = form.dgv_units.Rows[0];
+                row.Cells[1].Value = "EHS";
+                row.Cells[2].Value = "7";
+                row.Cells[3].Value = "2";
+                form.GetType().GetMethod("dgv_units_CellValidated", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { form.dgv_units, new DataGridViewCellEventArgs(1, 0) });
+                form.cb_temperatureMode.SelectedIndex = 1;
+            }
+
+            Assert.Equal(SmTempSensor.DISABLED, external._unitList[0].tempSensor);
+            XmlElement node = SaveNode((n, d) => external.GetXMLProtocol(n, d));
+            ExternalSM read = new ExternalSM(false);
+            read.ParseProtocolXML(node);
+            Assert.Equal(SMTemperatureMode.FAHRENHEIT, read.temperatureMode);
+            SMUnit unit = read._unitList[0];
+            Assert.Equal("True EHS 7 2 DISABLED", unit.enabled + " " + unit.type + " " + unit.indoorUnit + " " + unit.outdoorUnit + " " + unit.tempSensor);
+            Assert.False(read._unitList[1].enabled);
+        }
+
+        [Fact]
+        public void SmSignalAddressesAreRelativeToTheEnabledUnitsAndReadBackFromTheGateway()
+        {
+            ExternalSM external = new ExternalSM(false);
+            external._unitList[3].enabled = true;
+            external._unitList[3].outdoorUnit = 2;
+            external._unitList[5].enabled = true;
+            external.CreateSMObject(0, 0, -1, true, true, false, JalvirixSM.SIGNAL_ALL_SETTEMP, 8);
+            external.CreateSMObject(1, 1, -1, true, true, true, JalvirixSM.SIGNAL_OU_COMMERROR, 0, 0);
+            external.CreateSMObject(2, 2, 5, false, true, false, JalvirixSM.SIGNAL_SETTEMP, 40);
+            external.CreateSMObject(3, 3, 5, false, true, true, JalvirixSM.SIGNAL_SETTEMP, 41);
+            external._enabledSMObjects = external._smObjects.ToList();
+
+            Assert.Equal("1SM:00008005?", external.CreateExternalAskValueLine(0));
+            Assert.Equal("1SM:00002000?", external.CreateExternalAskValueLine(1));
+            // Unit 5 is the second enabled unit: a command sets bit 14, a status does not.
+            Assert.Equal("1SM:00004042=21.5", external.CreateExternalUpdateValueLine("21.5", 2));
+            Assert.Equal("", external.CreateExternalUpdateValueLine("31", 2));
+            external.temperatureMode = SMTemperatureMode.FAHRENHEIT;
+            Assert.Equal("1SM:00004042=70", external.CreateExternalUpdateValueLine("70", 2));
+
+            double value = 0;
+            int id = -1;
+            external.ParseExternalChangeOfValue("1SM:00000042=22.5", ref value, ref id, true);
+            Assert.Equal(3, id);
+            Assert.Equal(22.5, value);
+            external.ParseExternalChangeOfValue("1SM:00004042=19", ref value, ref id, true);
+            Assert.Equal(2, id);
+            external.ParseExternalChangeOfValue("1SM:00002000=1", ref value, ref id, true);
+            Assert.Equal(1, id);
+        }
+
+        [Fact]
+        public void SmUnitTableRulesCheckLicenseAndAddressPairs()
+        {
+            ExternalSM external = new ExternalSM(false);
+            external._unitList[0].enabled = true;
+            external._unitList[1].enabled = true;
+            Assert.False(external.CheckSMParams(out string message));
+            Assert.Contains("unique", message);
+            external._unitList[1].indoorUnit = 1;
+            Assert.True(external.CheckSMParams(out _));
+            external.maxUnits = 1;
+            Assert.False(external.CheckSMParams(out _));
+
+            Assert.Equal(SmUnitType.IU, JalvirixSM.GetTypeFromText("IU"));
+            Assert.Equal(SmUnitType.ERV_PLUS, JalvirixSM.GetTypeFromText("ERV+"));
+            Assert.Equal(2, JalvirixSM.GetIndexFromGroupName("Unit 3 - Hall"));
+            Assert.Equal(-1, JalvirixSM.GetIndexFromGroupName("-"));
+        }
+
+        #endregion
+
+        #region MD
+
+        [Fact]
+        public void MdDiscoveryListsTheIndoorUnitsOfTheLine()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                using (frmDiscoverMD form = new frmDiscoverMD(comm, 64, 0))
+                {
+                    form.Show();
+                    Click(form, "b_scanStart_Click");
+                    DataGridView grid = Find<DataGridView>(form, "dgv_units");
+                    WaitFor(() => grid.Rows.Count == 2);
+                    Click(form, "b_save_Click");
+
+                    Assert.Equal(new[] { "WALL_MOUNTED 3", "CASSETE_4WAY 10" }, form._scannedUnits.Select(u => u.Type + " " + u.IUAddress));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        #endregion
+    }
+}
