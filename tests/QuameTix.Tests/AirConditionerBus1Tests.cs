@@ -12,6 +12,7 @@ using JalvirixComm;
 using JalvirixComm.Enums;
 using QuameTix.Protocols.MD;
 using QuameTix.Protocols.MD.Models;
+using QuameTix.Protocols.ME;
 using QuameTix.Protocols.SM;
 using Xunit;
 
@@ -199,6 +200,87 @@ namespace QuameTix.Tests
                 comm.Disconnect();
                 gateway.Stop();
             }
+        }
+
+        #endregion
+        #region ME
+
+        [Fact]
+        public void MeDiscoveryGivesTheControllerItsScannedGroups()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                MeController controller = MeController.CreateDefault(0);
+                using (frmDiscoverMe form = new frmDiscoverMe(comm, controller, 50))
+                {
+                    form.Show();
+                    Click(form, "b_scanStart_Click");
+                    WaitFor(() => form.dgv_groups.Rows.Count == 2);
+                    Assert.Equal("2,3", form.dgv_groups.Rows[1].Cells[2].Value);
+                    Click(form, "b_save_Click");
+
+                    Assert.True(form.saveChanges);
+                    List<MeGroup> groups = form.newController.groups;
+                    Assert.Equal(50, groups.Count);
+                    Assert.Equal("True 4", groups[0].enabled + " " + groups[0].fanSpeed);
+                    Assert.Equal(MEGroupType.IU, groups[0].type);
+                    Assert.Equal("True LC", groups[1].enabled + " " + groups[1].type);
+                    Assert.Equal(2, groups.Count(g => g.enabled));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void MeGroupsEnabledInTheFormAreSavedInTheProjectAndReadBack()
+        {
+            ExternalME external = new ExternalME(false);
+            int enabledEvents = 0;
+            using (frmExternalMe form = (frmExternalMe)external.GetMyForm())
+            {
+                form.StopUpdate += (s, e) => { };
+                form.EnableGroup += (s, e) => enabledEvents++;
+                form.Show();
+                external.LoadFormOptions(form, null);
+                Assert.Equal(ExternalME.MAX_CONTROLLERS, form.tv_g50.Nodes.Count);
+                form.tv_g50.Nodes[1].Nodes[4].Checked = true;
+            }
+
+            Assert.Equal(1, enabledEvents);
+            Assert.True(external._g50List[1].groups[4].enabled);
+            external.CreateMEObject(0, 0, 4, 1, false, true, true, 0, 1);
+            XmlElement node = SaveNode((n, d) => external.GetXMLProtocol(n, d));
+            ExternalME read = new ExternalME(false);
+            read.ParseProtocolXML(node);
+            Assert.Equal(new[] { 4 }, read._g50List[1].groups.Where(g => g.enabled).Select(g => g.idx));
+            Assert.DoesNotContain(read._g50List[0].groups, g => g.enabled);
+            Assert.Equal("4 1 True", read._meObjects[0].groupID + " " + read._meObjects[0].g50ID + " " + read._meObjects[0].isStatus);
+            Assert.True(read.IsEnabledDevice(read._meObjects[0]));
+        }
+
+        [Fact]
+        public void MeSignalAddressesCarryControllerGroupAndSignal()
+        {
+            ExternalME external = new ExternalME(false);
+            external.CreateMEObject(0, 0, -1, 2, true, true, true, 9, 0);
+            external.CreateMEObject(1, 1, 7, 2, false, true, true, 5, 3);
+            external._enabledMEObjects = external._meObjects.ToList();
+            Assert.Equal("1ME:0000A009?", external.CreateExternalAskValueLine(0));
+            Assert.Equal("1ME:000021C5=1", external.CreateExternalUpdateValueLine("1", 1));
+            double value = 0;
+            int id = -1;
+            external.ParseExternalChangeOfValue("1ME:000021C5=24.5", ref value, ref id, true);
+            Assert.Equal(1, id);
+            Assert.Equal(24.5, value);
+
+            Assert.Equal(MEGroupType.SYS_COMPONENT, JalvirixMe.GetModelIdxFromString("PEFY"));
+            Assert.Equal(2, JalvirixMe.GetFanSpeedFromString("2STAGES", ""));
+            Assert.Equal(0, JalvirixMe.GetFanSpeedFromString(null, "1"));
         }
 
         #endregion

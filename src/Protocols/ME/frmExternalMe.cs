@@ -1,4 +1,3 @@
-using GarroRa;
 using QuameTix.JalvirixUtils;
 using QuameTix.Properties;
 using System;
@@ -489,7 +488,7 @@ namespace QuameTix.Protocols.ME
             autoCheckNode = false;
         }
 
-        private void RefreshTreeView()
+        internal void RefreshTreeView()
         {
             autoCheckNode = true;
             // Clearing drops the selection, so callers reselect afterwards.
