@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
+using QuameTix.Enums;
 using QuameTix.Projects;
 using Xunit;
 
@@ -51,6 +53,25 @@ namespace QuameTix.Tests
                 Assert.Contains(version, Find<Control>(test, "l_version").Text);
                 Assert.Contains(JalvirixOem.ApplicationName, Find<Control>(test, "l_warnTestVersion").Text);
             }
+        }
+    
+        [Fact]
+        public void ConversionsWindowAddsAFilterAndAnOperationToTheProjectLists()
+        {
+            var filters = new List<Conversion>();
+            var operations = new List<Conversion>();
+            using (var form = new frmConversions(filters, operations))
+            {
+                form.Show();
+                Find<Button>(form, "b_addFilter").PerformClick();
+                Find<Button>(form, "b_addConversion").PerformClick();
+                Find<Button>(form, "b_save").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Single(filters);
+            Assert.Equal(ConversionType.FILTER, filters[0].Type);
+            Assert.Single(operations);
+            Assert.NotEqual(ConversionType.FILTER, operations[0].Type);
         }
     }
 }
