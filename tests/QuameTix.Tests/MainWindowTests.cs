@@ -73,5 +73,30 @@ namespace QuameTix.Tests
             Assert.Single(operations);
             Assert.NotEqual(ConversionType.FILTER, operations[0].Type);
         }
+    
+        [Fact]
+        public void UsbSettingsWindowSavesTheEditedSettingsAndShowsVerboseOnlyInSupportModes()
+        {
+            var usb = new UsbConfig { getLogEnabled = true, commsEnabled = false, debugLevel = 1, verboseLevel = 0 };
+            using (var form = new frmUSBSettings(usb, null, null, null, AppMode.IDLE))
+            {
+                form.Show();
+                Assert.False(Find<Control>(form, "p_verbose").Visible);
+                Assert.True(Find<CheckBox>(form, "cb_getLogsEnabled").Checked);
+                Find<CheckBox>(form, "cb_commsEnabled").Checked = true;
+                Find<CheckBox>(form, "cb_getLogsEnabled").Checked = false;
+                Find<NumericUpDown>(form, "nb_debugLevel").Value = 3;
+                Find<Button>(form, "b_save").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.True(usb.commsEnabled);
+            Assert.False(usb.getLogEnabled);
+            Assert.Equal(3, usb.debugLevel);
+            using (var form = new frmUSBSettings(usb, null, null, null, AppMode.SUPPORT))
+            {
+                form.Show();
+                Assert.True(Find<Control>(form, "p_verbose").Visible);
+            }
+        }
     }
 }
