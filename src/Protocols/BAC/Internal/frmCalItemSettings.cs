@@ -199,7 +199,10 @@ namespace QuameTix.Protocols.BAC.Internal
                 // six items set in the designer.
                 cb_week.SelectedIndex = 6;
             }
-            cb_week.SelectedItem = _exception.WeekMonth.ToString();
+            else
+            {
+                cb_week.SelectedItem = _exception.WeekMonth.ToString();
+            }
 
             cb_weekDay.SelectedItem = JalvirixCalendar.GetDayName(_exception.WeekDay);
             // With no calendars nothing is selected, so CalendarId is saved as -1. Otherwise
