@@ -256,7 +256,19 @@ namespace QuameTix.Tests
         [Fact]
         public void AutoEnumerationNumbersTheSelectedSendingAddresses()
         {
-            KnxAutoEnumStruct result = new KnxAutoEnumStruct() { StartAddress = 2314, Increment = 2, Level = 3 };
+            KnxAutoEnumStruct result;
+            using (frmAutoEnumKNX form = new frmAutoEnumKNX(3))
+            {
+                form.Show();
+                form.Controls.Find("tb_startVal", true)[0].Text = "1/1/10";
+                ((NumericBoxEx)form.Controls.Find("nb_increment", true)[0]).Value = 2;
+                ((RadioButton)form.Controls.Find("rb_level3", true)[0]).Checked = true;
+                ((Button)form.Controls.Find("b_save", true)[0]).PerformClick();
+                result = form.AutoEnumResult;
+            }
+            Assert.Equal(2314, result.StartAddress);
+            Assert.Equal(2, result.Increment);
+            Assert.Equal(3, result.Level);
 
             InternalKnx knx = new InternalKnx(false);
             using (DataGridView grid = new DataGridView())
