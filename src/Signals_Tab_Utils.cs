@@ -95,5 +95,21 @@ namespace QuameTix
         {
             AutoBacNameEnabledChanged?.Invoke(cb_autoBacName, e);
         }
+
+        /// <summary>
+        /// Opens the group address numbering for objectsCount selected cells and, unless it is
+        /// cancelled, raises AutoEnumKNX with the selected cells of the grid.
+        /// </summary>
+        public void ApplyKnxEnum(int objectsCount)
+        {
+            using (frmAutoEnumKNX form = new frmAutoEnumKNX(objectsCount))
+            {
+                form.StartPosition = FormStartPosition.CenterParent;
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    AutoEnumKNX?.Invoke(form.AutoEnumResult, new MyEventArgs(_signalsGrid.SelectedCells));
+                }
+            }
+        }
     }
 }
