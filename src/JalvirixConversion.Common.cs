@@ -1,6 +1,8 @@
 using QuameTix.Enums;
 using QuameTix.Properties;
 using QuameTix.Protocols.BAC;
+using QuameTix.Protocols.DALI;
+using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.MB;
 using System;
 using System.Collections.Generic;
@@ -1157,6 +1159,64 @@ namespace QuameTix
     internal static BACNetSrvObject ReplaceConversions(BACNetSrvObject obj, ConversionObject convObj, int mapIndex)
     {
       return (new BACNetSrvObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs, MapIndex = mapIndex });
+    }
+  
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="knxObject">The kNX object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(KnxComObject knxObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = knxObject.FilterIDs;      
+      convObj.operationIDs = knxObject.OperationIDs;
+      convObj.typeDescriptor = JalvirixKnx.GetDPTDescriptionFromValue(knxObject.Dpt.Value);
+      convObj.rwMode = ConvReadWrite.READWRITE;
+      return convObj;
+    }
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="daliObject">The DALI object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(DaliObject daliObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = daliObject.FilterIDs;
+      convObj.operationIDs = daliObject.OperationIDs;
+      convObj.typeDescriptor = "";
+      // For DALI and the similar status-based protocols below, a status object maps to WRITE and
+      // any other object maps to READ.
+      if (daliObject.IsStatus)
+      {
+        convObj.rwMode = ConvReadWrite.WRITE;
+      }
+      else
+      {
+        convObj.rwMode = ConvReadWrite.READ;
+      }
+      return convObj;
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The kNX COM object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static KnxComObject ReplaceConversions(KnxComObject obj, ConversionObject convObj)
+    {
+      return (new KnxComObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The DALI object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static DaliObject ReplaceConversions(DaliObject obj,ConversionObject convObj)
+    {
+      return (new DaliObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
     }
   }
 }

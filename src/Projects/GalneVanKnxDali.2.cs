@@ -217,7 +217,7 @@ namespace QuameTix.Projects
             // Column col_id holds the one-based signal number; one is subtracted to get the object
             // index.
             int configIdGridview = Convert.ToInt32((oldDataRow as DataGridViewRow).Cells[(int)SignalsGridViewCols.col_id].Value) - 1;
-            List<string> internalStringVariables = mInternal.GetInternalCols();
+            List<DataGridViewColumn> internalStringVariables = mInternal.GetInternalCols();
             // The first part of the row up to the internal column count is cloned into a fresh row
             // for the KNX side. The rest, up to the external count, goes to the DALI side. Both
             // sides are saved under the same index.

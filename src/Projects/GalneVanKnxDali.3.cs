@@ -23,10 +23,10 @@ namespace QuameTix.Projects
             {
                 index = newinputDevice.Idx;
             }
-            // Context 2 marks input-device signals. They are deleted from the highest ConfigID
+            // The instance signals of the input device are deleted from the highest ConfigID
             // down, so any renumbering DeleteObject does on higher ids cannot touch an id still
             // waiting in this list.
-            List<DaliObject> listaux = mExternal._dlObjects.Where(x => x.ObjectContext == 2 && x.PortNumber == portIndex && x.DeviceNumber == index)
+            List<DaliObject> listaux = mExternal._dlObjects.Where(x => x.Type == DaliSignalType.INSTANCE && x.PortIndex == portIndex && x.InputDeviceIndex == index)
                                                                   .ToList().OrderByDescending(x => x.ConfigID).ToList();
             foreach (var item in listaux)
             {
@@ -35,7 +35,7 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// Context 3 marks instance signals. These can own conversions, which are removed from
+        /// The instance's signals can own conversions, which are removed from
         /// mOperations before the signal itself is deleted.
         /// </summary>
         private void DeleteInstanceSignals(int portIndex, int idxInpDev, DaliInstance deletedInstance, int index = -1)
@@ -44,7 +44,7 @@ namespace QuameTix.Projects
             {
                 index = deletedInstance.Index;
             }
-            List<DaliObject> listaux = mExternal._dlObjects.Where(x => x.ObjectContext == 3 && x.PortNumber == portIndex && x.DeviceNumber == idxInpDev && x.Index == index)
+            List<DaliObject> listaux = mExternal._dlObjects.Where(x => x.Type == DaliSignalType.INSTANCE && x.PortIndex == portIndex && x.InputDeviceIndex == idxInpDev && x.InstanceIndex == index)
                                                                   .ToList().OrderByDescending(x => x.ConfigID).ToList();
             foreach (var aux in listaux)
             {
@@ -187,7 +187,7 @@ namespace QuameTix.Projects
             mExternal._portsList[portIndex] = newport;
 
             // Deleted from the highest ConfigID down, as in the other delete paths.
-            List<DaliObject> listaux = mExternal._dlObjects.Where(x => x.ObjectContext == 0 && x.PortNumber == portIndex)
+            List<DaliObject> listaux = mExternal._dlObjects.Where(x => x.Type == DaliSignalType.ECG && x.PortIndex == portIndex)
                                                                     .ToList().OrderByDescending(x => x.ConfigID).ToList();
 
             foreach (var ecg in listaux)
@@ -213,7 +213,7 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// All context 2 signals on the port are cleared, together with their conversions, and are
+        /// All instance signals on the port are cleared, together with their conversions, and are
         /// then recreated per instance of each enabled device. Disabled devices end up with no
         /// signals.
         /// </summary>
@@ -224,7 +224,7 @@ namespace QuameTix.Projects
             int portIndex = (int)myArgs.Args[0];
             mExternal._portsList[portIndex] = new DaliPort(mExternal._portsList[portIndex]);
             mExternal._portsList[portIndex].InputDeviceList = aux;
-            List<DaliObject> listaux = mExternal._dlObjects.Where(x => x.ObjectContext == 2 && x.PortNumber == portIndex)
+            List<DaliObject> listaux = mExternal._dlObjects.Where(x => x.Type == DaliSignalType.INSTANCE && x.PortIndex == portIndex)
                                                                     .ToList().OrderByDescending(x => x.ConfigID).ToList();
 
             foreach (var obj in listaux)
@@ -336,7 +336,7 @@ namespace QuameTix.Projects
             if (mExternal._portsList[portIndex].EcgList[selectedDevice].Enabled)
             {
                 //Delete signals where this device are
-                List<DaliObject> objectsBinding = mExternal._dlObjects.Where(x => x.PortNumber == portIndex && x.DeviceNumber == selectedDevice && x.ObjectContext == 0)
+                List<DaliObject> objectsBinding = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.EcgIndex == selectedDevice && x.Type == DaliSignalType.ECG)
                                                                                      .ToList().OrderByDescending(x => x.ConfigID).ToList();
                 foreach (var aux in objectsBinding)
                 {
@@ -377,7 +377,7 @@ namespace QuameTix.Projects
                     return;
                 }
                 //Delete signals where this instance are
-                List<DaliObject> objectsBinding = mExternal._dlObjects.Where(x => x.PortNumber == portIndex && x.DeviceNumber == inputDevIdx && x.Index == instanceIdx && x.ObjectContext == 3)
+                List<DaliObject> objectsBinding = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.InputDeviceIndex == inputDevIdx && x.InstanceIndex == instanceIdx && x.Type == DaliSignalType.INSTANCE)
                                                                                      .ToList().OrderByDescending(x => x.ConfigID).ToList();
                 foreach (var aux in objectsBinding)
                 {

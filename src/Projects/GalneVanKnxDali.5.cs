@@ -209,21 +209,21 @@ namespace QuameTix.Projects
             switch (signalSpecIndex)
             {
                 // mode affects only the generic error name. Every other signal ignores it.
-                case SIG_KNX_DALI_GENERIC_ERROR:
+                case SIG_KNX_DALI_ERR:
                     if (mode == DALIFailSignalMode.COMM)
                         return "DALI Comm. Error";
                     // Any mode other than COMMSERROR gets the combined communication and
                     // ballast/lamp failure name.
                     return "DALI Comm. Error, Ballast / Lamp Failure";
-                case SIG_KNX_DALI_UPDATEALLECGSTATUS:
+                case SIG_KNX_DALI_TRIGGER_MULTISTATUS:
                     return "Update All ECG Status";
-                case SIG_KNX_DALI_BALLASTSTATUS:
+                case SIG_KNX_DALI_STATUS:
                     return "Ballast Status";
-                case SIG_KNX_DALI_ACTUALLEVEL:
+                case SIG_KNX_DALI_ACTUAL_LVL:
                     return "Actual Level";
-                case SIG_KNX_DALI_DEVICETYPE:
+                case SIG_KNX_DALI_DEVICE_TYPE:
                     return "Device Type";
-                case SIG_KNX_DALI_PHYSICALMINLVL:
+                case SIG_KNX_DALI_PHYSICAL_MINIMUM:
                     return "Physical Minimum Level";
                 case SIG_KNX_DALI_MIN_LVL:
                     return "Min Level";
@@ -237,7 +237,7 @@ namespace QuameTix.Projects
                     return "Fade Time";
                 case SIG_KNX_DALI_FADERATE:
                     return "Fade Rate";
-                case SIG_KNX_DALI_ARCPOWER_LVL:
+                case SIG_KNX_DALI_ARC_POWERLVL:
                     return "Arc Power Level";
                 case SIG_KNX_DALI_ARC_POWERONOFF:
                     return "Arc Power Off / On";
@@ -249,13 +249,13 @@ namespace QuameTix.Projects
                     return "Recall Max Level";
                 case SIG_KNX_DALI_GOTO_SCENE:
                     return "Go to Scene";
-                case SIG_KNX_DALI_STORE_CURRLEVAN_ASSCENE:
+                case SIG_KNX_DALI_STORE_CURRLEVEL_ASSCENE:
                     return "Store Current Lvl as Scene";
                 case SIG_KNX_DALI_CLEARREMOVE_SCENE:
                     return "Clear/Remove Scene";
                 case SIG_KNX_DALI_ADD_GROUP:
                     return "Add to DALI Group";
-                case SIG_KNX_DALI_REMOVE_GROUP:
+                case SIG_KNX_DALI_DEL_GROUP:
                     return "Remove from DALI Group";
                 case SIG_KNX_DALI_SET_FADETIME:
                     return "Set Fade Time";
@@ -265,108 +265,108 @@ namespace QuameTix.Projects
                     return "Set Min Level";
                 case SIG_KNX_DALI_SET_MAXLVL:
                     return "Set Max Level";
-                case SIG_KNX_DALI_SET_POWERON_LVLTIME:
+                case SIG_KNX_DALI_SET_POWERON_LVL:
                     return "Set Power-on Level";
                 case SIG_KNX_DALI_SET_SYSFAILURE_LVL:
                     return "Set System-failure Level";
                 // The validate-scene constants are shown as burn-in text. The group and broadcast
                 // variants use the "Status" wording and the edit-scene constants use plain
                 // "Burn-in time".
-                case SIG_KNX_DALI_VALIDATE_SCENE:
+                case SIG_KNX_DALI_BURNINTIME_PERIOD:
                     return "Burn-in time period";
-                case SIG_KNX_DALI_EM_FAILURE_STATUS:
+                case SIG_KNX_DALI_EMG_FAIL_STATUS:
                     return "Failure Status";
-                case SIG_KNX_DALI_EM_OPERATION_MODE:
+                case SIG_KNX_DALI_EMG_MODE:
                     return "Emergency Mode";
-                case SIG_KNX_DALI_EM_ACTIVE_STATUS:
+                case SIG_KNX_DALI_EMG_STATUS:
                     return "Emergency Status";
-                case SIG_KNX_DALI_EM_BATTERY_CHARGE:
+                case SIG_KNX_DALI_EMG_BATTCHARGE:
                     return "Emergency Battery Charge";
-                case SIG_KNX_DALI_EM_NEXT_FUNC_TEST:
+                case SIG_KNX_DALI_EMG_FUNCTEST_TIMING:
                     return "Next Function Test";
-                case SIG_KNX_DALI_EM_NEXT_DUR_TEST:
+                case SIG_KNX_DALI_EMG_DURTEST_TIMING:
                     return "Next Duration Test";
-                case SIG_KNX_DALI_EM_FUNC_TEST_INT:
+                case SIG_KNX_DALI_EMG_FUNCTEST_INTERVAL:
                     return "Function Test Interval";
-                case SIG_KNX_DALI_EM_DUR_TEST_INT:
+                case SIG_KNX_DALI_EMG_DURTEST_INTERVAL:
                     return "Duration Test Interval";
-                case SIG_KNX_DALI_EM_EXEC_TIMEOUT:
+                case SIG_KNX_DALI_EMG_TESTEXEC_TOUT:
                     return "Test Execution Timeout";
-                case SIG_KNX_DALI_EM_PROLONG_TIME:
+                case SIG_KNX_DALI_EMG_PROLONGTIME:
                     return "Prolong Time";
-                case SIG_KNX_DALI_EM_DUR_TEST_RESULT:
+                case SIG_KNX_DALI_EMG_DURATIONTEST_RES:
                     return "Duration Test Result";
-                case SIG_KNX_DALI_EM_OPERATION_TIME:
+                case SIG_KNX_DALI_EMG_OPERATIONTIME:
                     return "Lamp Total Operation Time";
-                case SIG_KNX_DALI_EM_LEVEL:
+                case SIG_KNX_DALI_EMG_EMERGENCY_LEVEL:
                     return "Emergency Level";
-                case SIG_KNX_DALI_EM_MIN_LEVEL:
+                case SIG_KNX_DALI_EMG_EMERGENCY_MINLEVEL:
                     return "Emergency Min Level";
-                case SIG_KNX_DALI_EM_MAX_LEVEL:
+                case SIG_KNX_DALI_EMG_EMERGENCY_MAXLEVEL:
                     return "Emergency Max Level";
-                case SIG_KNX_DALI_EM_RATED_DURATION:
+                case SIG_KNX_DALI_EMG_RATED_DURATION:
                     return "Rated Duration";
-                case SIG_KNX_DALI_EM_FEATURES:
+                case SIG_KNX_DALI_EMG_FEATURES:
                     return "Features";
-                case SIG_KNX_DALI_EM_LAMP_EMERGENCY:
+                case SIG_KNX_DALI_EMG_EMERGENCY_TIME:
                     return "Lamp Emergency Time";
-                case SIG_KNX_DALI_EM_REST:
+                case SIG_KNX_DALI_EMG_REST:
                     return "Rest";
-                case SIG_KNX_DALI_EM_INHIBIT:
+                case SIG_KNX_DALI_EMG_INHIBIT:
                     return "Inhibit";
-                case SIG_KNX_DALI_EM_LIGHT_RESETINHIBIT:
+                case SIG_KNX_DALI_EMG_RESET_INHIBIT:
                     return "Re-Light/Reset Inhibit";
-                case SIG_KNX_DALI_EM_FUNC_TEST:
+                case SIG_KNX_DALI_EMG_START_FUNC_TEST:
                     return "Start Function Test";
-                case SIG_KNX_DALI_EM_DUR_TEST:
+                case SIG_KNX_DALI_EMG_START_DURATION_TEST:
                     return "Start Duration Test";
-                case SIG_KNX_DALI_EM_STOP_TEST:
+                case SIG_KNX_DALI_EMG_STOP_TEST:
                     return "Stop Test";
-                case SIG_KNX_DALI_EM_FUNC_TEST_DONE:
+                case SIG_KNX_DALI_EMG_RESET_FUNC_TEST:
                     return "Reset Function T. Done Fl.";
-                case SIG_KNX_DALI_EM_DUR_TEST_DONE:
+                case SIG_KNX_DALI_EMG_RESET_DURATION_TEST:
                     return "Reset Duration T. Done Fl.";
-                case SIG_KNX_DALI_EM_RESET_BATERYTIME:
+                case SIG_KNX_DALI_EMG_RESET_LAMPTIME:
                     return "Reset Lamp Time";
-                case SIG_KNX_DALI_EM_STORE_EXECTIMEOUT:
+                case SIG_KNX_DALI_EMG_STORE_TEST_TOUT:
                     return "Store T. Execution Timeout";
-                case SIG_KNX_DALI_EM_STORE_PROLONG_TIME:
+                case SIG_KNX_DALI_EMG_STORE_PROLONGTIME:
                     return "Store Prolong Time";
-                case SIG_KNX_DALI_EM_STORE_FUNC_INT:
+                case SIG_KNX_DALI_EMG_STORE_FUNCTEST_INTERVAL:
                     return "Store Function T. Interval";
-                case SIG_KNX_DALI_EM_STORE_DUR_INT:
+                case SIG_KNX_DALI_EMG_STORE_FUNCDUR_INTERVAL:
                     return "Store Duration T. Interval";
-                case SIG_KNX_DALI_EM_MAX_LEVEL_SET:
+                case SIG_KNX_DALI_EMG_STORE_EMG_LEVEL:
                     return "Store Emergency Level";
                 // The DT8 status name is the same as the emergency failure status name. Callers
                 // that need to tell them apart must use the constant.
-                case SIG_KNX_DALI_DT8_STATUS:
+                case SIG_KNX_DALI_LED_FAIL_STATUS:
                     return "Failure Status";
-                case SIG_KNX_DALI_DT8_GEARTYPE:
+                case SIG_KNX_DALI_LED_GEARTYPE:
                     return "Gear Type";
-                case SIG_KNX_DALI_DT8_DIMMING_CURVE:
+                case SIG_KNX_DALI_LED_DIMCURVE:
                     return "Dimming Curve";
-                case SIG_KNX_DALI_DT8_OPERATING_MODE:
+                case SIG_KNX_DALI_LED_ALLOWED_OPMODES:
                     return "Possible Operating Modes";
-                case SIG_KNX_DALI_DT8_FEATURES:
+                case SIG_KNX_DALI_LED_FEATURES:
                     return "Features";
-                case SIG_KNX_DALI_DT8_REFERENCE_RUNNING:
+                case SIG_KNX_DALI_LED_REFRUNNING:
                     return "Reference Running";
-                case SIG_KNX_DALI_DT8_CURRE_PROTECTOR:
+                case SIG_KNX_DALI_LED_CURPROTECTOR:
                     return "Current Protector";
-                case SIG_KNX_DALI_DT8_OPERATING_MODE2:
+                case SIG_KNX_DALI_LED_OPMODE:
                     return "Operating Mode";
-                case SIG_KNX_DALI_DT8_FAST_FADE_TIME:
+                case SIG_KNX_DALI_LED_FAST_FADETIME:
                     return "Fast Fade Time";
-                case SIG_KNX_DALI_DT8_MIN_FAST_FADE_TIME:
+                case SIG_KNX_DALI_LED_MINFAST_FADETIME:
                     return "Min Fast Fade Time";
-                case SIG_KNX_DALI_DT8_REFERENCE_SYSPOWER:
+                case SIG_KNX_DALI_LED_REF_SYSPOWER:
                     return "Reference System Power";
-                case SIG_KNX_DALI_DT8_ENABLE_DISABLE_CP:
+                case SIG_KNX_DALI_LED_ENABLE_DISABLE_CURRPROTECT:
                     return "Enable/Disable Curr. Prot.";
-                case SIG_KNX_DALI_DT8_SELECT_DIMMING_CURVE:
+                case SIG_KNX_DALI_LED_SELECT_DIMCURVE:
                     return "Select Dimming Curve";
-                case SIG_KNX_DALI_DT8_STORE_FAST_FADE_TIME:
+                case SIG_KNX_DALI_LED_STORE_FASTFADETIME:
                     return "Store Fast Fade Time";
                 case SIG_KNX_DALI_GROUP_ARCPOWER_LVL:
                     return "Arc Power Level";
@@ -396,9 +396,9 @@ namespace QuameTix.Projects
                     return "Set Power-on Level";
                 case SIG_KNX_DALI_GROUP_SET_SYSFAILURE_LVL:
                     return "Set System-failure Level";
-                case SIG_KNX_DALI_GROUP_VALIDATE_SCENE:
+                case SIG_KNX_DALI_GROUP_BURNINTIME_STATUS:
                     return "Burn-in time Status";
-                case SIG_KNX_DALI_GROUP_EDIT_SCENE:
+                case SIG_KNX_DALI_GROUP_BURNINTIME:
                     return "Burn-in time";
                 case SIG_KNX_DALI_BDCAST_ARCPOWER_LVL:
                     return "Arc Power Level";
@@ -428,9 +428,9 @@ namespace QuameTix.Projects
                     return "Set Power-on Level";
                 case SIG_KNX_DALI_BDCAST_SET_SYSFAILURE_LVL:
                     return "Set System-failure Level";
-                case SIG_KNX_DALI_BDCAST_VALIDATE_SCENE:
+                case SIG_KNX_DALI_BDCAST_BURNINTIME_STATUS:
                     return "Burn-in time Status";
-                case SIG_KNX_DALI_BDCAST_EDIT_SCENE:
+                case SIG_KNX_DALI_BDCAST_BURNINTIME:
                     return "Burn-in time";
                 case SIG_KNX_DALI_OCC_INPVALUE:
                     return "Occupancy InputValue";

@@ -386,13 +386,13 @@ namespace QuameTix.Projects
             mOperations.Clear();
             mFilters.Clear();
 
-            mOperations.Add(JalvirixConversion.CreateConversion(0, Enums.ConversionType.ARITH, 0, 2));
+            mOperations.Add(JalvirixConversion.CreateConversion(0, Enums.ConversionType.ARITH, 0, 2, 0, 0));
             // For example, a raw value of 200 becomes 100 and a raw 50 becomes 25.
-            mOperations.Add(JalvirixConversion.CreateConversion(1, Enums.ConversionType.ARITH, 0, 0.5f)); //Percentage from 0-200 to 0-100
-            mOperations.Add(JalvirixConversion.CreateConversion(2, Enums.ConversionType.ARITH, 0, 0.25f)); //0 to 1020 hours (in 4 hours)
+            mOperations.Add(JalvirixConversion.CreateConversion(1, Enums.ConversionType.ARITH, 0, 0.5f, 0, 0)); //Percentage from 0-200 to 0-100
+            mOperations.Add(JalvirixConversion.CreateConversion(2, Enums.ConversionType.ARITH, 0, 0.25f, 0, 0)); //0 to 1020 hours (in 4 hours)
             // For example, a raw 254 maps to 100 and a raw 127 maps to about 50.
             mOperations.Add(JalvirixConversion.CreateConversion(3, Enums.ConversionType.SCALE, 0, 100, 0, 254)); //0-254 scaled to 0-100
-            mOperations.Add(JalvirixConversion.CreateConversion(4, Enums.ConversionType.ARITH, 0, 4));
+            mOperations.Add(JalvirixConversion.CreateConversion(4, Enums.ConversionType.ARITH, 0, 4, 0, 0));
 
             // No remappings are defined for this project type, so the list is only emptied.
             mRemappings.Clear();
