@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using GarroRa;
 using QuameTix.Protocols.ME;
 using QuameTix.Protocols.KNX;
 

@@ -584,7 +584,7 @@ namespace QuameTix.Projects
                             
                     // After this line ExternalID no longer indexes _enabledMEObjects. The
                     // replacement must run exactly once, after all link and comm-error updates.
-                    tempKnx.ExternalID = (short)IntesisMe.ConstructMEExternalID(tempMe);
+                    tempKnx.ExternalID = (short)JalvirixMe.ConstructMEExternalID(tempMe);
                             
                     mInternal._enabledKnxObjects[index] = tempKnx;
                 }

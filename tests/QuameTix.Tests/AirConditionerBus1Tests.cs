@@ -14,6 +14,7 @@ using QuameTix.Protocols.MD;
 using QuameTix.Protocols.MD.Models;
 using QuameTix.Protocols.ME;
 using QuameTix.Protocols.SM;
+using QuameTix.Projects;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -281,6 +282,41 @@ namespace QuameTix.Tests
             Assert.Equal(MEGroupType.SYS_COMPONENT, JalvirixMe.GetModelIdxFromString("PEFY"));
             Assert.Equal(2, JalvirixMe.GetFanSpeedFromString("2STAGES", ""));
             Assert.Equal(0, JalvirixMe.GetFanSpeedFromString(null, "1"));
+        }
+
+        [Fact]
+        public void KnxMeProjectMakesTheSignalsOfAnEnabledGroupAndSavesThem()
+        {
+            GalneVanKnxMe project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, true);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.UpdateNeedSave += (s, e) => { };
+            project.StopUpdateSignalsGridView += (s, e) => { };
+            using (frmExternalMe form = (frmExternalMe)project.LoadExternalForm())
+            {
+                form.Show();
+                project.LoadExternalConfigOptions(form);
+                form.tv_g50.Nodes[0].Nodes[2].Checked = true;
+            }
+
+            int count = project.mExternal._meObjects.Count;
+            Assert.True(count > 13);
+            Assert.Equal(count, project.mInternal._knxObjects.Count);
+            Assert.Equal(13, project.mExternal._meObjects.Count(x => x.groupID == -1));
+            Assert.All(project.mExternal._meObjects.Where(x => x.groupID != -1), x => Assert.Equal(2, x.groupID));
+            Assert.Equal(Enumerable.Range(0, count), project.mExternal._meObjects.Select(x => x.configID));
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out _));
+            Assert.Equal(count, rows.Count);
+            Assert.Equal("G3", rows[13].Cells[project.mInternal.columnsCount + project.mExternal.COL_GROUP].Value);
+            Assert.StartsWith("C1 G3 Control_ONOFF", project.mInternal._knxObjects[13].Description);
+            Assert.Equal("3/0/1", project.mInternal._knxObjects[13].SendingGA.AddressString);
+
+            XmlDocument file = project.GetXMLProject("KNX", "Mitsubishi Electric", null, null, null);
+            GalneVanKnxMe read = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            read.ParseInternalProtocol(file.SelectSingleNode("//InternalProtocol"));
+            read.ParseExternalProtocol(file.SelectSingleNode("//ExternalProtocol"));
+            Assert.True(read.mExternal._g50List[0].groups[2].enabled);
+            Assert.Equal(count, read.mExternal._meObjects.Count);
+            Assert.Equal(count, read.mInternal._knxObjects.Count);
         }
 
         #endregion
