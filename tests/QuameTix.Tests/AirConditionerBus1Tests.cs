@@ -203,6 +203,38 @@ namespace QuameTix.Tests
             }
         }
 
+        [Fact]
+        public void MdUnitSettingsEditedInTheFormAreSavedInTheProjectAndReadBack()
+        {
+            ExternalMD external = new ExternalMD(false);
+            MdLine line = new MdLine() { Index = 0, Enabled = true, EnabledUnitList = new List<MdUnit>() };
+            line.UnitsList.Add(new MdUnit() { Index = 0, Enabled = true, IUAddress = 0, Description = "", Type = MdUnitType.WALL_MOUNTED });
+            external._linesList.Add(line);
+            external._linesCount = 1;
+            using (frmExternalMD form = (frmExternalMD)external.GetMyForm())
+            {
+                form.ModifyUnit += (s, e) => external._linesList[(int)e.Args[0]].UnitsList[(int)e.Args[1]] = (MdUnit)s;
+                form.AddRemoveUnit += (s, e) => { };
+                form.StopUpdate += (s, e) => { };
+                form.Show();
+                external.LoadFormOptions(form, null);
+                form.FillUnitsTable(0);
+                DataGridView grid = Find<DataGridView>(form, "dgv_units");
+                Assert.Equal(1, grid.Rows.Count);
+                grid.Rows[0].Cells[1].Value = "5";
+                grid.Rows[0].Cells[3].Value = "Office";
+                form.GetType().GetMethod("dgv_units_CellValidated", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(1, 0) });
+            }
+
+            XmlElement node = SaveNode((n, d) => external.GetXMLProtocol(n, d));
+            ExternalMD read = new ExternalMD(false);
+            read.ParseProtocolXML(node);
+            MdUnit unit = read._linesList[0].UnitsList[0];
+            Assert.Equal("4 Office WALL_MOUNTED", unit.IUAddress + " " + unit.Description + " " + unit.Type);
+            Assert.True(read.CheckMDParams(out _));
+        }
+
         #endregion
         #region ME
 
