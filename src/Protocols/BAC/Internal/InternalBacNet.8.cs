@@ -252,6 +252,12 @@ namespace QuameTix.Protocols.BAC.Internal
             // chosen state text: its size for a multistate (65535 without one), 2 for a binary.
             if (indexChanged == COL_BACTYPE || indexChanged == COL_MAPVALUE)
             {
+                int row = Convert.ToInt32(newDataRow.Cells[COL_CONFIGID].Value.ToString()) - 1;
+                if (indexChanged == COL_BACTYPE && row >= 0 && row < BacObjects.Count
+                    && JalvirixBACnet.TypeIsMultistate(BacObjects[row].TypeIndex) != JalvirixBACnet.TypeIsMultistate(type))
+                {
+                    newDataRow.Cells[COL_MAPVALUE].Value = "-";
+                }
                 int lut = ParseLutIndex(newDataRow.Cells[COL_MAPVALUE].Value.ToString());
                 if (JalvirixBACnet.TypeIsMultistate(type))
                 {
