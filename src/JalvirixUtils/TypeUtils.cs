@@ -17,7 +17,7 @@ namespace QuameTix.JalvirixUtils
         /// The value of one "KEY[value]" field of a gateway line: "ADDRESS[12]" gives "12", and
         /// "DESC[a[b]]" gives "a[b]". A field without brackets is returned as it is.
         /// </summary>
-        public static string ParseParameter(string parameter)
+        public static string ParseParameter(this string parameter)
         {
             if (parameter == null) return "";
             int start = parameter.IndexOf('[');
@@ -158,6 +158,16 @@ namespace QuameTix.JalvirixUtils
         public static string ConvertIPPortToString(string address, int port)
         {
             return port > 0 ? address + ":" + port : address;
+        }
+
+        /// <summary>
+        /// The same for a port kept as text, as a project file keeps it; text that is no number
+        /// leaves the address alone.
+        /// </summary>
+        public static string ConvertIPPortToString(string address, string port)
+        {
+            int value;
+            return ConvertIPPortToString(address, int.TryParse(port, out value) ? value : 0);
         }
 
         /// <summary>

@@ -22,6 +22,40 @@ namespace QuameTix.Tests
             Assert.True(JalvirixOem.CheckProjectCompatibilityOEM(null));
         }
 
+        [Theory]
+        [InlineData(CompId.IBOX_BAC_DALI, "IBOX-BAC-DALI", true)]
+        [InlineData(CompId.IBOX_BAC_MBM, "IBOX-BACIP-MBM", true)]
+        [InlineData(CompId.IBOX_BACIP_MBM, "IBOX-BAC-MBM", false)]
+        [InlineData(CompId.IBOX_BAC_KNX, "IBOX-BAC-KNX-d", true)]
+        [InlineData(CompId.SCY_2DALI, "IBOX-BAC-DALI", true)]
+        [InlineData(CompId.SCY_1DALI, "IBOX-BACIP-DALI", true)]
+        [InlineData(CompId.SCY_1DALI, "IBOX-BAC-DALI", false)]
+        [InlineData(CompId.IBOX_KNX_DALI, "ibox-knx-dali", false)]
+        public void GatewayApplicationMustMatchTheProject(CompId projectId, string appName, bool accepted)
+        {
+            Assert.Equal(accepted, IntesisLicense.CheckDeviceAppname(projectId, appName));
+        }
+
+        [Fact]
+        public void GatewayLicenceMustMatchWhenTheProjectAsksForIt()
+        {
+            Assert.True(IntesisLicense.CheckDeviceAppname(CompId.IBOX_BAC_DALI, "IBOX-BAC-DALI", 64, -1));
+            Assert.True(IntesisLicense.CheckDeviceAppname(CompId.IBOX_BAC_DALI, "IBOX-BAC-DALI", 64, 64));
+            Assert.False(IntesisLicense.CheckDeviceAppname(CompId.IBOX_BAC_DALI, "IBOX-BAC-DALI", 64, 128));
+            Assert.False(IntesisLicense.CheckDeviceAppname(CompId.SCY_2DALI, "IBOX-BAC-DALI", 64, 128));
+        }
+
+        [Theory]
+        [InlineData("IBOX-BACIP-DALI", "64", "IBOX_BAC_DALI (64)")]
+        [InlineData("IBOX-MBTCP-MBUS", "64", "IBOX_MBS_MBUS")]
+        [InlineData("PA-AC-KNX", "16", "PA_AC_KNX (16)")]
+        [InlineData("IBOX-BAC-KNX", "1", "IBOX_BAC_KNX")]
+        [InlineData("NOT-AN-APP", "1", "NOT_DEF")]
+        public void TemplateNameComesFromTheApplicationAndLicence(string appName, string licence, string expected)
+        {
+            Assert.Equal(expected, IntesisLicense.GetTemplateAppname(appName, licence));
+        }
+
         [Fact]
         public void EditionSupportsOnlyItsOwnApplications()
         {
@@ -67,6 +101,34 @@ namespace QuameTix.Tests
             Assert.True(JalvirixXML.ParseRemappingFromXML(remaps, readMaps));
             Assert.Equal(new List<float> { 0, 1 }, readMaps[0].inputValues);
             Assert.Equal(new List<float> { 10, 20.5f }, readMaps[0].outputValues);
+        }
+
+        [Theory]
+        [InlineData("-", RowValidation.OK)]
+        [InlineData("DIRECTION[>]:INDEXES[0;1;-;-]", RowValidation.OK)]
+        [InlineData("DIRECTION[</>]:INDEXES[-;-;2;0]", RowValidation.OK)]
+        [InlineData("DIRECTION[>]:INDEXES[0;0;-;-]", RowValidation.ERROR)]
+        [InlineData("DIRECTION[>]:INDEXES[1;-;-;-]", RowValidation.ERROR)]
+        [InlineData("DIRECTION[>]:INDEXES[7;-;-;-;-]", RowValidation.OK)]
+        [InlineData("DIRECTION[=]:INDEXES[0;-;-;-]", RowValidation.ERROR_FORMAT)]
+        [InlineData("DIRECTION[>]:INDEXES[0;-;-]", RowValidation.ERROR_FORMAT)]
+        public void ImportedConversionCellIsCheckedAgainstTheConversionsTable(string cell, RowValidation expected)
+        {
+            var conversions = new List<Conversion>
+            {
+                new Conversion { Index = 0, Type = ConversionType.FILTER },
+                new Conversion { Index = 1, Type = ConversionType.ARITH },
+                new Conversion { Index = 2, Type = ConversionType.SCALE }
+            };
+            Assert.Equal(expected, JalvirixConversion.CheckConversionsTable(cell, conversions));
+        }
+
+        [Fact]
+        public void ConversionCellMapIndexMustBeAStateMap()
+        {
+            var maps = new List<QuameTix.Protocols.BAC.BACnetMAPState> { new QuameTix.Protocols.BAC.BACnetMAPState { index = 3 } };
+            Assert.Equal(RowValidation.OK, JalvirixConversion.CheckThisConversionValue("DIRECTION[>]:INDEXES[3;-;-;-;-]", maps));
+            Assert.Equal(RowValidation.ERROR_FORMAT, JalvirixConversion.CheckThisConversionValue("DIRECTION[>]:INDEXES[4;-;-;-;-]", maps));
         }
 
         [Fact]

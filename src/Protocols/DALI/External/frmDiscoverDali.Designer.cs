@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Data;
 using System.IO.Ports;
 using System.Windows.Forms;
-using QuameTix.API.Classes;
 using MetroFramework;
 using System.Net.NetworkInformation;
 using ClosedXML.Excel;
@@ -232,7 +231,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_ecgList.AllowUserToResizeRows = false;
             resources.ApplyResources(this.dgv_ecgList, "dgv_ecgList");
             this.dgv_ecgList.BackgroundColor = System.Drawing.Color.White;
-            this.dgv_ecgList.BorderStyle = BorderStyle.None;
+            this.dgv_ecgList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dgv_ecgList.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dgv_ecgList.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgv_ecgList.Columns.AddRange(new DataGridViewColumn[] {
@@ -269,6 +268,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_ecgList.RowTemplate.Height = 25;
             this.dgv_ecgList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgv_ecgList.CellContentClick += new DataGridViewCellEventHandler(this.dgv_ecgList_CellContentClick);
+            this.dgv_ecgList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgv_linkedList_CellDoubleClick);
             this.dgv_ecgList.RowStateChanged += new DataGridViewRowStateChangedEventHandler(this.dgv_ecgList_RowStateChanged);
             this.dgv_ecgList.Scroll += new ScrollEventHandler(this.dgv_ecgList_Scroll);
             // 
@@ -451,7 +451,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_inputDevList.AllowUserToResizeRows = false;
             resources.ApplyResources(this.dgv_inputDevList, "dgv_inputDevList");
             this.dgv_inputDevList.BackgroundColor = System.Drawing.Color.White;
-            this.dgv_inputDevList.BorderStyle = BorderStyle.None;
+            this.dgv_inputDevList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dgv_inputDevList.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dgv_inputDevList.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgv_inputDevList.Columns.AddRange(new DataGridViewColumn[] {
@@ -492,6 +492,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_inputDevList.RowTemplate.Height = 25;
             this.dgv_inputDevList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgv_inputDevList.CellContentClick += new DataGridViewCellEventHandler(this.dgv_inputDevList_CellContentClick);
+            this.dgv_inputDevList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgv_linkedList_CellDoubleClick);
             this.dgv_inputDevList.RowStateChanged += new DataGridViewRowStateChangedEventHandler(this.dgv_inputDevList_RowStateChanged);
             // 
             // dataGridViewTextBoxColumn8
@@ -640,7 +641,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_scanList.AllowUserToResizeRows = false;
             resources.ApplyResources(this.dgv_scanList, "dgv_scanList");
             this.dgv_scanList.BackgroundColor = System.Drawing.Color.White;
-            this.dgv_scanList.BorderStyle = BorderStyle.None;
+            this.dgv_scanList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dgv_scanList.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dgv_scanList.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgv_scanList.Columns.AddRange(new DataGridViewColumn[] {
@@ -673,6 +674,7 @@ namespace QuameTix.Protocols.DALI.External
             this.dgv_scanList.RowTemplate.Height = 25;
             this.dgv_scanList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgv_scanList.CellContentClick += new DataGridViewCellEventHandler(this.dgv_scanList_CellContentClick);
+            this.dgv_scanList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgv_scanList_CellDoubleClick);
             this.dgv_scanList.CellValidating += new DataGridViewCellValidatingEventHandler(this.dgv_scanList_CellValidating);
             this.dgv_scanList.RowStateChanged += new DataGridViewRowStateChangedEventHandler(this.dgv_scanList_RowStateChanged);
             this.dgv_scanList.Scroll += new ScrollEventHandler(this.dgv_scanList_Scroll);
