@@ -1218,5 +1218,40 @@ namespace QuameTix
     {
       return (new DaliObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
     }
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="bacObject">The bacnet client object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(BACNetClientObject bacObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = bacObject.FilterIDs;
+      convObj.operationIDs = bacObject.OperationIDs;
+      convObj.typeDescriptor = JalvirixBACnet.ParseBacTypeString(bacObject.Type);
+      if (JalvirixBACnet.ObjectIsInput(bacObject))
+      {
+        convObj.rwMode = ConvReadWrite.READ;
+      }
+      else if (JalvirixBACnet.ObjectIsOutput(bacObject))
+      {
+        convObj.rwMode = ConvReadWrite.WRITE;
+      }
+      else
+      {
+        convObj.rwMode = ConvReadWrite.READWRITE;
+      }
+      return convObj;
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The bacnet object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static BACNetClientObject ReplaceConversions(BACNetClientObject obj, ConversionObject convObj)
+    {
+      return (new BACNetClientObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
+    }
   }
 }

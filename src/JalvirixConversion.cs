@@ -192,31 +192,6 @@ namespace QuameTix
     /// <summary>
     /// Gets the conversion object.
     /// </summary>
-    /// <param name="bacObject">The bacnet client object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(BACNetClientObject bacObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = bacObject.FilterIDs;
-      convObj.operationIDs = bacObject.OperationIDs;
-      convObj.typeDescriptor = JalvirixBACnet.ParseBacTypeString(bacObject.Type);
-      if (JalvirixBACnet.ObjectIsInput(bacObject))
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      else if (JalvirixBACnet.ObjectIsOutput(bacObject))
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.READWRITE;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
     /// <param name="prtObject">The PRT object.</param>
     /// <returns></returns>
     public static ConversionObject GetConversionObject(PrtObject prtObject)
@@ -303,16 +278,6 @@ namespace QuameTix
     internal static SMObject ReplaceConversions(SMObject obj, ConversionObject convObj)
     {
       return (new SMObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The bacnet object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static BACNetClientObject ReplaceConversions(BACNetClientObject obj, ConversionObject convObj)
-    {
-      return (new BACNetClientObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
     }
     /// <summary>
     /// Replaces the conversions.

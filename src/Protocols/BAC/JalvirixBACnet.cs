@@ -532,6 +532,13 @@ namespace QuameTix.Protocols.BAC
         public static bool ObjectIsOutput(BACNetSrvObject obj) { return TypeIsOutput(obj.TypeIndex); }
         public static bool ObjectIsValue(BACNetSrvObject obj) { return TypeIsValue(obj.TypeIndex); }
 
+        public static bool ObjectIsAnalog(BACNetClientObject obj) { return TypeIsAnalog(obj.Type); }
+        public static bool ObjectIsBinary(BACNetClientObject obj) { return TypeIsBinary(obj.Type); }
+        public static bool ObjectIsMultistate(BACNetClientObject obj) { return TypeIsMultistate(obj.Type); }
+        public static bool ObjectIsInput(BACNetClientObject obj) { return TypeIsInput(obj.Type); }
+        public static bool ObjectIsOutput(BACNetClientObject obj) { return TypeIsOutput(obj.Type); }
+        public static bool ObjectIsValue(BACNetClientObject obj) { return TypeIsValue(obj.Type); }
+
 
         /// <summary>
         /// The gateway's line that writes a value to a server object: "OOOOOOOO=value;priority",
@@ -545,6 +552,19 @@ namespace QuameTix.Protocols.BAC
                 return "";
             }
             return obj.ObjectID.ToString("X").PadLeft(8, '0') + "=" + GetValueText(value) + GetPriorityText(priority);
+        }
+
+        /// <summary>
+        /// The gateway's line that writes a value to a client object, named by its position among
+        /// the enabled objects in 8 hexadecimal digits.
+        /// </summary>
+        public static string CreateSignalViewerLineNoPrefix(BACNetClientObject obj, int enabledIndex, string value, string priority)
+        {
+            if (obj == null || enabledIndex < 0 || !ValueSuitsType(obj.Type, value))
+            {
+                return "";
+            }
+            return enabledIndex.ToString("X").PadLeft(8, '0') + "=" + GetValueText(value) + GetPriorityText(priority);
         }
 
         private static bool ValueSuitsType(BacnetType type, string value)
@@ -821,6 +841,14 @@ namespace QuameTix.Protocols.BAC
                 number++;
             }
             return name + "_" + number;
+        }
+
+        /// <summary>
+        /// True when the list holds a device with the same instance behind the same address.
+        /// </summary>
+        public static bool IsDeviceContained(List<BACnetScannedDevice> devices, BACnetScannedDevice device)
+        {
+            return devices.Exists(x => x.DevInstance == device.DevInstance && x.MacAddress == device.MacAddress && x.NetNumber == device.NetNumber);
         }
 
         /// <summary>
