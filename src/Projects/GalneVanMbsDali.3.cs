@@ -34,10 +34,8 @@ namespace QuameTix.Projects
             port.EcgList = newEcgs.ToList();
             this.mExternal._portsList[portIndex] = port;
 
-            // Every object on this port and on all later ports is removed, because the ones behind
-            // this port have to be rebuilt in config-ID order after the new ECG signals are
-            // inserted.
-            List<DaliObject> auxList = mExternal._dlObjects.Where(x => (x.PortIndex >= portIndex)).ToList();
+            // The ECG signals of this port are removed before they are rebuilt.
+            List<DaliObject> auxList = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && (x.Type == DaliSignalType.ECG || x.Type == DaliSignalType.ERROR)).ToList();
             // Deleting from the highest ConfigID downwards means removing one object does not
             // shift the IDs of the objects still waiting to be deleted.
             List<DaliObject> reversedList = auxList.OrderByDescending(x => x.ConfigID).ToList();
@@ -85,8 +83,8 @@ namespace QuameTix.Projects
             //ModifyPort (with copy struct)
             this.mExternal._portsList[portIndex] = new DaliPort(this.mExternal._portsList[portIndex]) { InputDeviceList = newDevices };
 
-            //Delete objects (remove conversionids from mOperations too)
-            List<DaliObject> auxList = mExternal._dlObjects.Where(x => (x.PortIndex >= portIndex)).ToList();
+            //Delete the instance signals of this port (remove conversionids from mOperations too)
+            List<DaliObject> auxList = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.Type == DaliSignalType.INSTANCE).ToList();
             List<DaliObject> reversedList = auxList.OrderByDescending(x => x.ConfigID).ToList();
 
             foreach (DaliObject daliObj in reversedList)
@@ -165,9 +163,8 @@ namespace QuameTix.Projects
 
         private void InitializeBroadcastSignals(DaliPort port)
         {
-            // All objects on the port are deleted here, not only the broadcast ones, and the
-            // broadcast signals are then recreated after the last object of the ports up to this
-            // one.
+            // The broadcast signals of the port are recreated after the last object of the ports
+            // up to this one.
             this.DeleteBroadcastSignals(port.Index);
            
             this.CreateBroadcastSignals(port.Index);
@@ -231,8 +228,7 @@ namespace QuameTix.Projects
         private void DeleteBroadcastSignals(int portIndex)
         {
 
-            // Every object on the port is selected, not only broadcast objects.
-            List<DaliObject> objs = mExternal._dlObjects.Where(x => x.PortIndex == portIndex).ToList<DaliObject>();
+            List<DaliObject> objs = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.Type == DaliSignalType.BDCAST).ToList<DaliObject>();
             List<DaliObject> aux = objs.OrderByDescending(x => x.ConfigID).ToList();
 
             foreach (DaliObject obj in aux)
