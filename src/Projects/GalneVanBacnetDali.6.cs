@@ -60,17 +60,17 @@ namespace QuameTix.Projects
             // change which case a signal hits.
             switch (idxSignal)
             {
-                case SIG_DALI_COMMERROR_FAIL_SIGNAL: bacInstanceID = bacInstanceID; break;
-                case SIG_DALI_UPDATE_ALL: bacInstanceID = bacInstanceID; break;
-                case SIG_DALI_BALLAST_LAMP_STATUS: bacInstanceID = bacInstanceID; break;
+                case SIG_BAC_DALI_ERR: bacInstanceID = bacInstanceID; break;
+                case SIG_BAC_DALI_TRIGGER_MULTISTATUS: bacInstanceID = bacInstanceID; break;
+                case SIG_BAC_DALI_STATUS: bacInstanceID = bacInstanceID; break;
                 // Example: ECG actual level on port 1, unit 3 is 7300 + 1 = 7301.
-                case SIG_DALI_ACTUAL_LEVEL: bacInstanceID += 1; break;
-                case SIG_DALI_DEVICE_TYPE: bacInstanceID += 2; break;
-                case SIG_DALI_MIN_PHYSIC_LVL: bacInstanceID += 3; break;
-                case SIG_DALI_MIN_LEVEL: bacInstanceID += 4; break;
-                case SIG_DALI_MAX_LEVEL: bacInstanceID += 5; break;
-                case SIG_DALI_POWERON_LEVEL: bacInstanceID += 6; break;
-                case SIG_DALI_SYSTEMFAILURE_LEVEL: bacInstanceID += 7; break;
+                case SIG_BAC_DALI_ACTUAL_LVL: bacInstanceID += 1; break;
+                case SIG_BAC_DALI_DEVICE_TYPE: bacInstanceID += 2; break;
+                case SIG_BAC_DALI_PHYSICAL_MINIMUM: bacInstanceID += 3; break;
+                case SIG_BAC_DALI_MIN_LVL: bacInstanceID += 4; break;
+                case SIG_BAC_DALI_MAX_LVL: bacInstanceID += 5; break;
+                case SIG_BAC_DALI_POWERON_LVL: bacInstanceID += 6; break;
+                case SIG_BAC_DALI_SYSFAILURE_LVL: bacInstanceID += 7; break;
                 case SIG_BAC_DALI_FADETIME: bacInstanceID += 8; break;
                 case SIG_BAC_DALI_FADERATE: bacInstanceID += 9; break;
 
@@ -83,14 +83,14 @@ namespace QuameTix.Projects
                 case SIG_BAC_DALI_STORE_CURRLEVEL_ASSCENE: bacInstanceID += 2; break;
                 case SIG_BAC_DALI_CLEARREMOVE_SCENE: bacInstanceID += 3; break;
 
-                case SIG_BAC_DALI_ADD_TO_DALIGROUP: bacInstanceID += 10; break;
-                case SIG_BAC_DALI_REMOVE_FROM_DALIGROUP: bacInstanceID += 11; break;
+                case SIG_BAC_DALI_ADDTOGROUP: bacInstanceID += 10; break;
+                case SIG_BAC_DALI_REMOVEFROMGROUP: bacInstanceID += 11; break;
 
-                case SIG_BAC_DALI_SET_FADE_TIME: bacInstanceID += 4; break;
-                case SIG_BAC_DALI_SET_FADE_RATE: bacInstanceID += 5; break;
-                case SIG_BAC_DALI_SET_MIN_LEVEL: bacInstanceID += 6; break;
-                case SIG_BAC_DALI_SET_MAX_LEVEL: bacInstanceID += 7; break;
-                case SIG_BAC_DALI_SET_POWERON_LEVEL: bacInstanceID += 8; break;
+                case SIG_BAC_DALI_SET_FADETIME: bacInstanceID += 4; break;
+                case SIG_BAC_DALI_SET_FADERATE: bacInstanceID += 5; break;
+                case SIG_BAC_DALI_SET_MINLVL: bacInstanceID += 6; break;
+                case SIG_BAC_DALI_SET_MAXLVL: bacInstanceID += 7; break;
+                case SIG_BAC_DALI_SET_POWERON_LVL: bacInstanceID += 8; break;
                 case SIG_BAC_DALI_SET_SYSFAILURE_LVL: bacInstanceID += 9; break;
 
                 case SIG_BAC_DALI_BURNINTIME_PERIOD: bacInstanceID += 15; break;
@@ -233,16 +233,16 @@ namespace QuameTix.Projects
             {
                 // Only this signal's text depends on the fail-signal mode. The default mode gives
                 // the combined comm-error and ballast/lamp text.
-                case SIG_DALI_COMMERROR_FAIL_SIGNAL: return mode == DALIFailSignalMode.COMM_BALLAST ? prefix + "CommErr, Ballast/Lamp Fail" : prefix + "Comm. Error";
-                case SIG_DALI_UPDATE_ALL: return prefix + "Update All ECG Status";
-                case SIG_DALI_BALLAST_LAMP_STATUS: return prefix + "Ballast Status";
-                case SIG_DALI_ACTUAL_LEVEL: return prefix + "Actual Level";
-                case SIG_DALI_DEVICE_TYPE: return prefix + "Device Type";
-                case SIG_DALI_MIN_PHYSIC_LVL: return prefix + "Physical Minimum Level";
-                case SIG_DALI_MIN_LEVEL: return prefix + "Min Level";
-                case SIG_DALI_MAX_LEVEL: return prefix + "Max Level";
-                case SIG_DALI_POWERON_LEVEL: return prefix + "Power On Level";
-                case SIG_DALI_SYSTEMFAILURE_LEVEL: return prefix + "System Failure Level";
+                case SIG_BAC_DALI_ERR: return mode == DALIFailSignalMode.COMM_BALLAST ? prefix + "CommErr, Ballast/Lamp Fail" : prefix + "Comm. Error";
+                case SIG_BAC_DALI_TRIGGER_MULTISTATUS: return prefix + "Update All ECG Status";
+                case SIG_BAC_DALI_STATUS: return prefix + "Ballast Status";
+                case SIG_BAC_DALI_ACTUAL_LVL: return prefix + "Actual Level";
+                case SIG_BAC_DALI_DEVICE_TYPE: return prefix + "Device Type";
+                case SIG_BAC_DALI_PHYSICAL_MINIMUM: return prefix + "Physical Minimum Level";
+                case SIG_BAC_DALI_MIN_LVL: return prefix + "Min Level";
+                case SIG_BAC_DALI_MAX_LVL: return prefix + "Max Level";
+                case SIG_BAC_DALI_POWERON_LVL: return prefix + "Power On Level";
+                case SIG_BAC_DALI_SYSFAILURE_LVL: return prefix + "System Failure Level";
                 case SIG_BAC_DALI_FADETIME: return prefix + "Fade Time";
                 case SIG_BAC_DALI_FADERATE: return prefix + "Fade Rate";
 
@@ -255,14 +255,14 @@ namespace QuameTix.Projects
                 case SIG_BAC_DALI_STORE_CURRLEVEL_ASSCENE: return prefix + "Store Current Lvl as Scene";
                 case SIG_BAC_DALI_CLEARREMOVE_SCENE: return prefix + "Clear/Remove Scene";
 
-                case SIG_BAC_DALI_ADD_TO_DALIGROUP: return prefix + "Add to DALI Group";
-                case SIG_BAC_DALI_REMOVE_FROM_DALIGROUP: return prefix + "Remove from DALI Group";
+                case SIG_BAC_DALI_ADDTOGROUP: return prefix + "Add to DALI Group";
+                case SIG_BAC_DALI_REMOVEFROMGROUP: return prefix + "Remove from DALI Group";
 
-                case SIG_BAC_DALI_SET_FADE_TIME: return prefix + "Set Fade Time";
-                case SIG_BAC_DALI_SET_FADE_RATE: return prefix + "Set Fade Rate";
-                case SIG_BAC_DALI_SET_MIN_LEVEL: return prefix + "Set Min Level";
-                case SIG_BAC_DALI_SET_MAX_LEVEL: return prefix + "Set Max Level";
-                case SIG_BAC_DALI_SET_POWERON_LEVEL: return prefix + "Set Power-on Level";
+                case SIG_BAC_DALI_SET_FADETIME: return prefix + "Set Fade Time";
+                case SIG_BAC_DALI_SET_FADERATE: return prefix + "Set Fade Rate";
+                case SIG_BAC_DALI_SET_MINLVL: return prefix + "Set Min Level";
+                case SIG_BAC_DALI_SET_MAXLVL: return prefix + "Set Max Level";
+                case SIG_BAC_DALI_SET_POWERON_LVL: return prefix + "Set Power-on Level";
                 case SIG_BAC_DALI_SET_SYSFAILURE_LVL: return prefix + "Set System-failure Level";
 
                 case SIG_BAC_DALI_BURNINTIME_PERIOD: return prefix + "Burn-in time period";
