@@ -27,31 +27,6 @@ namespace QuameTix
     /// <summary>
     /// Gets the conversion object.
     /// </summary>
-    /// <param name="asciiOobj">The ASCII oobj.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(AsciiObject asciiOobj)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = asciiOobj.filterIDs;
-      convObj.operationIDs = asciiOobj.operationIDs;
-      convObj.typeDescriptor = JalvirixAscii.GetRWStringFromIndex(asciiOobj.rwMode);
-      if (asciiOobj.rwMode == AsciiReadWrite.READ)
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      else if (asciiOobj.rwMode == AsciiReadWrite.WRITE)
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.READWRITE;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
     /// <param name="knxObject">The kNX object.</param>
     /// <returns></returns>
     public static ConversionObject GetConversionObject(KnxComObject knxObject)
@@ -252,51 +227,6 @@ namespace QuameTix
       return convObj;
     }
     /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
-    /// <param name="prtObject">The PRT object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(PrtObject prtObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = prtObject.filterIDs;
-      convObj.operationIDs = prtObject.operationIDs;
-      convObj.typeDescriptor = JalvirixAb.ConvertDataTypeToString(prtObject.dataType);
-      if (prtObject.direction == PrtReadWrite.READ)
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
-    /// <param name="lonObject">The lon object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(LonObject lonObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = lonObject.filterIDs;
-      convObj.operationIDs = lonObject.operationIDs;
-      convObj.typeDescriptor = lonObject.rwMode.ToString();
-      convObj.rwMode = ConvReadWrite.READWRITE;
-      return convObj;
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static AsciiObject ReplaceConversions(AsciiObject obj, ConversionObject convObj)
-    {
-      return (new AsciiObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
-    }
-    /// <summary>
     /// Replaces the conversions.
     /// </summary>
     /// <param name="obj">The kNX COM object.</param>
@@ -406,26 +336,6 @@ namespace QuameTix
       obj.FilterIDs = convObj.filterIDs;
       obj.OperationIDs = convObj.operationIDs;
       return obj;
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The PRT object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static PrtObject ReplaceConversions(PrtObject obj, ConversionObject convObj)
-    {
-      return (new PrtObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="lonObject">The lon object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static LonObject ReplaceConversions(LonObject lonObject, ConversionObject convObj)
-    {
-      return (new LonObject(lonObject) {  filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
     }
   }
 }

@@ -1,4 +1,6 @@
 using QuameTix.Protocols.PRT.External;
+using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 
 namespace QuameTix.Protocols.PRT
@@ -96,6 +98,7 @@ namespace QuameTix.Protocols.PRT
 
             node.AppendChild(CreateDeviceEntity(xmlFile));
             node.AppendChild(CreateDeviceFunction(xmlFile));
+            node.AppendChild(CreateApplicationProcess(xmlFile));
 
             return node;
         }
@@ -128,6 +131,98 @@ namespace QuameTix.Protocols.PRT
             node.AppendChild(familyNode);
 
             return node;
+        }
+
+        /// <summary>
+        /// One module whose input and output data are the cyclic data blocks of the PROFINET
+        /// signals, as ExternalPrt laid them out.
+        /// </summary>
+        private XmlNode CreateApplicationProcess(XmlDocument xmlFile)
+        {
+            var node = xmlFile.CreateElement("ApplicationProcess");
+            var moduleList = xmlFile.CreateElement("ModuleList");
+            var module = xmlFile.CreateElement("ModuleItem");
+            module.SetAttribute("ID", "IDM_IO");
+            module.SetAttribute("ModuleIdentNumber", "0x00000001");
+            var moduleInfo = xmlFile.CreateElement("ModuleInfo");
+            var name = xmlFile.CreateElement("Name");
+            name.SetAttribute("TextId", "T_ID_MOD_IO");
+            moduleInfo.AppendChild(name);
+            module.AppendChild(moduleInfo);
+
+            var submoduleList = xmlFile.CreateElement("VirtualSubmoduleList");
+            var submodule = xmlFile.CreateElement("VirtualSubmoduleItem");
+            submodule.SetAttribute("ID", "IDSM_IO");
+            submodule.SetAttribute("SubmoduleIdentNumber", "0x00000001");
+            var ioData = xmlFile.CreateElement("IOData");
+            ioData.AppendChild(CreateDataBlock(xmlFile, "Input", _externalPRT._prtObjects.Where(x => x.inputByteOffset != -1)
+                .Select(x => new KeyValuePair<PrtObject, int[]>(x, new[] { x.inputByteOffset, x.inputBitOffset })).ToList(), _externalPRT.inputBlobSize));
+            ioData.AppendChild(CreateDataBlock(xmlFile, "Output", _externalPRT._prtObjects.Where(x => x.outputByteOffset != -1)
+                .Select(x => new KeyValuePair<PrtObject, int[]>(x, new[] { x.outputByteOffset, x.outputBitOffset })).ToList(), _externalPRT.outputBlobSize));
+            submodule.AppendChild(ioData);
+            submoduleList.AppendChild(submodule);
+            module.AppendChild(submoduleList);
+            moduleList.AppendChild(module);
+            node.AppendChild(moduleList);
+            return node;
+        }
+
+        /// <summary>
+        /// The data items of a block of blobSize bytes, in offset order: a float or an unsigned 16
+        /// bit signal at its byte, the bits that share a byte as one byte used as bits, and the
+        /// bytes that the alignment leaves free as octet strings. signals pairs each signal with
+        /// its byte and bit offsets in the block.
+        /// </summary>
+        private XmlNode CreateDataBlock(XmlDocument xmlFile, string blockName, List<KeyValuePair<PrtObject, int[]>> signals, int blobSize)
+        {
+            var node = xmlFile.CreateElement(blockName);
+            int position = 0;
+            foreach (var byteGroup in signals.GroupBy(x => x.Value[0]).OrderBy(x => x.Key))
+            {
+                AppendPadding(xmlFile, node, byteGroup.Key - position);
+                PrtObject first = byteGroup.First().Key;
+                var dataItem = xmlFile.CreateElement("DataItem");
+                dataItem.SetAttribute("TextId", first.name);
+                switch (first.dataType)
+                {
+                    case AbDataType.ABP_FLOAT:
+                        dataItem.SetAttribute("DataType", "Float32");
+                        position = byteGroup.Key + 4;
+                        break;
+                    case AbDataType.ABP_UINT16:
+                        dataItem.SetAttribute("DataType", "Unsigned16");
+                        position = byteGroup.Key + 2;
+                        break;
+                    default:
+                        dataItem.SetAttribute("DataType", "Unsigned8");
+                        dataItem.SetAttribute("UseAsBits", "true");
+                        dataItem.SetAttribute("TextId", blockName + " bits " + byteGroup.Key);
+                        foreach (var bit in byteGroup.OrderBy(x => x.Value[1]))
+                        {
+                            var bitItem = xmlFile.CreateElement("BitDataItem");
+                            bitItem.SetAttribute("BitOffset", bit.Value[1].ToString());
+                            bitItem.SetAttribute("TextId", bit.Key.name);
+                            dataItem.AppendChild(bitItem);
+                        }
+                        position = byteGroup.Key + 1;
+                        break;
+                }
+                node.AppendChild(dataItem);
+            }
+            AppendPadding(xmlFile, node, blobSize - position);
+            return node;
+        }
+
+        private static void AppendPadding(XmlDocument xmlFile, XmlNode node, int length)
+        {
+            if (length > 0)
+            {
+                var padding = xmlFile.CreateElement("DataItem");
+                padding.SetAttribute("DataType", "OctetString");
+                padding.SetAttribute("Length", length.ToString());
+                padding.SetAttribute("TextId", "T_ID_RESERVED");
+                node.AppendChild(padding);
+            }
         }
         #endregion
 

@@ -430,8 +430,9 @@ namespace QuameTix.Protocols.PRT
                 }
             }
 
-            // At the end of the process our counter is the exact size of the blob 
-            blobSize = byteCounter;
+            // At the end of the process our counter, with the byte of the last bits when it is
+            // still open, is the exact size of the blob
+            blobSize = isBitHost ? byteCounter + 1 : byteCounter;
         }
 
         /// <summary>
@@ -607,8 +608,9 @@ namespace QuameTix.Protocols.PRT
 
             }
 
-            // At the end of the process our counter is the exact size of the blob 
-            blobSize = byteCounter;
+            // At the end of the process our counter, with the byte of the last bits when it is
+            // still open, is the exact size of the blob
+            blobSize = isBitHost ? byteCounter + 1 : byteCounter;
         }
     }
 }
