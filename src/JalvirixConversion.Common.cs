@@ -2,9 +2,12 @@ using QuameTix.Enums;
 using QuameTix.Properties;
 using QuameTix.Protocols.ASCII;
 using QuameTix.Protocols.BAC;
+using QuameTix.Protocols.DALI;
+using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.LON;
 using QuameTix.Protocols.MB;
 using QuameTix.Protocols.PRT;
+using QuameTix.Protocols.SM;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -1044,6 +1047,27 @@ namespace QuameTix
     /// <summary>
     /// Gets the conversion object.
     /// </summary>
+    /// <param name="smObject">The sm object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(SMObject smObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = smObject.filterIDs;
+      convObj.operationIDs = smObject.operationIDs;
+      convObj.typeDescriptor = "";
+      if (smObject.isStatus)
+      {
+        convObj.rwMode = ConvReadWrite.WRITE;
+      }
+      else
+      {
+        convObj.rwMode = ConvReadWrite.READ;
+      }
+      return convObj;
+    }
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
     /// <param name="mbsObject">The MBS object.</param>
     /// <returns></returns>
     public static ConversionObject GetConversionObject(MbsObject mbsObject)
@@ -1094,6 +1118,16 @@ namespace QuameTix
       convObj.typeDescriptor = mbmObject.format.ToString();
       convObj.rwMode = ConvReadWrite.READWRITE;
       return convObj;
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The sm object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static SMObject ReplaceConversions(SMObject obj, ConversionObject convObj)
+    {
+      return (new SMObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
     }
     /// <summary>
     /// Replaces the conversions.
@@ -1161,7 +1195,65 @@ namespace QuameTix
     {
       return (new BACNetSrvObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs, MapIndex = mapIndex });
     }
+  
     /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="knxObject">The kNX object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(KnxComObject knxObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = knxObject.FilterIDs;      
+      convObj.operationIDs = knxObject.OperationIDs;
+      convObj.typeDescriptor = JalvirixKnx.GetDPTDescriptionFromValue(knxObject.Dpt.Value);
+      convObj.rwMode = ConvReadWrite.READWRITE;
+      return convObj;
+    }
+    /// <summary>
+    /// Gets the conversion object.
+    /// </summary>
+    /// <param name="daliObject">The DALI object.</param>
+    /// <returns></returns>
+    public static ConversionObject GetConversionObject(DaliObject daliObject)
+    {
+      ConversionObject convObj = new ConversionObject();
+      convObj.filterIDs = daliObject.FilterIDs;
+      convObj.operationIDs = daliObject.OperationIDs;
+      convObj.typeDescriptor = "";
+      // For DALI and the similar status-based protocols below, a status object maps to WRITE and
+      // any other object maps to READ.
+      if (daliObject.IsStatus)
+      {
+        convObj.rwMode = ConvReadWrite.WRITE;
+      }
+      else
+      {
+        convObj.rwMode = ConvReadWrite.READ;
+      }
+      return convObj;
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The kNX COM object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static KnxComObject ReplaceConversions(KnxComObject obj, ConversionObject convObj)
+    {
+      return (new KnxComObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
+    }
+    /// <summary>
+    /// Replaces the conversions.
+    /// </summary>
+    /// <param name="obj">The DALI object.</param>
+    /// <param name="convObj">The conv object.</param>
+    /// <returns></returns>
+    internal static DaliObject ReplaceConversions(DaliObject obj,ConversionObject convObj)
+    {
+      return (new DaliObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
+    }
+     /// <summary>
     /// Gets the conversion object.
     /// </summary>
     /// <param name="asciiOobj">The ASCII oobj.</param>

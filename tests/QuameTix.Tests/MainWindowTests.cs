@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
+using QuameTix.Enums;
 using QuameTix.Projects;
 using Xunit;
 
@@ -50,6 +52,50 @@ namespace QuameTix.Tests
                 Assert.Contains(version, Find<Control>(about, "l_version").Text);
                 Assert.Contains(version, Find<Control>(test, "l_version").Text);
                 Assert.Contains(JalvirixOem.ApplicationName, Find<Control>(test, "l_warnTestVersion").Text);
+            }
+        }
+    
+        [Fact]
+        public void ConversionsWindowAddsAFilterAndAnOperationToTheProjectLists()
+        {
+            var filters = new List<Conversion>();
+            var operations = new List<Conversion>();
+            using (var form = new frmConversions(filters, operations))
+            {
+                form.Show();
+                Find<Button>(form, "b_addFilter").PerformClick();
+                Find<Button>(form, "b_addConversion").PerformClick();
+                Find<Button>(form, "b_save").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Single(filters);
+            Assert.Equal(ConversionType.FILTER, filters[0].Type);
+            Assert.Single(operations);
+            Assert.NotEqual(ConversionType.FILTER, operations[0].Type);
+        }
+    
+        [Fact]
+        public void UsbSettingsWindowSavesTheEditedSettingsAndShowsVerboseOnlyInSupportModes()
+        {
+            var usb = new UsbConfig { getLogEnabled = true, commsEnabled = false, debugLevel = 1, verboseLevel = 0 };
+            using (var form = new frmUSBSettings(usb, null, null, null, AppMode.IDLE))
+            {
+                form.Show();
+                Assert.False(Find<Control>(form, "p_verbose").Visible);
+                Assert.True(Find<CheckBox>(form, "cb_getLogsEnabled").Checked);
+                Find<CheckBox>(form, "cb_commsEnabled").Checked = true;
+                Find<CheckBox>(form, "cb_getLogsEnabled").Checked = false;
+                Find<NumericUpDown>(form, "nb_debugLevel").Value = 3;
+                Find<Button>(form, "b_save").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.True(usb.commsEnabled);
+            Assert.False(usb.getLogEnabled);
+            Assert.Equal(3, usb.debugLevel);
+            using (var form = new frmUSBSettings(usb, null, null, null, AppMode.SUPPORT))
+            {
+                form.Show();
+                Assert.True(Find<Control>(form, "p_verbose").Visible);
             }
         }
     }
