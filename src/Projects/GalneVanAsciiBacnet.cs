@@ -13,7 +13,8 @@ using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.External;
 using QuameTix.Common;
 using JalvirixComm;
-using static QuameTix.Protocols.ASCII.IntesisAscii;
+using static QuameTix.Protocols.ASCII.JalvirixAscii;
+using Resources = QuameTix.Properties.Resources;
 namespace QuameTix.Projects
 {
     /// <summary>
@@ -105,14 +106,14 @@ namespace QuameTix.Projects
                 int machines = Convert.ToInt32(iniFile.IniReadValue("BACNET", "Maquinas", ""));
                 for (int i = 0; i < machines; i++)
                 {
-                    BACnetDevice newBacDev = IntesisBACnet.CreateDefaultDevice(null);
+                    BACnetDevice newBacDev = JalvirixBACnet.CreateDefaultDevice(null);
                     newBacDev.Index = i;
                     newBacDev.Enabled = (iniFile.IniReadValue("BACNET", "M" + (i + 1) + "-Activada", "").Contains("1"));
                     newBacDev.Name = iniFile.IniReadValue("BACNET", "M" + (i + 1) + "-Nombre", "");
                     newBacDev.RecipientInstance = Convert.ToInt32(iniFile.IniReadValue("BACNET", "M" + (i + 1) + "-Device", ""));
                     newBacDev.RecipientAddressIP = iniFile.IniReadValue("BACNET", "M" + (i + 1) + "-IP", "");
                     newBacDev.RecipientAddressPort = Convert.ToInt32(iniFile.IniReadValue("BACNET", "M" + (i + 1) + "-Port", ""));
-                    newBacDev.ReadType = IntesisBACnet.ParseReadTypeV4(iniFile.IniReadValue("BACNET", "M" + (i + 1) + "-Lectura", ""));
+                    newBacDev.ReadType = JalvirixBACnet.ParseReadTypeV4(iniFile.IniReadValue("BACNET", "M" + (i + 1) + "-Lectura", ""));
 
                     if (iniFile.IniReadValue("BACNET", "SendWhoIs2DirectIp", "") == "1")
                     {
@@ -585,8 +586,8 @@ namespace QuameTix.Projects
         /// </summary>
         public override DataGridViewRow CheckThisRowSpecific(DataGridViewRow newDataRow, int indexChanged, int rowIndex = -1)
         {
-            BacnetType bacType = (BacnetType)IntesisBACnet.ParseBacType(newDataRow.Cells[mInternal.columnsCount + mExternal.COL_TYPE].Value.ToString());
-            if (IntesisBACnet.TypeIsBinary(bacType))
+            BacnetType bacType = (BacnetType)JalvirixBACnet.ParseBacType(newDataRow.Cells[mInternal.columnsCount + mExternal.COL_TYPE].Value.ToString());
+            if (JalvirixBACnet.TypeIsBinary(bacType))
             {
                 newDataRow.Cells[mInternal.COL_DIGITAL].Value = ConvertADToString(AsciiAdMode.DIGITAL);
             }
@@ -595,11 +596,11 @@ namespace QuameTix.Projects
                 newDataRow.Cells[mInternal.COL_DIGITAL].Value = ConvertADToString(AsciiAdMode.ANALOG);
             }
 
-            if (IntesisBACnet.TypeIsOutput(bacType))
+            if (JalvirixBACnet.TypeIsOutput(bacType))
             {
                 newDataRow.Cells[mInternal.COL_READWRITE].Value = GetRWStringFromIndex(AsciiReadWrite.WRITE);
             }
-            else if (IntesisBACnet.TypeIsInput(bacType))
+            else if (JalvirixBACnet.TypeIsInput(bacType))
             {
                 newDataRow.Cells[mInternal.COL_READWRITE].Value = GetRWStringFromIndex(AsciiReadWrite.READ);
             }
@@ -608,7 +609,7 @@ namespace QuameTix.Projects
                 newDataRow.Cells[mInternal.COL_READWRITE].Value = GetRWStringFromIndex(AsciiReadWrite.READ_WRITE);
             }
 
-            if (IntesisBACnet.TypeIsOutput(bacType))
+            if (JalvirixBACnet.TypeIsOutput(bacType))
             {
                 newDataRow.Cells[mInternal.COL_SPONS].Value = false;
                 newDataRow.Cells[mInternal.COL_SPONS].ReadOnly = true;
