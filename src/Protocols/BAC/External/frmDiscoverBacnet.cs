@@ -1120,7 +1120,7 @@ namespace QuameTix.Protocols.BAC.External
                     PerformDiscover(i, false);
                 }
             }
-            while (_bacComm.IsWaitingInfo() && _updatingObjects)
+            while (_bacComm.IsWaitingInfo() || !_canDiscoverNext)
             {
                 Thread.Sleep(10);
             }
