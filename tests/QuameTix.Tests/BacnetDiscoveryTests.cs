@@ -73,7 +73,9 @@ namespace QuameTix.Tests
                 WaitFor(() => discover.Text.StartsWith("Discover"));
                 Assert.Equal("4", devices.Rows[0].Cells[7].Value.ToString());
                 Find<RadioButton>(form, "rb_saveAdd").Checked = true;
-                Find<Button>(form, "b_save").PerformClick();
+                var save = Find<Button>(form, "b_save");
+                WaitFor(() => save.Enabled && save.Visible);
+                save.PerformClick();
                 Assert.Equal(DialogResult.OK, form.DialogResult);
 
                 // The device name taken from the gateway is already used, so the imported one gets
