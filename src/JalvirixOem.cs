@@ -86,9 +86,10 @@ namespace QuameTix
         public static bool ExtraProtocoAvailable { get { return false; } }
         public static bool CheckUpdatesAvailable { get { return false; } }
         /// <summary>
-        /// Empty feed and news addresses go with the update checks that are turned off above.
+        /// Empty feed and news addresses go with the update checks that are turned off above; the
+        /// config file's NewsFeedAddress gives the feed one.
         /// </summary>
-        public static string RSSFeed { get { return ""; } }
+        public static string RSSFeed { get { return JalvirixServer.ConfiguredAddress("NewsFeedAddress", ""); } }
         public static string NewsURL { get { return ""; } }
         public static bool ImportAvailable { get { return false; } }
         public static bool AnalyticsEnabled { get { return false; } }
@@ -96,7 +97,7 @@ namespace QuameTix
         public static bool CheckForUpdateAvailable { get { return false; } }
         public static bool AutoUpdateFirmwareAvailable { get { return false; } }
         public static bool AutoUpdateFirmwareLocal { get { return true; } }
-        public static string UpdateURL { get { return "https://www.gateway-updates.example/v1/dimaps-software-last-version/"; } }
+        public static string UpdateURL { get { return JalvirixServer.ConfiguredAddress("UpdateServerAddress", "https://www.gateway-updates.example/v1/dimaps-software-last-version/"); } }
         /// <summary>
         /// Only the two listed device types are accepted for this edition; every other CompId
         /// returns false.

@@ -4,6 +4,7 @@ using QuameTix.Properties;
 using MetroFramework;
 using Newtonsoft.Json;
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Reflection;
@@ -30,6 +31,13 @@ namespace QuameTix
 
         // API URL Endpoints
         private const string FW_URL = @"https://updates.example/v2/V6firmware";
+
+        /// <summary>
+        /// Name of the non-public field in which WebClient keeps its last response: m_WebResponse
+        /// on the .NET Framework, _webResponse on Mono.
+        /// </summary>
+        internal static readonly string WebResponseField = Type.GetType("Mono.Runtime") != null ? "_webResponse" : "m_WebResponse";
+
         public string OutputFile { get; set; }
         public bool CancelFWUpdate { get; set; }
 
@@ -77,7 +85,7 @@ namespace QuameTix
 
             try
             {
-                responseString = client.UploadString(FW_URL, "POST", data);
+                responseString = client.UploadString(ConfiguredAddress("FirmwareServerAddress", FW_URL), "POST", data);
             }
             catch (WebException wex)
             {
@@ -132,10 +140,9 @@ namespace QuameTix
             FieldInfo webResponseField = null;
             try
             {
-                // WebClient keeps the last response in the non-public field m_WebResponse. Reading
-                // it by reflection is the only way this code gets the status code of a successful
-                // UploadString.
-                webResponseField = webClientType.GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic);
+                // WebClient keeps the last response in a non-public field. Reading it by reflection
+                // is the only way this code gets the status code of a successful UploadString.
+                webResponseField = webClientType.GetField(WebResponseField, BindingFlags.Instance | BindingFlags.NonPublic);
             }
             catch (Exception ex)
             {
@@ -244,7 +251,7 @@ namespace QuameTix
                 headers.Add(HttpRequestHeader.UserAgent, userAgent);
                 headers.Add(HttpRequestHeader.ContentType, "application/json");
 
-                var client = new JalvirixWebClient();
+                var client = new IntesisWebClient();
                 // Timeout is in milliseconds, so the software check gives up after one second and
                 // a slow server is reported as ERROR_CONNECTING.
                 client.Timeout = 1000;
@@ -276,7 +283,7 @@ namespace QuameTix
 
                 // Get underlying reponse
                 var webClientType = client.Type();
-                var webResponseField = webClientType.GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic);
+                var webResponseField = webClientType.GetField(WebResponseField, BindingFlags.Instance | BindingFlags.NonPublic);
 
                 if (webResponseField == null)
                 {
@@ -316,6 +323,16 @@ namespace QuameTix
                 error = ServerError.ERROR_CONNECTING;
                 return null;
             }
+        }
+
+        /// <summary>
+        /// The address that the program's config file sets under the given name (appSettings), or
+        /// the code's own address when it sets none.
+        /// </summary>
+        internal static string ConfiguredAddress(string setting, string address)
+        {
+            string configured = ConfigurationManager.AppSettings[setting];
+            return string.IsNullOrEmpty(configured) ? address : configured;
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using MetroFramework.Controls;
 
 namespace QuameTix
@@ -37,6 +38,18 @@ namespace QuameTix
             tb_rssTitle.ForeColor = JalvirixOem.CorporativeColor;
             link_readMore.LinkColor = JalvirixOem.CorporativeColor;
             link_readMore.ForeColor = JalvirixOem.CorporativeColor;
+        }
+
+        /// <summary>
+        /// A block that shows that news item; its link opens the item's page.
+        /// </summary>
+        public RssBlock(RssNews news) : this()
+        {
+            tb_rssTitle.Text = news.Title;
+            l_rssDate.Text = news.PublicationDate.ToString("ddd, dd MMM yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+            tb_rssData.Text = news.Description;
+            link_readMore.Links.Clear();
+            link_readMore.Links.Add(0, link_readMore.Text.Length, news.Link);
         }
 
         void tb_rssTitle_TextChanged(object sender, EventArgs e)

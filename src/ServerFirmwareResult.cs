@@ -40,6 +40,14 @@ namespace QuameTix
         public string changelog;
     }
 
+    /// <summary>
+    /// Body of a firmware check: its field name matches the "firmware" member the server reads.
+    /// </summary>
+    public class JalvirixServerRequest
+    {
+        public FirmwareRequest firmware;
+    }
+
     public class FirmwareRequest
     {
         public int compatibility_id;

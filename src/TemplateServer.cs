@@ -32,7 +32,7 @@ namespace QuameTix
             var manufacturers = new List<ManufacturerResult>();
             error = ServerError.NO_ERROR;
             string body = "";
-            string address = SERVER_URL+"/manufacturers";
+            string address = JalvirixServer.ConfiguredAddress("TemplateServerAddress", SERVER_URL)+"/manufacturers";
             WebHeaderCollection headers = new WebHeaderCollection();
             headers.Add(System.Net.HttpRequestHeader.UserAgent, "MAPS");
             WebClient client = new WebClient();
@@ -63,7 +63,7 @@ namespace QuameTix
             }
             // The response is read from a private WebClient field through reflection. If the field
             // is missing from the runtime, this is reported as a connection error.
-            FieldInfo responseField = client.GetType().GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo responseField = client.GetType().GetField(JalvirixServer.WebResponseField, BindingFlags.Instance | BindingFlags.NonPublic);
             if (responseField == null)
             {
                 error = ServerError.ERROR_CONNECTING;
@@ -101,7 +101,7 @@ namespace QuameTix
             error = ServerError.NO_ERROR;
             string body = "";
             // Protocol codes go into the query string. An unmapped protocol sends -1.
-            string address = SERVER_URL+"/templates?internal="+_internalCode.ToString()+"&external="+_externalCode.ToString();
+            string address = JalvirixServer.ConfiguredAddress("TemplateServerAddress", SERVER_URL)+"/templates?internal="+_internalCode.ToString()+"&external="+_externalCode.ToString();
             WebHeaderCollection headers = new WebHeaderCollection();
             headers.Add(System.Net.HttpRequestHeader.UserAgent, "MAPS");
             WebClient client = new WebClient();
@@ -126,7 +126,7 @@ namespace QuameTix
                 error = ServerError.ERROR_CONNECTING;
                 return templates;
             }
-            FieldInfo responseField = client.GetType().GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo responseField = client.GetType().GetField(JalvirixServer.WebResponseField, BindingFlags.Instance | BindingFlags.NonPublic);
             if (responseField == null)
             {
                 error = ServerError.ERROR_CONNECTING;

@@ -89,7 +89,7 @@ namespace QuameTix {
 
       // Either fetch failing closes the dialog. The message depends only on the templates result;
       // a manufacturers-only failure falls to the connection message.
-      if ((getManufacturersRes != ServerError.SUCCESS) || (getTemplatesRes != ServerError.SUCCESS)) {
+      if ((getManufacturersRes != ServerError.NO_ERROR) || (getTemplatesRes != ServerError.NO_ERROR)) {
         string msg = "";
         if (getTemplatesRes == ServerError.ERROR_CONNECTING) {
           msg = Properties.Resources.mbmTemplatesServer_errorConn;
@@ -413,7 +413,7 @@ namespace QuameTix {
       this.dgv_templates.AllowUserToResizeRows = false;
       resources.ApplyResources(this.dgv_templates, "dgv_templates");
       this.dgv_templates.BackgroundColor = Color.White;
-      this.dgv_templates.BorderStyle = BorderStyle.Fixed3D;
+      this.dgv_templates.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
       this.dgv_templates.CellBorderStyle = DataGridViewCellBorderStyle.SingleHorizontal;
       this.dgv_templates.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
       dataGridViewCellStyle1.Alignment = DataGridViewContentAlignment.MiddleLeft;

@@ -1,7 +1,7 @@
 // Stand-in for the gateway device: answers the line protocol of the JalvirixComm library (see the top of
 // stubs/JalvirixComm/V6CommObject.cs) on 127.0.0.1, TCP and UDP discovery on one port. It keeps the
 // project, configuration and firmware it receives in memory and sends them back when asked, reports its
-// INFO from its devices file and answers bus scans with the device lines of that file.
+// INFO from its devices file and answers bus scans and hardware tests with the device lines of that file.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,6 +23,7 @@ namespace GatewayStandIn
         private readonly string _password;
         private readonly List<string> _gateways = new List<string>();
         private readonly List<string> _devices = new List<string>();
+        private readonly List<string> _hardwareTests = new List<string>();
         private readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
         private readonly Dictionary<string, Dictionary<string, string>> _daliSettings = new Dictionary<string, Dictionary<string, string>>();
         private readonly DateTime _started = DateTime.Now;
@@ -45,6 +46,8 @@ namespace GatewayStandIn
                     continue;
                 if (CommandLine.IsMatch(line))
                     _devices.Add(line);
+                else if (line.StartsWith("HWTEST:"))
+                    _hardwareTests.Add(line);
                 else
                     _gateways.Add(line);
             }
@@ -164,6 +167,12 @@ namespace GatewayStandIn
                 case "RECVCMPLT":
                     SendFile(stream, command);
                     return true;
+                case "HWTEST?":
+                    Send(stream, "HWTEST:" + string.Join(";", _hardwareTests.Select(t => t.Substring(7, t.IndexOf('=') - 7))));
+                    return true;
+                case "HWTEST":
+                    HardwareTest(stream, line.Substring(colon + 1));
+                    return true;
             }
 
             Match match = CommandLine.Match(line);
@@ -267,6 +276,20 @@ namespace GatewayStandIn
             if (arguments[1] == "O" && arguments.Length > 6)
                 return device.Contains("OBJID[" + arguments[5] + "]:PROP[" + arguments[6] + "]");
             return !device.Contains(":PROP[");
+        }
+
+        /// <summary>
+        /// Runs the hardware tests, all (HWTEST:START) or one (HWTEST:code:START): each gives its
+        /// HWTEST:code=result line.
+        /// </summary>
+        private void HardwareTest(Stream stream, string test)
+        {
+            string code = test == "START" ? "" : test.Split(':')[0] + "=";
+            foreach (string result in _hardwareTests.Where(t => t.StartsWith("HWTEST:" + code)))
+            {
+                Thread.Sleep(ANSWER_DELAY);
+                Send(stream, result);
+            }
         }
 
         /// <summary>
