@@ -22,7 +22,9 @@ namespace QuameTix.JalvirixUtils
             MbsKnxTemplate,
             BacMbusTemplate,
             KnxMbusTemplate,
-            MbsMbusTemplate
+            MbsMbusTemplate,
+            KnxEsf,
+            KnxProject
         }
 
         /// <summary>
@@ -63,6 +65,10 @@ namespace QuameTix.JalvirixUtils
                     return Filter("M-BUS Device Template", "knxmbus");
                 case EDialogFilter.MbsMbusTemplate:
                     return Filter("M-BUS Device Template", "mbsmbus");
+                case EDialogFilter.KnxEsf:
+                    return Filter("KNX ESF file", "esf");
+                case EDialogFilter.KnxProject:
+                    return Filter("KNX project", "knxproj");
                 default:
                     return "All files (*.*)|*.*";
             }

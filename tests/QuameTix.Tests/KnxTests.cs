@@ -365,6 +365,15 @@ namespace QuameTix.Tests
             Assert.Equal("2/1/1", parser.ExtractGAValueOfThisAddress(parser.GAddresses, temperature.sendingName, 3));
             Assert.Equal("9.001: temperature (ºC)", parser.GetValueFromKNXProjDPTType(temperature.dataType, temperature.sendingName, parser.GAddresses));
             Assert.Equal("7.x: (2-byte, Unsigned Value)", parser.GetValueFromKNXProjObjSize(temperature.objectSize, null, null));
+
+            // The import rows have the layout of the ESF rows, with the listening addresses last.
+            List<DataGridViewRow> rows = parser.ExtractRowsFromKNXProj("BS", parser.ExtractGALevel());
+            Assert.Equal(new object[] { true, "Lights", "Ground floor", "1/1/1", "Kitchen switch", "1.001: switch", "Switch" },
+                rows[0].Cells.Cast<DataGridViewCell>().Take(7).Select(x => x.Value));
+            Assert.Equal(JalvirixBACnet.ParseBacTypeString(BacnetType.BV), rows[0].Cells[7].Value);
+            Assert.Equal(new object[] { " ", " ", " ", "W", " ", "1/1/3" }, rows[0].Cells.Cast<DataGridViewCell>().Skip(8).Select(x => x.Value));
+            Assert.Equal("9.001: temperature (ºC)", rows[1].Cells[5].Value);
+            Assert.Equal(JalvirixBACnet.ParseBacTypeString(BacnetType.AV), rows[1].Cells[7].Value);
         }
 
         [Fact]

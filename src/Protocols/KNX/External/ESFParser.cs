@@ -105,6 +105,35 @@ namespace QuameTix.Protocols.KNX.External
 
         public EsfProjectParser() { }
 
+        /// <summary>
+        /// Columns of the import grids of ESF and ETS project rows: selection, main and middle
+        /// group names, group address, its name, DPT, description, BACnet type, the U, T, Ri, W
+        /// and R flags and, for an ETS project, the listening addresses.
+        /// </summary>
+        public static List<DataGridViewColumn> CreateImportColumns(bool withListening)
+        {
+            List<DataGridViewColumn> columns = new List<DataGridViewColumn>
+            {
+                new DataGridViewCheckBoxColumn() { Name = "Import", Width = 50 },
+                new DataGridViewTextBoxColumn() { Name = "Main group", Width = 110 },
+                new DataGridViewTextBoxColumn() { Name = "Middle group", Width = 110 },
+                new DataGridViewTextBoxColumn() { Name = "Group address", Width = 90 },
+                new DataGridViewTextBoxColumn() { Name = "Name", Width = 150 },
+                new DataGridViewComboBoxColumn() { Name = "DPT", Width = 200 },
+                new DataGridViewTextBoxColumn() { Name = "Description", Width = 150 },
+                new DataGridViewComboBoxColumn() { Name = "BACnet type", Width = 90 }
+            };
+            foreach (string flag in new[] { "U", "T", "Ri", "W", "R" })
+            {
+                columns.Add(new DataGridViewTextBoxColumn() { Name = flag, Width = 30 });
+            }
+            if (withListening)
+            {
+                columns.Add(new DataGridViewTextBoxColumn() { Name = "Listening addresses", Width = 150 });
+            }
+            return columns;
+        }
+
         public bool ExtractRowsFromESFProj (
             string filename, 
             string internalName, 

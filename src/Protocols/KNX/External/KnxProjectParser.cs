@@ -7,6 +7,7 @@ using IO = System.IO;
 using IOC = System.IO.Compression;
 using Ionic.Zip;
 using System.Windows.Forms;
+using QuameTix.Protocols.BAC;
 
 namespace QuameTix.Protocols.KNX.External
 {
@@ -921,6 +922,75 @@ namespace QuameTix.Protocols.KNX.External
                 JalvirixLog.WriteError(ex);
                 return 3;
             }
+        }
+
+        /// <summary>
+        /// One import row per com object, in the layout of the ESF rows (see EsfProjectParser)
+        /// with the listening addresses added as column 13. Addresses are written with level
+        /// levels. The DPT is the object's, or its sending address's, or the default of its size;
+        /// a row whose DPT is not offered is greyed out and not selected. For a BACnet server the
+        /// BACnet type follows the DPT.
+        /// </summary>
+        public List<DataGridViewRow> ExtractRowsFromKNXProj(string internalName, int level)
+        {
+            List<DataGridViewRow> rows = new List<DataGridViewRow>();
+            foreach (KnxProjComObject comObject in _comObjects)
+            {
+                DataGridViewRow row = new DataGridViewRow();
+                DataGridViewCheckBoxCell selectionCell = new DataGridViewCheckBoxCell() { Value = true };
+                row.Cells.Add(selectionCell);
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = ExtractGPNameOfThisAddress(_addresses, comObject.sendingName) });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = ExtractGSNameOfThisAddress(_addresses, comObject.sendingName) });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = ExtractGAValueOfThisAddress(_addresses, comObject.sendingName, level) });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = ExtractGANameOfThisAddress(_addresses, comObject.sendingName) });
+
+                string dpt = GetValueFromKNXProjDPTType(comObject.dataType, comObject.sendingName, _addresses);
+                if (dpt == null || dpt.EndsWith(": "))
+                {
+                    dpt = GetValueFromKNXProjObjSize(comObject.objectSize, comObject.sendingName, _addresses);
+                }
+                DataGridViewComboBoxCell dptCell = JalvirixKnx.AddAllDPTItemsToCombo(new DataGridViewComboBoxCell());
+                dptCell.FlatStyle = FlatStyle.Flat;
+                if (dpt != null && dptCell.Items.Contains(dpt))
+                {
+                    dptCell.Value = dpt;
+                }
+                row.Cells.Add(dptCell);
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = comObject.description });
+
+                if (internalName == IBProtocol.BS.ToString())
+                {
+                    DataGridViewComboBoxCell bacnetCell = JalvirixBACnet.PopulateTypesComboBox(new DataGridViewComboBoxCell(), false, null);
+                    bacnetCell.Value = JalvirixBACnet.ParseBacTypeString(JalvirixKnx.GetBACTypeFromKNXEIS((string)dptCell.Value));
+                    bacnetCell.FlatStyle = FlatStyle.Flat;
+                    row.Cells.Add(bacnetCell);
+                }
+                else
+                {
+                    row.Cells.Add(new DataGridViewTextBoxCell() { Value = "" });
+                }
+
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = JalvirixKnx.ReturnFlag(comObject.U, IB_Flags.U.ToString(), " ") });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = JalvirixKnx.ReturnFlag(comObject.T, IB_Flags.T.ToString(), " ") });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = JalvirixKnx.ReturnFlag(comObject.Ri, "Ri", " ") });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = JalvirixKnx.ReturnFlag(comObject.W, IB_Flags.W.ToString(), " ") });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = JalvirixKnx.ReturnFlag(comObject.R, IB_Flags.R.ToString(), " ") });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = ExtractSendingAddresses(_addresses, comObject.listeningName, level) });
+
+                foreach (DataGridViewCell cell in row.Cells)
+                {
+                    cell.ReadOnly = !(cell is DataGridViewCheckBoxCell || cell is DataGridViewComboBoxCell);
+                }
+                if (dptCell.Value == null)
+                {
+                    row.DefaultCellStyle.ForeColor = System.Drawing.Color.DarkGray;
+                    row.DefaultCellStyle.BackColor = System.Drawing.Color.LightGray;
+                    selectionCell.Value = false;
+                    row.ReadOnly = true;
+                }
+                rows.Add(row);
+            }
+            return rows;
         }
 
         public RowValidation CheckKNXProjRow(DataGridViewRow dataGridViewRow, string internalName, out string errorMessage)
