@@ -1,0 +1,356 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using GatewayStandIn;
+using JalvirixComm;
+using JalvirixComm.Enums;
+using QuameTix.Protocols.MD;
+using QuameTix.Protocols.MD.Models;
+using QuameTix.Protocols.ME;
+using QuameTix.Protocols.SM;
+using QuameTix.Projects;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    public class AirConditionerBus1Tests
+    {
+        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static Gateway StartGateway(out V6CommObject comm)
+        {
+            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            comm = new V6CommObject();
+            var established = new ManualResetEventSlim();
+            comm.ConnectionStablished += (s, e) => established.Set();
+            Assert.Equal(ConnectionError.OK, comm.ConnectIPTCP(IPAddress.Loopback.ToString(), gateway.Port, "", out _));
+            Assert.True(established.Wait(5000));
+            return gateway;
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static void Click(Form form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        private static XmlElement SaveNode(Func<XmlElement, XmlDocument, XmlElement> write)
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement node = doc.CreateElement("ExternalProtocol");
+            doc.AppendChild(node);
+            return write(node, doc);
+        }
+
+        #region SM
+
+        [Fact]
+        public void SmDiscoveryListsTheIndoorUnitsTheGatewayFinds()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                using (frmDiscoverSM form = new frmDiscoverSM(comm, 64))
+                {
+                    form.Show();
+                    Click(form, "b_scanStart_Click");
+                    WaitFor(() => form.dgv_units.Rows.Count == 2);
+                    Click(form, "b_save_Click");
+
+                    Assert.True(form.saveChanges);
+                    Assert.Equal(0, form.exportMode);
+                    Assert.Equal(new[] { "IU 0/1 NA", "EHS 1/4 ENABLED" },
+                        form._scannedUnits.Select(u => u.type + " " + u.outdoorUnit + "/" + u.indoorUnit + " " + u.tempSensor));
+                    Assert.Equal(new[] { 0, 1 }, form._scannedUnits.Select(u => u.idx));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void SmUnitSettingsEditedInTheFormAreSavedInTheProjectAndReadBack()
+        {
+            ExternalSM external = new ExternalSM(false);
+            external._unitList[0].enabled = true;
+            using (frmExternalSM form = (frmExternalSM)external.GetMyForm())
+            {
+                SMUnit modified = null;
+                form.ModifyUnit += (s, e) => { modified = (SMUnit)s; external._unitList[modified.idx] = modified; };
+                form.AddRemoveUnit += (s, e) => external._unitList[((SMUnit)s).idx] = (SMUnit)s;
+                form.UpdateTemperatureMode += (s, e) => external.temperatureMode = (SMTemperatureMode)s;
+                form.Show();
+                external.LoadFormOptions(form, null);
+
+                DataGridViewRow row = form.dgv_units.Rows[0];
+                row.Cells[1].Value = "EHS";
+                row.Cells[2].Value = "7";
+                row.Cells[3].Value = "2";
+                form.GetType().GetMethod("dgv_units_CellValidated", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { form.dgv_units, new DataGridViewCellEventArgs(1, 0) });
+                form.cb_temperatureMode.SelectedIndex = 1;
+            }
+
+            Assert.Equal(SmTempSensor.DISABLED, external._unitList[0].tempSensor);
+            XmlElement node = SaveNode((n, d) => external.GetXMLProtocol(n, d));
+            ExternalSM read = new ExternalSM(false);
+            read.ParseProtocolXML(node);
+            Assert.Equal(SMTemperatureMode.FAHRENHEIT, read.temperatureMode);
+            SMUnit unit = read._unitList[0];
+            Assert.Equal("True EHS 7 2 DISABLED", unit.enabled + " " + unit.type + " " + unit.indoorUnit + " " + unit.outdoorUnit + " " + unit.tempSensor);
+            Assert.False(read._unitList[1].enabled);
+        }
+
+        [Fact]
+        public void SmSignalAddressesAreRelativeToTheEnabledUnitsAndReadBackFromTheGateway()
+        {
+            ExternalSM external = new ExternalSM(false);
+            external._unitList[3].enabled = true;
+            external._unitList[3].outdoorUnit = 2;
+            external._unitList[5].enabled = true;
+            external.CreateSMObject(0, 0, -1, true, true, false, JalvirixSM.SIGNAL_ALL_SETTEMP, 8);
+            external.CreateSMObject(1, 1, -1, true, true, true, JalvirixSM.SIGNAL_OU_COMMERROR, 0, 0);
+            external.CreateSMObject(2, 2, 5, false, true, false, JalvirixSM.SIGNAL_SETTEMP, 40);
+            external.CreateSMObject(3, 3, 5, false, true, true, JalvirixSM.SIGNAL_SETTEMP, 41);
+            external._enabledSMObjects = external._smObjects.ToList();
+
+            Assert.Equal("1SM:00008005?", external.CreateExternalAskValueLine(0));
+            Assert.Equal("1SM:00002000?", external.CreateExternalAskValueLine(1));
+            // Unit 5 is the second enabled unit: a command sets bit 14, a status does not.
+            Assert.Equal("1SM:00004042=21.5", external.CreateExternalUpdateValueLine("21.5", 2));
+            Assert.Equal("", external.CreateExternalUpdateValueLine("31", 2));
+            external.temperatureMode = SMTemperatureMode.FAHRENHEIT;
+            Assert.Equal("1SM:00004042=70", external.CreateExternalUpdateValueLine("70", 2));
+
+            double value = 0;
+            int id = -1;
+            external.ParseExternalChangeOfValue("1SM:00000042=22.5", ref value, ref id, true);
+            Assert.Equal(3, id);
+            Assert.Equal(22.5, value);
+            external.ParseExternalChangeOfValue("1SM:00004042=19", ref value, ref id, true);
+            Assert.Equal(2, id);
+            external.ParseExternalChangeOfValue("1SM:00002000=1", ref value, ref id, true);
+            Assert.Equal(1, id);
+        }
+
+        [Fact]
+        public void SmUnitTableRulesCheckLicenseAndAddressPairs()
+        {
+            ExternalSM external = new ExternalSM(false);
+            external._unitList[0].enabled = true;
+            external._unitList[1].enabled = true;
+            Assert.False(external.CheckSMParams(out string message));
+            Assert.Contains("unique", message);
+            external._unitList[1].indoorUnit = 1;
+            Assert.True(external.CheckSMParams(out _));
+            external.maxUnits = 1;
+            Assert.False(external.CheckSMParams(out _));
+
+            Assert.Equal(SmUnitType.IU, JalvirixSM.GetTypeFromText("IU"));
+            Assert.Equal(SmUnitType.ERV_PLUS, JalvirixSM.GetTypeFromText("ERV+"));
+            Assert.Equal(2, JalvirixSM.GetIndexFromGroupName("Unit 3 - Hall"));
+            Assert.Equal(-1, JalvirixSM.GetIndexFromGroupName("-"));
+        }
+
+        #endregion
+
+        #region MD
+
+        [Fact]
+        public void MdDiscoveryListsTheIndoorUnitsOfTheLine()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                using (frmDiscoverMD form = new frmDiscoverMD(comm, 64, 0))
+                {
+                    form.Show();
+                    Click(form, "b_scanStart_Click");
+                    DataGridView grid = Find<DataGridView>(form, "dgv_units");
+                    WaitFor(() => grid.Rows.Count == 2);
+                    Click(form, "b_save_Click");
+
+                    Assert.Equal(new[] { "WALL_MOUNTED 3", "CASSETE_4WAY 10" }, form._scannedUnits.Select(u => u.Type + " " + u.IUAddress));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void MdUnitSettingsEditedInTheFormAreSavedInTheProjectAndReadBack()
+        {
+            ExternalMD external = new ExternalMD(false);
+            MdLine line = new MdLine() { Index = 0, Enabled = true, EnabledUnitList = new List<MdUnit>() };
+            line.UnitsList.Add(new MdUnit() { Index = 0, Enabled = true, IUAddress = 0, Description = "", Type = MdUnitType.WALL_MOUNTED });
+            external._linesList.Add(line);
+            external._linesCount = 1;
+            using (frmExternalMD form = (frmExternalMD)external.GetMyForm())
+            {
+                form.ModifyUnit += (s, e) => external._linesList[(int)e.Args[0]].UnitsList[(int)e.Args[1]] = (MdUnit)s;
+                form.AddRemoveUnit += (s, e) => { };
+                form.StopUpdate += (s, e) => { };
+                form.Show();
+                external.LoadFormOptions(form, null);
+                form.FillUnitsTable(0);
+                DataGridView grid = Find<DataGridView>(form, "dgv_units");
+                Assert.Equal(1, grid.Rows.Count);
+                grid.Rows[0].Cells[1].Value = "5";
+                grid.Rows[0].Cells[3].Value = "Office";
+                form.GetType().GetMethod("dgv_units_CellValidated", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(1, 0) });
+            }
+
+            XmlElement node = SaveNode((n, d) => external.GetXMLProtocol(n, d));
+            ExternalMD read = new ExternalMD(false);
+            read.ParseProtocolXML(node);
+            MdUnit unit = read._linesList[0].UnitsList[0];
+            Assert.Equal("4 Office WALL_MOUNTED", unit.IUAddress + " " + unit.Description + " " + unit.Type);
+            Assert.True(read.CheckMDParams(out _));
+        }
+
+        #endregion
+        #region ME
+
+        [Fact]
+        public void MeDiscoveryGivesTheControllerItsScannedGroups()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                MeController controller = MeController.CreateDefault(0);
+                using (frmDiscoverMe form = new frmDiscoverMe(comm, controller, 50))
+                {
+                    form.Show();
+                    Click(form, "b_scanStart_Click");
+                    WaitFor(() => form.dgv_groups.Rows.Count == 2);
+                    Assert.Equal("2,3", form.dgv_groups.Rows[1].Cells[2].Value);
+                    Click(form, "b_save_Click");
+
+                    Assert.True(form.saveChanges);
+                    List<MeGroup> groups = form.newController.groups;
+                    Assert.Equal(50, groups.Count);
+                    Assert.Equal("True 4", groups[0].enabled + " " + groups[0].fanSpeed);
+                    Assert.Equal(MEGroupType.IU, groups[0].type);
+                    Assert.Equal("True LC", groups[1].enabled + " " + groups[1].type);
+                    Assert.Equal(2, groups.Count(g => g.enabled));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void MeGroupsEnabledInTheFormAreSavedInTheProjectAndReadBack()
+        {
+            ExternalME external = new ExternalME(false);
+            int enabledEvents = 0;
+            using (frmExternalMe form = (frmExternalMe)external.GetMyForm())
+            {
+                form.StopUpdate += (s, e) => { };
+                form.EnableGroup += (s, e) => enabledEvents++;
+                form.Show();
+                external.LoadFormOptions(form, null);
+                Assert.Equal(ExternalME.MAX_CONTROLLERS, form.tv_g50.Nodes.Count);
+                form.tv_g50.Nodes[1].Nodes[4].Checked = true;
+            }
+
+            Assert.Equal(1, enabledEvents);
+            Assert.True(external._g50List[1].groups[4].enabled);
+            external.CreateMEObject(0, 0, 4, 1, false, true, true, 0, 1);
+            XmlElement node = SaveNode((n, d) => external.GetXMLProtocol(n, d));
+            ExternalME read = new ExternalME(false);
+            read.ParseProtocolXML(node);
+            Assert.Equal(new[] { 4 }, read._g50List[1].groups.Where(g => g.enabled).Select(g => g.idx));
+            Assert.DoesNotContain(read._g50List[0].groups, g => g.enabled);
+            Assert.Equal("4 1 True", read._meObjects[0].groupID + " " + read._meObjects[0].g50ID + " " + read._meObjects[0].isStatus);
+            Assert.True(read.IsEnabledDevice(read._meObjects[0]));
+        }
+
+        [Fact]
+        public void MeSignalAddressesCarryControllerGroupAndSignal()
+        {
+            ExternalME external = new ExternalME(false);
+            external.CreateMEObject(0, 0, -1, 2, true, true, true, 9, 0);
+            external.CreateMEObject(1, 1, 7, 2, false, true, true, 5, 3);
+            external._enabledMEObjects = external._meObjects.ToList();
+            Assert.Equal("1ME:0000A009?", external.CreateExternalAskValueLine(0));
+            Assert.Equal("1ME:000021C5=1", external.CreateExternalUpdateValueLine("1", 1));
+            double value = 0;
+            int id = -1;
+            external.ParseExternalChangeOfValue("1ME:000021C5=24.5", ref value, ref id, true);
+            Assert.Equal(1, id);
+            Assert.Equal(24.5, value);
+
+            Assert.Equal(MEGroupType.SYS_COMPONENT, JalvirixMe.GetModelIdxFromString("PEFY"));
+            Assert.Equal(2, JalvirixMe.GetFanSpeedFromString("2STAGES", ""));
+            Assert.Equal(0, JalvirixMe.GetFanSpeedFromString(null, "1"));
+        }
+
+        [Fact]
+        public void KnxMeProjectMakesTheSignalsOfAnEnabledGroupAndSavesThem()
+        {
+            GalneVanKnxMe project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, true);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.UpdateNeedSave += (s, e) => { };
+            project.StopUpdateSignalsGridView += (s, e) => { };
+            using (frmExternalMe form = (frmExternalMe)project.LoadExternalForm())
+            {
+                form.Show();
+                project.LoadExternalConfigOptions(form);
+                form.tv_g50.Nodes[0].Nodes[2].Checked = true;
+            }
+
+            int count = project.mExternal._meObjects.Count;
+            Assert.True(count > 13);
+            Assert.Equal(count, project.mInternal._knxObjects.Count);
+            Assert.Equal(13, project.mExternal._meObjects.Count(x => x.groupID == -1));
+            Assert.All(project.mExternal._meObjects.Where(x => x.groupID != -1), x => Assert.Equal(2, x.groupID));
+            Assert.Equal(Enumerable.Range(0, count), project.mExternal._meObjects.Select(x => x.configID));
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out _));
+            Assert.Equal(count, rows.Count);
+            Assert.Equal("G3", rows[13].Cells[project.mInternal.columnsCount + project.mExternal.COL_GROUP].Value);
+            Assert.StartsWith("C1 G3 Control_ONOFF", project.mInternal._knxObjects[13].Description);
+            Assert.Equal("3/0/1", project.mInternal._knxObjects[13].SendingGA.AddressString);
+
+            XmlDocument file = project.GetXMLProject("KNX", "Mitsubishi Electric", null, null, null);
+            GalneVanKnxMe read = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            read.ParseInternalProtocol(file.SelectSingleNode("//InternalProtocol"));
+            read.ParseExternalProtocol(file.SelectSingleNode("//ExternalProtocol"));
+            Assert.True(read.mExternal._g50List[0].groups[2].enabled);
+            Assert.Equal(count, read.mExternal._meObjects.Count);
+            Assert.Equal(count, read.mInternal._knxObjects.Count);
+        }
+
+        #endregion
+    }
+}
