@@ -1,8 +1,11 @@
+using QuameTix.Projects;
 using QuameTix.Protocols.MB;
 using QuameTix.Protocols.MB.Internal;
+using QuameTix.Protocols.MB.Router;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -11,33 +14,99 @@ namespace QuameTix.Tests
 {
     public class ModbusTests
     {
-        [Fact]
-        public void SlaveRegisterMapReadsBackFromItsProjectFileSection()
+        private static T Field<T>(object owner, string name)
         {
-            InternalMbs slave = new InternalMbs(false, false);
-            slave.CreateMBSObject(0, 0, "Setpoint", true, 16, (int)DataFormat.SHORT, 40, -1, (int)MbsReadWrite.READWRITE, false, false, false, 3, true);
-            slave.CreateMBSObject(1, 1, "Alarm", false, 1, (int)DataFormat.BITFIELD, 41, 5, (int)MbsReadWrite.READ, true, true, false);
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// The project written as the program writes its file: internal and external protocol
+        /// sections under the Project root.
+        /// </summary>
+        private static XmlDocument SaveProject(GalneVan project)
+        {
+            return project.GetXMLProject(project.GetInternalTabName(), project.GetExternalTabName(), null, null, null);
+        }
+
+        private static void LoadProject(GalneVan project, XmlDocument xDoc)
+        {
+            project.ParseInternalProtocol(xDoc.SelectSingleNode("Project/InternalProtocol"));
+            project.ParseExternalProtocol(xDoc.SelectSingleNode("Project/ExternalProtocol"));
+        }
+
+        private static GalneVanMBSRouter NewRouterProject()
+        {
+            GalneVanMBSRouter project = new GalneVanMBSRouter(Internal_Protocol.MBS, External_Protocol.MBSROUTER, false);
+            Assert.True(project.NeedRecreateSignals(project.HeaderVersion));
+            project.RecreateSignals(project.HeaderVersion);
+            return project;
+        }
+
+        [Fact]
+        public void SlaveRegisterMapAndRouterSettingsReadBackFromTheProjectFile()
+        {
+            GalneVanMBSRouter project = NewRouterProject();
+            InternalMbs slave = Field<InternalMbs>(project, "mInternal");
+            ExternalMBSRouter router = Field<ExternalMBSRouter>(project, "mExternal");
+            Assert.Equal(8, slave.MbsObjects.Count);
+            slave.MbsObjects[3].isEnabled = false;
+            slave.MbsObjects[5].operationIDs.Add(new ConversionId() { ConversionIndex = 2, IsInverted = true });
             slave.SlaveNumber = 7;
             slave.Media = 2;
-            slave.AddressMode = MBSAddressMode.CUSTOM;
+            router.tcpPort = 1502;
+            router.baudRate = 19200;
 
-            XmlDocument xDoc = new XmlDocument();
-            XmlElement node = slave.GetXMLProtocol(xDoc.CreateElement("InternalProtocol"), xDoc);
-            InternalMbs readBack = new InternalMbs(false, false);
-            readBack.ParseProtocolXML(node);
+            GalneVanMBSRouter readBack = new GalneVanMBSRouter(Internal_Protocol.MBS, External_Protocol.MBSROUTER, false);
+            LoadProject(readBack, SaveProject(project));
 
-            Assert.Equal(2, readBack.ObjectsCount);
-            Assert.Equal(new[] { "Setpoint", "Alarm" }, readBack.MbsObjects.Select(x => x.description));
-            Assert.Equal(new[] { 40, 41 }, readBack.MbsObjects.Select(x => x.address));
-            Assert.Equal(5, readBack.MbsObjects[1].bit);
-            Assert.False(readBack.MbsObjects[1].isEnabled);
-            Assert.True(readBack.MbsObjects[1].isVirtual);
-            Assert.Equal(MbsReadWrite.READWRITE, readBack.MbsObjects[0].readWrite);
-            Assert.Equal(3, readBack.MbsObjects[0].operationIDs[0].ConversionIndex);
-            Assert.True(readBack.MbsObjects[0].operationIDs[0].IsInverted);
-            Assert.Equal(7, readBack.SlaveNumber);
-            Assert.Equal(2, readBack.Media);
-            Assert.Equal(MBSAddressMode.CUSTOM, readBack.AddressMode);
+            InternalMbs readSlave = Field<InternalMbs>(readBack, "mInternal");
+            ExternalMBSRouter readRouter = Field<ExternalMBSRouter>(readBack, "mExternal");
+            Assert.Equal(8, readSlave.ObjectsCount);
+            Assert.Equal(slave.MbsObjects.Select(x => x.address), readSlave.MbsObjects.Select(x => x.address));
+            Assert.Equal(slave.MbsObjects.Select(x => x.description), readSlave.MbsObjects.Select(x => x.description));
+            Assert.False(readSlave.MbsObjects[3].isEnabled);
+            Assert.Equal(MbsReadWrite.READWRITE, readSlave.MbsObjects[1].readWrite);
+            Assert.True(readSlave.MbsObjects[5].operationIDs[0].IsInverted);
+            Assert.Equal(7, readSlave.SlaveNumber);
+            Assert.Equal(2, readSlave.Media);
+            Assert.Equal(1502, readRouter.tcpPort);
+            Assert.Equal(19200, readRouter.baudRate);
+            Assert.Equal(Enumerable.Range(0, 8), readRouter._mbsObjects.Select(x => x.signalIndex));
+        }
+
+        [Fact]
+        public void RouterCountersArePairedWithTheirRegistersInTheGatewayConfiguration()
+        {
+            GalneVanMBSRouter project = NewRouterProject();
+            InternalMbs slave = Field<InternalMbs>(project, "mInternal");
+            ExternalMBSRouter router = Field<ExternalMBSRouter>(project, "mExternal");
+            slave.MbsObjects[0].address = 20;
+            slave.MbsObjects[2].isEnabled = false;
+
+            Assert.True(project.PreXBLActions(out string message), message);
+            Assert.Equal(7, slave.EnabledMbsObjects.Count);
+            Assert.Equal(slave.EnabledMbsObjects.Select(x => x.address).OrderBy(x => x), slave.EnabledMbsObjects.Select(x => x.address));
+            // Each enabled counter names, by externalID, the position of its register in the map
+            // sent to the gateway.
+            foreach (MbsRouterObject counter in router._enabledMbsObjects)
+            {
+                Assert.Equal(counter.configID, slave.EnabledMbsObjects[counter.externalID].configID);
+            }
+            Assert.True(project.CreateInternalXBLNode(out XblNode slaveNode, out message), message);
+            Assert.True(project.CreateExternalXBLNode(out XblNode routerNode, out message), message);
+            Assert.Equal(2u, slaveNode.tagId);
+            Assert.Equal(22u, routerNode.tagId);
+        }
+
+        [Fact]
+        public void RouterAndSlaveMayNotShareTheirTcpPort()
+        {
+            GalneVanMBSRouter project = NewRouterProject();
+            int firstError = -1;
+            Assert.True(project.CheckProject(ref firstError, false, out ErrorCheckProject error, out string message), message);
+            Field<ExternalMBSRouter>(project, "mExternal").tcpPort = Field<InternalMbs>(project, "mInternal").TcpPort;
+            Assert.False(project.CheckProject(ref firstError, false, out error, out message));
+            Assert.Equal(ErrorCheckProject.GENERAL, error);
         }
 
         [Theory]

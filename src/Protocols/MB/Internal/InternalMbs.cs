@@ -327,10 +327,6 @@ namespace QuameTix.Protocols.MB.Internal
 
         internal XmlElement GetXMLProtocol(XmlElement node, XmlDocument xDoc)
         {
-            if (_isServer)
-            {
-                node.SetAttribute("ProtocolType", "MBS");
-            }
             MbsObject.AddElement(xDoc, node, "SlaveNumber", SlaveNumber.ToString());
             MbsObject.AddElement(xDoc, node, "Media", Media.ToString());
             MbsObject.AddElement(xDoc, node, "ConnectionType", ConnectionType.ToString());
