@@ -5,7 +5,9 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using QuameTix.Projects;
 using QuameTix.Protocols.BAC;
+using QuameTix.Protocols.MB;
 using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.External;
 using QuameTix.Protocols.KNX.Internal;
@@ -203,6 +205,86 @@ namespace QuameTix.Tests
             XblNode xbl;
             string message;
             Assert.True(read.CreateInternalXBLNode(out xbl, out message));
+        }
+
+        [Fact]
+        public void ModbusKnxProjectEditsSavesAndSendsItsKnxSignals()
+        {
+            GalneVanMBSKNX project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.CreateNewRow();
+            project.CreateNewRow();
+            List<DataGridViewRow> rows;
+            string message;
+            Assert.True(project.PopulateSignalsGridView(out rows, out message));
+            int knx = project.mInternal.columnsCount;
+            DataGridViewRow row = rows[1];
+            row.Cells[1].Value = true;
+            row.Cells[knx + project.mExternal.COL_DPT].Value = "9.001: temperature (ºC)";
+            row.Cells[knx + project.mExternal.COL_SENDING].Value = "2/1/1";
+            row.Cells[knx + project.mExternal.COL_LISTENING].Value = "2/1/2";
+            bool isCorrect = true;
+            Assert.NotNull(project.CheckThisRow(row, ref isCorrect, knx + project.mExternal.COL_SENDING));
+            project.UpdateObjectsFromRowInfo(row, 1);
+            Assert.Equal(1, project.GetActiveSignals());
+            Assert.Equal(project.mInternal.MbsObjects[0].address + 1, project.mInternal.MbsObjects[1].address);
+
+            XmlDocument xDoc = new XmlDocument();
+            XmlElement internalNode = xDoc.CreateElement("Internal");
+            XmlElement externalNode = xDoc.CreateElement("External");
+            project.GetInternalXMLNode(ref internalNode, xDoc);
+            project.GetExternalXMLNode(ref externalNode, xDoc);
+            GalneVanMBSKNX read = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+            read.ParseInternalProtocol(internalNode);
+            read.ParseExternalProtocol(externalNode);
+            KnxComObject knxObject = read.mExternal._knxObjects[1];
+            Assert.Equal("2/1/1", knxObject.SendingGA.AddressString);
+            Assert.Equal(2305, knxObject.Dpt.Value);
+            Assert.Equal("2/1/2", JalvirixKnx.GetListeningGAString(knxObject.ListeningGAList));
+
+            // Only the active signal goes to the gateway, paired with its register.
+            Assert.True(read.PreXBLActions(out message));
+            Assert.Single(read.mExternal._enabledKnxObjects);
+            Assert.Equal(4353, read.mExternal._enabledKnxObjects[0].SendingGA.Address);
+            XblNode xbl;
+            Assert.True(read.CreateExternalXBLNode(out xbl, out message));
+        }
+
+        [Fact]
+        public void EsfImportCreatesARegisterAndAKnxObjectPerSelectedAddress()
+        {
+            List<DataGridViewRow> rows = null;
+            Knx_Extract_Rows_Esf_Error error;
+            Assert.True(new EsfProjectParser().ExtractRowsFromESFProj(TestData("knx.esf"), "MS", ref rows, out error));
+            using (DataGridView grid = new DataGridView() { AllowUserToAddRows = false })
+            {
+                grid.Columns.AddRange(EsfProjectParser.CreateImportColumns(false).ToArray());
+                grid.Rows.AddRange(rows.ToArray());
+                grid.Rows[1].Cells[EsfProjectParser.IMPORT_COL_SELECT].Value = false;
+                GalneVanMBSKNX project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.PopulateProjectFromKNXDataGridView(grid, 0, true, false, true, false, "-", true);
+
+                Assert.Equal(new[] { "Lights-Kitchen switch", "Heating-Kitchen temperature" }, project.mInternal.MbsObjects.Select(x => x.description));
+                Assert.Equal(new[] { 0, 1 }, project.mInternal.MbsObjects.Select(x => x.address));
+                Assert.Equal(MbsReadWrite.READWRITE, project.mInternal.MbsObjects[0].readWrite);
+                Assert.Equal(new[] { "1/1/1", "2/1/1" }, project.mExternal._knxObjects.Select(x => x.SendingGA.AddressString));
+                Assert.Equal(new[] { 511, 2047 }, project.mExternal._knxObjects.Select(x => x.Dpt.Value));
+            }
+        }
+
+        [Theory]
+        [InlineData("1.001: switch", 16, DataFormat.UNSIGNED)]
+        [InlineData("9.001: temperature (ºC)", 16, DataFormat.SHORT)]
+        [InlineData("13.x: (4-byte, Signed Value)", 32, DataFormat.SHORT)]
+        [InlineData("14.x: (4-byte, Float Value)", 32, DataFormat.FLOAT)]
+        [InlineData("12.001: counter pulses (unsigned)", 32, DataFormat.UNSIGNED)]
+        public void ImportedDptGivesTheRegisterThatHoldsIt(string dpt, int lenBits, DataFormat format)
+        {
+            int actualLenBits, actualFormat;
+            GalneVanMBSKNX.GetRegisterFromDPT(dpt, out actualLenBits, out actualFormat);
+            Assert.Equal(lenBits, actualLenBits);
+            Assert.Equal((int)format, actualFormat);
         }
 
         [Fact]

@@ -103,6 +103,17 @@ namespace QuameTix.Protocols.KNX.External
     {
         public event EventHandler IncrementImportData;
 
+        /// <summary>
+        /// Columns of an import row of an ESF file or an ETS project.
+        /// </summary>
+        public const int IMPORT_COL_SELECT = 0;
+        public const int IMPORT_COL_GA = 3;
+        public const int IMPORT_COL_DPT = 5;
+        public const int IMPORT_COL_DESCRIPTION = 6;
+        public const int IMPORT_COL_BACTYPE = 7;
+        public const int IMPORT_COL_U = 8;
+        public const int IMPORT_COL_LISTENING = 13;
+
         public EsfProjectParser() { }
 
         /// <summary>
