@@ -13,7 +13,6 @@ using QuameTix.JalvirixUtils;
 
 using JalvirixComm;
 using QuameTix.Projects;
-using IO.Swagger.Model;
 
 
 
