@@ -247,12 +247,13 @@ namespace QuameTix.Protocols.BAC.External
 
                     if (_isDiscovering && line.Contains(@"CMD:DISCOVER:END"))
                     {
-                        // This blocks the receiving thread for half a second before the flags are
-                        // cleared and DiscoverFinished is raised.
+                        // This blocks the receiving thread for half a second before DiscoverFinished
+                        // is raised. The flags are cleared after it, so that a caller waiting on
+                        // IsWaitingInfo sees what the handler has locked.
                         Thread.Sleep(500);
+                        DiscoverFinished(_scannedDevs, e);
                         _isDiscovering = false;
                         _startingDiscover = false;
-                        DiscoverFinished(_scannedDevs, e);
                     }
 
                     // Periferico aceptando mediop de comunicación
