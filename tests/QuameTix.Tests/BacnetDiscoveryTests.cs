@@ -9,8 +9,10 @@ using System.Windows.Forms;
 using GatewayStandIn;
 using JalvirixComm;
 using JalvirixComm.Enums;
+using QuameTix.Projects;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.External;
+using QuameTix.Protocols.KNX.Internal;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -88,6 +90,57 @@ namespace QuameTix.Tests
                     form.DiscoveredObjects.Select(o => o.Description + ":" + o.Type + ":" + o.BacInstance));
                 Assert.All(form.DiscoveredObjects, o => Assert.Equal(1, o.DeviceIndex));
             }
+        }
+
+        [Fact]
+        public void DiscoveredDevicesBecomeTheSignalsOfAKnxBacnetProject()
+        {
+            var established = new ManualResetEventSlim();
+            _comm.ConnectionStablished += (s, e) => established.Set();
+            Assert.Equal(ConnectionError.OK, _comm.ConnectIPTCP(IPAddress.Loopback.ToString(), _gateway.Port, "", out _));
+            Assert.True(established.Wait(5000));
+
+            var project = new GalneVanKnxBacnet(Internal_Protocol.KNX, External_Protocol.BACNET, true);
+            var bac = (ExternalBacNet)project.GetExternalProtocol();
+            // As a project file sets them.
+            bac.maxMasters = 127;
+            bac.maxInfoFrames = 1;
+            // The discovery window is modal: a timer drives it, a step a tick.
+            int step = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var discover = Application.OpenForms.OfType<frmDiscoverBacnet>().FirstOrDefault();
+                if (discover == null) return;
+                var all = Find<Button>(discover, "b_discoverAll");
+                var save = Find<Button>(discover, "b_save");
+                if (step == 0 && Find<DataGridView>(discover, "dgv_bacDevices").Rows.Count == 1) { all.PerformClick(); step = 1; }
+                else if (step == 1 && all.Text.StartsWith("Stop")) step = 2;
+                else if (step == 2 && all.Text.StartsWith("Discover") && save.Enabled && save.Visible)
+                {
+                    timer.Stop();
+                    Find<RadioButton>(discover, "rb_saveReplace").Checked = true;
+                    save.PerformClick();
+                    step = 3;
+                }
+            };
+            using (Form form = project.LoadExternalForm())
+            {
+                project.InitializeExternalComms(_comm, form);
+                project.LoadExternalConfigOptions(form);
+                form.Show();
+                timer.Start();
+                Find<Button>(form, "b_scanDevices").PerformClick();
+                timer.Dispose();
+            }
+            Assert.Equal(3, step);
+            var knx = (InternalKnx)project.GetInternalProtocol();
+            Assert.Single(bac._bacDevices);
+            Assert.Equal(new[] { "Comm Error Plant Controller", "Room Temperature", "Pump Command", "Fan Speed" }, knx._knxObjects.Select(o => o.Description).ToArray());
+            Assert.Equal(new[] { BacnetType.BI, BacnetType.AI, BacnetType.BV, BacnetType.MV }, bac._bacObjects.Select(o => o.Type).ToArray());
+            Assert.True(project.PreXBLActions(out string message), message);
+            Assert.True(project.CreateInternalXBLNode(out _, out message), message);
+            Assert.True(project.CreateExternalXBLNode(out _, out message), message);
         }
     }
 }

@@ -4,10 +4,15 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using ClosedXML.Excel;
+using QuameTix.Projects;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.External;
+using QuameTix.Protocols.BAC.Internal;
+using QuameTix.Protocols.MB;
+using QuameTix.Protocols.MB.Internal;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -227,5 +232,274 @@ namespace QuameTix.Tests
             Assert.Equal(31, backDest.ValidDays);
             Assert.Equal(new TimeSpan(23, 59, 59), backDest.ToTime.TimeOfDay);
         }
+
+        #region Client
+
+        /// <summary>Answers the next open-file dialog with file.</summary>
+        private static void AnswerFileDialog(string file)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Open file");
+                if (dialog == null) return;
+                timer.Stop();
+                var controls = new List<Control>();
+                Action<Control> walk = null;
+                walk = c => { controls.Add(c); foreach (Control child in c.Controls) walk(child); };
+                walk(dialog);
+                controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                controls.OfType<Button>().First(b => b.Text.Contains("Open")).PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void EdeDeviceAddedToAModbusBacnetProjectIsSavedAndSent()
+        {
+            string file = WriteEdeFile(
+                new object[] { "Plant Controller", 1001, "Plant Controller", 8, 1001 },
+                new object[] { "RT", 1001, "Room Temperature", 0, 1 },
+                new object[] { "PC", 1001, "Pump Command", 4, 2 });
+            try
+            {
+                var project = new GalneVanMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, true);
+                var bac = (ExternalBacNet)project.GetExternalProtocol();
+                // As a project file sets them.
+                bac.maxMasters = 127;
+                bac.maxInfoFrames = 1;
+                using (Form form = project.LoadExternalForm())
+                {
+                    project.LoadExternalConfigOptions(form);
+                    form.Show();
+                    ((CheckBox)form.Controls.Find("cb_addTemplate", true).Single()).Checked = true;
+                    AnswerFileDialog(file);
+                    ((Button)form.Controls.Find("b_addDevice", true).Single()).PerformClick();
+                }
+                // The device brings its communication error signal; each object its own register.
+                var mbs = (InternalMbs)project.GetInternalProtocol();
+                Assert.Single(bac._bacDevices);
+                Assert.Equal(new[] { "Comm Error Plant Controller", "Room Temperature", "Pump Command" }, mbs.MbsObjects.Select(o => o.description));
+                Assert.Equal(new[] { MbsReadWrite.READ, MbsReadWrite.READ, MbsReadWrite.READWRITE }, mbs.MbsObjects.Select(o => o.readWrite).ToArray());
+                Assert.Equal(new[] { 2, 0, 1 }, mbs.MbsObjects.Select(o => o.address));
+
+                int firstError = -1;
+                Assert.True(project.CheckProject(ref firstError, false, out _, out string message), message);
+                Assert.True(project.PreXBLActions(out message), message);
+                Assert.True(project.CreateInternalXBLNode(out _, out message), message);
+                Assert.True(project.CreateExternalXBLNode(out _, out message), message);
+                // The registers go to the gateway in order of address.
+                Assert.Equal(new[] { 0, 1, 2 }, mbs.EnabledMbsObjects.Select(o => o.address));
+                Assert.Equal(2, Assert.Single(bac._enabledBacDevices).ErrExternalID);
+
+                var xDoc = new XmlDocument();
+                XmlElement internalNode = xDoc.CreateElement("InternalProtocol");
+                XmlElement externalNode = xDoc.CreateElement("ExternalProtocol");
+                project.GetInternalXMLNode(ref internalNode, xDoc);
+                project.GetExternalXMLNode(ref externalNode, xDoc);
+                var opened = new GalneVanMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, false);
+                opened.ParseInternalProtocol(internalNode);
+                opened.ParseExternalProtocol(externalNode);
+                Assert.Equal(3, ((InternalMbs)opened.GetInternalProtocol()).MbsObjects.Count);
+                Assert.Equal(new[] { BacnetType.BI, BacnetType.AI, BacnetType.BO }, ((ExternalBacNet)opened.GetExternalProtocol())._bacObjects.Select(o => o.Type).ToArray());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        #endregion
+
+        #region Server
+
+        private static InternalBacNet Server()
+        {
+            var bac = new InternalBacNet(false);
+            bac.DeviceName = "Server";
+            bac.DeviceInstance = 12;
+            bac.MultiStateValues.Add(JalvirixBACnet.CreateMxStateText(0, 3, new[] { "Off", "Low", "High" }, ""));
+            bac.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(0, "Off", "On", ""));
+            bac.CreateBacNetObject("Temp", BacnetType.AI, true, 62, -1, -1, -1, 0, 0, false, false);
+            bac.CreateBacNetObject("Fan", BacnetType.MV, true, -1, 0, -1, -1, 1, 1, false, false);
+            bac.CreateBacNetObject("Pump", BacnetType.BO, true, -1, 0, -1, -1, 2, 2, false, false);
+            bac.ObjectsCount = 3;
+            bac.UpdateNeedSave += (s, e) => { };
+            bac.UpdateSignalsGridView += (s, e) => { };
+            bac.UpdateObjectInDataGridView += (s, e) => { };
+            return bac;
+        }
+
+        private static InternalBacNet SavedAndReadBack(InternalBacNet bac)
+        {
+            var xDoc = new XmlDocument();
+            XmlElement node = xDoc.CreateElement("InternalProtocol");
+            bac.GetXMLProtocol(node, xDoc);
+            var back = new InternalBacNet(false);
+            back.ParseProtocolXML(node);
+            return back;
+        }
+
+        /// <summary>Runs open, which shows a dialog of type T, and drives the dialog once it shows.</summary>
+        private static void WithDialog<T>(Action open, Action<T> drive) where T : Form
+        {
+            Exception error = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    if (dialog == null || !dialog.Visible) return;
+                    timer.Stop();
+                    try { drive(dialog); }
+                    catch (Exception ex) { error = ex; dialog.Close(); }
+                };
+                timer.Start();
+                open();
+            }
+            if (error != null) throw new Exception("driving " + typeof(T).Name, error);
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        private static void Click(Control form, string name)
+        {
+            Find<Button>(form, name).PerformClick();
+        }
+
+        [Fact]
+        public void ObjectListRowsAreCheckedSavedAndReadBack()
+        {
+            var bac = Server();
+            using (var grid = new DataGridView())
+            {
+                grid.Columns.AddRange(bac.GetInternalCols().ToArray());
+                for (int i = 0; i < bac.ObjectsCount; i++)
+                {
+                    var row = new DataGridViewRow();
+                    bac.PopulateRow(ref row, i);
+                    grid.Rows.Add(row);
+                }
+                // The analog input becomes an analog output at instance 5 in degrees Fahrenheit.
+                DataGridViewRow first = grid.Rows[0];
+                first.Cells[bac.COL_BACTYPE].Value = "1: AO";
+                first.Cells[bac.COL_BACID].Value = "5";
+                first.Cells[bac.COL_UNITS].Value = 64;
+                bool correct = true;
+                bac.SaveThisRow(bac.CheckThisRow(first, bac.COL_BACTYPE, ref correct), 0);
+                Assert.True(correct);
+                Assert.Equal("0", first.Cells[bac.COL_RELDEFAULT].Value);
+                // The multistate value becomes a binary value: its multistate text no longer applies.
+                DataGridViewRow second = grid.Rows[1];
+                second.Cells[bac.COL_BACTYPE].Value = "5: BV";
+                bac.SaveThisRow(bac.CheckThisRow(second, bac.COL_BACTYPE, ref correct), 1);
+                // An instance out of the BACnet range is refused.
+                grid.Rows[2].Cells[bac.COL_BACID].Value = "4194303";
+                bac.CheckThisRow(grid.Rows[2], bac.COL_BACID, ref correct);
+                Assert.False(correct);
+            }
+            var back = SavedAndReadBack(bac);
+            Assert.Equal(new[] { "AO:5:64:0", "BV:0:-1:-1" }, back.BacObjects.Take(2).Select(o => o.TypeIndex + ":" + o.BacInstance + ":" + o.BacUnits.index + ":" + o.RelinquishDefault));
+            Assert.Equal(-1, back.BacObjects[1].LutIndex);
+        }
+
+        [Fact]
+        public void CalendarsAreEditedSavedAndReadBack()
+        {
+            var bac = Server();
+            WithDialog<frmCalendars>(bac.ManageCalendars, f =>
+            {
+                Click(f, "b_addCalendar");
+                Click(f, "b_addEntry");
+                Find<Control>(f, "tb_entryName").Text = "Holiday";
+                Click(f, "b_save");
+            });
+            var calendar = Assert.Single(SavedAndReadBack(bac).Calendars);
+            Assert.Equal("Holiday", Assert.Single(calendar.CalEntries).Description);
+        }
+
+        [Fact]
+        public void BinaryAndMultistateTextsAreEditedSavedAndReadBack()
+        {
+            var bac = Server();
+            WithDialog<frmBinaryStateText>(bac.ManageBinaryValues, f => { Click(f, "b_addStateTextRow"); Click(f, "b_Save"); });
+            WithDialog<frmMultiStateText>(bac.ManageMultistateValues, f =>
+            {
+                Click(f, "b_addStateTextRow");
+                var grid = Find<DataGridView>(f, "dgv_stateText");
+                grid.CurrentCell = grid.Rows[1].Cells[2];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "Auto";
+                grid.EndEdit();
+                Click(f, "b_Save");
+            });
+            var back = SavedAndReadBack(bac);
+            Assert.Equal(new[] { "On", "Active" }, back.BinaryStateValues.Select(b => b.ActiveText));
+            Assert.Equal(new[] { "Off;Low;High", "Auto;State 2" }, back.MultiStateValues.Select(m => string.Join(";", m.TextsList)));
+        }
+
+        [Fact]
+        public void NotificationClassesAreEditedSavedAndReadBack()
+        {
+            var bac = Server();
+            WithDialog<frmNC>(bac.ManageNotificationClass, f =>
+            {
+                Click(f, "b_addNC");
+                Click(f, "b_addDestListItem");
+                Click(f, "b_save");
+            });
+            Assert.Single(Assert.Single(SavedAndReadBack(bac).NcList).BacDestinationArray);
+        }
+
+        [Fact]
+        public void TrendLogsAreEditedSavedAndReadBack()
+        {
+            var bac = Server();
+            WithDialog<frmTrendLogs>(bac.ManageTrendLogs, f =>
+            {
+                Click(f, "b_addTrendLog");
+                WithDialog<frmTrendLogObjectSelect>(() => Click(f, "b_addObjects"), p =>
+                {
+                    Find<DataGridView>(p, "dgv_objects").Rows[0].Cells[0].Value = true;
+                    Click(p, "b_save");
+                });
+                Click(f, "b_save");
+            });
+            Assert.Equal(new[] { bac.BacObjects[0].ObjectID }, Assert.Single(SavedAndReadBack(bac).TrendLogs).ObjectIdList);
+        }
+
+        [Fact]
+        public void SchedulesAreEditedSavedAndReadBack()
+        {
+            var bac = Server();
+            bac.CreateBacNetObject("Setpoint", BacnetType.AV, true, 62, -1, -1, -1, 3, 3, false, false);
+            bac.ObjectsCount = 4;
+            WithDialog<frmSchedulers>(bac.ManageSchedules, f =>
+            {
+                Click(f, "b_addSchedule");
+                var week = Find<DataGridView>(f, "dgv_week");
+                week.CurrentCell = week.Rows[2].Cells[0];
+                WithDialog<frmWeekSchedSettings>(() => Click(f, "b_editDay"), w => { Click(w, "b_addTV"); Click(w, "b_save"); });
+                WithDialog<frmCalItemSettings>(() => Click(f, "b_addException"), c => Click(c, "b_save"));
+                // Only the objects a schedule can write are offered.
+                WithDialog<frmTrendLogObjectSelect>(() => Click(f, "b_addObjects"), p =>
+                {
+                    var objects = Find<DataGridView>(p, "dgv_objects");
+                    Assert.Equal(1, objects.Rows.Count);
+                    objects.Rows[0].Cells[0].Value = true;
+                    Click(p, "b_save");
+                });
+                Click(f, "b_save");
+            });
+            var schedule = Assert.Single(SavedAndReadBack(bac).Schedules);
+            Assert.Single(schedule.WeekSchedule.WeekTimeValues[2]);
+            Assert.Single(schedule.ExceptionEventList);
+            Assert.Equal(new[] { bac.BacObjects[3].ObjectID }, schedule.ObjIds);
+        }
+
+        #endregion
     }
 }
