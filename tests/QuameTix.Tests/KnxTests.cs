@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using QuameTix.Projects;
+using QuameTix.Protocols.ASCII;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.MB;
 using QuameTix.Protocols.KNX;
@@ -271,6 +272,36 @@ namespace QuameTix.Tests
                 Assert.Equal(new[] { "1/1/1", "2/1/1" }, project.mExternal._knxObjects.Select(x => x.SendingGA.AddressString));
                 Assert.Equal(new[] { 511, 2047 }, project.mExternal._knxObjects.Select(x => x.Dpt.Value));
             }
+        }
+
+        [Fact]
+        public void AsciiStringsFollowTheirKnxObjectsAndAreSentInStringOrder()
+        {
+            GalneVanAsciiKnx project = new GalneVanAsciiKnx(false);
+            project.CreateNewRow();
+            project.CreateNewRow();
+            List<DataGridViewRow> rows;
+            string message;
+            Assert.True(project.PopulateSignalsGridView(out rows, out message));
+            int knx = project.mInternal.columnsCount;
+            DataGridViewRow row = rows[0];
+            row.Cells[project.mInternal.COL_ENABLED].Value = true;
+            row.Cells[project.mInternal.COL_ASCIISTRING].Value = "Z0001";
+            row.Cells[knx + project.mExternal.COL_DPT].Value = "1.001: switch";
+            row.Cells[knx + project.mExternal.COL_T].Value = KnxComObject.FLAG_OFF;
+            row.Cells[knx + project.mExternal.COL_R].Value = KnxComObject.FLAG_OFF;
+            bool isCorrect = true;
+            Assert.NotNull(project.CheckThisRow(row, ref isCorrect, knx + project.mExternal.COL_DPT));
+            Assert.Equal(JalvirixAscii.ConvertADToString(AsciiAdMode.DIGITAL), row.Cells[project.mInternal.COL_DIGITAL].Value);
+            Assert.Equal(JalvirixAscii.GetRWStringFromIndex(AsciiReadWrite.READ), row.Cells[project.mInternal.COL_READWRITE].Value);
+            project.UpdateObjectsFromRowInfo(row, 0);
+            rows[1].Cells[project.mInternal.COL_ENABLED].Value = true;
+            project.UpdateObjectsFromRowInfo(rows[1], 1);
+
+            // "D0001" sorts before "Z0001", so the second signal is sent first.
+            Assert.True(project.PreXBLActions(out message));
+            Assert.Equal(new[] { "D0001", "Z0001" }, project.mInternal._enabledAsciiObjects.Select(x => x.asciiString));
+            Assert.Equal(new[] { 1, 0 }, project.mExternal._enabledKnxObjects.Select(x => x.ExternalID));
         }
 
         [Theory]
