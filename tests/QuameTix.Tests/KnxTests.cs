@@ -331,39 +331,37 @@ namespace QuameTix.Tests
         }
 
         [Fact]
-        public void HvacSettingsAreReportedByTheirPageAndSavedInTheProject()
+        public void HvacSettingsEditedOnTheKnxPageAreSavedInTheProject()
         {
-            InternalKnx_Hvac knx = new InternalKnx_Hvac(false);
-            using (frmInternalKNX_HVAC form = (frmInternalKNX_HVAC)knx.GetMyForm())
+            GalneVanKnxMe project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.UpdateThisSignalGridView += (s, e) => { };
+            project.UpdateNeedSave += (s, e) => { };
+            project.StopUpdateSignalsGridView += (s, e) => { };
+            using (frmInternalKNX_HVAC form = (frmInternalKNX_HVAC)project.LoadInternalForm())
             {
-                OperatingMode reported = null;
-                FanSpeed reportedFan = null;
-                form.UpdateOpMode += (s, e) => reported = (OperatingMode)s;
-                form.UpdateFanSpeed += (s, e) => reportedFan = (FanSpeed)s;
+                project.LoadInternalConfigOptions(form);
                 form.cb_opModeBaseDPT.SelectedIndex = (int)Base_Dpt_Hvac.DPT_5X;
-                form.cb_fanSpeedDPT.SelectedIndex = (int)DptFanSpeed.DPT_VALUE2;
                 form.cb_opModeBitStatus.Checked = true;
+                form.cb_fanSpeedDPT.SelectedIndex = (int)DptFanSpeed.DPT_VALUE2;
                 form.cb_fanSpeedAutoEnabled.Checked = true;
-                Assert.Equal(Base_Dpt_Hvac.DPT_5X, reported.OpmodeDpt);
-                Assert.True(reported.BitStatusEnabled);
-                Assert.Equal(DptFanSpeed.DPT_VALUE2, reportedFan.DptValue);
-                Assert.True(reportedFan.AutoEnabled);
-                knx.operatingModeConfig = reported;
-                knx.fanSpeedConfig = reportedFan;
+                form.cb_vanePositionDPT.SelectedIndex = (int)DptVanePosition.DPT_SCALING;
+                form.cb_vanePositionBitControl.Checked = true;
+                form.cb_tempSensorEnabled.Checked = true;
             }
-            knx.vanePositionConfig.DptValue = DptVanePosition.DPT_SCALING;
-            knx.tempSensorConfig.Enabled = true;
 
             XmlDocument xDoc = new XmlDocument();
-            XmlElement node = knx.GetXMLProtocol(xDoc.CreateElement("Internal"), xDoc);
-            InternalKnx_Hvac read = new InternalKnx_Hvac(false);
-            read.ParseProtocolXML(node);
-            Assert.Equal(Base_Dpt_Hvac.DPT_5X, read.operatingModeConfig.OpmodeDpt);
-            Assert.True(read.operatingModeConfig.BitStatusEnabled);
-            Assert.True(read.fanSpeedConfig.AutoEnabled);
-            Assert.Equal(DptFanSpeed.DPT_VALUE2, read.fanSpeedConfig.DptValue);
-            Assert.Equal(DptVanePosition.DPT_SCALING, read.vanePositionConfig.DptValue);
-            Assert.True(read.tempSensorConfig.Enabled);
+            XmlElement node = xDoc.CreateElement("InternalProtocol");
+            project.GetInternalXMLNode(ref node, xDoc);
+            GalneVanKnxMe read = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            read.ParseInternalProtocol(node);
+            Assert.Equal(Base_Dpt_Hvac.DPT_5X, read.mInternal.operatingModeConfig.OpmodeDpt);
+            Assert.True(read.mInternal.operatingModeConfig.BitStatusEnabled);
+            Assert.Equal(DptFanSpeed.DPT_VALUE2, read.mInternal.fanSpeedConfig.DptValue);
+            Assert.True(read.mInternal.fanSpeedConfig.AutoEnabled);
+            Assert.Equal(DptVanePosition.DPT_SCALING, read.mInternal.vanePositionConfig.DptValue);
+            Assert.True(read.mInternal.vanePositionConfig.BitControlEnabled);
+            Assert.True(read.mInternal.tempSensorConfig.Enabled);
         }
 
         [Fact]
