@@ -14,6 +14,7 @@ using QuameTix.Protocols.DALI;
 using QuameTix.Protocols.DALI.External;
 using QuameTix.Protocols.DALI.External.Inputs;
 using QuameTix.Protocols.DALI.Inputs;
+using QuameTix.Projects;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -44,6 +45,35 @@ namespace QuameTix.Tests
             return doc.SelectSingleNode(xpath);
         }
 
+        private static ExternalDali LoadExternal(string xml = PROTOCOL_XML)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            ExternalDali external = new ExternalDali(Internal_Protocol.BACNET, false);
+            external.ParseProtocolXML(doc.DocumentElement);
+            return external;
+        }
+
+        /// <summary>The external protocol as the project file keeps it, read back.</summary>
+        private static ExternalDali SaveAndReload(ExternalDali external)
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement node = doc.CreateElement("ExternalProtocol");
+            doc.AppendChild(node);
+            external.GetXMLProtocol(node, doc);
+            return LoadExternal(doc.OuterXml);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
         private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
@@ -53,6 +83,35 @@ namespace QuameTix.Tests
                 Thread.Sleep(20);
             }
             Assert.True(done());
+        }
+
+        /// <summary>
+        /// Fills in each dialog that opens while the action runs, in turn: the next filler of the
+        /// list gets the next dialog (a message box gets its OK).
+        /// </summary>
+        private static void WithDialogs(Action action, params Action<Form>[] fillers)
+        {
+            Queue<Action<Form>> pending = new Queue<Action<Form>>(fillers);
+            HashSet<Form> handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired && !handled.Contains(f));
+                    if (dialog == null || pending.Count == 0)
+                        return;
+                    handled.Add(dialog);
+                    pending.Dequeue()(dialog);
+                };
+                timer.Start();
+                action();
+            }
+            Assert.Empty(pending);
+        }
+
+        private static void PressOK(Form messageBox)
+        {
+            messageBox.DialogResult = DialogResult.OK;
         }
 
         private static Gateway StartGateway(out V6CommObject comm)
@@ -65,6 +124,163 @@ namespace QuameTix.Tests
             Assert.Equal(ConnectionError.OK, comm.ConnectIPTCP(IPAddress.Loopback.ToString(), gateway.Port, "", out _));
             Assert.True(established.Wait(5000));
             return gateway;
+        }
+
+        [Fact]
+        public void EachPortListsItsEcgsAndTheProjectFileKeepsThem()
+        {
+            ExternalDali external = LoadExternal();
+            using (frmExternalDali form = (frmExternalDali)external.GetMyForm())
+            {
+                external.LoadFormOptions(form, new V6CommObject());
+                Assert.Equal(new[] { "Hall - LED (0)", "Stairs - EM" }, form.tv_devices.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "Office - FL (5)" }, form.tv_devices.Nodes[1].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+
+            ExternalDali reloaded = SaveAndReload(external);
+            DaliEcg hall = reloaded._portsList[0].EcgList[0];
+            Assert.Equal(new[] { "Hall", "Stairs" }, reloaded._portsList[0].EcgList.Select(x => x.Description));
+            Assert.Equal(DaliTypeEcg.LED, hall.Type);
+            Assert.True(hall.FailDisabled);
+            Assert.Equal(DaliEcgFadeTime.S_1_4, reloaded._portsList[1].EcgList[0].FadeTime);
+            Assert.Equal(1, reloaded._portsList[1].ChannelID);
+        }
+
+        /// <summary>Opens the discovery window on a stand-in gateway, scans, then runs the checks.</summary>
+        private static void AfterScan(Action<frmDiscoverDali, DaliComm, DataGridView> checks)
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                DaliComm daliComm = new DaliComm(comm, DaliPortType.A);
+                daliComm.InitializeComms(comm);
+                using (frmDiscoverDali form = new frmDiscoverDali(daliComm, LoadExternal()._portsList))
+                {
+                    form.Show();
+                    Button scan = Field<Button>(form, "b_scan");
+                    Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(scan.RectangleToScreen(scan.ClientRectangle))));
+                    scan.PerformClick();
+                    DataGridView scanList = Field<DataGridView>(form, "dgv_scanList");
+                    WaitFor(() => !daliComm.IsWaitingInfo() && scanList.Rows.Count == 4);
+                    checks(form, daliComm, scanList);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void ScanThroughTheGatewayListsItsEcgsAndInputInstances()
+        {
+            AfterScan((form, daliComm, scanList) =>
+            {
+                List<DaliScannedECG> ecgs = Field<List<List<DaliScannedECG>>>(form, "_scannedECGs")[0];
+                Assert.Equal(new[] { 0, -1 }, ecgs.Select(x => x.ShortAddress));
+                Assert.Equal(new[] { DaliTypeEcg.LED, DaliTypeEcg.FLUORESCENT }, ecgs.Select(x => x.Type).ToArray());
+                DaliInputScanSA inputSA = Field<List<List<DaliInputScanSA>>>(form, "_scannedInputSA")[0].Single();
+                Assert.Equal(0x3C4D5E, inputSA.RandomAddress);
+                List<DaliScannedInstance> instances = Field<List<List<DaliScannedInstance>>>(form, "_scannedInstances")[0];
+                Assert.Equal(new[] { DaliInstanceType.OCCUPANCY, DaliInstanceType.LIGHT }, instances.Select(x => x.Type).ToArray());
+                Assert.Equal(new[] { 8, 10 }, instances.Select(x => x.Resolution));
+                Assert.All(instances, x => Assert.Equal(0x3C4D5E, x.RandomAddress));
+            });
+        }
+
+        [Fact]
+        public void NewShortAddressGoesToTheGear()
+        {
+            AfterScan((form, daliComm, scanList) =>
+            {
+                WithDialogs(() => Call(form, "dgv_scanList_CellDoubleClick", scanList, new DataGridViewCellEventArgs(0, 1)),
+                    dialog =>
+                    {
+                        Field<NumericBoxEx>(dialog, "nb_shortAddress").Value = 7;
+                        Field<Button>(dialog, "b_save").PerformClick();
+                    },
+                    PressOK);
+                Assert.Equal(7, Field<List<List<DaliScannedECG>>>(form, "_scannedECGs")[0][1].ShortAddress);
+                Assert.Equal("7", scanList.Rows[1].Cells[0].Value);
+
+                List<DaliScannedECG> rescanned = null;
+                daliComm.ScanECGFinish += (s, e) => rescanned = (List<DaliScannedECG>)s;
+                daliComm.StartScanECG(DaliPortType.A);
+                WaitFor(() => rescanned != null);
+                Assert.Equal(new[] { 0, 7 }, rescanned.Select(x => x.ShortAddress));
+            });
+        }
+
+        /// <summary>The ECG window of the project's external tab on the port list, its edits kept as the project keeps them.</summary>
+        private static frmExternalDali OpenExternalForm(ExternalDali external)
+        {
+            frmExternalDali form = (frmExternalDali)external.GetMyForm();
+            form.ModifyECG += external.ModifyEcg;
+            external.UpdateNeedSave += (s, e) => { };
+            external.LoadFormOptions(form, new V6CommObject());
+            form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[0].Nodes[0];
+            return form;
+        }
+
+        [Fact]
+        public void EcgGroupsChosenInTheEcgWindowAreKept()
+        {
+            ExternalDali external = LoadExternal();
+            using (frmExternalDali form = OpenExternalForm(external))
+            {
+                WithDialogs(() => Call(form, "b_ecgGroups_Click", form, EventArgs.Empty), dialog =>
+                {
+                    List<CheckBox> groups = Field<Panel>(dialog, "p_groups").Controls.Cast<CheckBox>().ToList();
+                    Assert.Equal(new[] { "Ground floor", "First floor" }, groups.Select(x => x.Text));
+                    Assert.Equal(new[] { false, true }, groups.Select(x => x.Checked));
+                    groups[0].Checked = true;
+                    Field<Button>(dialog, "b_save").PerformClick();
+                });
+            }
+            Assert.Equal(new[] { 0, 1 }, SaveAndReload(external)._portsList[0].EcgList[0].Groups);
+        }
+
+        [Fact]
+        public void EcgScenesSetInTheEcgWindowAreKept()
+        {
+            ExternalDali external = LoadExternal();
+            using (frmExternalDali form = OpenExternalForm(external))
+            {
+                WithDialogs(() => Call(form, "b_ecgScenes_Click", form, EventArgs.Empty), dialog =>
+                {
+                    Assert.Equal(40, Field<NumericUpDown>(dialog, "nb_p2").Value);
+                    Field<CheckBox>(dialog, "cb_s5").Checked = true;
+                    Field<NumericUpDown>(dialog, "nb_p5").Value = 70;
+                    Field<Button>(dialog, "b_save").PerformClick();
+                });
+            }
+            List<DaliScene> scenes = SaveAndReload(external)._portsList[0].EcgList[0].Scenes;
+            Assert.Equal(new[] { "2:40", "5:70" }, scenes.OrderBy(x => x.Index).Select(x => x.Index + ":" + x.PercentValue));
+        }
+
+        [Fact]
+        public void LinkedEcgIsRenamedInTheDiscoveryWindow()
+        {
+            V6CommObject comm = new V6CommObject();
+            DaliComm daliComm = new DaliComm(comm, DaliPortType.A);
+            daliComm.InitializeComms(comm);
+            using (frmDiscoverDali form = new frmDiscoverDali(daliComm, LoadExternal()._portsList))
+            {
+                form.Show();
+                DataGridView ecgList = Field<DataGridView>(form, "dgv_ecgList");
+                WithDialogs(() => Call(form, "dgv_linkedList_CellDoubleClick", ecgList, new DataGridViewCellEventArgs(0, 0)), dialog =>
+                {
+                    Assert.Equal("Hall", Field<Control>(dialog, "tb_oldName").Text);
+                    Field<Control>(dialog, "tb_newName").Text = "Lobby";
+                    Field<Button>(dialog, "b_save").PerformClick();
+                });
+                Assert.Equal("Lobby", form.PortList[0].EcgList[0].Description);
+                Assert.Equal("Lobby", ecgList.Rows[0].Cells[0].Value);
+                Assert.True(form.NeedInitializeSignals);
+                form.Close();
+            }
         }
 
         [Fact]
@@ -95,6 +311,32 @@ namespace QuameTix.Tests
                 comm.Disconnect();
                 gateway.Stop();
             }
+        }
+
+        [Fact]
+        public void SignalValuesGoToTheGatewayAndComeBackByTheSignalsId()
+        {
+            ExternalDali external = LoadExternal();
+            external.CreateDaliObject(0, 0, 0, -1, -1, -1, -1, false, true, true, 3, 3, DaliSignalType.ECG, DaliReadType.TRIGGER_POLL);
+            external.CreateDaliObject(1, 0, 0, -1, -1, -1, -1, false, true, false, 128, 12, DaliSignalType.ECG);
+            external.CreateDaliObject(2, 1, 0, -1, -1, -1, -1, false, true, false, 128, 12, DaliSignalType.ECG);
+            external.CreateDaliObject(3, 0, -1, 1, -1, -1, -1, false, true, false, 128, 73, DaliSignalType.GROUP);
+            external._enabledDlbjects = external._dlObjects.ToList();
+
+            List<string> lines = Enumerable.Range(1, 3).Select(id => external.CreateExternalUpdateValueLine("50", id)).ToList();
+            Assert.Equal(3, lines.Distinct().Count());
+            Assert.All(lines, line => Assert.Matches("^1DL:[0-9A-F]{8}=50$", line));
+            Assert.Equal("", external.CreateExternalUpdateValueLine("101", 1));
+            Assert.Equal("", external.CreateExternalAskValueLine(1));
+
+            string ask = external.CreateExternalAskValueLine(0);
+            double value = 0;
+            int id = 0;
+            external.ParseExternalChangeOfValue(ask.TrimEnd('?') + "=42.5\r\n", ref value, ref id);
+            Assert.Equal(0, id);
+            Assert.Equal(42.5, value);
+            external.ParseExternalChangeOfValue("1DL:00007FFF=1", ref value, ref id);
+            Assert.Equal(-1, id);
         }
 
         [Fact]
@@ -150,6 +392,42 @@ namespace QuameTix.Tests
             Assert.True(JalvirixDali.CheckIfValidECGAddress(scanned, "0", 0, out _, out _));
             Assert.True(JalvirixDali.GetMinAddress(scanned, out int free));
             Assert.Equal(1, free);
+        }
+
+        [Fact]
+        public void EachProjectMakesTheSignalsOfItsDaliPorts()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PROTOCOL_XML);
+            GalneVan[] projects =
+            {
+                new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+            };
+            foreach (GalneVan project in projects)
+            {
+                project.UpdateNeedSave += (s, e) => { };
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.ParseExternalProtocol(doc.DocumentElement);
+                project.RecreateSignals(new Version("0.0.0.0"));
+                ExternalDali external = Field<ExternalDali>(project, "mExternal");
+                List<DaliObject> signals = external._dlObjects;
+
+                Assert.Equal(Enumerable.Range(0, signals.Count), signals.Select(x => x.ConfigID));
+                Assert.Equal(new[] { 0, 1 }, signals.Where(x => x.Type == DaliSignalType.BDCAST).Select(x => x.PortIndex).Distinct());
+                Assert.Contains(signals, x => x.Type == DaliSignalType.GROUP && x.GroupIndex == 1);
+                Assert.Contains(signals, x => x.EcgIndex == 0 && x.PortIndex == 0 && x.SignalIndex == 32);
+                Assert.Contains(signals, x => x.EcgIndex == 0 && x.PortIndex == 1 && x.SignalIndex == 128);
+                Assert.Single(signals, x => x.Type == DaliSignalType.INSTANCE);
+                Assert.Contains(signals, x => x.EcgIndex == 1 && x.PortIndex == 0 && x.SignalIndex == 142);
+
+                XmlDocument saved = project.GetXMLProject("", "DALI", null, null, null);
+                GalneVan reopened = (GalneVan)Activator.CreateInstance(project.GetType(), project._internalProtocol, External_Protocol.DALI, false);
+                reopened.ParseExternalProtocol(saved.SelectSingleNode("Project/ExternalProtocol"));
+                ExternalDali reread = Field<ExternalDali>(reopened, "mExternal");
+                Assert.Equal(signals.Select(x => x.SignalIndex + "/" + x.Type + "/" + x.EcgIndex), reread._dlObjects.Select(x => x.SignalIndex + "/" + x.Type + "/" + x.EcgIndex));
+                Assert.Equal("Hall", reread._portsList[0].EcgList[0].Description);
+            }
         }
     }
 }
