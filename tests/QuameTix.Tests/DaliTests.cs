@@ -129,10 +129,14 @@ namespace QuameTix.Tests
         [Fact]
         public void EachPortListsItsEcgsAndTheProjectFileKeepsThem()
         {
-            ExternalDali external = LoadExternal();
-            using (frmExternalDali form = (frmExternalDali)external.GetMyForm())
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PROTOCOL_XML);
+            GalneVan project = new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false);
+            project.ParseExternalProtocol(doc.DocumentElement);
+            ExternalDali external = Field<ExternalDali>(project, "mExternal");
+            using (frmExternalDali form = (frmExternalDali)project.LoadExternalForm())
             {
-                external.LoadFormOptions(form, new V6CommObject());
+                project.LoadExternalConfigOptions(form);
                 Assert.Equal(new[] { "Hall - LED (0)", "Stairs - EM" }, form.tv_devices.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(new[] { "Office - FL (5)" }, form.tv_devices.Nodes[1].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
