@@ -1,5 +1,6 @@
 using MetroFramework.Forms;
 using QuameTix.Enums;
+using QuameTix.Protocols.BAC;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -61,6 +62,20 @@ namespace QuameTix
             Controls.Add(cancel);
             AcceptButton = accept;
             CancelButton = cancel;
+        }
+
+        /// <summary>
+        /// For a BACnet server object: the MAP table of mapTables it uses (mapIndex, -1 or 255 for
+        /// none), which only multistate objects can change.
+        /// </summary>
+        public frmSelectConversion(List<Conversion> filters, List<Conversion> operations, ConversionObject internalObject,
+            ConversionObject externalObject, Internal_Protocol internalProtocol, External_Protocol externalProtocol,
+            List<BACnetMAPState> mapTables, int mapIndex, bool isMultistate)
+            : this(filters, operations, internalObject, externalObject, internalProtocol, externalProtocol)
+        {
+            _mapIndex.Maximum = Math.Max(-1, (mapTables?.Count ?? 0) - 1);
+            _mapIndex.Value = mapIndex >= 0 && mapIndex <= _mapIndex.Maximum ? mapIndex : -1;
+            _mapIndex.Enabled = isMultistate;
         }
 
         /// <summary>
