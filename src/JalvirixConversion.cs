@@ -130,32 +130,6 @@ namespace QuameTix
       return convObj;
     }
     /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
-    /// <param name="mbusObject">The mbus object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(MbusObject mbusObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = mbusObject.FilterIDs;
-      convObj.operationIDs = mbusObject.OperationIDs;
-      convObj.typeDescriptor = "Measure (analog)";
-      convObj.rwMode = ConvReadWrite.READ;
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The mbus object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static MbusObject ReplaceConversions(MbusObject obj, ConversionObject convObj)
-    {
-      return (new MbusObject(obj) { FilterIDs = convObj.filterIDs, OperationIDs = convObj.operationIDs });
-    }
-    /// <summary>
     /// Replaces the conversions.
     /// </summary>
     /// <param name="obj">The fj object.</param>

@@ -26,7 +26,7 @@ namespace QuameTix
         /// Adds one item and returns its index. A run is built by calls that end with one where
         /// outputSignal is true.
         /// </summary>
-        public int CreateNewLinkItem(int protocolIndex, int externalID, short conversionID, bool outputSignal)
+        public int CreateNewLinkItem(int protocolIndex, int externalID, int conversionID, bool outputSignal)
         {
             LinkTableItem item = new LinkTableItem()
             {

@@ -12,7 +12,6 @@ using Ookii.Dialogs;
 using ClosedXML.Excel;
 
 using QuameTix.Common;
-using QuameTix.Common.DataGridViewCells;
 using QuameTix.Protocols;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.Internal;

@@ -269,6 +269,8 @@ namespace GatewayStandIn
         /// </summary>
         private static bool Discovers(string device, string topic, string[] arguments)
         {
+            if (device.StartsWith("1MU:"))
+                return MbusAnswers(device, topic, arguments);
             if (topic != "DISCOVER" || arguments.Length < 3)
                 return true;
             if (!device.Contains("DEVINST[" + arguments[2] + "]"))
@@ -290,6 +292,35 @@ namespace GatewayStandIn
                 Thread.Sleep(ANSWER_DELAY);
                 Send(stream, result);
             }
+        }
+
+        /// <summary>
+        /// An M-Bus meter (BUSSCAN line: ADDR, ID, MAN, VER, MED, BAUD) answers a scan at its baud
+        /// rate: BUSSCAN,P,first,last,baud,... when its primary address is in the range, S,baud,...
+        /// and T,baud,... always. A register (DISCOVER line) answers DISCOVER,P,address,... or
+        /// DISCOVER,S,identifier,manufacturer,version,medium,... of its meter.
+        /// </summary>
+        private static bool MbusAnswers(string device, string topic, string[] arguments)
+        {
+            Dictionary<string, string> meter = DaliItems(device);
+            if (arguments.Length < 3)
+                return false;
+            if (topic == "BUSSCAN")
+            {
+                string baud = arguments[1] == "P" ? (arguments.Length > 4 ? arguments[4] : "") : arguments[2];
+                if (!meter.ContainsKey("BAUD") || meter["BAUD"] != baud)
+                    return false;
+                int address = int.Parse(meter["ADDR"]);
+                return arguments[1] != "P" || (address >= int.Parse(arguments[2]) && address <= int.Parse(arguments[3]));
+            }
+            if (topic == "DISCOVER")
+            {
+                if (arguments[1] == "P")
+                    return meter["ADDR"] == arguments[2];
+                return arguments.Length > 5 && meter["ID"] == arguments[2] && meter["MAN"] == arguments[3]
+                    && Convert.ToInt32(meter["VER"], 16) == Convert.ToInt32(arguments[4], 16) && Convert.ToInt32(meter["MED"], 16) == Convert.ToInt32(arguments[5], 16);
+            }
+            return true;
         }
 
         /// <summary>

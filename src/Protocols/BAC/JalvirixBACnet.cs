@@ -893,5 +893,129 @@ namespace QuameTix.Protocols.BAC
         }
 
         #endregion
+
+        #region Meter templates
+
+        /// <summary>
+        /// The BACnet units of an M-Bus register's unit text, and the power of ten (exponent) and
+        /// factor (weight) that turn the register's value into them; an unknown text is noUnits.
+        /// </summary>
+        public static int GetUnitsFromRegister(string units, out float exponent, out float weight)
+        {
+            exponent = 0;
+            weight = 1;
+            switch (units)
+            {
+                case "A": return (int)TypeUnits.amperes;
+                case "V": return (int)TypeUnits.volts;
+                case "J": return (int)TypeUnits.joules;
+                case "kJ": return (int)TypeUnits.kilojoules;
+                case "MJ": return (int)TypeUnits.megajoules;
+                case "GJ": exponent = 3; return (int)TypeUnits.megajoules;
+                case "Wh": return (int)TypeUnits.wattHours;
+                case "kWh": return (int)TypeUnits.kilowattHours;
+                case "MWh": return (int)TypeUnits.megawattHours;
+                case "kg": return (int)TypeUnits.kilograms;
+                case "kg/h": return (int)TypeUnits.kilogramsPerHour;
+                case "W": return (int)TypeUnits.watts;
+                case "kW": return (int)TypeUnits.kilowatts;
+                case "MW": return (int)TypeUnits.megawatts;
+                case "BAR": return (int)TypeUnits.bars;
+                case "C": return (int)TypeUnits.degreesCelsius;
+                case "K": return (int)TypeUnits.degreesKelvin;
+                case "F": return (int)TypeUnits.degreesFahrenheit;
+                case "d": return (int)TypeUnits.days;
+                case "h": return (int)TypeUnits.hours;
+                case "min": return (int)TypeUnits.minutes;
+                case "s": return (int)TypeUnits.seconds;
+                case "FEET3": return (int)TypeUnits.cubicFeet;
+                case "m3": return (int)TypeUnits.cubicMeters;
+                case "ml": return (int)TypeUnits.milliliters;
+                case "l": return (int)TypeUnits.liters;
+                case "American GALOON": return (int)TypeUnits.usGallons;
+                case "m3/s": return (int)TypeUnits.cubicMetersPerSecond;
+                case "m3/min": return (int)TypeUnits.cubicMetersPerMinute;
+                case "m3/h": return (int)TypeUnits.cubicMetersPerHour;
+                case "ml/h": exponent = -3; return (int)TypeUnits.litersPerHour;
+                case "l/h": return (int)TypeUnits.litersPerHour;
+                case "American GALOON/min": return (int)TypeUnits.usGallonsPerMinute;
+                case "American GALOON/h": return (int)TypeUnits.usGallonsPerHour;
+                case "J/h": return (int)TypeUnits.joulePerHours;
+                case "kJ/h": exponent = 3; return (int)TypeUnits.joulePerHours;
+                case "MJ/h": exponent = 6; return (int)TypeUnits.joulePerHours;
+                case "GJ/h": exponent = 9; return (int)TypeUnits.joulePerHours;
+                default: return (int)TypeUnits.noUnits;
+            }
+        }
+
+        /// <summary>
+        /// True, with its index, when the list holds a table of the same texts.
+        /// </summary>
+        public static bool LUTContained(BinaryStatesConfigObject table, List<BinaryStatesConfigObject> tables, out int index)
+        {
+            index = tables.FindIndex(x => x.ActiveText == table.ActiveText && x.InactiveText == table.InactiveText);
+            return index != -1;
+        }
+
+        public static bool LUTContained(MultiStatesConfigObject table, List<MultiStatesConfigObject> tables, out int index)
+        {
+            index = tables.FindIndex(x => x.ElementsCount == table.ElementsCount && (x.TextsList ?? new List<string>()).SequenceEqual(table.TextsList ?? new List<string>()));
+            return index != -1;
+        }
+
+        public static bool LUTContained(BACnetMAPState table, List<BACnetMAPState> tables, out int index)
+        {
+            index = tables.FindIndex(x => x.numberOfElements == table.numberOfElements && x.defaultState == table.defaultState
+                && (x.values ?? new List<int>()).SequenceEqual(table.values ?? new List<int>()));
+            return index != -1;
+        }
+
+        /// <summary>
+        /// Points the objects that use the state table oldIndex (a binary table when isBinary, a
+        /// map table when isMap, else a multistate table) at newIndex. An object is changed once:
+        /// changedObjects keeps the ConfigIDs already changed, across the calls of one merge.
+        /// </summary>
+        public static void UpdateStateIndexObject(int oldIndex, int newIndex, List<BACNetSrvObject> objects, List<int> changedObjects, bool isBinary, bool isMap)
+        {
+            foreach (BACNetSrvObject obj in objects)
+            {
+                if (changedObjects.Contains(obj.ConfigID))
+                    continue;
+                if (isMap && obj.MapIndex == oldIndex)
+                {
+                    obj.MapIndex = newIndex;
+                    changedObjects.Add(obj.ConfigID);
+                }
+                else if (!isMap && obj.LutIndex == oldIndex && (isBinary ? ObjectIsBinary(obj) : ObjectIsMultistate(obj)))
+                {
+                    obj.LutIndex = newIndex;
+                    changedObjects.Add(obj.ConfigID);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Points the objects that use the filter (isFilter) or operation oldIndex at newIndex;
+        /// changedObjects as in UpdateStateIndexObject.
+        /// </summary>
+        public static void UpdateConversionIdxObjects(int oldIndex, int newIndex, List<BACNetSrvObject> objects, List<int> changedObjects, bool isFilter)
+        {
+            foreach (BACNetSrvObject obj in objects)
+            {
+                if (changedObjects.Contains(obj.ConfigID))
+                    continue;
+                List<ConversionId> ids = isFilter ? obj.FilterIDs : obj.OperationIDs;
+                for (int j = 0; j < ids.Count; j++)
+                {
+                    if (ids[j].ConversionIndex == oldIndex)
+                    {
+                        ids[j] = new ConversionId() { ConversionIndex = (short)newIndex, IsInverted = ids[j].IsInverted };
+                        changedObjects.Add(obj.ConfigID);
+                    }
+                }
+            }
+        }
+
+        #endregion
     }
 }

@@ -57,6 +57,27 @@ namespace QuameTix.Protocols.MBUS
             FilterIDs = new List<ConversionId>();
         }
 
+        /// <summary>
+        /// Reads the "Object" element that ToXML writes; ConversionID starts at 0xFF (none) and
+        /// is set again when the configuration is built.
+        /// </summary>
+        public MbusObject(XmlNode objectNode)
+        {
+            ConfigID = Convert.ToInt32(objectNode.SelectSingleNode("idxConfig").InnerText);
+            ExternalID = Convert.ToInt32(objectNode.SelectSingleNode("idxExternal").InnerText);
+            FilterIDs = JalvirixConversion.ParseConversionIDs(objectNode.SelectSingleNode("IdxFilters").InnerText);
+            OperationIDs = JalvirixConversion.ParseConversionIDs(objectNode.SelectSingleNode("IdxOperations").InnerText);
+            ConversionID = 0xFF;
+            DeviceIndex = Convert.ToInt32(objectNode.SelectSingleNode("DeviceIndex").InnerText);
+            Code = (MbusCode)Convert.ToInt32(objectNode.SelectSingleNode("Code").InnerText);
+            Register = Convert.ToInt32(objectNode.SelectSingleNode("Register").InnerText);
+
+            XmlNode virtualNode = objectNode.SelectSingleNode("Virtual");
+            IsVirtual = Convert.ToBoolean(virtualNode.Attributes["Status"].Value);
+            IsFixed = Convert.ToBoolean(virtualNode.Attributes["Fixed"].Value);
+            IsGeneral = Convert.ToBoolean(virtualNode.Attributes["General"].Value);
+        }
+
         internal XmlElement ToXML(XmlDocument xDoc)
         {
             XmlElement newElement = xDoc.CreateElement("Object");

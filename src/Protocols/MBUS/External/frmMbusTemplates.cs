@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using FileDlgExtenders;
 using System.Windows.Forms;
-using QuameTix.Protocols.Bacnet;
 using QuameTix.Protocols;
 using QuameTix.Properties;
 using System.Reflection;
