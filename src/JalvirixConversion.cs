@@ -48,48 +48,6 @@ namespace QuameTix
     /// <summary>
     /// Gets the conversion object.
     /// </summary>
-    /// <param name="hsObject">The hs object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(HsObject hsObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = hsObject.filterIDs;
-      convObj.operationIDs = hsObject.operationIDs;
-      convObj.typeDescriptor = "";
-      if (hsObject.isStatus)
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
-    /// <param name="paObject">The pa object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(PAObject paObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = paObject.filterIDs;
-      convObj.operationIDs = paObject.operationIDs;
-      convObj.typeDescriptor = "";
-      if (paObject.isStatus)
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
     /// <param name="mdObject">The md object.</param>
     /// <returns></returns>
     public static ConversionObject GetConversionObject(MdObject mdObject)
@@ -99,27 +57,6 @@ namespace QuameTix
       convObj.operationIDs = mdObject.OperationIDs;
       convObj.typeDescriptor = "";
       if (mdObject.IsStatus)
-      {
-        convObj.rwMode = ConvReadWrite.WRITE;
-      }
-      else
-      {
-        convObj.rwMode = ConvReadWrite.READ;
-      }
-      return convObj;
-    }
-    /// <summary>
-    /// Gets the conversion object.
-    /// </summary>
-    /// <param name="fjObject">The fj object.</param>
-    /// <returns></returns>
-    public static ConversionObject GetConversionObject(FJObject fjObject)
-    {
-      ConversionObject convObj = new ConversionObject();
-      convObj.filterIDs = fjObject.filterIDs;
-      convObj.operationIDs = fjObject.operationIDs;
-      convObj.typeDescriptor = "";
-      if (fjObject.isStatus)
       {
         convObj.rwMode = ConvReadWrite.WRITE;
       }
@@ -158,50 +95,12 @@ namespace QuameTix
     /// <summary>
     /// Replaces the conversions.
     /// </summary>
-    /// <param name="obj">The fj object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static FJObject ReplaceConversions(FJObject obj, ConversionObject convObj)
-    {
-      // FJObject is changed in place instead of copied, unlike most of the overloads here. If it
-      // is a reference type, the caller's object is changed too.
-      FJObject tempObj = obj;
-      tempObj.filterIDs = convObj.filterIDs;
-      tempObj.operationIDs = convObj.operationIDs;
-      return tempObj;
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
     /// <param name="obj">The me object.</param>
     /// <param name="convObj">The conv object.</param>
     /// <returns></returns>
     internal static MeObject ReplaceConversions(MeObject obj, ConversionObject convObj)
     {
       return (new MeObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The hs object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static HsObject ReplaceConversions(HsObject obj, ConversionObject convObj)
-    {
-      HsObject tempObj = obj;
-      tempObj.filterIDs = convObj.filterIDs;
-      tempObj.operationIDs = convObj.operationIDs;
-      return tempObj;
-    }
-    /// <summary>
-    /// Replaces the conversions.
-    /// </summary>
-    /// <param name="obj">The pa object.</param>
-    /// <param name="convObj">The conv object.</param>
-    /// <returns></returns>
-    internal static PAObject ReplaceConversions(PAObject obj, ConversionObject convObj)
-    {
-      return (new PAObject(obj) { filterIDs = convObj.filterIDs, operationIDs = convObj.operationIDs });
     }
     /// <summary>
     /// Replaces the conversions.

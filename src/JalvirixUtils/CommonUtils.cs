@@ -27,7 +27,7 @@ namespace QuameTix.JalvirixUtils
         /// group boxes, tabs, user controls) are searched through; any other control made of parts,
         /// such as a text box with its own button, counts as one input whose text changes.
         /// </summary>
-        public static void EventsChangedOnForm(Control parent, EventHandler handler)
+        public static void EventsChangedOnForm(this Control parent, EventHandler handler)
         {
             foreach (Control control in parent.Controls)
             {

@@ -1006,7 +1006,7 @@ namespace QuameTix.Protocols.FJ
             this.dgv_airUnits.AllowUserToDeleteRows = false;
             this.dgv_airUnits.AllowUserToResizeRows = false;
             this.dgv_airUnits.BackgroundColor = Color.White;
-            this.dgv_airUnits.BorderStyle = BorderStyle.Fixed3D;
+            this.dgv_airUnits.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.dgv_airUnits.CellBorderStyle = DataGridViewCellBorderStyle.SingleHorizontal;
             this.dgv_airUnits.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dgv_airUnits.Columns.AddRange(new DataGridViewColumn[] {

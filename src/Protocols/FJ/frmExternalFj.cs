@@ -1,5 +1,4 @@
 using ClosedXML.Excel;
-using JalvirixBox;
 using QuameTix.JalvirixUtils;
 using QuameTix.Properties;
 using JalvirixComm;
