@@ -172,7 +172,7 @@ namespace QuameTix.Projects
             // zero-based, so one is added for display.
             if (!CheckProject(ref index, false, out errorCheck, out message))
             {
-                MetroMessageBox.Show(Application.OpenForms[0], Resources.message_projectNOK + " " + message + ". " + Resources.message_CheckObject + " " + (index + 1).ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MetroMessageBox.Show(Application.OpenForms[0], Properties.Resources.message_projectNOK + " " + message + ". " + Properties.Resources.message_CheckObject + " " + (index + 1).ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
@@ -437,7 +437,7 @@ namespace QuameTix.Projects
                     // LOW limitations: ONLY ETHERNET & NO ADVANCED SCHEDULES
                     if (!mInternal.Media)
                     {
-                        message = Resources.message_low_bacip_media;
+                        message = Properties.Resources.message_low_bacip_media;
                         return true;
                     }
                     else
@@ -446,7 +446,7 @@ namespace QuameTix.Projects
                         bool converted = Int32.TryParse(connectedDevice.pcbID, out lastsig);
                         if (converted && lastsig == SIG_BAC_DALI_GROUP_CLEARREMOVE_SCENE && mInternal.HasAdvancedFunctioanlity())
                         {
-                            message = Resources.message_low_bacip_advanced;
+                            message = Properties.Resources.message_low_bacip_advanced;
                             return true;
                         }
                     }
@@ -638,9 +638,9 @@ namespace QuameTix.Projects
                 index = newinputDevice.Idx;
             }
             // The list is sorted by ConfigID from high to low, so deleting one object does not
-            // move the ConfigIDs of the ones still to be deleted. Name 6 picks out the
-            // input-device objects at this address.
-            List<DaliObject> objectsToDelete = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.Name == 6 && x.DeviceAddress == index).ToList().OrderByDescending(x => x.ConfigID).ToList();
+            // move the ConfigIDs of the ones still to be deleted. Only the input-device objects
+            // of this device are matched.
+            List<DaliObject> objectsToDelete = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.Type == DaliSignalType.INSTDEV && x.InputDeviceIndex == index).ToList().OrderByDescending(x => x.ConfigID).ToList();
             foreach (DaliObject o in objectsToDelete.ToList())
             {
                 DeleteObject(o.ConfigID);
@@ -653,9 +653,9 @@ namespace QuameTix.Projects
             {
                 index = deletedInstance.Index;
             }
-            // Sorted by ConfigID from high to low for the same reason. Only fault objects of the
+            // Sorted by ConfigID from high to low for the same reason. Only the objects of the
             // given instance on this port and input device are matched.
-            List<DaliObject> objectsToDelete = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.ECG == idxInpDev && x.Name == DaliObject.DALI_I_OBJ_FAULT && x.InstanceAddress == index).ToList().OrderByDescending(x => x.ConfigID).ToList();
+            List<DaliObject> objectsToDelete = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.InputDeviceIndex == idxInpDev && x.Type == DaliSignalType.INSTANCE && x.InstanceIndex == index).ToList().OrderByDescending(x => x.ConfigID).ToList();
             foreach (DaliObject o in objectsToDelete.ToList())
             {
                 if (o.OperationIDs.Count != 0)

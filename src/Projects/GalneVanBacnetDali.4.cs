@@ -25,8 +25,8 @@ namespace QuameTix.Projects
 
             mExternal._portsList[portIndex] = new DaliPort(port);
 
-            // delete all signals
-            foreach (DaliObject o in mExternal._dlObjects.Where(x => x.PortIndex == portIndex)
+            // The light unit signals of this port are removed before they are rebuilt.
+            foreach (DaliObject o in mExternal._dlObjects.Where(x => x.PortIndex == portIndex && (x.Type == DaliSignalType.ECG || x.Type == DaliSignalType.ERROR))
                 .ToList().OrderByDescending(x => x.ConfigID).ToList())
             {
                 DeleteObject(o.ConfigID);
@@ -62,8 +62,8 @@ namespace QuameTix.Projects
             mExternal._portsList[portIndex] = new DaliPort(mExternal._portsList[portIndex]);
             mExternal._portsList[portIndex].InputDeviceList = list;
 
-            // delete all signals
-            foreach (DaliObject o in mExternal._dlObjects.Where(x => x.PortIndex == portIndex)
+            // The instance signals of this port are removed before they are rebuilt.
+            foreach (DaliObject o in mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.Type == DaliSignalType.INSTANCE)
                 .ToList().OrderByDescending(x => x.ConfigID).ToList())
             {
                 // An object's conversions are removed from mOperations before the object itself,
@@ -216,7 +216,7 @@ namespace QuameTix.Projects
 
             // Only this unit's objects on this port are deleted, highest ConfigID first.
             foreach (DaliObject o in mExternal._dlObjects.Where(x => x.PortIndex == portIndex &&
-                    (x.IdxECG == selectedDevice)).ToList().OrderByDescending(x => x.ConfigID).ToList())
+                    (x.Type == DaliSignalType.ECG || x.Type == DaliSignalType.ERROR) && x.EcgIndex == selectedDevice).ToList().OrderByDescending(x => x.ConfigID).ToList())
             {
                 DeleteObject(o.ConfigID);
             }
@@ -260,7 +260,7 @@ namespace QuameTix.Projects
                 }
 
                 foreach (DaliObject o in mExternal._dlObjects.Where(x => x.PortIndex == portIndex && 
-                        (x.IdxECG == inputDevIdx) && (x.IdxInstance == instanceIdx)).ToList().OrderByDescending(x => x.ConfigID).ToList())
+                        x.Type == DaliSignalType.INSTANCE && x.InputDeviceIndex == inputDevIdx && x.InstanceIndex == instanceIdx).ToList().OrderByDescending(x => x.ConfigID).ToList())
                 {
                     DeleteObject(o.ConfigID);
                 }

@@ -234,30 +234,30 @@ namespace QuameTix.Projects
             mInternal.MultiStateValues.Clear();
             // Four-state text, order matches the allowed-values hint 0 to 3: 0 is Vacant + No Mov,
             // 3 is Occupied + Mov.
-            mInternal.MultiStateValues.Add(IntesisBACnet.CreateMxStateText(0, 4, new string[] { "Vacant + No Mov", "Vacant + Mov", "Occupied + No Mov", "Occupied + Mov" }, ""));
+            mInternal.MultiStateValues.Add(JalvirixBACnet.CreateMxStateText(0, 4, new string[] { "Vacant + No Mov", "Vacant + Mov", "Occupied + No Mov", "Occupied + Mov" }, ""));
 
             mInternal.BinaryStateValues.Clear();
             // The ids 0 to 18 are the binary state-text ids. Entries with an empty first text are
             // command-style points where only the value 1 means anything.
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(0, "OK", "Ballast / Lamp Failure", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(1, "Update Finished", "Trigger Update", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(2, "Off", "100 %", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(3, "Step Down", "Step Up", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(4, "", "Recall Min Level", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(5, "", "Recall Max Level", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(6, "", "Extinguish Lamp", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(7, "", "Start Inhibit Mode", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(8, "", "Cancel Inhibit Mode", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(9, "", "Start Function Test", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(10, "", "Start Duration Test", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(11, "", "Stop Func/Dur Test", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(12, "", "Reset Function Flag", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(13, "", "Reset Duration Flag", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(14, "", "Lamp Emg Time Reset", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(15, "Std Log Dim Curve", "Linear Dim Curve", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(16, "No", "Yes", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(17, "Disabled", "Enabled", ""));
-            mInternal.BinaryStateValues.Add(IntesisBACnet.CreateBxStateText(18, "", "Trigger Pwr Ref", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(0, "OK", "Ballast / Lamp Failure", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(1, "Update Finished", "Trigger Update", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(2, "Off", "100 %", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(3, "Step Down", "Step Up", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(4, "", "Recall Min Level", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(5, "", "Recall Max Level", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(6, "", "Extinguish Lamp", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(7, "", "Start Inhibit Mode", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(8, "", "Cancel Inhibit Mode", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(9, "", "Start Function Test", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(10, "", "Start Duration Test", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(11, "", "Stop Func/Dur Test", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(12, "", "Reset Function Flag", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(13, "", "Reset Duration Flag", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(14, "", "Lamp Emg Time Reset", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(15, "Std Log Dim Curve", "Linear Dim Curve", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(16, "No", "Yes", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(17, "Disabled", "Enabled", ""));
+            mInternal.BinaryStateValues.Add(JalvirixBACnet.CreateBxStateText(18, "", "Trigger Pwr Ref", ""));
         }
 
         public override bool IncludeTableBorder(int cfgID, int lastIndex)

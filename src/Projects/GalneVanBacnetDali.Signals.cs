@@ -282,9 +282,8 @@ namespace QuameTix.Projects
             {
                 indexAux = newECG.Index;
             }
-            // Only signals of this port with this ECG index and a group index other than -1 are
-            // selected.
-            List<Protocols.DALI.DaliObject> auxList = (from x in mExternal._dlObjects where x.PortIndex == portIndex && x.EcgIndex == indexAux && x.GroupIndex != -1 select x).ToList();//GET ecg signals
+            // Only the light unit signals of this port with this ECG index are selected.
+            List<Protocols.DALI.DaliObject> auxList = (from x in mExternal._dlObjects where x.PortIndex == portIndex && x.EcgIndex == indexAux && (x.Type == Protocols.DALI.DaliSignalType.ECG || x.Type == Protocols.DALI.DaliSignalType.ERROR) select x).ToList();//GET ecg signals
             // The matches are copied with ToList and deleted from the highest ConfigID down, so
             // the collection being enumerated is not the one DeleteObject changes.
             foreach (Protocols.DALI.DaliObject sig in (from x in auxList orderby x.ConfigID descending select x).ToList())

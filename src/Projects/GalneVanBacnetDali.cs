@@ -196,10 +196,10 @@ namespace QuameTix.Projects
             mInternal.UpdateNeedSave += new EventHandler(UpdateNeedSaveProtocol);
             mInternal.UpdateSignalsGridView += new EventHandler(UpdateSignals);
 
-            _internalType = _internal;
+            _internalProtocol = _internal;
 
             //External protocol
-            _externalType = _external;
+            _externalProtocol = _external;
             mExternal = new ExternalDali(Internal_Protocol.BACNET, initializeForm);
             mExternal.UpdateNeedSave += new EventHandler(UpdateNeedSaveProtocol);
             mExternal.UpdateSignalsGridView += new EventHandler(UpdateSignals);
@@ -572,7 +572,7 @@ namespace QuameTix.Projects
 
                 mLinkTable.CreateNewLinkItem(1, objMB.externalID, objMB.conversionID, outputSignal: true);
 
-                objMB.externalID = TabExternalID;
+                objMB.externalID = (short)TabExternalID;
 
                 mExtraMBS.EnabledMbsObjects[i] = objMB;
             }

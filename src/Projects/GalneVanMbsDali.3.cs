@@ -345,9 +345,8 @@ namespace QuameTix.Projects
                     return;
                 }
 
-                // Only objects on this port are deleted, but only this one ECG is recreated
-                // afterwards.
-                List<DaliObject> auxList = mExternal._dlObjects.Where(x => (x.PortIndex == portIndex)).ToList();
+                // Only this ECG's objects are deleted, as only this ECG is recreated afterwards.
+                List<DaliObject> auxList = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && (x.Type == DaliSignalType.ECG || x.Type == DaliSignalType.ERROR) && x.EcgIndex == selectedDevice).ToList();
                 List<DaliObject> reversedList = auxList.OrderByDescending(x => x.ConfigID).ToList();
 
                 foreach (DaliObject dlObj in reversedList)
@@ -411,7 +410,7 @@ namespace QuameTix.Projects
                     return;
                 }
 
-                List<DaliObject> auxList = mExternal._dlObjects.Where(x => (x.PortIndex == portIndex)).ToList();
+                List<DaliObject> auxList = mExternal._dlObjects.Where(x => x.PortIndex == portIndex && x.Type == DaliSignalType.INSTANCE && x.InputDeviceIndex == inputDevIdx && x.InstanceIndex == instanceIdx).ToList();
                 List<DaliObject> reversedList = auxList.OrderByDescending(x => x.ConfigID).ToList();
 
                 foreach (DaliObject dlObj in reversedList)

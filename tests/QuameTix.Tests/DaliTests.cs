@@ -433,5 +433,52 @@ namespace QuameTix.Tests
                 Assert.Equal("Hall", reread._portsList[0].EcgList[0].Description);
             }
         }
+
+        [Fact]
+        public void EcgTurnedOffOrRetypedInTheEcgListChangesOnlyItsOwnSignals()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PROTOCOL_XML);
+            GalneVan[] projects =
+            {
+                new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+            };
+            foreach (GalneVan project in projects)
+            {
+                project.UpdateNeedSave += (s, e) => { };
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.StopUpdateSignalsGridView += (s, e) => { };
+                project.ParseExternalProtocol(doc.DocumentElement);
+                project.RecreateSignals(new Version("0.0.0.0"));
+                ExternalDali external = Field<ExternalDali>(project, "mExternal");
+                Func<DaliObject, bool> stairs = x => x.PortIndex == 0 && x.EcgIndex == 1 && (x.Type == DaliSignalType.ECG || x.Type == DaliSignalType.ERROR);
+                Func<DaliObject, bool> hall = x => x.PortIndex == 0 && x.EcgIndex == 0 && (x.Type == DaliSignalType.ECG || x.Type == DaliSignalType.ERROR);
+                Func<IEnumerable<string>> others = () => external._dlObjects.Where(x => !stairs(x) && !hall(x)).Select(x => x.SignalIndex + "/" + x.Type + "/" + x.PortIndex + "/" + x.EcgIndex + "/" + x.GroupIndex + "/" + x.InstanceIndex).ToList();
+                List<string> before = others().ToList();
+                int hallSignals = external._dlObjects.Count(hall);
+                Assert.Contains(external._dlObjects, x => stairs(x));
+
+                using (frmExternalDali form = (frmExternalDali)project.LoadExternalForm())
+                {
+                    project.LoadExternalConfigOptions(form);
+                    form.Show();
+                    TreeNode stairsNode = form.tv_devices.Nodes[0].Nodes[0].Nodes[1];
+                    form.tv_devices.SelectedNode = stairsNode;
+                    form.tv_devices.ToggleChecked(stairsNode);
+                    Assert.False(external._portsList[0].EcgList[1].Enabled, project.GetType().Name);
+                    Assert.DoesNotContain(external._dlObjects, x => stairs(x));
+
+                    form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[0].Nodes[0];
+                    form.cb_ecgType.SelectedIndex = (int)DaliTypeEcg.EMERGENCY;
+                    Call(form, "cb_ecgType_Validated", form.cb_ecgType, EventArgs.Empty);
+                    Assert.Equal(DaliTypeEcg.EMERGENCY, external._portsList[0].EcgList[0].Type);
+                    Assert.True(external._dlObjects.Count(hall) > hallSignals);
+                    Assert.Equal(before, others());
+                    Assert.Equal(Enumerable.Range(0, external._dlObjects.Count), external._dlObjects.Select(x => x.ConfigID));
+                    form.Close();
+                }
+            }
+        }
     }
 }
