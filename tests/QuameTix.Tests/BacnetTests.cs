@@ -407,6 +407,56 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void ObjectTakesTheNotificationClassAndStateTextChosenInTheirSelectors()
+        {
+            var bac = Server();
+            bac.NcList.Add(new NotificationClassObject() { Name = "Alarms", TypeIndex = BacnetType.NC, BacInstance = 4,
+                Priority = new[] { 1, 2, 3 }, BacDestinationArray = new List<BacNetDestination>() });
+            using (var form = new Form())
+            using (var grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false })
+            {
+                form.Controls.Add(grid);
+                grid.Columns.AddRange(bac.GetInternalCols().ToArray());
+                // Shown as the signals tab shows them.
+                foreach (DataGridViewColumn column in grid.Columns)
+                    column.Visible = true;
+                for (int i = 0; i < bac.ObjectsCount; i++)
+                {
+                    var row = new DataGridViewRow();
+                    bac.PopulateRow(ref row, i);
+                    grid.Rows.Add(row);
+                }
+                form.Show();
+                DataGridViewRow pump = grid.Rows[2];
+                Action<int> clickCell = column =>
+                {
+                    grid.CurrentCell = pump.Cells[column];
+                    grid.BeginEdit(true);
+                    ((TextButton)grid.EditingControl).PerformButtonClick();
+                    grid.EndEdit();
+                };
+                WithDialog<frmNCSelection>(() => clickCell(bac.COL_NC), f =>
+                {
+                    Find<CheckBox>(f, "cb_emptyNC").Checked = false;
+                    Find<ComboBox>(f, "cb_nc").SelectedIndex = 0;
+                    Click(f, "b_save");
+                });
+                Assert.Equal(4, bac.BacObjects[2].NcConfig.NotificationIndex);
+                Assert.Equal("4", pump.Cells[bac.COL_NC].Value);
+                WithDialog<frmBinaryStateSelector>(() => clickCell(bac.COL_MAPVALUE), f =>
+                {
+                    Find<RadioButton>(f, "rb_emptyLUT").Checked = true;
+                    Click(f, "b_Save");
+                });
+                Assert.Equal("-", pump.Cells[bac.COL_MAPVALUE].Value);
+                bac.SaveThisRow(pump, 2);
+            }
+            BACNetSrvObject back = SavedAndReadBack(bac).BacObjects[2];
+            Assert.Equal(4, back.NcConfig.NotificationIndex);
+            Assert.Equal(-1, back.LutIndex);
+        }
+
+        [Fact]
         public void CalendarsAreEditedSavedAndReadBack()
         {
             var bac = Server();
