@@ -5,7 +5,10 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using QuameTix.Projects;
+using QuameTix.Protocols.ASCII;
 using QuameTix.Protocols.BAC;
+using QuameTix.Protocols.MB;
 using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.External;
 using QuameTix.Protocols.KNX.Internal;
@@ -206,6 +209,116 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void ModbusKnxProjectEditsSavesAndSendsItsKnxSignals()
+        {
+            GalneVanMBSKNX project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.CreateNewRow();
+            project.CreateNewRow();
+            List<DataGridViewRow> rows;
+            string message;
+            Assert.True(project.PopulateSignalsGridView(out rows, out message));
+            int knx = project.mInternal.columnsCount;
+            DataGridViewRow row = rows[1];
+            row.Cells[1].Value = true;
+            row.Cells[knx + project.mExternal.COL_DPT].Value = "9.001: temperature (ºC)";
+            row.Cells[knx + project.mExternal.COL_SENDING].Value = "2/1/1";
+            row.Cells[knx + project.mExternal.COL_LISTENING].Value = "2/1/2";
+            bool isCorrect = true;
+            Assert.NotNull(project.CheckThisRow(row, ref isCorrect, knx + project.mExternal.COL_SENDING));
+            project.UpdateObjectsFromRowInfo(row, 1);
+            Assert.Equal(1, project.GetActiveSignals());
+            Assert.Equal(project.mInternal.MbsObjects[0].address + 1, project.mInternal.MbsObjects[1].address);
+
+            XmlDocument xDoc = new XmlDocument();
+            XmlElement internalNode = xDoc.CreateElement("Internal");
+            XmlElement externalNode = xDoc.CreateElement("External");
+            project.GetInternalXMLNode(ref internalNode, xDoc);
+            project.GetExternalXMLNode(ref externalNode, xDoc);
+            GalneVanMBSKNX read = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+            read.ParseInternalProtocol(internalNode);
+            read.ParseExternalProtocol(externalNode);
+            KnxComObject knxObject = read.mExternal._knxObjects[1];
+            Assert.Equal("2/1/1", knxObject.SendingGA.AddressString);
+            Assert.Equal(2305, knxObject.Dpt.Value);
+            Assert.Equal("2/1/2", JalvirixKnx.GetListeningGAString(knxObject.ListeningGAList));
+
+            // Only the active signal goes to the gateway, paired with its register.
+            Assert.True(read.PreXBLActions(out message));
+            Assert.Single(read.mExternal._enabledKnxObjects);
+            Assert.Equal(4353, read.mExternal._enabledKnxObjects[0].SendingGA.Address);
+            XblNode xbl;
+            Assert.True(read.CreateExternalXBLNode(out xbl, out message));
+        }
+
+        [Fact]
+        public void EsfImportCreatesARegisterAndAKnxObjectPerSelectedAddress()
+        {
+            List<DataGridViewRow> rows = null;
+            Knx_Extract_Rows_Esf_Error error;
+            Assert.True(new EsfProjectParser().ExtractRowsFromESFProj(TestData("knx.esf"), "MS", ref rows, out error));
+            using (DataGridView grid = new DataGridView() { AllowUserToAddRows = false })
+            {
+                grid.Columns.AddRange(EsfProjectParser.CreateImportColumns(false).ToArray());
+                grid.Rows.AddRange(rows.ToArray());
+                grid.Rows[1].Cells[EsfProjectParser.IMPORT_COL_SELECT].Value = false;
+                GalneVanMBSKNX project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.PopulateProjectFromKNXDataGridView(grid, 0, true, false, true, false, "-", true);
+
+                Assert.Equal(new[] { "Lights-Kitchen switch", "Heating-Kitchen temperature" }, project.mInternal.MbsObjects.Select(x => x.description));
+                Assert.Equal(new[] { 0, 1 }, project.mInternal.MbsObjects.Select(x => x.address));
+                Assert.Equal(MbsReadWrite.READWRITE, project.mInternal.MbsObjects[0].readWrite);
+                Assert.Equal(new[] { "1/1/1", "2/1/1" }, project.mExternal._knxObjects.Select(x => x.SendingGA.AddressString));
+                Assert.Equal(new[] { 511, 2047 }, project.mExternal._knxObjects.Select(x => x.Dpt.Value));
+            }
+        }
+
+        [Fact]
+        public void AsciiStringsFollowTheirKnxObjectsAndAreSentInStringOrder()
+        {
+            GalneVanAsciiKnx project = new GalneVanAsciiKnx(false);
+            project.CreateNewRow();
+            project.CreateNewRow();
+            List<DataGridViewRow> rows;
+            string message;
+            Assert.True(project.PopulateSignalsGridView(out rows, out message));
+            int knx = project.mInternal.columnsCount;
+            DataGridViewRow row = rows[0];
+            row.Cells[project.mInternal.COL_ENABLED].Value = true;
+            row.Cells[project.mInternal.COL_ASCIISTRING].Value = "Z0001";
+            row.Cells[knx + project.mExternal.COL_DPT].Value = "1.001: switch";
+            row.Cells[knx + project.mExternal.COL_T].Value = KnxComObject.FLAG_OFF;
+            row.Cells[knx + project.mExternal.COL_R].Value = KnxComObject.FLAG_OFF;
+            bool isCorrect = true;
+            Assert.NotNull(project.CheckThisRow(row, ref isCorrect, knx + project.mExternal.COL_DPT));
+            Assert.Equal(JalvirixAscii.ConvertADToString(AsciiAdMode.DIGITAL), row.Cells[project.mInternal.COL_DIGITAL].Value);
+            Assert.Equal(JalvirixAscii.GetRWStringFromIndex(AsciiReadWrite.READ), row.Cells[project.mInternal.COL_READWRITE].Value);
+            project.UpdateObjectsFromRowInfo(row, 0);
+            rows[1].Cells[project.mInternal.COL_ENABLED].Value = true;
+            project.UpdateObjectsFromRowInfo(rows[1], 1);
+
+            // "D0001" sorts before "Z0001", so the second signal is sent first.
+            Assert.True(project.PreXBLActions(out message));
+            Assert.Equal(new[] { "D0001", "Z0001" }, project.mInternal._enabledAsciiObjects.Select(x => x.asciiString));
+            Assert.Equal(new[] { 1, 0 }, project.mExternal._enabledKnxObjects.Select(x => x.ExternalID));
+        }
+
+        [Theory]
+        [InlineData("1.001: switch", 16, DataFormat.UNSIGNED)]
+        [InlineData("9.001: temperature (ºC)", 16, DataFormat.SHORT)]
+        [InlineData("13.x: (4-byte, Signed Value)", 32, DataFormat.SHORT)]
+        [InlineData("14.x: (4-byte, Float Value)", 32, DataFormat.FLOAT)]
+        [InlineData("12.001: counter pulses (unsigned)", 32, DataFormat.UNSIGNED)]
+        public void ImportedDptGivesTheRegisterThatHoldsIt(string dpt, int lenBits, DataFormat format)
+        {
+            int actualLenBits, actualFormat;
+            GalneVanMBSKNX.GetRegisterFromDPT(dpt, out actualLenBits, out actualFormat);
+            Assert.Equal(lenBits, actualLenBits);
+            Assert.Equal((int)format, actualFormat);
+        }
+
+        [Fact]
         public void InvalidAddressesAreRejectedInTheGrid()
         {
             InternalKnx knx = new InternalKnx(false);
@@ -218,39 +331,37 @@ namespace QuameTix.Tests
         }
 
         [Fact]
-        public void HvacSettingsAreReportedByTheirPageAndSavedInTheProject()
+        public void HvacSettingsEditedOnTheKnxPageAreSavedInTheProject()
         {
-            InternalKnx_Hvac knx = new InternalKnx_Hvac(false);
-            using (frmInternalKNX_HVAC form = (frmInternalKNX_HVAC)knx.GetMyForm())
+            GalneVanKnxMe project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.UpdateThisSignalGridView += (s, e) => { };
+            project.UpdateNeedSave += (s, e) => { };
+            project.StopUpdateSignalsGridView += (s, e) => { };
+            using (frmInternalKNX_HVAC form = (frmInternalKNX_HVAC)project.LoadInternalForm())
             {
-                OperatingMode reported = null;
-                FanSpeed reportedFan = null;
-                form.UpdateOpMode += (s, e) => reported = (OperatingMode)s;
-                form.UpdateFanSpeed += (s, e) => reportedFan = (FanSpeed)s;
+                project.LoadInternalConfigOptions(form);
                 form.cb_opModeBaseDPT.SelectedIndex = (int)Base_Dpt_Hvac.DPT_5X;
-                form.cb_fanSpeedDPT.SelectedIndex = (int)DptFanSpeed.DPT_VALUE2;
                 form.cb_opModeBitStatus.Checked = true;
+                form.cb_fanSpeedDPT.SelectedIndex = (int)DptFanSpeed.DPT_VALUE2;
                 form.cb_fanSpeedAutoEnabled.Checked = true;
-                Assert.Equal(Base_Dpt_Hvac.DPT_5X, reported.OpmodeDpt);
-                Assert.True(reported.BitStatusEnabled);
-                Assert.Equal(DptFanSpeed.DPT_VALUE2, reportedFan.DptValue);
-                Assert.True(reportedFan.AutoEnabled);
-                knx.operatingModeConfig = reported;
-                knx.fanSpeedConfig = reportedFan;
+                form.cb_vanePositionDPT.SelectedIndex = (int)DptVanePosition.DPT_SCALING;
+                form.cb_vanePositionBitControl.Checked = true;
+                form.cb_tempSensorEnabled.Checked = true;
             }
-            knx.vanePositionConfig.DptValue = DptVanePosition.DPT_SCALING;
-            knx.tempSensorConfig.Enabled = true;
 
             XmlDocument xDoc = new XmlDocument();
-            XmlElement node = knx.GetXMLProtocol(xDoc.CreateElement("Internal"), xDoc);
-            InternalKnx_Hvac read = new InternalKnx_Hvac(false);
-            read.ParseProtocolXML(node);
-            Assert.Equal(Base_Dpt_Hvac.DPT_5X, read.operatingModeConfig.OpmodeDpt);
-            Assert.True(read.operatingModeConfig.BitStatusEnabled);
-            Assert.True(read.fanSpeedConfig.AutoEnabled);
-            Assert.Equal(DptFanSpeed.DPT_VALUE2, read.fanSpeedConfig.DptValue);
-            Assert.Equal(DptVanePosition.DPT_SCALING, read.vanePositionConfig.DptValue);
-            Assert.True(read.tempSensorConfig.Enabled);
+            XmlElement node = xDoc.CreateElement("InternalProtocol");
+            project.GetInternalXMLNode(ref node, xDoc);
+            GalneVanKnxMe read = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            read.ParseInternalProtocol(node);
+            Assert.Equal(Base_Dpt_Hvac.DPT_5X, read.mInternal.operatingModeConfig.OpmodeDpt);
+            Assert.True(read.mInternal.operatingModeConfig.BitStatusEnabled);
+            Assert.Equal(DptFanSpeed.DPT_VALUE2, read.mInternal.fanSpeedConfig.DptValue);
+            Assert.True(read.mInternal.fanSpeedConfig.AutoEnabled);
+            Assert.Equal(DptVanePosition.DPT_SCALING, read.mInternal.vanePositionConfig.DptValue);
+            Assert.True(read.mInternal.vanePositionConfig.BitControlEnabled);
+            Assert.True(read.mInternal.tempSensorConfig.Enabled);
         }
 
         [Fact]
