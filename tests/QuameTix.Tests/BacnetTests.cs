@@ -309,6 +309,24 @@ namespace QuameTix.Tests
             }
         }
 
+        [Fact]
+        public void AdvancedDiscoverySettingsAreKeptOnlyWhenSaved()
+        {
+            BACNetExplorerConfig config = JalvirixBACnet.InitDefaultExplorerConfig();
+            foreach (bool save in new[] { false, true })
+            {
+                using (var form = new frmAdvDiscoverBACnet(config))
+                {
+                    form.Show();
+                    Find<NumericUpDown>(form, "nb_IPscanStart").Value = 1000;
+                    Find<NumericUpDown>(form, "nb_IPscanEnd").Value = 2000;
+                    Click(form, save ? "b_save" : "b_cancel");
+                    Assert.Equal(save ? DialogResult.OK : DialogResult.Cancel, form.DialogResult);
+                }
+                Assert.Equal(save ? "1000-2000" : "0-" + JalvirixBACnet.MAX_BAC_INSTANCE, config.IpStartInstance + "-" + config.IpEndInstance);
+            }
+        }
+
         #endregion
 
         #region Server

@@ -861,6 +861,10 @@ namespace QuameTix.Protocols.BAC
             return (BacDeviceReadType)value;
         }
 
+        /// <summary>
+        /// The scan settings a discovery starts with: the defaults of the advanced discovery
+        /// window, within the limits of its fields (MS/TP slaves have MAC addresses 128 to 254).
+        /// </summary>
         public static BACNetExplorerConfig InitDefaultExplorerConfig()
         {
             return new BACNetExplorerConfig()
@@ -869,21 +873,21 @@ namespace QuameTix.Protocols.BAC
                 Iterations = 1,
                 IpStartInstance = 0,
                 IpEndInstance = MAX_BAC_INSTANCE,
-                IpStep = MAX_BAC_INSTANCE + 1,
-                IpTout = 3,
+                IpStep = 65536,
+                IpTout = 200,
                 IpScanMSTPSlaves = false,
                 IpMSTPnetNumber = 1,
-                IpSlavesStartMAC = 0,
-                IpSlavesEndMAC = 127,
-                IpSlavesTout = 3,
+                IpSlavesStartMAC = 128,
+                IpSlavesEndMAC = 254,
+                IpSlavesTout = 400,
                 MstpStartInstance = 0,
                 MstpEndInstance = MAX_BAC_INSTANCE,
-                MstpStep = MAX_BAC_INSTANCE + 1,
-                MstpTout = 3,
+                MstpStep = 65536,
+                MstpTout = 400,
                 MstpEnableSlaves = false,
-                MstpSlavesStartMAC = 0,
-                MstpSlavesEndMAC = 127,
-                MstpSlavesTout = 3
+                MstpSlavesStartMAC = 128,
+                MstpSlavesEndMAC = 254,
+                MstpSlavesTout = 400
             };
         }
 
