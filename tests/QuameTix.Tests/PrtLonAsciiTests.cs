@@ -1,11 +1,15 @@
+using QuameTix.Projects;
 using QuameTix.Protocols.ASCII;
 using QuameTix.Protocols.ASCII.Internal;
 using QuameTix.Protocols.LON;
 using QuameTix.Protocols.PRT;
 using QuameTix.Protocols.PRT.External;
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 
@@ -13,6 +17,107 @@ namespace QuameTix.Tests
 {
     public class PrtLonAsciiTests
     {
+        /// <summary>
+        /// The signals grid of the main window: the project's columns and rows.
+        /// </summary>
+        private static DataGridView Grid(GalneVan project)
+        {
+            DataGridView grid = new DataGridView();
+            grid.Columns.AddRange(project.GetInternalColumnHeaders().Concat(project.GetExternalColumnHeaders()).Concat(project.GetSpecificColumnHeaders())
+                .Select(x => (DataGridViewColumn)x.Clone()).ToArray());
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
+            grid.Rows.AddRange(rows.ToArray());
+            return grid;
+        }
+
+        /// <summary>
+        /// A cell edited as the main window takes it: the row is checked, then saved.
+        /// </summary>
+        private static void Edit(GalneVan project, DataGridView grid, int row, int column, object value)
+        {
+            bool isCorrect = true;
+            grid.Rows[row].Cells[column].Value = value;
+            Assert.NotNull(project.CheckThisRow(grid.Rows[row], ref isCorrect, column));
+            Assert.True(isCorrect);
+            project.UpdateObjectsFromRowInfo(grid.Rows[row], row);
+        }
+
+        private static T ReadBack<T>(T project) where T : GalneVan
+        {
+            XmlDocument file = project.GetXMLProject(project.GetInternalTabName(), project.GetExternalTabName(), null, null, null);
+            T read = (T)Activator.CreateInstance(typeof(T), project._internalProtocol, project._externalProtocol, false);
+            read.ParseInternalProtocol(file.SelectSingleNode("Project/InternalProtocol"));
+            read.ParseExternalProtocol(file.SelectSingleNode("Project/ExternalProtocol"));
+            return read;
+        }
+
+        private static void Raise(object control, string method)
+        {
+            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        private static void RaiseEvent(object source, string name, object sender, EventArgs e)
+        {
+            Delegate handler = (Delegate)source.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(source);
+            handler.DynamicInvoke(sender, e);
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers the modal windows it opens with answer.
+        /// </summary>
+        private static void Answering(Action action, Action<Form> answer)
+        {
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        answer(form);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        [Fact]
+        public void ProfinetSignalsMakeTheGsdFileAndAreSavedInTheProject()
+        {
+            GalneVanBacnetPrt project = new GalneVanBacnetPrt(Internal_Protocol.BACNET, External_Protocol.PROFINET, false);
+            project.CreateNewRow();
+            project.CreateNewRow();
+            DataGridView grid = Grid(project);
+            int external = project.mInternal.columnsCount;
+            Edit(project, grid, 0, 1, true);
+            Edit(project, grid, 1, 1, true);
+            Edit(project, grid, 1, external + ExternalPrt._COL_DATATYPE, "65: 1 bit boolean");
+            Edit(project, grid, 1, external + ExternalPrt._COL_DIRECTION, "0: Input");
+            Assert.False(project.RowModificationPostActions(out string message));
+            Assert.Equal(new[] { 0, -1 }, project.mExternal._prtObjects.Select(x => x.outputByteOffset));
+
+            string path = Path.Combine(Path.GetTempPath(), "prt_project_gsd.xml");
+            using (frmExternalPrt form = (frmExternalPrt)project.LoadExternalForm())
+            {
+                form.TopLevel = true;
+                form.Show();
+                project.LoadExternalConfigOptions(form);
+                form.cb_offsetMode.SelectedIndex = (int)PrtOffsetMode.ALIGNMENT_32;
+                Raise(form.cb_offsetMode, "OnSelectionChangeCommitted");
+                Answering(() => RaiseEvent(form, "ExportGSD", form, new MyEventArgs(path)), f => f.DialogResult = DialogResult.OK);
+            }
+            XmlDocument gsd = new XmlDocument();
+            gsd.Load(path);
+            Assert.Equal("Float32", ((XmlElement)gsd.SelectSingleNode("//IOData/Output/DataItem")).GetAttribute("DataType"));
+            Assert.Equal(project.mInternal.BacObjects[1].Name, ((XmlElement)gsd.SelectSingleNode("//IOData/Input/DataItem/BitDataItem")).GetAttribute("TextId"));
+
+            GalneVanBacnetPrt read = ReadBack(project);
+            Assert.Equal(PrtOffsetMode.ALIGNMENT_32, read.mExternal.offsetMode);
+            Assert.Equal(new[] { AbDataType.ABP_FLOAT, AbDataType.ABP_BIT1 }, read.mExternal._prtObjects.Select(x => x.dataType).ToArray());
+            Assert.Equal(new[] { PrtDirection.OUTPUT, PrtDirection.INPUT }, read.mExternal._prtObjects.Select(x => x.direction).ToArray());
+            Assert.Equal(1, read.mExternal.inputBlobSize);
+        }
+
         private static ExternalPrt PrtSignals(PrtOffsetMode mode, params AbDataType[] inputs)
         {
             ExternalPrt prt = new ExternalPrt() { offsetMode = mode };
@@ -21,6 +126,43 @@ namespace QuameTix.Tests
                 prt.CreatePRTObject(i, i, "Signal" + i, true, inputs[i], PrtDirection.INPUT, true);
             }
             return prt;
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void AsciiServerSettingsAndSignalsAreSavedInTheProject()
+        {
+            GalneVanAsciiBacnet project = new GalneVanAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, false);
+            project.UpdateNeedSave += (s, e) => { };
+            using (frmInternalAscii form = (frmInternalAscii)project.LoadInternalForm())
+            {
+                form.TopLevel = true;
+                form.Show();
+                project.LoadInternalConfigOptions(form);
+                form.cb_media.SelectedIndex = 2;
+                Raise(form.cb_media, "OnValidated");
+                form.cb_dataType.SelectedIndex = 1;
+                Raise(form.cb_dataType, "OnValidated");
+                form.tb_readCmd.Text = "RD";
+                Raise(form.tb_readCmd, "OnValidated");
+                form.rb_updateCOV.Checked = true;
+            }
+            project.CreateNewRow();
+            project.CreateNewRow();
+            DataGridView grid = Grid(project);
+            Edit(project, grid, 1, InternalAscii._COL_ASCIISTRING, "TEMP1");
+
+            GalneVanAsciiBacnet read = ReadBack(project);
+            InternalAscii ascii = (InternalAscii)read.GetInternalProtocol();
+            Assert.Equal(2, ascii.media);
+            Assert.Equal(2, ascii.parity);
+            Assert.Equal("RD", ascii.readCommand);
+            Assert.True(ascii.detectCOV);
+            Assert.Equal(new[] { "D0000", "TEMP1" }, ascii._asciiObjects.Select(x => x.asciiString));
         }
 
         [Fact]
