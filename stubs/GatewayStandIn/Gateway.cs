@@ -253,6 +253,9 @@ namespace GatewayStandIn
             // The verb ends with the part that names the scan: 1MD:CMD:BUSSCAN:LNK:0 ends BUSSCAN:END.
             List<string> parts = topic.Split(':').ToList();
             int verb = parts.FindIndex(p => p.Contains("SCAN") || p == "DISCOVER");
+            // The Panasonic scan of the units by central address gives the lines of its bus scan.
+            if (verb >= 0 && parts[verb] == "CABUSSCAN")
+                parts[verb] = "BUSSCAN";
             string path = prefix + ":CMD:" + string.Join(":", verb < 0 ? parts : parts.Take(verb + 1)) + ":";
             foreach (string device in _devices.Where(d => d.StartsWith(path) && Discovers(d, topic, arguments)))
             {

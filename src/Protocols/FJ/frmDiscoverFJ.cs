@@ -439,12 +439,12 @@ namespace QuameTix.Protocols.FJ
                 }
             }
 
-            // The indexes are sorted in descending order.
+            // The indexes are removed highest first, so those still to remove keep their units.
             unitsIndexToDelete = unitsIndexToDelete.OrderByDescending(x => x).ToList();
-            for (int i = unitsIndexToDelete.Count - 1; i >= 0; i--)
+            for (int i = 0; i < unitsIndexToDelete.Count; i++)
             {
-                JalvirixLog.WriteMessage("Deleting VRF unit " + i.ToString(), ActionKind.Undefined, ActionType.Application);
-                unitsIndexToDelete.RemoveAt(i);
+                JalvirixLog.WriteMessage("Deleting VRF unit " + unitsIndexToDelete[i].ToString(), ActionKind.Undefined, ActionType.Application);
+                _discoveredUnits.RemoveAt(unitsIndexToDelete[i]);
             }
             
         }
