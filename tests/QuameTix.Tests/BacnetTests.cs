@@ -309,6 +309,24 @@ namespace QuameTix.Tests
             }
         }
 
+        [Fact]
+        public void AdvancedDiscoverySettingsAreKeptOnlyWhenSaved()
+        {
+            BACNetExplorerConfig config = JalvirixBACnet.InitDefaultExplorerConfig();
+            foreach (bool save in new[] { false, true })
+            {
+                using (var form = new frmAdvDiscoverBACnet(config))
+                {
+                    form.Show();
+                    Find<NumericUpDown>(form, "nb_IPscanStart").Value = 1000;
+                    Find<NumericUpDown>(form, "nb_IPscanEnd").Value = 2000;
+                    Click(form, save ? "b_save" : "b_cancel");
+                    Assert.Equal(save ? DialogResult.OK : DialogResult.Cancel, form.DialogResult);
+                }
+                Assert.Equal(save ? "1000-2000" : "0-" + JalvirixBACnet.MAX_BAC_INSTANCE, config.IpStartInstance + "-" + config.IpEndInstance);
+            }
+        }
+
         #endregion
 
         #region Server
@@ -404,6 +422,56 @@ namespace QuameTix.Tests
             var back = SavedAndReadBack(bac);
             Assert.Equal(new[] { "AO:5:64:0", "BV:0:-1:-1" }, back.BacObjects.Take(2).Select(o => o.TypeIndex + ":" + o.BacInstance + ":" + o.BacUnits.index + ":" + o.RelinquishDefault));
             Assert.Equal(-1, back.BacObjects[1].LutIndex);
+        }
+
+        [Fact]
+        public void ObjectTakesTheNotificationClassAndStateTextChosenInTheirSelectors()
+        {
+            var bac = Server();
+            bac.NcList.Add(new NotificationClassObject() { Name = "Alarms", TypeIndex = BacnetType.NC, BacInstance = 4,
+                Priority = new[] { 1, 2, 3 }, BacDestinationArray = new List<BacNetDestination>() });
+            using (var form = new Form())
+            using (var grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false })
+            {
+                form.Controls.Add(grid);
+                grid.Columns.AddRange(bac.GetInternalCols().ToArray());
+                // Shown as the signals tab shows them.
+                foreach (DataGridViewColumn column in grid.Columns)
+                    column.Visible = true;
+                for (int i = 0; i < bac.ObjectsCount; i++)
+                {
+                    var row = new DataGridViewRow();
+                    bac.PopulateRow(ref row, i);
+                    grid.Rows.Add(row);
+                }
+                form.Show();
+                DataGridViewRow pump = grid.Rows[2];
+                Action<int> clickCell = column =>
+                {
+                    grid.CurrentCell = pump.Cells[column];
+                    grid.BeginEdit(true);
+                    ((TextButton)grid.EditingControl).PerformButtonClick();
+                    grid.EndEdit();
+                };
+                WithDialog<frmNCSelection>(() => clickCell(bac.COL_NC), f =>
+                {
+                    Find<CheckBox>(f, "cb_emptyNC").Checked = false;
+                    Find<ComboBox>(f, "cb_nc").SelectedIndex = 0;
+                    Click(f, "b_save");
+                });
+                Assert.Equal(4, bac.BacObjects[2].NcConfig.NotificationIndex);
+                Assert.Equal("4", pump.Cells[bac.COL_NC].Value);
+                WithDialog<frmBinaryStateSelector>(() => clickCell(bac.COL_MAPVALUE), f =>
+                {
+                    Find<RadioButton>(f, "rb_emptyLUT").Checked = true;
+                    Click(f, "b_Save");
+                });
+                Assert.Equal("-", pump.Cells[bac.COL_MAPVALUE].Value);
+                bac.SaveThisRow(pump, 2);
+            }
+            BACNetSrvObject back = SavedAndReadBack(bac).BacObjects[2];
+            Assert.Equal(4, back.NcConfig.NotificationIndex);
+            Assert.Equal(-1, back.LutIndex);
         }
 
         [Fact]
