@@ -90,7 +90,7 @@ namespace QuameTix.Protocols.MB.External
                     openFile.FileDlgFilter = "Modbus Device Template(*.bacmbm)|*.bacmbm";
                     break;
                 case Internal_Protocol.KNX:
-                    openFile.Extension = "backnx";
+                    openFile.Extension = "knxmbm";
                     openFile.FileDlgFilter = "Modbus Device Template(*.knxmbm)|*.knxmbm";
                     break;
                 default:
