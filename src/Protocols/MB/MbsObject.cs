@@ -11,7 +11,7 @@ namespace QuameTix.Protocols.MB
     public class MbsObject
     {
         public short configID;
-        public short externalID;
+        public int externalID;
         public short conversionID;
         public string description;
         public bool isEnabled;

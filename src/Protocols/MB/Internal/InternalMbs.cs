@@ -1,4 +1,5 @@
 using QuameTix.JalvirixUtils;
+using QuameTix.Protocols.BAC;
 using QuameTix.Properties;
 using System;
 using System.Collections.Generic;
@@ -190,7 +191,7 @@ namespace QuameTix.Protocols.MB.Internal
             MbsObject newObject = new MbsObject()
             {
                 configID = (short)configID,
-                externalID = (short)externalID,
+                externalID = externalID,
                 description = description,
                 isEnabled = isEnabled,
                 lenBits = lenBits,
@@ -210,6 +211,22 @@ namespace QuameTix.Protocols.MB.Internal
         }
 
         /// <summary>
+        /// Publishes a BACnet object as a register at the given address: an input is only read, any
+        /// other object is also written; FormatExtra decides between one 16-bit register and a
+        /// 32-bit float in two. The register keeps the object's ids and flags, and a copy of it is
+        /// returned.
+        /// </summary>
+        internal MbsObject CreateMBSObjectExtra(BACNetSrvObject bacObject, int register)
+        {
+            FunctionCodes function = JalvirixBACnet.ObjectIsInput(bacObject) ? FunctionCodes.READ_HOLDING_REGISTER : FunctionCodes.WRITE_HOLDING_REGISTER;
+            int length = FormatExtra == 0 ? 16 : 32;
+            DataFormat format = FormatExtra == 0 ? DataFormat.SHORT : DataFormat.FLOAT;
+            CreateMBSObject(bacObject.ConfigID, bacObject.ExternalID, "", bacObject.Active, length, (int)format, register, NO_BIT, (int)function,
+                            bacObject.IsFixed, bacObject.IsVirtual, bacObject.IsGeneral, bacObject.ConversionID);
+            return new MbsObject(MbsObjects.Last());
+        }
+
+        /// <summary>
         /// Shifts configID and externalID of every object after offset by increment, to make room
         /// for signals inserted at offset + 1.
         /// </summary>
@@ -218,7 +235,7 @@ namespace QuameTix.Protocols.MB.Internal
             for (int i = offset + 1; i < MbsObjects.Count; i++)
             {
                 MbsObjects[i].configID = (short)(MbsObjects[i].configID + increment);
-                MbsObjects[i].externalID = (short)(MbsObjects[i].externalID + increment);
+                MbsObjects[i].externalID += increment;
             }
         }
 
@@ -309,7 +326,7 @@ namespace QuameTix.Protocols.MB.Internal
             return new MbsObject()
             {
                 configID = Convert.ToInt16(node.SelectSingleNode("idxConfig").InnerText),
-                externalID = Convert.ToInt16(node.SelectSingleNode("idxExternal").InnerText),
+                externalID = Convert.ToInt32(node.SelectSingleNode("idxExternal").InnerText),
                 description = node.SelectSingleNode("Description").InnerText,
                 isEnabled = Convert.ToBoolean(node.SelectSingleNode("Active").InnerText),
                 lenBits = Convert.ToInt32(node.SelectSingleNode("LenBits").InnerText),
@@ -794,7 +811,7 @@ namespace QuameTix.Protocols.MB.Internal
             MbsObject newObject = new MbsObject()
             {
                 configID = (short)offsetCfgId,
-                externalID = (short)offsetCfgId,
+                externalID = offsetCfgId,
                 isEnabled = isEnabledDevice && Convert.ToBoolean(row.Cells[offsetColumn + _COL_ENABLED].Value),
                 description = Convert.ToString(row.Cells[offsetColumn + _COL_DESCRIPTION].Value),
                 address = Convert.ToInt32(row.Cells[offsetColumn + _COL_ADDRESS].Value),
