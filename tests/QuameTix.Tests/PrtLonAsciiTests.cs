@@ -2,6 +2,7 @@ using QuameTix.Projects;
 using QuameTix.Protocols.ASCII;
 using QuameTix.Protocols.ASCII.Internal;
 using QuameTix.Protocols.LON;
+using QuameTix.Protocols.LON.External;
 using QuameTix.Protocols.PRT;
 using QuameTix.Protocols.PRT.External;
 using System;
@@ -131,6 +132,67 @@ namespace QuameTix.Tests
         private static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
+        }
+
+        private static frmExternalLon LonPage(GalneVanBacnetLon project)
+        {
+            frmExternalLon form = (frmExternalLon)project.LoadExternalForm();
+            form.TopLevel = true;
+            form.Show();
+            project.LoadExternalConfigOptions(form);
+            return form;
+        }
+
+        [Fact]
+        public void LonDevicesEditedOnTheLonPageAreSavedInTheProject()
+        {
+            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            using (frmExternalLon form = LonPage(project))
+            {
+                Find<NumericUpDown>(form, "nb_devToAdd").Value = 2;
+                Find<Button>(form, "b_addDevice").PerformClick();
+                form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[1];
+                Find<Control>(form, "tb_devName").Text = "Boiler";
+                Raise(Find<Control>(form, "tb_devName"), "OnValidated");
+                form.nb_pollPeriod.Value = 30;
+                Raise(form.nb_pollPeriod, "OnValidated");
+            }
+
+            GalneVanBacnetLon read = ReadBack(project);
+            Assert.Equal(new[] { "LON_Device_0", "Boiler" }, read.mExternal._lonDevices.Select(x => x.name));
+            Assert.Equal(30, read.mExternal.pollPeriod);
+            Assert.Equal(new[] { 0, 1 }, read.mExternal._lonObjects.Where(x => x.isVirtual).Select(x => x.deviceIndex));
+            Assert.Equal(2, read.mInternal.BacObjects.Count(x => x.IsVirtual));
+        }
+
+        [Fact]
+        public void XifFileImportAddsTheDeviceWithItsVariables()
+        {
+            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            using (frmExternalLon form = LonPage(project))
+            {
+                bool loaded = false;
+                Answering(() => Find<Button>(form, "b_importXIF").PerformClick(), dialog =>
+                {
+                    frmXifTemplates templates = dialog as frmXifTemplates;
+                    if (templates != null && !loaded)
+                    {
+                        loaded = true;
+                        templates.GetType().GetMethod("LoadXIFFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(templates, new object[] { Path.Combine("TestData", "Thermostat.xif") });
+                        DataGridView grid = Find<DataGridView>(templates, "dgv_objects");
+                        grid.Rows[2].Cells[1].Value = false;
+                        Find<Button>(templates, "b_save").PerformClick();
+                    }
+                });
+            }
+
+            Assert.Equal("Thermostat", project.mExternal._lonDevices.Single().name);
+            Assert.Equal(new[] { "", "nvoSpaceTemp", "nviSetpoint", "nviFanSwitch" }, project.mExternal._lonObjects.Select(x => x.nvName));
+            Assert.Equal(new[] { -1, 105, 105, JalvirixLon.SNVT_SWITCH }, project.mExternal._lonObjects.Select(x => x.snvtNumber));
+            Assert.Equal(new[] { true, true, false, true }, project.mInternal.BacObjects.Select(x => x.Active));
+            Assert.Equal("Thermostat_nvoSpaceTemp", project.mInternal.BacObjects[1].Name);
+            Assert.Equal(new[] { Protocols.BAC.BacnetType.BI, Protocols.BAC.BacnetType.AI, Protocols.BAC.BacnetType.AO, Protocols.BAC.BacnetType.BO },
+                project.mInternal.BacObjects.Select(x => x.TypeIndex).ToArray());
         }
 
         [Fact]
