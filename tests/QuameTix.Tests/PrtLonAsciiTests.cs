@@ -1,6 +1,8 @@
 using QuameTix.Projects;
 using QuameTix.Protocols.ASCII;
 using QuameTix.Protocols.ASCII.Internal;
+using QuameTix.Protocols.BAC;
+using QuameTix.Protocols.BAC.External;
 using QuameTix.Protocols.LON;
 using QuameTix.Protocols.LON.External;
 using QuameTix.Protocols.PRT;
@@ -225,6 +227,64 @@ namespace QuameTix.Tests
             Assert.Equal("RD", ascii.readCommand);
             Assert.True(ascii.detectCOV);
             Assert.Equal(new[] { "D0000", "TEMP1" }, ascii._asciiObjects.Select(x => x.asciiString));
+        }
+
+        [Fact]
+        public void AsciiSignalsGoToTheGatewaySortedByStringAndLinkedToTheirBacnetObjects()
+        {
+            GalneVanAsciiBacnet project = new GalneVanAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, false);
+            InternalAscii ascii = (InternalAscii)project.GetInternalProtocol();
+            ExternalBacNet bac = (ExternalBacNet)project.GetExternalProtocol();
+            bac._bacDevices.Add(JalvirixBACnet.CreateDefaultDevice(bac._bacDevices));
+            string[] strings = { "C1", "A1", "B1" };
+            for (int i = 0; i < strings.Length; i++)
+            {
+                project.CreateNewRow();
+                ascii._asciiObjects[i].asciiString = strings[i];
+                ascii._asciiObjects[i].isEnabled = true;
+                bac._bacObjects[i].DeviceIndex = 0;
+            }
+
+            Assert.True(project.PreXBLActions(out string message), message);
+            Assert.Equal(new[] { "A1", "B1", "C1" }, ascii._enabledAsciiObjects.Select(x => x.asciiString));
+            for (int e = 0; e < 3; e++)
+            {
+                BACNetClientObject partner = bac._enabledBacObjects[ascii._enabledAsciiObjects[e].externalID];
+                Assert.Equal(e, partner.ExternalID);
+                Assert.Equal(ascii._enabledAsciiObjects[e].configID, partner.ConfigID);
+            }
+        }
+
+        [Fact]
+        public void LonGatewayTablesHoldTheSignalsOfEnabledDevicesLinkedToTheirBacnetRows()
+        {
+            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            List<LonObject> variables = JalvirixLon.ReadXifVariables(Path.Combine("TestData", "Thermostat.xif"));
+            project.AddDeviceWithVariables(JalvirixLon.CreateDefaultDevice(0), variables);
+            LonDevice disabled = JalvirixLon.CreateDefaultDevice(1);
+            disabled.enabled = false;
+            project.AddDeviceWithVariables(disabled, variables);
+
+            Assert.True(project.PreXBLActions(out string message), message);
+            Assert.Equal(4, project.mExternal._enabledLonObjects.Count);
+            Assert.All(project.mExternal._enabledLonObjects, x => Assert.Equal(0, x.deviceIndex));
+            foreach (LonObject lonObject in project.mExternal._enabledLonObjects)
+            {
+                Assert.Equal(project.mInternal.BacObjects[lonObject.configID].ObjectID, project.mInternal.BacObjectIdTable[lonObject.externalID].objectID);
+            }
+        }
+
+        [Theory]
+        [InlineData("65: 1 bit boolean", "1", true)]
+        [InlineData("65: 1 bit boolean", "2", false)]
+        [InlineData("5: Unsigned 16 bit integer", "70000", false)]
+        [InlineData("5: Unsigned 16 bit integer", "1.5", false)]
+        [InlineData("18: Floating point/real number", "-1.5", true)]
+        [InlineData("5: Unsigned 16 bit integer", "-", true)]
+        public void ProfinetLimitsMustFitTheDataType(string dataType, string value, bool valid)
+        {
+            ExternalPrt prt = new ExternalPrt();
+            Assert.Equal(valid, prt.CheckAllowedValue(ExternalPrt._COL_DEFAULT, value, out string message, out RowValidation result, new List<object>() { dataType }));
         }
 
         [Fact]
