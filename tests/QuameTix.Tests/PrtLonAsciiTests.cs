@@ -1,7 +1,10 @@
 using QuameTix.Projects;
 using QuameTix.Protocols.ASCII;
 using QuameTix.Protocols.ASCII.Internal;
+using QuameTix.Protocols.BAC;
+using QuameTix.Protocols.BAC.External;
 using QuameTix.Protocols.LON;
+using QuameTix.Protocols.LON.External;
 using QuameTix.Protocols.PRT;
 using QuameTix.Protocols.PRT.External;
 using System;
@@ -133,6 +136,67 @@ namespace QuameTix.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
+        private static frmExternalLon LonPage(GalneVanBacnetLon project)
+        {
+            frmExternalLon form = (frmExternalLon)project.LoadExternalForm();
+            form.TopLevel = true;
+            form.Show();
+            project.LoadExternalConfigOptions(form);
+            return form;
+        }
+
+        [Fact]
+        public void LonDevicesEditedOnTheLonPageAreSavedInTheProject()
+        {
+            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            using (frmExternalLon form = LonPage(project))
+            {
+                Find<NumericUpDown>(form, "nb_devToAdd").Value = 2;
+                Find<Button>(form, "b_addDevice").PerformClick();
+                form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[1];
+                Find<Control>(form, "tb_devName").Text = "Boiler";
+                Raise(Find<Control>(form, "tb_devName"), "OnValidated");
+                form.nb_pollPeriod.Value = 30;
+                Raise(form.nb_pollPeriod, "OnValidated");
+            }
+
+            GalneVanBacnetLon read = ReadBack(project);
+            Assert.Equal(new[] { "LON_Device_0", "Boiler" }, read.mExternal._lonDevices.Select(x => x.name));
+            Assert.Equal(30, read.mExternal.pollPeriod);
+            Assert.Equal(new[] { 0, 1 }, read.mExternal._lonObjects.Where(x => x.isVirtual).Select(x => x.deviceIndex));
+            Assert.Equal(2, read.mInternal.BacObjects.Count(x => x.IsVirtual));
+        }
+
+        [Fact]
+        public void XifFileImportAddsTheDeviceWithItsVariables()
+        {
+            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            using (frmExternalLon form = LonPage(project))
+            {
+                bool loaded = false;
+                Answering(() => Find<Button>(form, "b_importXIF").PerformClick(), dialog =>
+                {
+                    frmXifTemplates templates = dialog as frmXifTemplates;
+                    if (templates != null && !loaded)
+                    {
+                        loaded = true;
+                        templates.GetType().GetMethod("LoadXIFFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(templates, new object[] { Path.Combine("TestData", "Thermostat.xif") });
+                        DataGridView grid = Find<DataGridView>(templates, "dgv_objects");
+                        grid.Rows[2].Cells[1].Value = false;
+                        Find<Button>(templates, "b_save").PerformClick();
+                    }
+                });
+            }
+
+            Assert.Equal("Thermostat", project.mExternal._lonDevices.Single().name);
+            Assert.Equal(new[] { "", "nvoSpaceTemp", "nviSetpoint", "nviFanSwitch" }, project.mExternal._lonObjects.Select(x => x.nvName));
+            Assert.Equal(new[] { -1, 105, 105, JalvirixLon.SNVT_SWITCH }, project.mExternal._lonObjects.Select(x => x.snvtNumber));
+            Assert.Equal(new[] { true, true, false, true }, project.mInternal.BacObjects.Select(x => x.Active));
+            Assert.Equal("Thermostat_nvoSpaceTemp", project.mInternal.BacObjects[1].Name);
+            Assert.Equal(new[] { Protocols.BAC.BacnetType.BI, Protocols.BAC.BacnetType.AI, Protocols.BAC.BacnetType.AO, Protocols.BAC.BacnetType.BO },
+                project.mInternal.BacObjects.Select(x => x.TypeIndex).ToArray());
+        }
+
         [Fact]
         public void AsciiServerSettingsAndSignalsAreSavedInTheProject()
         {
@@ -163,6 +227,64 @@ namespace QuameTix.Tests
             Assert.Equal("RD", ascii.readCommand);
             Assert.True(ascii.detectCOV);
             Assert.Equal(new[] { "D0000", "TEMP1" }, ascii._asciiObjects.Select(x => x.asciiString));
+        }
+
+        [Fact]
+        public void AsciiSignalsGoToTheGatewaySortedByStringAndLinkedToTheirBacnetObjects()
+        {
+            GalneVanAsciiBacnet project = new GalneVanAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, false);
+            InternalAscii ascii = (InternalAscii)project.GetInternalProtocol();
+            ExternalBacNet bac = (ExternalBacNet)project.GetExternalProtocol();
+            bac._bacDevices.Add(JalvirixBACnet.CreateDefaultDevice(bac._bacDevices));
+            string[] strings = { "C1", "A1", "B1" };
+            for (int i = 0; i < strings.Length; i++)
+            {
+                project.CreateNewRow();
+                ascii._asciiObjects[i].asciiString = strings[i];
+                ascii._asciiObjects[i].isEnabled = true;
+                bac._bacObjects[i].DeviceIndex = 0;
+            }
+
+            Assert.True(project.PreXBLActions(out string message), message);
+            Assert.Equal(new[] { "A1", "B1", "C1" }, ascii._enabledAsciiObjects.Select(x => x.asciiString));
+            for (int e = 0; e < 3; e++)
+            {
+                BACNetClientObject partner = bac._enabledBacObjects[ascii._enabledAsciiObjects[e].externalID];
+                Assert.Equal(e, partner.ExternalID);
+                Assert.Equal(ascii._enabledAsciiObjects[e].configID, partner.ConfigID);
+            }
+        }
+
+        [Fact]
+        public void LonGatewayTablesHoldTheSignalsOfEnabledDevicesLinkedToTheirBacnetRows()
+        {
+            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            List<LonObject> variables = JalvirixLon.ReadXifVariables(Path.Combine("TestData", "Thermostat.xif"));
+            project.AddDeviceWithVariables(JalvirixLon.CreateDefaultDevice(0), variables);
+            LonDevice disabled = JalvirixLon.CreateDefaultDevice(1);
+            disabled.enabled = false;
+            project.AddDeviceWithVariables(disabled, variables);
+
+            Assert.True(project.PreXBLActions(out string message), message);
+            Assert.Equal(4, project.mExternal._enabledLonObjects.Count);
+            Assert.All(project.mExternal._enabledLonObjects, x => Assert.Equal(0, x.deviceIndex));
+            foreach (LonObject lonObject in project.mExternal._enabledLonObjects)
+            {
+                Assert.Equal(project.mInternal.BacObjects[lonObject.configID].ObjectID, project.mInternal.BacObjectIdTable[lonObject.externalID].objectID);
+            }
+        }
+
+        [Theory]
+        [InlineData("65: 1 bit boolean", "1", true)]
+        [InlineData("65: 1 bit boolean", "2", false)]
+        [InlineData("5: Unsigned 16 bit integer", "70000", false)]
+        [InlineData("5: Unsigned 16 bit integer", "1.5", false)]
+        [InlineData("18: Floating point/real number", "-1.5", true)]
+        [InlineData("5: Unsigned 16 bit integer", "-", true)]
+        public void ProfinetLimitsMustFitTheDataType(string dataType, string value, bool valid)
+        {
+            ExternalPrt prt = new ExternalPrt();
+            Assert.Equal(valid, prt.CheckAllowedValue(ExternalPrt._COL_DEFAULT, value, out string message, out RowValidation result, new List<object>() { dataType }));
         }
 
         [Fact]
