@@ -505,15 +505,6 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// The bus objects of enabled units in ConfigID order, with the units they belong to.
-        /// </summary>
-        protected void MountEnabledExternalObjects()
-        {
-            mExternal.MountUnitsArray();
-            mExternal._enabledObjects = new List<AcObject>();
-        }
-
-        /// <summary>
         /// The conversion list of each enabled bus object (255: none), added to the active
         /// conversions after the internal objects' ones.
         /// </summary>

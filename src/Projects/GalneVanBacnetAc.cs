@@ -437,17 +437,35 @@ namespace QuameTix.Projects
             OnUpdateNeedSave(sender, e);
         }
 
+        /// <summary>
+        /// Instances follow the units, so they are not numbered from the grid.
+        /// </summary>
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
         {
-            control.cb_autoBacName.Visible = true;
+            control.b_autoEnumBacInstance.Visible = false;
+            control.AutoBacNameEnabledChanged += UpdateAutoBacName;
             control.cb_autoBacName.Checked = mInternal.AutoBacName;
-            control.AutoBacNameEnabledChanged += (s, e) =>
-            {
-                mInternal.AutoBacName = control.cb_autoBacName.Checked;
-                OnUpdateSignalsGridView(s, e);
-                OnUpdateNeedSave(s, e);
-            };
+            mInternal.UseDefaultName = mInternal.AutoBacName;
             return control;
+        }
+
+        /// <summary>
+        /// Every object takes its unit and signal name again; without automatic names its type
+        /// and instance prefix goes into the name.
+        /// </summary>
+        private void UpdateAutoBacName(object sender, EventArgs e)
+        {
+            mInternal.AutoBacName = ((CheckBox)sender).Checked;
+            mInternal.UseDefaultName = mInternal.AutoBacName;
+            for (int i = 0; i < mInternal.BacObjects.Count; i++)
+            {
+                AcObject obj = mExternal._objects[i];
+                AcSignal signal = mExternal.GetSignal(obj);
+                if (signal != null)
+                    mInternal.SetThisBACName(i, GetSignalName(obj.unitID, signal), !mInternal.AutoBacName);
+            }
+            OnUpdateSignalsGridView(sender, e);
+            OnUpdateNeedSave(sender, e);
         }
 
         #endregion

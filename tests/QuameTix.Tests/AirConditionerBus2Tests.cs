@@ -198,5 +198,220 @@ namespace QuameTix.Tests
         }
 
         #endregion
+        #region HS
+
+        [Fact]
+        public void HsDiscoveryFromTheUnitsPageGivesTheKnxProjectTheSignalsOfTheIndoorUnits()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                GalneVanKnxHs project = new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, false);
+                frmExternalHs page = (frmExternalHs)OpenExternalPage(project, comm);
+                bool started = false;
+                Driving(() => Click(page, "b_discoverUnits_Click"), dialog =>
+                {
+                    if (!started)
+                    {
+                        started = true;
+                        Click(dialog, "b_scanStart_Click");
+                        return false;
+                    }
+                    if (Find<DataGridView>(dialog, "dgv_units").Rows.Count != 2)
+                        return false;
+                    Click(dialog, "b_save_Click");
+                    return true;
+                });
+
+                ExternalHs bus = (ExternalHs)project.mExternal;
+                // The outdoor unit is not listed; the indoor units come in their order on the bus.
+                Assert.Equal(new[] { "0/0", "0/1" }, bus._unitList.Where(u => u.enabled).Select(u => u.outdoorUnit + "/" + u.indoorUnit));
+                Assert.Equal(true, page.dgv_units.Rows[1].Cells[0].Value);
+                Assert.Equal(14, project.mInternal._knxObjects.Count);
+                Assert.Equal("Unit 2 Room Temperature", project.mInternal._knxObjects[11].Description);
+                Assert.Equal(new[] { "1/0/1", "1/1/1", "1/1/7" }, new[] { 0, 7, 13 }.Select(i => project.mInternal._knxObjects[i].SendingGA.AddressString));
+                Assert.True(project.mInternal._knxObjects[0].W);
+                Assert.False(project.mInternal._knxObjects[4].W);
+                Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out _));
+                Assert.Equal("Unit 2 01/02", rows[7].Cells[project.mInternal.columnsCount + 1].Value + " " + rows[7].Cells[project.mInternal.columnsCount + 2].Value);
+
+                GalneVanKnxHs read = SaveAndRead(project, "KNX", "Hisense", () => new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, false));
+                Assert.Equal(2, ((ExternalHs)read.mExternal)._unitList.Count(u => u.enabled));
+                Assert.Equal(project.mInternal._knxObjects.Select(x => x.Description), read.mInternal._knxObjects.Select(x => x.Description));
+                Assert.Equal(14, read.mExternal._objects.Count);
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        #endregion
+
+        #region PA
+
+        [Fact]
+        public void PaDiscoveryOfALineGivesTheBacnetProjectTheObjectsOfItsUnits()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                GalneVanBACnetPA project = new GalneVanBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, false);
+                frmExternalPA page = (frmExternalPA)OpenExternalPage(project, comm);
+                page.nb_line.Value = 1;
+                bool started = false;
+                Driving(() => Click(page, "b_discoverUnits_Click"), dialog =>
+                {
+                    if (!started)
+                    {
+                        started = true;
+                        Click(dialog, "b_scanStart_Click");
+                        return false;
+                    }
+                    if (Find<DataGridView>(dialog, "dgv_units").Rows.Count != 2)
+                        return false;
+                    Click(dialog, "b_save_Click");
+                    return true;
+                });
+
+                ExternalPA bus = (ExternalPA)project.mExternal;
+                Assert.Equal(new[] { "0 0/0 IU True 5", "0 1/2 ERV False -1" }, bus._unitList.Where(u => u.enabled)
+                    .Select(u => u.line + " " + u.outdoorUnit + "/" + u.indoorUnit + " " + u.type + " " + u.isMaster + " " + u.ccAddress));
+                // An air conditioner gives seven objects, a ventilator four.
+                Assert.Equal("BV MV MV AV AI AI BI BV MV AI BI", string.Join(" ", project.mInternal.BacObjects.Select(x => x.TypeIndex)));
+                Assert.Equal(new[] { 100, 101, 102, 103, 104, 105, 106, 200, 202, 205, 206 }, project.mInternal.BacObjects.Select(x => x.BacInstance));
+                Assert.Equal(new[] { "Off/On", "No error/Error" }, project.mInternal.BinaryStateValues.Select(x => x.InactiveText + "/" + x.ActiveText));
+                Assert.Equal(new[] { 5, 4 }, project.mInternal.MultiStateValues.Select(x => x.ElementsCount));
+                Assert.Equal("Unit 2 Fan Speed", project.mInternal.BacObjects[8].Name);
+                Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out _));
+                Assert.Equal(11, rows.Count);
+                Assert.Equal("1-02/03", rows[10].Cells[project.mInternal.columnsCount + 2].Value);
+
+                GalneVanBACnetPA read = SaveAndRead(project, "BACnet Server", "Panasonic", () => new GalneVanBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, false));
+                Assert.Equal(ExternalPA.MAX_UNITS, ((ExternalPA)read.mExternal)._unitList.Count);
+                Assert.Equal(PAUnitType.ERV, ((ExternalPA)read.mExternal)._unitList[1].type);
+                Assert.Equal(project.mInternal.BacObjects.Select(x => x.ObjectID), read.mInternal.BacObjects.Select(x => x.ObjectID));
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        #endregion
+        #region Rules
+
+        [Fact]
+        public void BusLinesNameASignalByItsUnitAmongTheEnabledUnitsAndTakeOnlyItsStates()
+        {
+            ExternalHs bus = new ExternalHs(true, false);
+            bus._unitList[1].enabled = true;
+            bus._unitList[3].enabled = true;
+            bus.CreateObject(0, 3, bus.GetUnitSignals(3)[ExternalHs.SIG_MODE]);
+            bus.CreateObject(1, 3, bus.GetUnitSignals(3)[ExternalHs.SIG_SETPOINT]);
+
+            // Unit 3 is the second enabled unit: its mode is 1 << 6 | 1.
+            Assert.Equal("1HI:00000041?", bus.CreateExternalAskValueLine(0));
+            Assert.Equal("1HI:00000041=4", bus.CreateExternalUpdateValueLine("4", 0));
+            Assert.Equal("", bus.CreateExternalUpdateValueLine("5", 0));
+            Assert.Equal("", bus.CreateExternalUpdateValueLine("1.5", 0));
+            Assert.Equal("1HI:00000043=21.5", bus.CreateExternalUpdateValueLine("21.5", 1));
+            double value = 0;
+            int id = -1;
+            bus.ParseExternalChangeOfValue("1HI:00000043=22.5", ref value, ref id);
+            Assert.Equal("1 22.5", id + " " + value);
+        }
+
+        [Fact]
+        public void UnitTablesRefuseRepeatedAddressesAndUnitsPastTheLicense()
+        {
+            ExternalFJ fj = new ExternalFJ(false);
+            fj._airUnits.Add(new FjAirUnit() { enabled = true, isIndoor = true, refrigID = 1, unitID = 4 });
+            fj._airUnits.Add(new FjAirUnit() { enabled = true, isIndoor = false, refrigID = 1, unitID = 4 });
+            Assert.True(fj.CheckUnitsParams(out _));
+            fj._airUnits.Add(new FjAirUnit() { enabled = true, isIndoor = true, refrigID = 1, unitID = 4 });
+            Assert.False(fj.CheckUnitsParams(out string message));
+            Assert.Contains("unique", message);
+            fj._airUnits[2].enabled = false;
+            fj.SetLicense(0);
+            Assert.False(fj.CheckUnitsParams(out _));
+
+            ExternalPA pa = new ExternalPA(false);
+            pa._unitList[0].enabled = true;
+            pa._unitList[1].enabled = true;
+            pa._unitList[1].line = 1;
+            Assert.True(pa.CheckUnitsParams(out _));
+            pa.maxLines = 1;
+            Assert.False(pa.CheckUnitsParams(out _));
+            pa.maxLines = -1;
+            pa.SetLicense(1);
+            Assert.False(pa.CheckUnitsParams(out _));
+        }
+
+        [Fact]
+        public void HisenseAndHitachiProjectsAreToldApartByTheirExternalProtocol()
+        {
+            GalneVanBacnetHs hisense = new GalneVanBacnetHs(Internal_Protocol.BACNET, External_Protocol.HISENSE, false);
+            GalneVanMbsHs hitachi = new GalneVanMbsHs(Internal_Protocol.MBS, External_Protocol.HITACHI, false);
+            Assert.Equal("HS_AC_BAC HS Hisense", hisense.CompatibilityID + " " + hisense.GetExternalPrefix() + " " + hisense.GetExternalTabName());
+            Assert.Equal("HI_AC_MBS HI Hitachi", hitachi.CompatibilityID + " " + hitachi.GetExternalPrefix() + " " + hitachi.GetExternalTabName());
+            Assert.Equal(CompId.HI_AC_KNX, new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HITACHI, false).CompatibilityID);
+        }
+
+        [Fact]
+        public void RegisterAddressesSetByTheUserStayWhenTheSignalsOfTheirUnitAreMadeAgain()
+        {
+            GalneVanMbsHs project = new GalneVanMbsHs(Internal_Protocol.MBS, External_Protocol.HISENSE, false);
+            ((ExternalHs)project.mExternal)._unitList[0].enabled = true;
+            frmExternalHs page = (frmExternalHs)OpenExternalPage(project);
+            project.CreateUnitSignals(0);
+            project.mInternal.AddressMode = MBSAddressMode.CUSTOM;
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out _));
+            rows[2].Cells[project.mInternal.COL_ADDRESS].Value = "3000";
+            project.UpdateObjectsFromRowInfo(rows[2], 2);
+
+            page.dgv_units.Rows[0].Cells[4].Value = "Hall";
+            Assert.Equal("Unit 1 - Hall Fan Speed (0-Auto, 1-Low, 2-Medium, 3-High)", project.mInternal.MbsObjects[2].description);
+            Assert.Equal(3000, project.mInternal.MbsObjects[2].address);
+
+            // Back to fixed addresses, the register takes its unit block address again.
+            project.GetType().BaseType.GetMethod("AddressModeChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(project, new object[] { MBSAddressMode.FIXED, EventArgs.Empty });
+            Assert.Equal(102, project.mInternal.MbsObjects[2].address);
+            page.Dispose();
+        }
+
+        [Fact]
+        public void TheConfigurationPairsEachEnabledRegisterWithTheSignalOfItsUnit()
+        {
+            GalneVanMbsFj project = new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
+            ExternalFJ bus = (ExternalFJ)project.mExternal;
+            bus._airUnits.Add(new FjAirUnit() { idx = 0, enabled = false, isIndoor = true, description = "A" });
+            bus._airUnits.Add(new FjAirUnit() { idx = 1, enabled = true, isIndoor = true, unitID = 1, description = "B" });
+            project.CreateUnitSignals(1);
+            project.mInternal.MbsObjects[0].isEnabled = false;
+
+            Assert.True(project.PreXBLActions(out _));
+            // Unit 1 is the first enabled unit; its On/Off register is left out.
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, project.mInternal.EnabledMbsObjects.Select(x => (int)x.externalID));
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, bus._enabledObjects.Select(x => (int)x.externalID));
+            Assert.True(project.CreateExternalXBLNode(out XblNode node, out _));
+            Assert.Equal(25u, node.tagId);
+            Assert.Equal(new uint[] { 1, 2, 3 }, node.Items.Cast<XblElement>().Select(x => x.tagId));
+        }
+
+        [Fact]
+        public void PaScanLinesThatDoNotReadAreLeftOut()
+        {
+            List<PAUnit> units = new List<PAUnit>();
+            Assert.False(JalvirixPA.ParseScannedIUUnit("1PA:CMD:BUSSCAN:LNK[0]:OU[1]", units));
+            Assert.True(JalvirixPA.ParseScannedIUUnit("1PA:CMD:BUSSCAN:LNK[1]:OU[3]:IU[4]:TYPE[9]:MS[0]:CC[-1]", units));
+            Assert.Equal("1 2/3 IU -", units.Single().line + " " + units[0].outdoorUnit + "/" + units[0].indoorUnit + " " + units[0].type + " " + JalvirixPA.GetCCAddressText(units[0].ccAddress));
+            Assert.Equal("", JalvirixPA.GetOUArrayForScan(new List<int>()));
+            Assert.Equal("1,2,5", JalvirixPA.GetOUArrayForScan(new List<int> { 5, 1, 2, 1 }));
+        }
+
+        #endregion
     }
 }
