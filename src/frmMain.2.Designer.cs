@@ -491,6 +491,7 @@ namespace QuameTix
             // 
             resources.ApplyResources(this.p_diagnostic, "p_diagnostic");
             this.p_diagnostic.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingWindow;
+            this.p_diagnostic.Theme = new WeifenLuo.WinFormsUI.Docking.VS2015LightTheme();
             this.p_diagnostic.Name = "p_diagnostic";
             this.tt_common.SetToolTip(this.p_diagnostic, resources.GetString("p_diagnostic.ToolTip"));
             this.tt_signals.SetToolTip(this.p_diagnostic, resources.GetString("p_diagnostic.ToolTip1"));

@@ -1,7 +1,8 @@
 // Stand-in for the gateway device: answers the line protocol of the JalvirixComm library (see the top of
 // stubs/JalvirixComm/V6CommObject.cs) on 127.0.0.1, TCP and UDP discovery on one port. It keeps the
 // project, configuration and firmware it receives in memory and sends them back when asked, reports its
-// INFO from its devices file and answers bus scans and hardware tests with the device lines of that file.
+// INFO from its devices file and answers bus scans and hardware tests with the device lines of that file. It
+// keeps the signal values written to it and reports them, asked for or changed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,6 +20,7 @@ namespace GatewayStandIn
     {
         private const int ANSWER_DELAY = 100;
         private static readonly Regex CommandLine = new Regex(@"^(\d[A-Z]{2}):CMD:([^,?]*)");
+        private static readonly Regex ValueLine = new Regex(@"^(\d[A-Z]{2}:[0-9A-F]+)(\?|=([^;]*))");
 
         private readonly string _password;
         private readonly List<string> _gateways = new List<string>();
@@ -26,6 +28,7 @@ namespace GatewayStandIn
         private readonly List<string> _hardwareTests = new List<string>();
         private readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
         private readonly Dictionary<string, Dictionary<string, string>> _daliSettings = new Dictionary<string, Dictionary<string, string>>();
+        private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
         private readonly DateTime _started = DateTime.Now;
         private DateTime _configDate = DateTime.Now;
         private TcpListener _listener;
@@ -175,12 +178,37 @@ namespace GatewayStandIn
                     return true;
             }
 
+            Match value = ValueLine.Match(line);
+            if (value.Success)
+            {
+                SignalValue(stream, value);
+                return true;
+            }
             Match match = CommandLine.Match(line);
             if (match.Success && DaliCommand(stream, match.Groups[1].Value, match.Groups[2].Value))
                 return true;
             if (match.Success)
                 Scan(stream, match.Groups[1].Value, match.Groups[2].Value, line.Split(','));
             return true;
+        }
+
+        /// <summary>
+        /// A signal's value, named by the side, prefix and identifier of the program's lines:
+        /// "0MS:0000000A?" asks for it and gets "0MS:0000000A=value" (0 until one is written);
+        /// "0MS:0000000A=value[;...]" writes it, and the change of value is reported the same way.
+        /// </summary>
+        private void SignalValue(Stream stream, Match value)
+        {
+            string signal = value.Groups[1].Value;
+            string kept;
+            lock (_values)
+            {
+                if (value.Groups[2].Value != "?")
+                    _values[signal] = value.Groups[3].Value;
+                if (!_values.TryGetValue(signal, out kept))
+                    kept = "0";
+            }
+            Send(stream, signal + "=" + kept);
         }
 
         /// <summary>The INFO line of a gateway, with its address and its present state.</summary>

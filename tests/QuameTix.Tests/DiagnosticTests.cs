@@ -1,10 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Threading;
 using System.Windows.Forms;
+using GatewayStandIn;
+using JalvirixComm;
+using JalvirixComm.Enums;
 using QuameTix.Common_classes.Models;
 using QuameTix.Forms.Controls;
+using QuameTix.Projects;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -55,6 +63,112 @@ namespace QuameTix.Tests
                 lines.Select(l => l.Substring(l.IndexOf('['))));
         }
 
+        [Fact]
+        public void SignalValuesComeFromTheGatewaysChangeOfValueLines()
+        {
+            GalneVanMBSKNX project = SignalsProject();
+            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            V6CommObject comm = new V6CommObject();
+            var established = new ManualResetEventSlim();
+            comm.ConnectionStablished += (s, e) => established.Set();
+            try
+            {
+                Assert.Equal(ConnectionError.OK, comm.ConnectIPTCP(IPAddress.Loopback.ToString(), gateway.Port, "", out _));
+                Assert.True(established.Wait(5000));
+                using (var window = new frmDiagnosticSignals(project, comm))
+                {
+                    window.Show();
+                    window.StartChangeColorThread();
+                    DataGridView grid = window.dgv_signals;
+                    // Only the active signal is on the gateway; its Modbus value is at 1, its KNX value at 2.
+                    Assert.Equal(new object[] { 1 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                    DataGridViewCell modbus = grid.Rows[0].Cells[1];
+
+                    // A value typed in goes to the gateway, whose change of value colours the cell for a moment.
+                    grid.CurrentCell = modbus;
+                    Assert.True(grid.BeginEdit(false));
+                    grid.EditingControl.Text = "21.5";
+                    Assert.True(grid.EndEdit());
+                    WaitFor(() => modbus.Style.BackColor == JalvirixColors.DIAGNOSTIC_HIGHLIGHT_BACKCOLOR);
+                    WaitFor(() => modbus.Style.BackColor == Color.Empty);
+
+                    // Cleared, then asked for: the gateway's answers fill both sides.
+                    window.ClearValues();
+                    modbus = grid.Rows[0].Cells[1];
+                    Assert.Null(modbus.Value);
+                    window.flowLayoutPanel1.Controls.OfType<Button>().Single(b => b.Text == "Refresh").PerformClick();
+                    WaitFor(() => "21.5".Equals(grid.Rows[0].Cells[1].Value) && "0".Equals(grid.Rows[0].Cells[2].Value));
+
+                    window.ForceStopRefreshValues();
+                    window.StopChangeColorThread = true;
+                    WaitFor(() => !window.UpdateColorThreadRunning && !window.RestoreColorThreadRunning);
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void EachLayoutFilePlacesTheDiagnosticWindowsInTheDockPanel()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            using (var form = new Form { Size = new Size(1000, 700) })
+            {
+                var panel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow, Theme = new VS2015LightTheme() };
+                form.Controls.Add(panel);
+                form.Show();
+                var box = new frmDiagnosticBox();
+                var console = new frmDiagnosticConsole(new JalvirixCommLog(folder, "project.ibox", "Modbus", "KNX"));
+                var signals = new frmDiagnosticSignals(SignalsProject(), null);
+                DockContent[] windows = { box, signals, console };
+                var boxStates = new List<DockState>();
+                for (int n = 1; n <= 5; n++)
+                {
+                    foreach (IDockContent content in panel.Contents.ToList())
+                        content.DockHandler.DockPanel = null;
+                    panel.LoadFromXml(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "layouts", "layout_" + n + ".xml"),
+                        persist => windows.FirstOrDefault(w => w.GetType().ToString() == persist));
+                    Application.DoEvents();
+                    Assert.All(windows, w => Assert.True(w.DockPanel == panel && w.Pane != null && !w.IsHidden, n + ": " + w.Name));
+                    Assert.All(new DockContent[] { signals, console }, w => Assert.True(w.DockState == DockState.Document || w.DockState == DockState.DockBottom, n + ": " + w.Name));
+                    boxStates.Add(box.DockState);
+                }
+                Assert.Equal(new[] { DockState.DockTop, DockState.DockTop, DockState.DockLeft, DockState.DockTop, DockState.DockTop }, boxStates.ToArray());
+            }
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>A Modbus slave to KNX project of two signals, the first one active.</summary>
+        private static GalneVanMBSKNX SignalsProject()
+        {
+            GalneVanMBSKNX project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.CreateNewRow();
+            project.CreateNewRow();
+            List<DataGridViewRow> rows;
+            string message;
+            Assert.True(project.PopulateSignalsGridView(out rows, out message));
+            rows[0].Cells[1].Value = true;
+            project.UpdateObjectsFromRowInfo(rows[0], 0);
+            return project;
+        }
+
+        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
         private static IEnumerable<string> Lines(ListBox list)
         {
             return list.Items.Cast<object>().Select(i => i.ToString()).ToArray();
@@ -63,7 +177,7 @@ namespace QuameTix.Tests
         /// <summary>Opens the list's filter dialog from its context menu and fills it in.</summary>
         private static void ConfigureFilter(DiagnosticListBox list, string text, bool regex)
         {
-            using (var timer = new Timer { Interval = 50 })
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
