@@ -6,18 +6,15 @@ using System.Windows.Forms;
 using Ookii.Dialogs;
 using System.Xml;
 
-using QuameTix.Messages;
 
 using QuameTix.Protocols;
 using QuameTix.Protocols.PA;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.Internal;
 using QuameTix.Protocols.MD;
-using QuameTix.Protocols.CAREL;
 
 using Microsoft.VisualBasic;
 
-using QuameTix.Settings;
 using JalvirixComm;
 using System.Drawing;
 

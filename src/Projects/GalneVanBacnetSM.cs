@@ -1,5 +1,4 @@
 using QuameTix.Enums;
-using QuameTix.MAPS;
 using QuameTix.Protocols;
 using QuameTix.Protocols.BAC;
 using QuameTix.Protocols.BAC.Internal;

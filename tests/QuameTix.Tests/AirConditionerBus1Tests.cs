@@ -175,6 +175,83 @@ namespace QuameTix.Tests
             Assert.Equal(-1, JalvirixSM.GetIndexFromGroupName("-"));
         }
 
+
+        /// <summary>
+        /// Saves the project in its file and reads it back the way the project parser does.
+        /// </summary>
+        private static T ReadBack<T>(GalneVan project, string internalName, string externalName, T read) where T : GalneVan
+        {
+            XmlDocument file = project.GetXMLProject(internalName, externalName, null, null, null);
+            XmlNode ibox = file.SelectSingleNode("/Project/IBOX");
+            JalvirixXML.ParseConversionsFromXML(ibox.SelectSingleNode("Conversions"), out read.mOperations, out read.mFilters);
+            read.mRemappings.Clear();
+            JalvirixXML.ParseRemappingFromXML(ibox.SelectSingleNode("RemapLUTs"), read.mRemappings);
+            read.ParseInternalProtocol(file.SelectSingleNode("/Project/InternalProtocol"));
+            read.ParseExternalProtocol(file.SelectSingleNode("/Project/ExternalProtocol"));
+            read.ParseHvacAddresses(file.SelectSingleNode("/Project/HvacAddresses"));
+            return read;
+        }
+
+        /// <summary>
+        /// A new project as the program opens it from its template, with the units checked in its
+        /// SM tab.
+        /// </summary>
+        private static T SmProjectWithEnabledUnits<T>(T project, params int[] units) where T : GalneVan
+        {
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.UpdateNeedSave += (s, e) => { };
+            if (project.NeedRecreateSignals(new Version("0.0.0.0")))
+                project.RecreateSignals(new Version("0.0.0.0"));
+            using (frmExternalSM form = (frmExternalSM)project.LoadExternalForm())
+            {
+                form.Show();
+                project.LoadExternalConfigOptions(form);
+                foreach (int unit in units)
+                {
+                    form.dgv_units.Rows[unit].Cells[0].Value = true;
+                    form.GetType().GetMethod("dgv_units_CellValidated", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(form, new object[] { form.dgv_units, new DataGridViewCellEventArgs(0, unit) });
+                }
+            }
+            return project;
+        }
+
+        [Fact]
+        public void KnxSmProjectMakesTheSignalsOfAnEnabledUnitAndSavesThem()
+        {
+            GalneVanKnxSm project = SmProjectWithEnabledUnits(new GalneVanKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, true), 1);
+            int count = project.mExternal._smObjects.Count;
+            Assert.Equal(count, project.mInternal._knxObjects.Count);
+            Assert.Contains(project.mExternal._smObjects, x => x.unitID == 1);
+            Assert.DoesNotContain(project.mExternal._smObjects, x => x.unitID == 0);
+            Assert.Equal(Enumerable.Range(0, count), project.mExternal._smObjects.Select(x => x.configID));
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
+            Assert.Equal(count, rows.Count);
+
+            GalneVanKnxSm read = ReadBack(project, "KNX", "Samsung NASA", new GalneVanKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, false));
+            Assert.True(read.mExternal._unitList[1].enabled);
+            Assert.Equal(count, read.mExternal._smObjects.Count);
+            Assert.Equal(project.mInternal._knxObjects.Select(x => x.SendingGA.AddressString), read.mInternal._knxObjects.Select(x => x.SendingGA.AddressString));
+            Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
+        }
+
+        [Fact]
+        public void MbsSmProjectMakesTheSignalsOfAnEnabledUnitAndSavesThem()
+        {
+            GalneVanMbsSm project = SmProjectWithEnabledUnits(new GalneVanMbsSm(Internal_Protocol.MBS, External_Protocol.SM, true), 1);
+            int count = project.mExternal._smObjects.Count;
+            Assert.Equal(count, project.mInternal.MbsObjects.Count);
+            Assert.Contains(project.mExternal._smObjects, x => x.unitID == 1);
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
+            Assert.Equal(count, rows.Count);
+
+            GalneVanMbsSm read = ReadBack(project, "Modbus Slave", "Samsung NASA", new GalneVanMbsSm(Internal_Protocol.MBS, External_Protocol.SM, false));
+            Assert.True(read.mExternal._unitList[1].enabled);
+            Assert.Equal(count, read.mExternal._smObjects.Count);
+            Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
+            Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
+        }
+
         #endregion
 
         #region MD
@@ -351,6 +428,43 @@ namespace QuameTix.Tests
             Assert.Equal(count, read.mInternal._knxObjects.Count);
         }
 
+
+        [Fact]
+        public void MbsMeProjectMakesTheRegistersOfAnEnabledGroupAndSavesThem()
+        {
+            GalneVanMbsMe project = new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, true);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.UpdateNeedSave += (s, e) => { };
+            project.StopUpdateSignalsGridView += (s, e) => { };
+            project.RecreateSignals(new Version("0.0.0.0"));
+            Assert.Empty(project.mInternal.MbsObjects);
+            using (frmExternalMe form = (frmExternalMe)project.LoadExternalForm())
+            {
+                form.Show();
+                project.LoadExternalConfigOptions(form);
+                form.tv_g50.Nodes[1].Nodes[2].Checked = true;
+            }
+
+            int count = project.mExternal._meObjects.Count;
+            Assert.Equal(count, project.mInternal.MbsObjects.Count);
+            Assert.Equal(GalneVanMbsMe.CONTROLLER_BLOCK, project.mExternal._meObjects.Count(x => x.groupID == -1));
+            Assert.All(project.mExternal._meObjects, x => Assert.Equal(1, x.g50ID));
+            Assert.Equal(Enumerable.Range(0, count), project.mExternal._meObjects.Select(x => x.configID));
+            // Controller 2 owns registers 10-19, its group 3 the block after those of the 50 groups of controller 1.
+            Assert.Equal(10, project.mInternal.MbsObjects[0].address);
+            Assert.Equal(GalneVanMbsMe.GROUPS_START + 52 * GalneVanMbsMe.GROUP_BLOCK, project.mInternal.MbsObjects[GalneVanMbsMe.CONTROLLER_BLOCK].address);
+            Assert.StartsWith("C2 G3 On/Off", project.mInternal.MbsObjects[GalneVanMbsMe.CONTROLLER_BLOCK].description);
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
+            Assert.Equal(count, rows.Count);
+
+            GalneVanMbsMe read = ReadBack(project, "Modbus Slave", "Mitsubishi Electric", new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, false));
+            Assert.True(read.mExternal._g50List[1].groups[2].enabled);
+            Assert.Equal(count, read.mExternal._meObjects.Count);
+            Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
+            Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
+            // Each register points at the gateway address of its ME signal: controller 2, group 3, signal 0.
+            Assert.Equal((1 << 12) | (2 << 6), read.mInternal.EnabledMbsObjects.First(x => x.address == GalneVanMbsMe.GROUPS_START + 52 * GalneVanMbsMe.GROUP_BLOCK).externalID);
+        }
         #endregion
     }
 }
