@@ -231,7 +231,7 @@ namespace QuameTix.Protocols.MD
         {
             DataGridViewCell cell = new DataGridViewTextBoxCell();
             // The header holds the raw zero-based ConfigID. The cell shows it one-based.
-            row.HeaderCell.Value = this.ConfigID;
+            row.HeaderCell.Value = this.ConfigID.ToString();
             cell.Value = (this.ConfigID + 1).ToString();
             cell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
             row.Cells.Add(cell);
