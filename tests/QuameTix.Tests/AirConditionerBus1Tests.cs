@@ -10,6 +10,7 @@ using System.Xml;
 using GatewayStandIn;
 using JalvirixComm;
 using JalvirixComm.Enums;
+using QuameTix.Protocols.MB;
 using QuameTix.Protocols.MD;
 using QuameTix.Protocols.MD.Models;
 using QuameTix.Protocols.ME;
@@ -464,6 +465,94 @@ namespace QuameTix.Tests
             Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
             // Each register points at the gateway address of its ME signal: controller 2, group 3, signal 0.
             Assert.Equal((1 << 12) | (2 << 6), read.mInternal.EnabledMbsObjects.First(x => x.address == GalneVanMbsMe.GROUPS_START + 52 * GalneVanMbsMe.GROUP_BLOCK).externalID);
+        }
+
+        [Fact]
+        public void MeGroupEnabledAheadOfAnotherTakesItsPlaceInBothSignalLists()
+        {
+            GalneVanKnxMe project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, true);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.UpdateNeedSave += (s, e) => { };
+            project.StopUpdateSignalsGridView += (s, e) => { };
+            using (frmExternalMe form = (frmExternalMe)project.LoadExternalForm())
+            {
+                form.Show();
+                project.LoadExternalConfigOptions(form);
+                form.tv_g50.Nodes[0].Nodes[5].Checked = true;
+                form.tv_g50.Nodes[0].Nodes[2].Checked = true;
+            }
+
+            // The room opened for the indoor unit group is the size of the signals it gets.
+            int count = project.mExternal._meObjects.Count;
+            Assert.Equal(count, project.mInternal._knxObjects.Count);
+            Assert.Equal(Enumerable.Range(0, count), project.mExternal._meObjects.Select(x => x.configID));
+            Assert.Equal(Enumerable.Range(0, count), project.mInternal._knxObjects.Select(x => (int)x.ConfigID));
+            Assert.Equal(new[] { -1, 2, 5 }, project.mExternal._meObjects.Select(x => x.groupID).Distinct());
+        }
+
+        private static GalneVanMbsMe MbsMeProject()
+        {
+            GalneVanMbsMe project = new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, true);
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.UpdateThisSignalGridView += (s, e) => { };
+            project.UpdateNeedSave += (s, e) => { };
+            project.StopUpdateSignalsGridView += (s, e) => { };
+            return project;
+        }
+
+        [Fact]
+        public void MbsMeRegistersFollowTheGroupTypeAndGoWithTheLastGroup()
+        {
+            GalneVanMbsMe project = MbsMeProject();
+            MeController controller = project.mExternal._g50List[0];
+            controller.compatibility = CompatibilityMode.OLD_MODEL;
+            controller.groups[0] = new MeGroup { idx = 0, enabled = true, type = MEGroupType.LC, fanSpeed = 3, description = "" };
+            controller.groups[1] = new MeGroup { idx = 1, enabled = true, type = MEGroupType.BU, fanSpeed = 0, dualSetPoint = true, description = "" };
+            project.mExternal._g50List[0] = controller;
+            // As a project file is opened.
+            project.RecreateSignals(new Version("0.0.0.0"));
+
+            Func<int, IEnumerable<int>> registersOf = group => project.mExternal._meObjects.Where(x => x.groupID == group).Select(x => x.signalSpecIndex);
+            Assert.Contains(GalneVanMbsMe.SIG_MBS_ME_FANSPEED, registersOf(0));
+            Assert.DoesNotContain(GalneVanMbsMe.SIG_MBS_ME_SETPOINT, registersOf(0));
+            Assert.DoesNotContain(GalneVanMbsMe.SIG_MBS_ME_VANEPOS, registersOf(0));
+            Assert.Contains(GalneVanMbsMe.SIG_MBS_ME_SPOINT_UPPER, registersOf(1));
+            Assert.Contains(GalneVanMbsMe.SIG_MBS_ME_SETPOINT, registersOf(1));
+            Assert.DoesNotContain(GalneVanMbsMe.SIG_MBS_ME_FANSPEED, registersOf(1));
+            Assert.Equal(MbsReadWrite.READ, project.mInternal.MbsObjects[project.mExternal._meObjects.FindIndex(x => x.groupID == 1 && x.signalSpecIndex == GalneVanMbsMe.SIG_MBS_ME_AMBTEMP)].readWrite);
+
+            using (frmExternalMe form = (frmExternalMe)project.LoadExternalForm())
+            {
+                form.Show();
+                project.LoadExternalConfigOptions(form);
+                form.tv_g50.Nodes[0].Nodes[0].Checked = false;
+                Assert.Equal(GalneVanMbsMe.CONTROLLER_BLOCK, project.mExternal._meObjects.Count(x => x.groupID == -1));
+                form.tv_g50.Nodes[0].Nodes[1].Checked = false;
+            }
+            Assert.Empty(project.mExternal._meObjects);
+            Assert.Empty(project.mInternal.MbsObjects);
+        }
+
+        [Fact]
+        public void MbsMeAddressSetByTheUserStaysInCustomModeOnly()
+        {
+            GalneVanMbsMe project = MbsMeProject();
+            MeController controller = project.mExternal._g50List[0];
+            controller.groups[0] = new MeGroup { idx = 0, enabled = true, type = MEGroupType.IU, fanSpeed = 4, description = "" };
+            project.RecreateSignals(new Version("0.0.0.0"));
+            MethodInfo addressModeChanged = typeof(GalneVanMbsMe).GetMethod("AddressModeChanged", BindingFlags.NonPublic | BindingFlags.Instance);
+            addressModeChanged.Invoke(project, new object[] { MBSAddressMode.CUSTOM, EventArgs.Empty });
+
+            int row = GalneVanMbsMe.CONTROLLER_BLOCK;
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out _));
+            Assert.False(rows[row].Cells[project.mInternal.COL_ADDRESS].ReadOnly);
+            rows[row].Cells[project.mInternal.COL_ADDRESS].Value = "4000";
+            project.UpdateObjectsFromRowInfo(rows[row], row);
+            project.RecreateSignals(new Version("0.0.0.0"));
+            Assert.Equal(4000, project.mInternal.MbsObjects[row].address);
+
+            addressModeChanged.Invoke(project, new object[] { MBSAddressMode.FIXED, EventArgs.Empty });
+            Assert.Equal(GalneVanMbsMe.GROUPS_START, project.mInternal.MbsObjects[row].address);
         }
         #endregion
     }

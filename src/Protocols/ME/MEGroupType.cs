@@ -1,19 +1,20 @@
 namespace QuameTix.Protocols.ME
 {
     /// <summary>
-    /// Kind of a group of a controller, in the order of the group type list of the settings; the
-    /// scan names an indoor unit group IC.
+    /// Kind of a group of a controller, in the order of the seven items of the group type list of
+    /// the settings, the last one the system component. The indoor unit group goes by three
+    /// names: IU, IC (as the scan names it) and AU.
     /// </summary>
     public enum MEGroupType
     {
         IU = 0,
         LC = 1,
         FU = 2,
-        AU = 3,
-        BU = 4,
-        WH = 5,
-        CEH = 6,
-        SYS_COMPONENT = 7,
-        IC = IU
+        BU = 3,
+        WH = 4,
+        CEH = 5,
+        SYS_COMPONENT = 6,
+        IC = IU,
+        AU = IU
     }
 }
