@@ -233,6 +233,8 @@ namespace QuameTix.Tests
             Assert.True(read.mExternal._unitList[1].enabled);
             Assert.Equal(count, read.mExternal._smObjects.Count);
             Assert.Equal(project.mInternal._knxObjects.Select(x => x.SendingGA.AddressString), read.mInternal._knxObjects.Select(x => x.SendingGA.AddressString));
+            int firstError = -1;
+            Assert.True(read.CheckProject(ref firstError, false, out _, out message), message);
             Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
         }
 
@@ -250,6 +252,8 @@ namespace QuameTix.Tests
             Assert.True(read.mExternal._unitList[1].enabled);
             Assert.Equal(count, read.mExternal._smObjects.Count);
             Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
+            int firstError = -1;
+            Assert.True(read.CheckProject(ref firstError, false, out _, out message), message);
             Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
         }
 
@@ -462,6 +466,8 @@ namespace QuameTix.Tests
             Assert.True(read.mExternal._g50List[1].groups[2].enabled);
             Assert.Equal(count, read.mExternal._meObjects.Count);
             Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
+            int firstError = -1;
+            Assert.True(read.CheckProject(ref firstError, false, out _, out message), message);
             Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
             // Each register points at the gateway address of its ME signal: controller 2, group 3, signal 0.
             Assert.Equal((1 << 12) | (2 << 6), read.mInternal.EnabledMbsObjects.First(x => x.address == GalneVanMbsMe.GROUPS_START + 52 * GalneVanMbsMe.GROUP_BLOCK).externalID);
