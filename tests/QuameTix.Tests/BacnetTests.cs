@@ -238,6 +238,8 @@ namespace QuameTix.Tests
         /// <summary>Answers the next open-file dialog with file.</summary>
         private static void AnswerFileDialog(string file)
         {
+            // The open dialog starts in the desktop folder, which a user's machine has.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
