@@ -603,6 +603,65 @@ namespace QuameTix.Projects
 
         #endregion
 
+        #region Import
+
+        /// <summary>
+        /// Takes the signals of an imported table, after the existing ones with addSignals or in
+        /// their place; a row that fails puts the signals back as they were.
+        /// </summary>
+        public override void PopulateProjectFromDataGridView(DataGridView dgv_excel, bool addSignals)
+        {
+            List<KnxComObject> knxObjects = mInternal._knxObjects.ToList();
+            List<MbmObject> mbmObjects = mExternal._mbmObjects.ToList();
+            int rowIndex = -1;
+            try
+            {
+                if (!addSignals)
+                {
+                    mInternal._knxObjects.Clear();
+                    mExternal._mbmObjects.Clear();
+                }
+                for (int i = 0; i < dgv_excel.Rows.Count; i++)
+                {
+                    rowIndex = i;
+                    int configID = mInternal._knxObjects.Count;
+                    mInternal._knxObjects.Add(mInternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], 0, configID));
+                    mExternal._mbmObjects.Add(mExternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], mInternal.columnsCount, configID));
+                }
+                mInternal.objectsCount = mInternal._knxObjects.Count;
+                mExternal.objectsCount = mExternal._mbmObjects.Count;
+                UpdateSignalsGridView?.Invoke("", new EventArgs());
+            }
+            catch (Exception ex)
+            {
+                JalvirixLog.WriteError(ex);
+                MetroMessageBox.Show(Application.OpenForms[0], Properties.Resources.message_unableUpdateIndex + rowIndex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                mInternal._knxObjects = knxObjects;
+                mExternal._mbmObjects = mbmObjects;
+                mInternal.objectsCount = knxObjects.Count;
+                mExternal.objectsCount = mbmObjects.Count;
+            }
+        }
+
+        public override RowValidation CheckExcelRowIntegrity(DataGridViewRow row, out string errorMessage)
+        {
+            int internalCount = mInternal.GetInternalCols().Count;
+            RowValidation result = mInternal.CheckThisExcelRow(GalneVanBacnetMbm.CopyCells(row, 0, internalCount), out errorMessage);
+            if (result == RowValidation.ERROR)
+            {
+                return result;
+            }
+            RowValidation externalResult = mExternal.CheckThisExcelRow(GalneVanBacnetMbm.CopyCells(row, internalCount, mExternal.GetExternalCols().Count), out string externalMessage);
+            if (externalResult > result)
+            {
+                errorMessage = externalMessage;
+                return externalResult;
+            }
+            return result;
+        }
+
+        #endregion
+
         #region Forms
 
         public override Form LoadInternalForm()
