@@ -747,6 +747,7 @@ namespace QuameTix.Protocols.ASCII.Internal
             form.rb_updateAlways.Checked = !detectCOV;
             form.cb_ansRequired.Checked = answerRequired;
             form.cb_useCustomStrings.Checked = customStrings;
+            form.p_customStrings.Enabled = customStrings;
             form.tb_readCmd.Text = readCommand;
             form.tb_writeCmd.Text = writeCommand;
         }
