@@ -112,30 +112,37 @@ namespace QuameTix.Tests
         #region FJ
 
         [Fact]
-        public void FjDiscoveryKeepsTheRefrigerantSystemsWithAMasterAndIndoorUnits()
+        public void FjDiscoveryFromTheUnitsPageGivesTheBacnetProjectTheUnitsOfCompleteRefrigerantSystems()
         {
             Gateway gateway = StartGateway(out V6CommObject comm);
             try
             {
-                using (frmDiscoverFj form = new frmDiscoverFj(comm, new DefaultAirUnit(), 64, 64))
+                GalneVanBacnetFj project = new GalneVanBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, false);
+                frmExternalFj page = (frmExternalFj)OpenExternalPage(project, comm);
+                bool started = false;
+                Driving(() => Click(page, "b_discoverUnits_Click"), dialog =>
                 {
-                    form.Show();
-                    DataGridView grid = Find<DataGridView>(form, "dgv_airUnits");
-                    Driving(() =>
+                    if (!started)
                     {
-                        Click(form, "b_scan_Click");
-                        WaitFor(() => grid.Rows.Count == 2 && Find<Button>(form, "b_save").Enabled);
-                    });
-                    Click(form, "b_save_Click");
+                        started = true;
+                        Click(dialog, "b_scan_Click");
+                        return false;
+                    }
+                    if (Find<DataGridView>(dialog, "dgv_airUnits").Rows.Count != 2 || !Find<Button>(dialog, "b_save").Enabled)
+                        return false;
+                    Click(dialog, "b_save_Click");
+                    return true;
+                });
 
-                    // Refrigerant system 1 has no master outdoor unit: its unit is left out.
-                    Assert.Equal(new[] { "0 0 False True", "0 1 True False" },
-                        form._airUnits.Select(u => u.refrigID + " " + u.unitID + " " + u.isIndoor + " " + u.isMaster));
-                    Assert.Equal(new[] { 0, 1 }, form._airUnits.Select(u => u.idx));
-                    DefaultAirUnit defaults = new DefaultAirUnit();
-                    Assert.Equal(1, defaults.GetParamValue(form._airUnits[0].extraParameters, "POWER_MONITOR"));
-                    Assert.Equal(-1, defaults.GetParamValue(form._airUnits[1].extraParameters, "RCG_REFR"));
-                }
+                // Refrigerant system 1 has no master outdoor unit: its unit is left out.
+                ExternalFJ bus = (ExternalFJ)project.mExternal;
+                Assert.Equal(new[] { "0 0 False True", "0 1 True False" },
+                    bus._airUnits.Select(u => u.refrigID + " " + u.unitID + " " + u.isIndoor + " " + u.isMaster));
+                Assert.Equal(new[] { "OU_0", "IU_1" }, page.tv_airUnits.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(-1, bus.defAirUnit.GetParamValue(bus._airUnits[1].extraParameters, "RCG_REFR"));
+                // The outdoor unit monitors its power, so it also gives its energy.
+                Assert.Equal("BI AI AI BV MV MV AV AI AI BI", string.Join(" ", project.mInternal.BacObjects.Select(x => x.TypeIndex)));
+                Assert.Equal("OU_0 Energy (kWh)", project.mInternal.BacObjects[2].Name);
             }
             finally
             {
@@ -172,6 +179,16 @@ namespace QuameTix.Tests
             Assert.Equal(MbsReadWrite.READWRITE, project.mInternal.MbsObjects[0].readWrite);
             Assert.Equal(MbsReadWrite.READ, project.mInternal.MbsObjects[4].readWrite);
 
+            // The indoor unit's extra parameters are edited in its advanced window.
+            page.tv_airUnits.SelectedNode = page.tv_airUnits.Nodes[0].Nodes[0];
+            Driving(() => Click(page, "b_unitAdvanced_Click"), dialog =>
+            {
+                DataGridView parameters = Find<DataGridView>(dialog, "dgv_params");
+                parameters.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "RCG_REFR").Cells[1].Value = "3";
+                Find<Button>(dialog, "b_accept").PerformClick();
+                return true;
+            });
+
             // The outdoor unit is deleted; the indoor unit is renamed; the settings change.
             page.tv_airUnits.SelectedNode = page.tv_airUnits.Nodes[0].Nodes[1];
             Driving(() => Click(page, "b_applyDelete_Click"));
@@ -191,7 +208,7 @@ namespace QuameTix.Tests
             ExternalFJ readBus = (ExternalFJ)read.mExternal;
             FjAirUnit unit = readBus._airUnits.Single();
             Assert.Equal("2 5 True Lobby True", unit.refrigID + " " + unit.unitID + " " + unit.isIndoor + " " + unit.description + " " + unit.isManual);
-            Assert.Equal(0, readBus.defAirUnit.GetParamValue(unit.extraParameters, "POWER_MONITOR"));
+            Assert.Equal(3, readBus.defAirUnit.GetParamValue(unit.extraParameters, "RCG_REFR"));
             Assert.Equal("7 1", readBus.sourceNumber + " " + readBus.temperatureMode);
             Assert.Equal(project.mInternal.MbsObjects.Select(x => x.description + x.address), read.mInternal.MbsObjects.Select(x => x.description + x.address));
             Assert.Equal(project.mExternal._objects.Select(x => x.unitID + ":" + x.signalIndex), read.mExternal._objects.Select(x => x.unitID + ":" + x.signalIndex));
