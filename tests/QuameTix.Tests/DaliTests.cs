@@ -407,6 +407,7 @@ namespace QuameTix.Tests
             {
                 new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
                 new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
             };
             foreach (GalneVan project in projects)
             {
@@ -443,6 +444,7 @@ namespace QuameTix.Tests
             {
                 new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
                 new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
             };
             foreach (GalneVan project in projects)
             {
