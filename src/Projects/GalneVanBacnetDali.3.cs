@@ -699,7 +699,21 @@ namespace QuameTix.Projects
 
         private void CreateECG(object sender, EventArgs e)
         {
+            CreateNewEcgSignals((DaliEcg)sender, e);
             mExternal.CreateECG(sender, e);
+        }
+
+        /// <summary>
+        /// A new or cloned ECG comes in enabled, checked in the ECG list: its signals are made as when
+        /// it is checked there, before the port's list and the grid are brought up to date.
+        /// </summary>
+        private void CreateNewEcgSignals(DaliEcg newEcg, EventArgs e)
+        {
+            if (!newEcg.Enabled)
+                return;
+            CreateDeviceSignals((int)((MyEventArgs)e).Args[0], newEcg, newEcg.Index);
+            mInternal.ObjectsCount = mInternal.BacObjects.Count;
+            mExternal.objectsCount = mExternal._dlObjects.Count;
         }
         private void CreateInputDevice(object sender, EventArgs e)
         {
@@ -712,6 +726,7 @@ namespace QuameTix.Projects
 
         private void CloneECG(object sender, EventArgs e)
         {
+            CreateNewEcgSignals((DaliEcg)sender, e);
             mExternal.CloneECG(sender, e);
         }
         private void CloneInstance(object sender, EventArgs e)
