@@ -275,6 +275,37 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void EtsProjectImportGivesBacnetObjectsOfTheRowTypes()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "KnxTestsBacnet");
+            Directory.CreateDirectory(folder);
+            string archive = Path.Combine(folder, "demo.knxproj");
+            File.Delete(archive);
+            ZipFile.CreateFromDirectory(TestData("KnxProject"), archive);
+            KnxProjectParser parser = new KnxProjectParser();
+            Knx_Project_Parser_Error error;
+            Assert.True(parser.InitializeKNXProject(archive, out error) && parser.LoadKNXProject() && parser.PopulateKNXObjects());
+            using (DataGridView grid = new DataGridView() { AllowUserToAddRows = false })
+            {
+                grid.Columns.AddRange(EsfProjectParser.CreateImportColumns(true).ToArray());
+                grid.Rows.AddRange(parser.ExtractRowsFromKNXProj("BS", 3).ToArray());
+                GalneVanBacNetKnx project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.PopulateProjectFromKNXDataGridView(grid, 0, false, false, true, true, " ", false);
+
+                Assert.Equal(new[] { "Kitchen switch Switch", "Kitchen temperature Temperature" }, project.mInternal.BacObjects.Select(x => x.Name));
+                Assert.Equal(new[] { BacnetType.BV, BacnetType.AV }, project.mInternal.BacObjects.Select(x => x.TypeIndex).ToArray());
+                Assert.Equal("1/1/3", JalvirixKnx.GetListeningGAString(project.mExternal._knxObjects[0].ListeningGAList));
+                Assert.True(project.mExternal._knxObjects[1].T && project.mExternal._knxObjects[1].R);
+
+                string message;
+                Assert.True(project.PreXBLActions(out message));
+                // Each BACnet object points at the position of its KNX object.
+                Assert.Equal(new[] { 0x8000, 0x8001 }, project.mInternal.EnabledBacObjects.OrderBy(x => x.ConfigID).Select(x => x.ExternalID));
+            }
+        }
+
+        [Fact]
         public void AsciiStringsFollowTheirKnxObjectsAndAreSentInStringOrder()
         {
             GalneVanAsciiKnx project = new GalneVanAsciiKnx(false);
