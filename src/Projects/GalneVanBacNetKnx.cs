@@ -219,34 +219,45 @@ namespace QuameTix.Projects
         #region License
 
         /// <summary>
-        /// The licence of a gateway is its number of objects, as in "IBOX-BAC-KNX-250". A licence
-        /// that is not a positive number leaves no limit.
+        /// The licence of a gateway is its number of objects: 100, 250, 600, 1200 or 3000. Any
+        /// other value leaves no limit.
         /// </summary>
         public override void UpdateProjectLicense(string appLicense)
         {
-            int license;
-            if (!int.TryParse(appLicense, out license) || license <= 0)
-            {
-                license = -1;
-            }
-            mInternal.maxObjects = license;
-            mExternal.maxObjects = license;
+            int license = Convert.ToInt32(appLicense);
+            int max = new[] { 100, 250, 600, 1200, 3000 }.Contains(license) ? license : -1;
+            mInternal.maxObjects = max;
+            mExternal.maxObjects = max;
         }
 
+        /// <summary>
+        /// The licence chosen by hand: 1 is 100 signals, 2 is 500, 3 is 3000; 0 takes the connected
+        /// device's licence, or none.
+        /// </summary>
         public override void SetManualLicense(int selectedIndex, string deviceLicense)
         {
-            if (selectedIndex > 0)
+            switch (selectedIndex)
             {
-                UpdateProjectLicense(selectedIndex.ToString());
+                case 1:
+                    mInternal.maxObjects = mExternal.maxObjects = 100;
+                    break;
+                case 2:
+                    mInternal.maxObjects = mExternal.maxObjects = 500;
+                    break;
+                case 3:
+                    mInternal.maxObjects = mExternal.maxObjects = 3000;
+                    break;
+                default:
+                    mInternal.maxObjects = mExternal.maxObjects = -1;
+                    if (!string.IsNullOrEmpty(deviceLicense))
+                        UpdateProjectLicense(deviceLicense);
+                    break;
             }
-            else
-            {
-                UpdateProjectLicense(null);
-                if (deviceLicense != null)
-                {
-                    UpdateProjectLicense(deviceLicense);
-                }
-            }
+        }
+
+        internal static string GetLicenseComment(string license)
+        {
+            return new[] { 100, 250, 600, 1200, 3000 }.Contains(Convert.ToInt32(license)) ? "" : "-";
         }
 
         public override int GetActiveSignals()

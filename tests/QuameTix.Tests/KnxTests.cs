@@ -205,7 +205,7 @@ namespace QuameTix.Tests
             Assert.Equal(new[] { 0, 1, 1, 1 }, read._associations.Associations.Select(x => x.Value));
             XblNode xbl;
             string message;
-            Assert.True(read.CreateInternalXBLNode(out xbl, out message));
+            Assert.True(read.CreateInternalXBLNode(out xbl, out message), message);
         }
 
         [Fact]
@@ -244,11 +244,97 @@ namespace QuameTix.Tests
             Assert.Equal("2/1/2", JalvirixKnx.GetListeningGAString(knxObject.ListeningGAList));
 
             // Only the active signal goes to the gateway, paired with its register.
-            Assert.True(read.PreXBLActions(out message));
+            Assert.True(read.PreXBLActions(out message), message);
             Assert.Single(read.mExternal._enabledKnxObjects);
             Assert.Equal(4353, read.mExternal._enabledKnxObjects[0].SendingGA.Address);
             XblNode xbl;
-            Assert.True(read.CreateExternalXBLNode(out xbl, out message));
+            Assert.True(read.CreateExternalXBLNode(out xbl, out message), message);
+        }
+
+        [Fact]
+        public void BacnetKnxProjectEditsSavesAndSendsItsSignals()
+        {
+            GalneVanBacNetKnx project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+            project.mInternal.BbmdIP = "0.0.0.0"; // as a project file sets it
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.CreateNewRow();
+            project.CreateNewRow();
+            List<DataGridViewRow> rows;
+            string message;
+            Assert.True(project.PopulateSignalsGridView(out rows, out message));
+            int knx = project.mInternal.columnsCount;
+            DataGridViewRow row = rows[1];
+            row.Cells[project.mInternal.COL_ENABLED].Value = true;
+            row.Cells[project.mInternal.COL_BACNAME].Value = "Light";
+            row.Cells[project.mInternal.COL_BACTYPE].Value = "5: BV";
+            row.Cells[knx + project.mExternal.COL_DPT].Value = "1.001: switch";
+            row.Cells[knx + project.mExternal.COL_SENDING].Value = "3/1/1";
+            row.Cells[knx + project.mExternal.COL_LISTENING].Value = "3/1/2";
+            bool isCorrect = true;
+            Assert.NotNull(project.CheckThisRow(row, ref isCorrect, knx + project.mExternal.COL_SENDING));
+            project.UpdateObjectsFromRowInfo(row, 1);
+            Assert.Equal(1, project.GetActiveSignals());
+
+            XmlDocument file = project.GetXMLProject("BACnet Server", "KNX", null, null, null);
+            GalneVanBacNetKnx read = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+            read.ParseInternalProtocol(file.SelectSingleNode("//InternalProtocol"));
+            read.ParseExternalProtocol(file.SelectSingleNode("//ExternalProtocol"));
+            Assert.Equal(BacnetType.BV, read.mInternal.BacObjects[1].TypeIndex);
+            Assert.Equal("Light", read.mInternal.BacObjects[1].Name);
+            KnxComObject knxObject = read.mExternal._knxObjects[1];
+            Assert.Equal("3/1/1", knxObject.SendingGA.AddressString);
+            Assert.Equal(257, knxObject.Dpt.Value);
+            Assert.Equal("3/1/2", JalvirixKnx.GetListeningGAString(knxObject.ListeningGAList));
+
+            // Only the active signal goes to the gateway, its BACnet object paired with its KNX object.
+            Assert.True(read.PreXBLActions(out message), message);
+            Assert.Single(read.mInternal.EnabledBacObjects);
+            Assert.Equal(0x8000, read.mInternal.EnabledBacObjects[0].ExternalID);
+            Assert.Equal(6401, read.mExternal._enabledKnxObjects[0].SendingGA.Address);
+            XblNode xbl;
+            Assert.True(read.CreateInternalXBLNode(out xbl, out message), message);
+            Assert.True(read.CreateExternalXBLNode(out xbl, out message), message);
+        }
+
+        [Fact]
+        public void BacnetKnxCheckStopsAtTheFirstSignalWithoutGroupAddress()
+        {
+            GalneVanBacNetKnx project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+            project.UpdateSignalsGridView += (s, e) => { };
+            List<DataGridViewRow> rows;
+            string message;
+            project.CreateNewRow();
+            project.CreateNewRow();
+            project.CreateNewRow();
+            Assert.True(project.PopulateSignalsGridView(out rows, out message));
+            int knx = project.mInternal.columnsCount;
+            string[] names = { "A", "B", "C" };
+            string[] addresses = { "1/1/1", "", "" };
+            for (int i = 0; i < 3; i++)
+            {
+                rows[i].Cells[project.mInternal.COL_ENABLED].Value = i < 2;
+                rows[i].Cells[project.mInternal.COL_BACNAME].Value = names[i];
+                rows[i].Cells[knx + project.mExternal.COL_SENDING].Value = addresses[i];
+                project.UpdateObjectsFromRowInfo(rows[i], i);
+            }
+            int firstError = -1;
+            ErrorCheckProject error;
+            Assert.False(project.CheckProject(ref firstError, false, out error, out message));
+            Assert.Equal(ErrorCheckProject.SIGNAL, error);
+            Assert.Equal(1, firstError);
+            Assert.Equal("Set a group address", message);
+        }
+
+        [Fact]
+        public void BacnetKnxLicenceLimitsTheObjectsOfTheProject()
+        {
+            GalneVanBacNetKnx project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+            project.SetManualLicense(1, null);
+            Assert.Equal(100, project.GetMaxSignals());
+            project.SetManualLicense(0, "250");
+            Assert.Equal(250, project.GetMaxSignals());
+            project.SetManualLicense(0, "7");
+            Assert.Equal(-1, project.GetMaxSignals());
         }
 
         [Fact]
@@ -302,6 +388,8 @@ namespace QuameTix.Tests
                 Assert.True(project.PreXBLActions(out message));
                 // Each BACnet object points at the position of its KNX object.
                 Assert.Equal(new[] { 0x8000, 0x8001 }, project.mInternal.EnabledBacObjects.OrderBy(x => x.ConfigID).Select(x => x.ExternalID));
+                // and each KNX object at the row of its BACnet object in the table sorted by object ID.
+                Assert.Equal(new[] { 1, 0 }, project.mExternal._enabledKnxObjects.Select(x => x.ExternalID));
             }
         }
 
