@@ -50,6 +50,13 @@ namespace QuameTix.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
+        // The scan's 500 ms timeout thread touches the form when it ends: the form stays open until then.
+        private static void WaitScanTimeout(Form form)
+        {
+            Thread timeout = (Thread)form.GetType().GetField("scanningTimeout", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            WaitFor(() => timeout == null || !timeout.IsAlive);
+        }
+
         private static void Click(Form form, string handler)
         {
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
@@ -83,6 +90,7 @@ namespace QuameTix.Tests
                     Assert.Equal(new[] { "IU 0/1 NA", "EHS 1/4 ENABLED" },
                         form._scannedUnits.Select(u => u.type + " " + u.outdoorUnit + "/" + u.indoorUnit + " " + u.tempSensor));
                     Assert.Equal(new[] { 0, 1 }, form._scannedUnits.Select(u => u.idx));
+                    WaitScanTimeout(form);
                 }
             }
             finally
@@ -276,6 +284,7 @@ namespace QuameTix.Tests
                     Click(form, "b_save_Click");
 
                     Assert.Equal(new[] { "WALL_MOUNTED 3", "CASSETE_4WAY 10" }, form._scannedUnits.Select(u => u.Type + " " + u.IUAddress));
+                    WaitScanTimeout(form);
                 }
             }
             finally
@@ -342,6 +351,7 @@ namespace QuameTix.Tests
                     Assert.Equal(MEGroupType.IU, groups[0].type);
                     Assert.Equal("True LC", groups[1].enabled + " " + groups[1].type);
                     Assert.Equal(2, groups.Count(g => g.enabled));
+                    WaitScanTimeout(form);
                 }
             }
             finally

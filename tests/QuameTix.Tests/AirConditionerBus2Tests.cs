@@ -51,6 +51,13 @@ namespace QuameTix.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
+        // The scan's 500 ms timeout thread touches the window when it ends: the window stays open until then.
+        private static bool ScanTimeoutRunning(Form form)
+        {
+            Thread timeout = (Thread)form.GetType().GetField("scanningTimeout", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return timeout != null && timeout.IsAlive;
+        }
+
         private static void Click(Form form, string handler)
         {
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
@@ -128,7 +135,7 @@ namespace QuameTix.Tests
                         Click(dialog, "b_scan_Click");
                         return false;
                     }
-                    if (Find<DataGridView>(dialog, "dgv_airUnits").Rows.Count != 2 || !Find<Button>(dialog, "b_save").Enabled)
+                    if (Find<DataGridView>(dialog, "dgv_airUnits").Rows.Count != 2 || !Find<Button>(dialog, "b_save").Enabled || ScanTimeoutRunning(dialog))
                         return false;
                     Click(dialog, "b_save_Click");
                     return true;

@@ -51,7 +51,8 @@ namespace QuameTix.Tests
                 console.EnableLogs();
                 console.WriteInformation("INFO?", true);
                 console.WriteInformation("END", false);
-                for (int i = 0; i < 50 && !File.Exists(Path.Combine(folder, "project_comm.log")); i++)
+                string file = Path.Combine(folder, "project_comm.log");
+                for (int i = 0; i < 50 && (!File.Exists(file) || File.ReadAllLines(file).Length < 3); i++)
                     System.Threading.Thread.Sleep(100);
                 console.DisableLogs();
                 console.WriteInformation("after", false);

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -55,6 +56,13 @@ namespace QuameTix.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
+        // The scan's 500 ms timeout thread touches the window when it ends: the window stays open until then.
+        private static bool ScanTimeoutRunning(Form form)
+        {
+            Thread timeout = (Thread)form.GetType().GetField("scanningTimeout", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return timeout != null && timeout.IsAlive;
+        }
+
         [Fact]
         public void MetersAndTheirRegistersAreDiscoveredThroughTheGateway()
         {
@@ -66,7 +74,7 @@ namespace QuameTix.Tests
                 Find<CheckBox>(form, "cb_baudrate9600").Checked = true;
                 var save = Find<Button>(form, "b_save");
                 Find<Button>(form, "b_scanStart").PerformClick();
-                WaitFor(() => save.Enabled);
+                WaitFor(() => save.Enabled && !ScanTimeoutRunning(form));
 
                 // Meters 1 and 5 answer at 2400 bps and meter 9 at 9600; the first meter's
                 // registers are shown, numbered from 1.
@@ -100,7 +108,7 @@ namespace QuameTix.Tests
                 form.Show();
                 var save = Find<Button>(form, "b_save");
                 Find<Button>(form, "b_scanStart").PerformClick();
-                WaitFor(() => save.Enabled);
+                WaitFor(() => save.Enabled && !ScanTimeoutRunning(form));
                 Assert.Equal(2, form._tempRegisters.Count(r => r.MeterIndex == 0));
                 Assert.Equal(1, form._tempRegisters.Count(r => r.MeterIndex == 1));
                 save.PerformClick();
