@@ -70,6 +70,7 @@ namespace QuameTix
             this.b_autoEnumBacInstance.AutoSize = true;
             this.b_autoEnumBacInstance.Name = "b_autoEnumBacInstance";
             this.b_autoEnumBacInstance.Text = "Number BACnet instances";
+            this.b_autoEnumBacInstance.Click += new EventHandler(this.b_autoEnumBacInstance_Click);
 
             this.cb_autoASCIIString.AutoSize = true;
             this.cb_autoASCIIString.Name = "cb_autoASCIIString";
@@ -97,6 +98,19 @@ namespace QuameTix
         }
 
         /// <summary>
+        /// Numbers the BACnet instances of every signal (the highest instance is 4194302), unless
+        /// the numbering is cancelled.
+        /// </summary>
+        private void b_autoEnumBacInstance_Click(object sender, EventArgs e)
+        {
+            AutoEnumStruct result = ShowAutoEnum(new AutoEnumStruct() { StartIndex = 0, MaxValue = 4194302, ObjectCount = _signalsGrid.Rows.Count });
+            if (result != null)
+            {
+                AutoEnumBacInstance?.Invoke(result, e);
+            }
+        }
+
+        /// <summary>
         /// Opens the group address numbering for objectsCount selected cells and, unless it is
         /// cancelled, raises AutoEnumKNX with the selected cells of the grid.
         /// </summary>
@@ -109,6 +123,46 @@ namespace QuameTix
                 {
                     AutoEnumKNX?.Invoke(form.AutoEnumResult, new MyEventArgs(_signalsGrid.SelectedCells));
                 }
+            }
+        }
+
+        /// <summary>
+        /// Opens the numbering of registers (or addresses) that autoEnum describes and, unless it
+        /// is cancelled, raises AutoEnumRegister with the selected cells of the grid.
+        /// </summary>
+        public void ApplyAutoEnum(AutoEnumStruct autoEnum)
+        {
+            AutoEnumStruct result = ShowAutoEnum(autoEnum);
+            if (result != null)
+            {
+                AutoEnumRegister?.Invoke(result, new MyEventArgs(_signalsGrid.SelectedCells));
+            }
+        }
+
+        /// <summary>
+        /// Opens the numbering of the selected ASCII strings (four digits at most) and, unless it
+        /// is cancelled, raises AutoEnumASCII with the selected cells of the grid.
+        /// </summary>
+        public void ApplyAutoEnumASCII()
+        {
+            AutoEnumStruct result = ShowAutoEnum(new AutoEnumStruct() { StartIndex = 0, MaxValue = 9999, ObjectCount = _signalsGrid.SelectedCells.Count });
+            if (result != null)
+            {
+                AutoEnumASCII?.Invoke(new AsciiAutoEnumStruct() { StartIndex = result.StartIndex, Increment = result.Increment },
+                    new MyEventArgs(_signalsGrid.SelectedCells));
+            }
+        }
+
+        /// <summary>
+        /// The numbering chosen in frmAutoEnum, or null when it was cancelled or closed.
+        /// </summary>
+        private static AutoEnumStruct ShowAutoEnum(AutoEnumStruct autoEnum)
+        {
+            using (frmAutoEnum form = new frmAutoEnum(autoEnum))
+            {
+                form.StartPosition = FormStartPosition.CenterParent;
+                form.ShowDialog();
+                return form.AutoEnumResult.Increment > 0 ? form.AutoEnumResult : null;
             }
         }
     }

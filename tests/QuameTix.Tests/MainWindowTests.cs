@@ -1,5 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
 using System.Windows.Forms;
+using GatewayStandIn;
+using JalvirixComm;
 using QuameTix.Enums;
 using QuameTix.Projects;
 using Xunit;
@@ -96,6 +104,50 @@ namespace QuameTix.Tests
             {
                 form.Show();
                 Assert.True(Find<Control>(form, "p_verbose").Visible);
+            }
+        }
+    
+
+        [Fact]
+        public void ReceiveWindowUnpacksTheProjectTheGatewayHolds()
+        {
+            var gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "secret");
+            gateway.Start();
+            var comm = new V6CommObject();
+            try
+            {
+                var established = new ManualResetEventSlim();
+                var sent = new ManualResetEventSlim();
+                comm.ConnectionStablished += (s, e) => established.Set();
+                comm.CompleteSentOK += (s, e) => sent.Set();
+                comm.ConnectIPTCP(IPAddress.Loopback.ToString(), gateway.Port, "secret", out _);
+                Assert.True(established.Wait(5000));
+                string projectFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ibox");
+                File.WriteAllText(projectFile, "<Project ProjectName=\"received\" />");
+                byte[] xbl = XBLParser.Serialize(new XblNode(JalvirixXBL.TAG_LENGTH, 4, new byte[] { 0, 0, 0, 6 }));
+                byte[] zip = JalvirixXBL.CompressProjectFile(projectFile, "received.ibox");
+                comm.SendCompleteFile(xbl.Concat(zip).ToArray(), "name", "description", zip.Length);
+                Assert.True(sent.Wait(5000));
+                File.Delete(projectFile);
+
+                using (var form = new frmReceive(comm))
+                {
+                    form.Show();
+                    var watch = Stopwatch.StartNew();
+                    while (form.DialogResult != DialogResult.OK && watch.ElapsedMilliseconds < 5000)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                    Assert.Equal("<Project ProjectName=\"received\" />", File.ReadAllText(form.projectPath));
+                    Assert.Equal(xbl, File.ReadAllBytes(form.xblPath));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
             }
         }
     }
