@@ -659,13 +659,13 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// Grid column 1 is the internal value; any other column the bus's.
+        /// Grid column 1 is the internal value (2, after the priority, for a BACnet server); any other column the bus's.
         /// </summary>
         public override string CreateUpdateValueLine(string value, int rowIndex, int columnIndex, int objConfigId, string priority = "16")
         {
             try
             {
-                if (columnIndex == 1)
+                if (columnIndex == (_internalProtocol == Internal_Protocol.BACNET ? 2 : 1))
                     return CreateInternalUpdateValueLine(value, rowIndex, objConfigId, priority);
                 return mExternal.CreateExternalUpdateValueLine(value, objConfigId);
             }
@@ -680,7 +680,7 @@ namespace QuameTix.Projects
         {
             try
             {
-                if (columnIndex == 1)
+                if (columnIndex == (_internalProtocol == Internal_Protocol.BACNET ? 2 : 1))
                     return CreateInternalAskValueLine(objConfigID);
                 return mExternal.CreateExternalAskValueLine(objConfigID);
             }

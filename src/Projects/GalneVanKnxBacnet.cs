@@ -1060,13 +1060,14 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// The KNX columns write through KNX; the others through BACnet with the given priority.
+        /// Column 1 of the diagnostic signals grid (the KNX value) writes through KNX; the others through
+        /// BACnet with the given priority.
         /// </summary>
         public override string CreateUpdateValueLine(string value, int rowIndex, int columnIndex, int objConfigId, string priority = "16")
         {
             try
             {
-                if (columnIndex < mInternal.columnsCount)
+                if (columnIndex == 1)
                     return mInternal.CreateInternalUpdateValueLine(value, objConfigId, rowIndex);
                 return mExternal.CreateExternalUpdateValueLine(value, objConfigId, priority);
             }
@@ -1081,7 +1082,7 @@ namespace QuameTix.Projects
         {
             try
             {
-                if (columnIndex < mInternal.columnsCount)
+                if (columnIndex == 1)
                     return mInternal.CreateInternalAskValueLine(objConfigID);
                 return mExternal.CreateExternalAskValueLine(objConfigID);
             }

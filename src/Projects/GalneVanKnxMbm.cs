@@ -898,13 +898,13 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// Column 2 is the KNX value; any other column writes the Modbus side.
+        /// Column 1 of the diagnostic signals grid is the KNX value; any other column writes the Modbus side.
         /// </summary>
         public override string CreateUpdateValueLine(string value, int rowIndex, int columnIndex, int objConfigId, string priority = "16")
         {
             try
             {
-                return columnIndex == 2 ? mInternal.CreateInternalUpdateValueLine(value, objConfigId, rowIndex) : mExternal.CreateExternalUpdateValueLine(value, objConfigId);
+                return columnIndex == 1 ? mInternal.CreateInternalUpdateValueLine(value, objConfigId, rowIndex) : mExternal.CreateExternalUpdateValueLine(value, objConfigId);
             }
             catch (Exception ex)
             {
@@ -917,7 +917,7 @@ namespace QuameTix.Projects
         {
             try
             {
-                return columnIndex == 2 ? mInternal.CreateInternalAskValueLine(objConfigID) : mExternal.CreateExternalAskValueLine(objConfigID);
+                return columnIndex == 1 ? mInternal.CreateInternalAskValueLine(objConfigID) : mExternal.CreateExternalAskValueLine(objConfigID);
             }
             catch (Exception ex)
             {

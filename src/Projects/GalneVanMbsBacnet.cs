@@ -1050,13 +1050,14 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// The Modbus columns write through Modbus; the others through BACnet with the given priority.
+        /// Column 1 of the diagnostic signals grid (the Modbus value) writes through Modbus; the others
+        /// through BACnet with the given priority.
         /// </summary>
         public override string CreateUpdateValueLine(string value, int rowIndex, int columnIndex, int objConfigId, string priority = "16")
         {
             try
             {
-                if (columnIndex < mInternal.columnsCount)
+                if (columnIndex == 1)
                     return mInternal.CreateInternalUpdateValueLine(value, objConfigId);
                 return mExternal.CreateExternalUpdateValueLine(value, objConfigId, priority);
             }
@@ -1071,7 +1072,7 @@ namespace QuameTix.Projects
         {
             try
             {
-                if (columnIndex < mInternal.columnsCount)
+                if (columnIndex == 1)
                     return mInternal.CreateInternalAskValueLine(objConfigID);
                 return mExternal.CreateExternalAskValueLine(objConfigID);
             }
