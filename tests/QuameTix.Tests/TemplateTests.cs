@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using QuameTix.Projects;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    /// <summary>
+    /// The new-project wizard and the templates shipped beside the program, which the main window
+    /// opens as project files.
+    /// </summary>
+    public class TemplateTests
+    {
+        private static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates");
+
+        /// <summary>The project class each shipped template opens into.</summary>
+        private static readonly Dictionary<string, Type> ProjectOfTemplate = new Dictionary<string, Type>
+        {
+            { "ASCII-BACnet", typeof(GalneVanAsciiBacnet) }, { "ASCII-KNX", typeof(GalneVanAsciiKnx) },
+            { "BACnet-DALI", typeof(GalneVanBacnetDali) }, { "BACnet-Fujitsu", typeof(GalneVanBacnetFj) },
+            { "BACnet-Hisense", typeof(GalneVanBacnetHs) }, { "BACnet-Hitachi", typeof(GalneVanBacnetHs) },
+            { "BACnet-KNX", typeof(GalneVanBacNetKnx) }, { "BACnet-LON", typeof(GalneVanBacnetLon) },
+            { "BACnet-MBus", typeof(GalneVanBacnetMbus) }, { "BACnet-Midea", typeof(GalneVanBACnetMD) },
+            { "BACnet-ModbusMaster", typeof(GalneVanBacnetMbm) }, { "BACnet-PROFINET", typeof(GalneVanBacnetPrt) },
+            { "BACnet-Panasonic", typeof(GalneVanBACnetPA) }, { "BACnet-Router", typeof(GalneVanBacNetRouter) },
+            { "BACnet-Samsung", typeof(GalneVanBacnetSm) }, { "KNX-BACnet", typeof(GalneVanKnxBacnet) },
+            { "KNX-DALI", typeof(GalneVanKnxDali) }, { "KNX-Fujitsu", typeof(GalneVanKnxFj) },
+            { "KNX-Hisense", typeof(GalneVanKnxHs) }, { "KNX-Hitachi", typeof(GalneVanKnxHs) },
+            { "KNX-MBus", typeof(GalneVanKnxMbus) }, { "KNX-Mitsubishi", typeof(GalneVanKnxMe) },
+            { "KNX-ModbusMaster", typeof(GalneVanKnxMbm) }, { "KNX-Panasonic", typeof(GalneVanKnxPA) },
+            { "KNX-Samsung", typeof(GalneVanKnxSm) }, { "Modbus-BACnet", typeof(GalneVanMbsBacnet) },
+            { "Modbus-DALI", typeof(GalneVanMbsDali) }, { "Modbus-Fujitsu", typeof(GalneVanMbsFj) },
+            { "Modbus-Hisense", typeof(GalneVanMbsHs) }, { "Modbus-Hitachi", typeof(GalneVanMbsHs) },
+            { "Modbus-KNX", typeof(GalneVanMBSKNX) }, { "Modbus-MBus", typeof(GalneVanMbsMbus) },
+            { "Modbus-Mitsubishi", typeof(GalneVanMbsMe) }, { "Modbus-Panasonic", typeof(GalneVanMBSPA) },
+            { "Modbus-Router", typeof(GalneVanMBSRouter) }, { "Modbus-Samsung", typeof(GalneVanMbsSm) },
+        };
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// A wizard that has loaded the templates of a folder. Its Load reads the folder beside
+        /// the program's entry assembly, which the test host has not; this runs the rest of it on
+        /// the given folder.
+        /// </summary>
+        private static frmWizard Wizard(string folder)
+        {
+            frmWizard wizard = new frmWizard();
+            typeof(frmWizard).GetField("_templates", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wizard, new List<TemplateProject>());
+            foreach (string file in Directory.GetFiles(folder))
+                Call(wizard, "LoadTemplateInformation", file);
+            Call(wizard, "LoadTemplates");
+            return wizard;
+        }
+
+        private static List<string> Listed(frmWizard wizard)
+        {
+            return wizard.dgv_templates.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
+        }
+
+        [Fact]
+        public void EachShippedTemplateIsListedAndOpensIntoItsProjectWithItsTabsAndGatewayFile()
+        {
+            List<string> listed;
+            using (frmWizard wizard = Wizard(Shipped))
+                listed = Listed(wizard);
+            Assert.Equal(ProjectOfTemplate.Keys.OrderBy(x => x), listed.OrderBy(x => x));
+
+            foreach (string name in listed)
+            {
+                // The main window opens the chosen row's file, named after its first cell.
+                ProjectParser parser = new ProjectParser();
+                Assert.True(parser.InitializeProject(Path.Combine(Shipped, name + ".tmpl"), out Project_Error error, false), name + ": " + error);
+                GalneVan project = parser.Project;
+                Assert.IsType(ProjectOfTemplate[name], project);
+                Assert.Equal(((int)project.CompatibilityID).ToString(), project.HeaderCompatibilityID);
+                project.UpdateNeedSave += (s, e) => { };
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.UpdateThisSignalGridView += (s, e) => { };
+                if (project.NeedRecreateSignals(project.HeaderVersion))
+                    project.RecreateSignals(project.HeaderVersion);
+
+                using (Form internalForm = project.LoadInternalForm())
+                using (Form externalForm = project.LoadExternalForm())
+                {
+                    project.LoadInternalConfigOptions(internalForm);
+                    project.LoadExternalConfigOptions(externalForm);
+                    if (project.ExtraProtocolEnabled())
+                    {
+                        using (Form extraForm = project.LoadExtraMBSForm())
+                            project.LoadExtraConfigOptions(extraForm);
+                    }
+                }
+                Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), name + ": " + message);
+                Assert.True(JalvirixXBL.GenerateXBLFile(project) != null, name);
+            }
+        }
+
+        private static void WriteTemplate(string folder, string name, string orderCode, string oemCodes)
+        {
+            File.WriteAllText(Path.Combine(folder, name + ".tmpl"),
+                "<Project InternalProtocol='KNX' ExternalProtocol='Modbus Master' ProjectDescription='" + name + "' DeviceOrderCode='" + orderCode + "' OEMCode='" + oemCodes + "' />");
+        }
+
+        [Fact]
+        public void TheWizardListsTheTemplatesOfThisEditionAndATestCodeOnlyWhenTypedInFull()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wizard-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                WriteTemplate(folder, "Listed", "INKNXMBMcccvvoo", "4");
+                WriteTemplate(folder, "OtherEdition", "INKNXMBMcccvvoo", "0,1");
+                WriteTemplate(folder, "Test", "INKNXMBM001TT", "0,4");
+                using (frmWizard wizard = Wizard(folder))
+                {
+                    Assert.Equal(new[] { "Listed" }, Listed(wizard));
+
+                    ((Control)typeof(frmWizard).GetField("tb_filter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = "inknxmbm001tt";
+                    Assert.Equal(new[] { "Listed", "Test" }, Listed(wizard));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>Opens a shipped template changed by edit, as a project file of its own.</summary>
+        private static bool Open(Action<XmlElement> edit, out Project_Error error, out ProjectParser parser)
+        {
+            XmlDocument file = new XmlDocument();
+            file.Load(Path.Combine(Shipped, "KNX-ModbusMaster.tmpl"));
+            edit(file.DocumentElement);
+            string path = Path.GetTempFileName();
+            try
+            {
+                file.Save(path);
+                parser = new ProjectParser();
+                return parser.InitializeProject(path, out error, false);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void TheProjectReaderRefusesAnotherEditionANewerVersionAnUnknownPairAndAMissingSection()
+        {
+            Assert.False(Open(p => p.SetAttribute("OEMCode", "0,1"), out Project_Error error, out ProjectParser parser));
+            Assert.Equal(Project_Error.OEM_REJECT, error);
+            Assert.True(Open(p => p.RemoveAttribute("OEMCode"), out error, out parser));
+
+            Assert.False(Open(p => ((XmlElement)p.SelectSingleNode("Header")).SetAttribute("Version", "999.0.0.0"), out error, out parser));
+            Assert.Equal(Project_Error.VERSION, error);
+
+            Assert.False(Open(p => p.SetAttribute("ExternalProtocol", "Fieldbus"), out error, out parser));
+            Assert.Null(parser.Project);
+
+            Assert.False(Open(p => p.RemoveChild(p.SelectSingleNode("Connection")), out error, out parser));
+            Assert.False(Open(p => p.RemoveChild(p.SelectSingleNode("Header")), out error, out parser));
+            Assert.Equal(Project_Error.INVALID_PROJECT, error);
+
+            // Files of older versions spell two protocols otherwise.
+            Assert.True(Open(p => p.SetAttribute("ExternalProtocol", "ModBus Master"), out error, out parser));
+            Assert.IsType<GalneVanKnxMbm>(parser.Project);
+            Assert.Equal("Modbus Master", parser.ExternalName);
+        }
+    }
+}
