@@ -107,25 +107,39 @@ namespace QuameTix.Tests
         private static void WriteTemplate(string folder, string name, string orderCode, string oemCodes)
         {
             File.WriteAllText(Path.Combine(folder, name + ".tmpl"),
-                "<Project InternalProtocol='KNX' ExternalProtocol='Modbus Master' ProjectDescription='" + name + "' DeviceOrderCode='" + orderCode + "' OEMCode='" + oemCodes + "' />");
+                "<Project InternalProtocol='BACnet Server' ExternalProtocol='DALI' ProjectDescription='" + name + "' DeviceOrderCode='" + orderCode + "' OEMCode='" + oemCodes + "' />");
+        }
+
+        private static void Filter(frmWizard wizard, string text)
+        {
+            ((Control)typeof(frmWizard).GetField("tb_filter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = text;
         }
 
         [Fact]
-        public void TheWizardListsTheTemplatesOfThisEditionAndATestCodeOnlyWhenTypedInFull()
+        public void TheWizardListsTheTemplatesOfThisEditionFiltersTheirCodesAndATestCodeOnlyWhenTypedInFull()
         {
             string folder = Path.Combine(Path.GetTempPath(), "wizard-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             try
             {
-                WriteTemplate(folder, "Listed", "INKNXMBMcccvvoo", "4");
-                WriteTemplate(folder, "OtherEdition", "INKNXMBMcccvvoo", "0,1");
-                WriteTemplate(folder, "Test", "INKNXMBM001TT", "0,4");
+                WriteTemplate(folder, "Listed", "SCY-1DALI", "4");
+                WriteTemplate(folder, "OtherEdition", "SCY-2DALI", "0,1");
+                WriteTemplate(folder, "Test", "SCY-1DALITT", "0,4");
                 using (frmWizard wizard = Wizard(folder))
                 {
+                    // The main window enables its Next button while a row is selected.
+                    bool next = false;
+                    wizard.EnableNextButton += (s, e) => next = (bool)s;
                     Assert.Equal(new[] { "Listed" }, Listed(wizard));
+                    DataGridViewRow listed = wizard.dgv_templates.Rows[0];
+                    Filter(wizard, "scy-2");
+                    Assert.False(listed.Visible);
+                    Filter(wizard, "scy-1");
+                    Assert.True(listed.Visible && listed.Selected && next);
 
-                    ((Control)typeof(frmWizard).GetField("tb_filter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = "inknxmbm001tt";
+                    Filter(wizard, "scy-1dalitt");
                     Assert.Equal(new[] { "Listed", "Test" }, Listed(wizard));
+                    Assert.False(listed.Visible);
                 }
             }
             finally
