@@ -181,7 +181,18 @@ namespace QuameTix.Projects
             frmInternalBacnetRouter form = (frmInternalBacnetRouter)GetInternalForm();
             form.UpdateInfo -= UpdateInfoInternal;
             form.UpdateInfo += UpdateInfoInternal;
+            form.ShowObjectsInfo -= ShowObjectsInfo;
+            form.ShowObjectsInfo += ShowObjectsInfo;
             return form;
+        }
+
+        private void ShowObjectsInfo(object sender, EventArgs e)
+        {
+            using (frmObjectsInfo infoFrm = new frmObjectsInfo(mInternal))
+            {
+                infoFrm.StartPosition = FormStartPosition.CenterParent;
+                infoFrm.ShowDialog();
+            }
         }
 
         public override Form LoadExternalForm()

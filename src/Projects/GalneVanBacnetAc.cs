@@ -391,6 +391,7 @@ namespace QuameTix.Projects
             form.ManageCalendars += (s, e) => mInternal.ManageCalendars();
             form.ManageSchedulers += (s, e) => mInternal.ManageSchedules();
             form.ManageTrendLogs += (s, e) => mInternal.ManageTrendLogs();
+            form.ShowObjectsInfo += ShowObjectsInfo;
             form.InstanceModeChanged += InstanceModeChanged;
             form.TopLevel = false;
             form.AutoScroll = true;
@@ -398,6 +399,15 @@ namespace QuameTix.Projects
             form.SetInstanceModeEnabled(true);
             form.enabled_stateManager = false;
             return form;
+        }
+
+        private void ShowObjectsInfo(object sender, EventArgs e)
+        {
+            using (frmObjectsInfo infoFrm = new frmObjectsInfo(mInternal))
+            {
+                infoFrm.StartPosition = FormStartPosition.CenterParent;
+                infoFrm.ShowDialog();
+            }
         }
 
         public override void LoadInternalConfigOptions(Control _form)

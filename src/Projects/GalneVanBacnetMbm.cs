@@ -787,10 +787,20 @@ namespace QuameTix.Projects
             form.ManageCalendars += (s, e) => mInternal.ManageCalendars();
             form.ManageSchedulers += (s, e) => mInternal.ManageSchedules();
             form.ManageTrendLogs += (s, e) => mInternal.ManageTrendLogs();
+            form.ShowObjectsInfo += ShowObjectsInfo;
             form.TopLevel = false;
             form.AutoScroll = true;
             form.Dock = DockStyle.Fill;
             return form;
+        }
+
+        private void ShowObjectsInfo(object sender, EventArgs e)
+        {
+            using (frmObjectsInfo infoFrm = new frmObjectsInfo(mInternal))
+            {
+                infoFrm.StartPosition = FormStartPosition.CenterParent;
+                infoFrm.ShowDialog();
+            }
         }
 
         private void UpdateInfoInternal(object sender, EventArgs e)

@@ -284,6 +284,27 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void ObjectsInformationOpensFromTheBacnetTabOfTheAirConditionerAndRouterProjects()
+        {
+            GalneVanBacnetFj fj = new GalneVanBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, true);
+            fj.mInternal.DeviceInstance = 1234;
+            fj.mInternal.MaxMasters = 127;
+            fj.mInternal.MaxInfoFrames = 1;
+            GalneVanBacNetRouter router = new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, true);
+            ((InternalBacNetRouter)router.GetInternalProtocol()).devInstance = 4321;
+            foreach (GalneVan project in new GalneVan[] { fj, router })
+            {
+                string device = null;
+                using (Form tab = project.LoadInternalForm())
+                {
+                    project.LoadInternalConfigOptions(tab);
+                    WithDialog<frmObjectsInfo>(() => Call(tab, "b_objInfo_Click", tab, EventArgs.Empty), info => device = info.l_device.Text);
+                }
+                Assert.EndsWith(project == fj ? "instance 1234" : "instance 4321", device);
+            }
+        }
+
+        [Fact]
         public void ObjectsInformationLeavesOutDisabledSignalsAndListsInstancesUsedTwice()
         {
             InternalBacNet bac = new InternalBacNet(false);

@@ -21,7 +21,11 @@ namespace QuameTix.Protocols.BAC.Internal
         public const int COL_INSTANCES = 2;
         public const int COL_REPEATED = 3;
 
-        private readonly InternalBacNet _internal;
+        private readonly string _deviceName;
+        private readonly int _deviceInstance;
+        private readonly int _maxObjects;
+        private readonly List<BACNetSrvObject> _bacObjects;
+        private readonly List<KeyValuePair<BacnetType, int>> _advancedObjects;
 
         public DataGridView dgv_objects;
         public MetroLabel l_device;
@@ -30,8 +34,31 @@ namespace QuameTix.Protocols.BAC.Internal
         private MetroButton b_close;
 
         public frmObjectsInfo(InternalBacNet internalBacNet)
+            : this(internalBacNet.DeviceName, internalBacNet.DeviceInstance, internalBacNet.maxObjects, internalBacNet.BacObjects,
+                internalBacNet.NcList, internalBacNet.Calendars, internalBacNet.Schedules, internalBacNet.TrendLogs)
         {
-            _internal = internalBacNet;
+        }
+
+        /// <summary>
+        /// The objects of the BACnet router's own server.
+        /// </summary>
+        public frmObjectsInfo(InternalBacNetRouter router)
+            : this(router.devName, router.devInstance, router.maxObjects, router._bacObjects,
+                router.NcList, router.Calendars, router.Schedules, router.TrendLogs)
+        {
+        }
+
+        private frmObjectsInfo(string deviceName, int deviceInstance, int maxObjects, List<BACNetSrvObject> bacObjects,
+            List<NotificationClassObject> ncList, List<BACCalendar> calendars, List<BacSchedule> schedules, List<BacTrendLog> trendLogs)
+        {
+            _deviceName = deviceName;
+            _deviceInstance = deviceInstance;
+            _maxObjects = maxObjects;
+            _bacObjects = bacObjects;
+            _advancedObjects = ncList.Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance))
+                .Concat(calendars.Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance)))
+                .Concat(schedules.Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance)))
+                .Concat(trendLogs.Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance))).ToList();
             InitializeComponent();
         }
 
@@ -49,17 +76,14 @@ namespace QuameTix.Protocols.BAC.Internal
             // The server holds the device, the enabled signals and the objects of the advanced
             // settings; a disabled signal is not sent to the gateway.
             List<KeyValuePair<BacnetType, int>> objects = new List<KeyValuePair<BacnetType, int>>();
-            objects.Add(new KeyValuePair<BacnetType, int>(BacnetType.DEV, _internal.DeviceInstance));
-            objects.AddRange(_internal.BacObjects.Where(x => x.Active).Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance)));
-            objects.AddRange(_internal.NcList.Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance)));
-            objects.AddRange(_internal.Calendars.Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance)));
-            objects.AddRange(_internal.Schedules.Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance)));
-            objects.AddRange(_internal.TrendLogs.Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance)));
+            objects.Add(new KeyValuePair<BacnetType, int>(BacnetType.DEV, _deviceInstance));
+            objects.AddRange(_bacObjects.Where(x => x.Active).Select(x => new KeyValuePair<BacnetType, int>(x.TypeIndex, x.BacInstance)));
+            objects.AddRange(_advancedObjects);
 
-            l_device.Text = string.Format("Device: {0}, instance {1}", _internal.DeviceName, _internal.DeviceInstance);
-            int enabled = _internal.BacObjects.Count(x => x.Active);
-            l_signals.Text = string.Format("Signals: {0} enabled, {1} disabled", enabled, _internal.BacObjects.Count - enabled)
-                + (_internal.maxObjects > 0 ? string.Format(" (at most {0})", _internal.maxObjects) : "");
+            l_device.Text = string.Format("Device: {0}, instance {1}", _deviceName, _deviceInstance);
+            int enabled = _bacObjects.Count(x => x.Active);
+            l_signals.Text = string.Format("Signals: {0} enabled, {1} disabled", enabled, _bacObjects.Count - enabled)
+                + (_maxObjects > 0 ? string.Format(" (at most {0})", _maxObjects) : "");
             l_total.Text = string.Format("Objects in the BACnet server: {0}", objects.Count);
 
             dgv_objects.Rows.Clear();
