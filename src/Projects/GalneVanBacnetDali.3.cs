@@ -717,10 +717,12 @@ namespace QuameTix.Projects
         }
         private void CreateInputDevice(object sender, EventArgs e)
         {
+            CreateNewInputDeviceSignals((DaliInputDevice)sender, e);
             mExternal.CreateInputDevice(sender, e);
         }
         private void CreateInstance(object sender, EventArgs e)
         {
+            CreateNewInstanceSignals((DaliInstance)sender, e);
             mExternal.CreateInstance(sender, e);
         }
 
@@ -731,11 +733,31 @@ namespace QuameTix.Projects
         }
         private void CloneInstance(object sender, EventArgs e)
         {
+            CreateNewInstanceSignals((DaliInstance)sender, e);
             mExternal.CloneInstance(sender, e);
         }
         private void CloneInputDevice(object sender, EventArgs e)
         {
+            CreateNewInputDeviceSignals((DaliInputDevice)sender, e);
             mExternal.CloneInputDevice(sender, e);
+        }
+
+        /// <summary>
+        /// A new or cloned sensor comes in with its instances: the enabled ones get their signals,
+        /// as when they are checked in the list.
+        /// </summary>
+        private void CreateNewInputDeviceSignals(DaliInputDevice newInputDevice, EventArgs e)
+        {
+            if (!newInputDevice.Enabled)
+                return;
+            foreach (DaliInstance instance in newInputDevice.Instances.Where(x => x.Enabled))
+                CreateInstanceSignals((int)((MyEventArgs)e).Args[0], newInputDevice.Idx, instance);
+        }
+
+        private void CreateNewInstanceSignals(DaliInstance newInstance, EventArgs e)
+        {
+            if (newInstance.Enabled)
+                CreateInstanceSignals((int)((MyEventArgs)e).Args[0], (int)((MyEventArgs)e).Args[1], newInstance);
         }
         private void InitializePorts(object sender, EventArgs e)
         {

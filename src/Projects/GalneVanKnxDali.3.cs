@@ -91,32 +91,69 @@ namespace QuameTix.Projects
 
         private void CreateECG(object sender, EventArgs e)
         {
+            CreateNewEcgSignals((DaliEcg)sender, e);
             mExternal.CreateECG(sender, e);
         }
 
         private void CreateInputDevice(object sender, EventArgs e)
         {
+            CreateNewInputDeviceSignals((DaliInputDevice)sender, e);
             mExternal.CreateInputDevice(sender, e);
         }
 
         private void CreateInstance(object sender, EventArgs e)
         {
+            CreateNewInstanceSignals((DaliInstance)sender, e);
             mExternal.CreateInstance(sender, e);
         }
 
         private void CloneECG(object sender, EventArgs e)
         {
+            CreateNewEcgSignals((DaliEcg)sender, e);
             mExternal.CloneECG(sender, e);
         }
 
         private void CloneInstance(object sender, EventArgs e)
         {
+            CreateNewInstanceSignals((DaliInstance)sender, e);
             mExternal.CloneInstance(sender, e);
         }
 
         private void CloneInputDevice(object sender, EventArgs e)
         {
+            CreateNewInputDeviceSignals((DaliInputDevice)sender, e);
             mExternal.CloneInputDevice(sender, e);
+        }
+
+        /// <summary>
+        /// A new or cloned ECG comes in enabled, checked in the ECG list: its signals are made as when
+        /// it is checked there, before the port's list and the grid are brought up to date.
+        /// </summary>
+        private void CreateNewEcgSignals(DaliEcg newEcg, EventArgs e)
+        {
+            if (!newEcg.Enabled)
+                return;
+            CreateDeviceSignals((int)((MyEventArgs)e).Args[0], newEcg, newEcg.Index);
+            mInternal.objectsCount = mInternal._knxObjects.Count;
+            mExternal.objectsCount = mExternal._dlObjects.Count;
+        }
+
+        /// <summary>
+        /// A new or cloned sensor comes in with its instances: the enabled ones get their signals,
+        /// as when they are checked in the list.
+        /// </summary>
+        private void CreateNewInputDeviceSignals(DaliInputDevice newInputDevice, EventArgs e)
+        {
+            if (!newInputDevice.Enabled)
+                return;
+            foreach (DaliInstance instance in newInputDevice.Instances.Where(x => x.Enabled))
+                CreateInstanceSignals((int)((MyEventArgs)e).Args[0], newInputDevice.Idx, instance);
+        }
+
+        private void CreateNewInstanceSignals(DaliInstance newInstance, EventArgs e)
+        {
+            if (newInstance.Enabled)
+                CreateInstanceSignals((int)((MyEventArgs)e).Args[0], (int)((MyEventArgs)e).Args[1], newInstance);
         }
 
         #endregion Events for Ports and devices

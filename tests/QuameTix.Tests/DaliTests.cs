@@ -436,6 +436,43 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void EcgAddedAndSensorClonedInTheEcgListGetTheirSignalsAsWhenChecked()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PROTOCOL_XML);
+            GalneVan[] projects =
+            {
+                new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
+            };
+            foreach (GalneVan project in projects)
+            {
+                project.UpdateNeedSave += (s, e) => { };
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.StopUpdateSignalsGridView += (s, e) => { };
+                project.ParseExternalProtocol(doc.DocumentElement);
+                project.RecreateSignals(new Version("0.0.0.0"));
+                ExternalDali external = Field<ExternalDali>(project, "mExternal");
+                using (frmExternalDali form = (frmExternalDali)project.LoadExternalForm())
+                {
+                    project.LoadExternalConfigOptions(form);
+                    form.Show();
+                    form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[0];
+                    Call(form, "b_addECG_Click", form, EventArgs.Empty);
+                    form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[1].Nodes[0];
+                    WithDialogs(() => Call(form, "b_inputDeviceClone_Click", form, EventArgs.Empty), PressOK);
+                    form.Close();
+                }
+                Assert.Equal(2, external._portsList[0].InputDeviceList.Count);
+                Assert.Contains(external._dlObjects, x => x.Type == DaliSignalType.ECG && x.PortIndex == 0 && x.EcgIndex == 2);
+                Assert.Equal(2, external._dlObjects.Count(x => x.Type == DaliSignalType.INSTANCE && x.PortIndex == 0));
+                Assert.Contains(external._dlObjects, x => x.Type == DaliSignalType.INSTANCE && x.InputDeviceIndex == 1);
+                Assert.Equal(Enumerable.Range(0, external._dlObjects.Count), external._dlObjects.Select(x => x.ConfigID));
+            }
+        }
+
+        [Fact]
         public void EcgTurnedOffOrRetypedInTheEcgListChangesOnlyItsOwnSignals()
         {
             XmlDocument doc = new XmlDocument();
