@@ -473,6 +473,36 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void GroupSwitchedOnInTheGroupsWindowOfTheDaliTabGetsItsSignals()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PROTOCOL_XML);
+            GalneVanKnxDali project = new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false);
+            project.UpdateNeedSave += (s, e) => { };
+            project.UpdateSignalsGridView += (s, e) => { };
+            project.StopUpdateSignalsGridView += (s, e) => { };
+            project.ParseExternalProtocol(doc.DocumentElement);
+            project.RecreateSignals(new Version("0.0.0.0"));
+            ExternalDali external = Field<ExternalDali>(project, "mExternal");
+            Assert.DoesNotContain(external._dlObjects, x => x.Type == DaliSignalType.GROUP && x.GroupIndex == 2);
+            using (frmExternalDali form = (frmExternalDali)project.LoadExternalForm())
+            {
+                project.LoadExternalConfigOptions(form);
+                form.Show();
+                form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[0];
+                WithDialogs(() => Call(form, "b_manageGroups_Click", form, EventArgs.Empty), dialog =>
+                {
+                    Field<DataGridView>(dialog, "dgv_groups").Rows[2].Cells[1].Value = true;
+                    Field<MetroFramework.Controls.MetroButton>(dialog, "b_save").PerformClick();
+                });
+                form.Close();
+            }
+            Assert.True(external._portsList[0].GroupList[2].Enabled);
+            Assert.Contains(external._dlObjects, x => x.Type == DaliSignalType.GROUP && x.PortIndex == 0 && x.GroupIndex == 2);
+            Assert.Equal(Enumerable.Range(0, external._dlObjects.Count), external._dlObjects.Select(x => x.ConfigID));
+        }
+
+        [Fact]
         public void EcgTurnedOffOrRetypedInTheEcgListChangesOnlyItsOwnSignals()
         {
             XmlDocument doc = new XmlDocument();
