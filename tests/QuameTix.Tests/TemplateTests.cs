@@ -61,6 +61,12 @@ namespace QuameTix.Tests
             return wizard;
         }
 
+        private static Form Shown(Form form)
+        {
+            form.Show();
+            return form;
+        }
+
         private static List<string> Listed(frmWizard wizard)
         {
             return wizard.dgv_templates.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
@@ -88,14 +94,15 @@ namespace QuameTix.Tests
                 if (project.NeedRecreateSignals(project.HeaderVersion))
                     project.RecreateSignals(project.HeaderVersion);
 
-                using (Form internalForm = project.LoadInternalForm())
-                using (Form externalForm = project.LoadExternalForm())
+                // The main window shows each tab's form, then fills it from the project.
+                using (Form internalForm = Shown(project.LoadInternalForm()))
+                using (Form externalForm = Shown(project.LoadExternalForm()))
                 {
                     project.LoadInternalConfigOptions(internalForm);
                     project.LoadExternalConfigOptions(externalForm);
                     if (project.ExtraProtocolEnabled())
                     {
-                        using (Form extraForm = project.LoadExtraMBSForm())
+                        using (Form extraForm = Shown(project.LoadExtraMBSForm()))
                             project.LoadExtraConfigOptions(extraForm);
                     }
                 }
