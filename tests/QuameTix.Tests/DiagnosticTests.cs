@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GatewayStandIn;
@@ -67,17 +68,9 @@ namespace QuameTix.Tests
         [Fact]
         public void SignalValuesComeFromTheGatewaysChangeOfValueLines()
         {
-            GalneVanMBSKNX project = SignalsProject();
-            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
-            gateway.Start();
-            V6CommObject comm = new V6CommObject();
-            var established = new ManualResetEventSlim();
-            comm.ConnectionStablished += (s, e) => established.Set();
-            try
+            ConnectedToGateway(comm =>
             {
-                Assert.Equal(ConnectionError.OK, comm.ConnectIPTCP(IPAddress.Loopback.ToString(), gateway.Port, "", out _));
-                Assert.True(established.Wait(5000));
-                using (var window = new frmDiagnosticSignals(project, comm))
+                using (var window = new frmDiagnosticSignals(SignalsProject(), comm))
                 {
                     window.Show();
                     window.StartChangeColorThread();
@@ -105,6 +98,56 @@ namespace QuameTix.Tests
                     window.StopChangeColorThread = true;
                     WaitFor(() => !window.UpdateColorThreadRunning && !window.RestoreColorThreadRunning);
                 }
+            });
+        }
+
+        [Fact]
+        public void ADoubleClickOnAKnxValueAsksTheKnxSideOfAModbusMasterProject()
+        {
+            GalneVanKnxMbm project = new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
+            using (var form = (QuameTix.Protocols.MB.External.frmExternalMBM)project.LoadExternalForm())
+            {
+                project.LoadExternalConfigOptions(form);
+                form.tv_devices.SelectedNode = form.tv_devices.Nodes[0];
+                form.allowCreate = true;
+                form.GetType().GetMethod("b_addRTUDevice_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+            }
+            // The device checked in the tree and a signal of it made active, as a user does.
+            project.mExternal._rtuDevices[0].Enabled = true;
+            project.CreateNewRow();
+            Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
+            rows[1].Cells[1].Value = true;
+            project.UpdateObjectsFromRowInfo(rows[1], 1);
+            ConnectedToGateway(comm =>
+            {
+                using (var window = new frmDiagnosticSignals(project, comm))
+                {
+                    window.Show();
+                    window.StartChangeColorThread();
+                    DataGridView grid = window.dgv_signals;
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, grid.Rows.Count - 1) });
+                    WaitFor(() => "0".Equals(grid.Rows[grid.Rows.Count - 1].Cells[1].Value));
+                    Assert.Null(grid.Rows[grid.Rows.Count - 1].Cells[2].Value);
+                    window.StopChangeColorThread = true;
+                    WaitFor(() => !window.UpdateColorThreadRunning && !window.RestoreColorThreadRunning);
+                }
+            });
+        }
+
+        /// <summary>Runs the test with a connection to a gateway stand-in of this machine.</summary>
+        private static void ConnectedToGateway(Action<V6CommObject> test)
+        {
+            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            V6CommObject comm = new V6CommObject();
+            var established = new ManualResetEventSlim();
+            comm.ConnectionStablished += (s, e) => established.Set();
+            try
+            {
+                Assert.Equal(ConnectionError.OK, comm.ConnectIPTCP(IPAddress.Loopback.ToString(), gateway.Port, "", out _));
+                Assert.True(established.Wait(5000));
+                test(comm);
             }
             finally
             {
