@@ -8,6 +8,14 @@ namespace QuameTix
 {
     internal static class Program
     {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new frmMain());
+        }
+
         /// <summary>
         /// The program's main window (the first form opened), which the dialogs take as their
         /// owner; defaultForm when no window is open yet.

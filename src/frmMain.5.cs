@@ -83,19 +83,23 @@ namespace QuameTix
             else
             {
                 // With no reachable news URL, the browser is hidden and its handler detached
-                // rather than left on a failed page.
+                // rather than left on a failed page; the items of the news feed are shown instead.
                 DisableWebBrowser();
+                p_rssNews.Visible = true;
+                p_rssNews.BringToFront();
+                CreateRSSBlocks(p_rssNews, RssNews.ReadFeed(JalvirixOem.RSSFeed));
             }
         }
 
         /// <summary>
-        /// Hides WebBrowser control from view
+        /// Hides WebBrowser control, and the news blocks, from view
         /// </summary>
         void DisableWebBrowser()
         {
             wb_news.DocumentCompleted -= wb_news_DocumentCompleted;
             wb_news.Visible = false;
             wb_news.Navigate("about:blank");
+            p_rssNews.Visible = false;
         }
 
         /// <summary>

@@ -40,6 +40,7 @@ namespace QuameTix
             this.link_ImportV4 = new System.Windows.Forms.LinkLabel();
             this.b_wizardNext = new MetroFramework.Controls.MetroButton();
             this.wb_news = new System.Windows.Forms.WebBrowser();
+            this.p_rssNews = new System.Windows.Forms.FlowLayoutPanel();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.l_connected = new MetroFramework.Controls.MetroLabel();
             this.ms_generalMenu = new QuameTix.MyMenuStrip();
@@ -304,6 +305,7 @@ namespace QuameTix
             this.splitContainerMain.Panel2.BackColor = System.Drawing.Color.White;
             this.splitContainerMain.Panel2.Controls.Add(this.b_wizardNext);
             this.splitContainerMain.Panel2.Controls.Add(this.wb_news);
+            this.splitContainerMain.Panel2.Controls.Add(this.p_rssNews);
             this.tt_signals.SetToolTip(this.splitContainerMain.Panel2, resources.GetString("splitContainerMain.Panel2.ToolTip"));
             this.tt_common.SetToolTip(this.splitContainerMain.Panel2, resources.GetString("splitContainerMain.Panel2.ToolTip1"));
             this.tt_common.SetToolTip(this.splitContainerMain, resources.GetString("splitContainerMain.ToolTip"));
@@ -596,6 +598,15 @@ namespace QuameTix
             this.tt_signals.SetToolTip(this.wb_news, resources.GetString("wb_news.ToolTip"));
             this.tt_common.SetToolTip(this.wb_news, resources.GetString("wb_news.ToolTip1"));
             this.wb_news.Url = new System.Uri("http://www.news-portal.example/", System.UriKind.Absolute);
+            // 
+            // p_rssNews
+            // 
+            this.p_rssNews.AutoScroll = true;
+            this.p_rssNews.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.p_rssNews.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.p_rssNews.WrapContents = false;
+            this.p_rssNews.Name = "p_rssNews";
+            this.p_rssNews.Visible = false;
             // 
             // imageList1
             // 

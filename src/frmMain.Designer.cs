@@ -705,6 +705,7 @@ namespace QuameTix
         private System.Windows.Forms.LinkLabel link_ImportV4;
         private MetroFramework.Controls.MetroButton b_wizardNext;
         private System.Windows.Forms.WebBrowser wb_news;
+        private System.Windows.Forms.FlowLayoutPanel p_rssNews;
         private System.Windows.Forms.ImageList imageList1;
         private MetroFramework.Controls.MetroLabel l_connected;
         private QuameTix.MyMenuStrip ms_generalMenu;

@@ -2045,7 +2045,7 @@ namespace QuameTix
         private void SetDiagnosticLayout(object sender, EventArgs e)
         {
             string layout = sender.ToString();
-            string layoutPath = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "layouts", layout);
+            string layoutPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "layouts", layout);
             DockContent[] windows = { _frmDiagnosticBox, _frmDiagnosticSignals, _frmDiagnosticConsole, _frmDiagnosticInternal, _frmDiagnosticExternal };
             foreach (DockContent window in windows)
                 window.DockPanel = null;
@@ -2161,6 +2161,23 @@ namespace QuameTix
             l.Text = text;
             l.Font = f;
             l.ForeColor = c;
+        }
+
+        /// <summary>
+        /// Fills the panel with one news block a feed item, in the feed's order.
+        /// </summary>
+        private void CreateRSSBlocks(Panel p_rssNews, List<RssNews> info)
+        {
+            if (p_rssNews.InvokeRequired)
+            {
+                p_rssNews.Invoke(new CreateRSSBlocksCallback(CreateRSSBlocks), p_rssNews, info);
+                return;
+            }
+            p_rssNews.Controls.Clear();
+            foreach (RssNews item in info)
+            {
+                p_rssNews.Controls.Add(new RssBlock(item));
+            }
         }
 
         #endregion

@@ -4,9 +4,13 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Xml;
 using System.Threading;
 using System.Windows.Forms;
 using GatewayStandIn;
+using ServerStandIn;
+using System.Configuration;
 using JalvirixComm;
 using QuameTix.Enums;
 using QuameTix.Projects;
@@ -19,6 +23,123 @@ namespace QuameTix.Tests
         private static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>
+        /// The main window, shown; the gateway discovery it starts (which asks this machine, as the
+        /// test's config file says) is waited for before the window is closed.
+        /// </summary>
+        /// A message box that opens meanwhile is answered and its text kept in Messages.
+        /// </summary>
+        private static void WithMainWindow(Action<frmMain> job)
+        {
+            Messages.Clear();
+            var main = new frmMain();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
+                    {
+                        Messages.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)).Trim());
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    job(main);
+                }
+                finally
+                {
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Application.DoEvents();
+                    main.Dispose();
+                }
+            }
+        }
+
+        private static readonly List<string> Messages = new List<string>();
+
+        /// <summary>
+        /// A project file of the BACnet server to Modbus master pair as the program writes it, with
+        /// no edition code (which every edition opens).
+        /// </summary>
+        private static string NewProjectFile(string name)
+        {
+            GalneVan project = new ProjectParser().InitializeDefaultproject("BACnet Server", "Modbus Master", out Project_Error error);
+            project.ProjectName = name;
+            project.OemCodes.Clear();
+            // The BACnet MS/TP settings that a template carries.
+            ((GalneVanBacnetMbm)project).mInternal.MaxMasters = 127;
+            ((GalneVanBacnetMbm)project).mInternal.MaxInfoFrames = 1;
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
+            project.GetXMLProject("BACnet Server", "Modbus Master", null, null, null).Save(path);
+            return path;
+        }
+
+        [Fact]
+        public void StartPageShowsTheItemsOfTheNewsFeed()
+        {
+            var server = new Server(new Uri(ConfigurationManager.AppSettings["NewsFeedAddress"]).Port, AppDomain.CurrentDomain.BaseDirectory);
+            server.Start();
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    var news = Find<FlowLayoutPanel>(main, "p_rssNews");
+                    Assert.True(news.Visible);
+                    Assert.Equal(new[] { "Firmware 1.1 for the BACnet-KNX gateway", "New Modbus device templates" },
+                        news.Controls.Cast<RssBlock>().Select(b => b.tb_rssTitle.Text));
+                });
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ProjectFileOpensInTheMainWindowAndIsSavedWithItsEdits()
+        {
+            string path = NewProjectFile("Plant");
+            string savedPath = Path.ChangeExtension(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), JalvirixOem.ProjectExtension);
+            WithMainWindow(main =>
+            {
+                Call(main, "LoadProjectOnInit", path, false);
+                Assert.Empty(Messages);
+                GalneVan project = Field<GalneVan>(main, "mProject");
+                Assert.NotNull(project);
+                Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
+                Assert.True(Find<DataGridView>(main, "dgv_signals").Columns.Count > 0);
+                Assert.Equal(Path.GetFileName(path), Find<LinkLabel>(main, "link_recent1").Text);
+
+                Find<Control>(main, "tb_projectDescription").Text = "Boiler room";
+                main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, savedPath);
+                Assert.True((bool)Call(main, "SaveConfiguration"));
+                Assert.Equal(Path.GetFileName(savedPath), Find<LinkLabel>(main, "link_recent1").Text);
+                Assert.Equal(Path.GetFileName(path), Find<LinkLabel>(main, "link_recent2").Text);
+            });
+            // The pair's own edition code goes into the file, as for every project of that pair.
+            var saved = new XmlDocument();
+            saved.Load(savedPath);
+            Assert.Equal("BACnet Server", saved.DocumentElement.GetAttribute("InternalProtocol"));
+            Assert.Equal("Boiler room", saved.DocumentElement.GetAttribute("ProjectDescription"));
+            File.Delete(path);
+            File.Delete(savedPath);
         }
 
         [Fact]
