@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using QuameTix.Projects;
+using QuameTix.Protocols.MB.External;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    /// <summary>
+    /// The Modbus and M-Bus jobs run from the main window as a user runs them: a new project
+    /// from the wizard's template, the protocol tabs, the signals grid, the save.
+    /// </summary>
+    public class MainWindowModbusTests
+    {
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static readonly List<string> Messages = new List<string>();
+
+        /// <summary>The answers to the next modal windows (other than message boxes), in turn.</summary>
+        private static readonly Queue<Func<Form, bool>> Dialogs = new Queue<Func<Form, bool>>();
+
+        private static void WithMainWindow(Action<frmMain> job)
+        {
+            Messages.Clear();
+            Dialogs.Clear();
+            var main = new frmMain();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
+                    {
+                        Messages.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)).Trim());
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.GetType().Name.Contains("MessageBox"));
+                    if (dialog != null && Dialogs.Count > 0 && Dialogs.Peek()(dialog))
+                        Dialogs.Dequeue();
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    job(main);
+                }
+                finally
+                {
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Application.DoEvents();
+                    main.Dispose();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A new project as a user makes it: the wizard lists the templates shipped beside the
+        /// program, the template's row is chosen, and the main window opens the file named after
+        /// the row's first cell as its Next button does (the wizard and that button look beside the
+        /// entry assembly, which in a test is the test host, so the folder is given here).
+        /// </summary>
+        private static GalneVan NewProject(frmMain main, string template)
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates");
+            string file;
+            using (var wizard = new frmWizard())
+            {
+                typeof(frmWizard).GetField("_templates", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wizard, new List<TemplateProject>());
+                foreach (string path in Directory.GetFiles(folder))
+                    Call(wizard, "LoadTemplateInformation", path);
+                Call(wizard, "LoadTemplates");
+                DataGridViewRow row = wizard.dgv_templates.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == template);
+                file = Path.Combine(folder, row.Cells[0].Value + ".tmpl");
+            }
+            Call(main, "ForceCreateNewProject", file);
+            Application.DoEvents();
+            Assert.Empty(Messages);
+            Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
+            return Field<GalneVan>(main, "mProject");
+        }
+
+        /// <summary>The tab pages named chosen in turn, as a user clicks them.</summary>
+        private static void Select(frmMain main, params string[] pages)
+        {
+            foreach (string page in pages)
+            {
+                TabPage tab = Find<TabPage>(main, page);
+                ((TabControl)tab.Parent).SelectedTab = tab;
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>The protocol window that a tab of the configuration holds, the tab shown.</summary>
+        private static Form Tab(frmMain main, string panel)
+        {
+            Panel holder = Find<Panel>(main, panel);
+            Select(main, "tp_configTab", holder.Parent.Name);
+            return (Form)holder.Controls[0];
+        }
+
+        /// <summary>
+        /// A cell of the signals grid edited as a user does: the cell made current, its editor
+        /// opened and given the new value, the edit ended (which the main window validates and
+        /// hands to the project).
+        /// </summary>
+        private static void EditCell(frmMain main, int row, int column, string value)
+        {
+            DataGridView grid = Find<DataGridView>(main, "dgv_signals");
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            Assert.True(grid.IsCurrentCellInEditMode || grid.BeginEdit(true));
+            if (grid.EditingControl is ComboBox combo)
+                combo.SelectedItem = value;
+            else
+                grid.EditingControl.Text = value;
+            grid.NotifyCurrentCellDirty(true);
+            Assert.True(grid.EndEdit(), string.Join("|", Messages));
+            Application.DoEvents();
+            Assert.Equal(value, Convert.ToString(grid.Rows[row].Cells[column].Value));
+        }
+
+        private static void AddRows(frmMain main, int count)
+        {
+            Find<NumericUpDown>(main, "n_rowsAdd").Value = count;
+            Call(main, "b_insertMultipleRows_Click", null, EventArgs.Empty);
+        }
+
+        /// <summary>The project saved by the main window into a file of its own, read back.</summary>
+        private static XmlDocument Save(frmMain main)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
+            typeof(frmMain).GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+            Assert.True((bool)Call(main, "SaveConfiguration"));
+            var saved = new XmlDocument();
+            saved.Load(path);
+            File.Delete(path);
+            return saved;
+        }
+
+        private static int Column(frmMain main, string header)
+        {
+            return Find<DataGridView>(main, "dgv_signals").Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == header).Index;
+        }
+
+        private static int RowOf(frmMain main, string header, string value)
+        {
+            int column = Column(main, header);
+            return Find<DataGridView>(main, "dgv_signals").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[column].Value == value).Index;
+        }
+
+        private static void Click(Control form, string button)
+        {
+            Find<Button>(form, button).PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void ModbusMasterDevicesRegistersAndPollRecordsAreEditedFromTheMainWindowAndSaved()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "BACnet-ModbusMaster");
+                var master = (frmExternalMBM)Tab(main, "p_configExternal");
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
+                Find<NumericUpDown>(master, "nb_RTUdevToAdd").Value = 2;
+                Click(master, "b_addRTUDevice");
+                Assert.Equal(new[] { "Device1 (1)", "Device2 (2)" }, master.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                // A register of the second device, on a row of its own (after the devices' comm error rows).
+                Select(main, "tp_signalsTab");
+                AddRows(main, 1);
+                int row = RowOf(main, "Name", "New Object_2");
+                EditCell(main, row, Column(main, "Device"), "RTU: Device2");
+                EditCell(main, row, Column(main, "Register"), "40");
+
+                Find<CheckBox>(master, "cb_enablePollRecords").Checked = true;
+                Dialogs.Enqueue(form =>
+                {
+                    Find<NumericUpDown>(form, "nb_max_data").Value = 20;
+                    Click(form, "b_save");
+                    return true;
+                });
+                Select(main, "tp_configTab");
+                Click(master, "b_pollRecords");
+
+                XmlDocument saved = Save(main);
+                Assert.Equal(new[] { "Device1", "Device2" }, saved.SelectNodes("Project/ExternalProtocol/RTUDevices/*").Cast<XmlElement>().Select(d => d.GetAttribute("Name")));
+                XmlNode signal = saved.SelectSingleNode("Project/ExternalProtocol/Signals/Signal[@ID='1']");
+                Assert.Equal("40", signal.SelectSingleNode("Register").InnerText);
+                Assert.Equal("1", signal.SelectSingleNode("DeviceIndex").InnerText);
+                XmlElement records = (XmlElement)saved.SelectSingleNode("Project/ExternalProtocol/PollRecords");
+                Assert.Equal(new[] { "True", "20" }, new[] { records.GetAttribute("Enabled"), records.GetAttribute("MaxRegisters") });
+            });
+        }
+
+        /// <summary>
+        /// A file dialog answered as a user does: the path typed as the file name, then its
+        /// accept button.
+        /// </summary>
+        private static Func<Form, bool> ChooseFile(string path)
+        {
+            return dialog =>
+            {
+                if (!(dialog.AcceptButton is Button accept))
+                    return false;
+                dialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+                accept.PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>A step of a modal window of type T: the action is run once it shows.</summary>
+        private static Func<Form, bool> On<T>(Action<T> action) where T : Form
+        {
+            return form =>
+            {
+                if (!(form is T window))
+                    return false;
+                action(window);
+                return true;
+            };
+        }
+
+        /// <summary>A button that opens a window of its own, clicked once the timer's turn is over.</summary>
+        private static void ClickLater(Control form, string button)
+        {
+            form.BeginInvoke(new Action(() => Click(form, button)));
+        }
+
+        [Fact]
+        public void ModbusMasterDeviceExportedAsATemplateIsAddedAgainFromTheMainWindow()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bacmbm");
+            WithMainWindow(main =>
+            {
+                NewProject(main, "BACnet-ModbusMaster");
+                var master = (frmExternalMBM)Tab(main, "p_configExternal");
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
+                Click(master, "b_addRTUDevice");
+                Select(main, "tp_signalsTab");
+                AddRows(main, 1);
+                EditCell(main, RowOf(main, "Name", "New Object_1"), Column(main, "Register"), "300");
+
+                Tab(main, "p_configExternal");
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0].Nodes[0];
+                Dialogs.Enqueue(ChooseFile(file));
+                Click(master, "b_devExportTemplate");
+                Assert.True(File.Exists(file));
+
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
+                Dialogs.Enqueue(On<frmMbmTemplates>(templates => ClickLater(templates, "b_browse")));
+                Dialogs.Enqueue(ChooseFile(file));
+                Dialogs.Enqueue(On<frmMbmTemplates>(templates =>
+                {
+                    Find<Control>(templates, "tb_devName").Text = "Boiler";
+                    ClickLater(templates, "b_save");
+                }));
+                Click(master, "b_templateRTU");
+                // The device keeps the slave address it was exported with.
+                Assert.Equal("Boiler (1)", master.tv_devices.Nodes[0].Nodes[1].Text);
+
+                XmlDocument saved = Save(main);
+                Assert.Equal(new[] { "Device1", "Boiler" }, saved.SelectNodes("Project/ExternalProtocol/RTUDevices/*").Cast<XmlElement>().Select(d => d.GetAttribute("Name")));
+                // The template's register signal, now read from the added device.
+                Assert.Contains(saved.SelectNodes("Project/ExternalProtocol/Signals/Signal").Cast<XmlNode>(),
+                    s => s.SelectSingleNode("Register").InnerText == "300" && s.SelectSingleNode("DeviceIndex").InnerText == "1");
+            });
+            File.Delete(file);
+        }
+    }
+}
