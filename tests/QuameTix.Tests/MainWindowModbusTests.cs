@@ -129,7 +129,9 @@ namespace QuameTix.Tests
             DataGridView grid = Find<DataGridView>(main, "dgv_signals");
             grid.CurrentCell = grid.Rows[row].Cells[column];
             Assert.True(grid.IsCurrentCellInEditMode || grid.BeginEdit(true));
-            if (grid.EditingControl is ComboBox combo)
+            if (grid.CurrentCell is DataGridViewCheckBoxCell check)
+                ((IDataGridViewEditingCell)check).EditingCellFormattedValue = bool.Parse(value);
+            else if (grid.EditingControl is ComboBox combo)
                 combo.SelectedItem = value;
             else
                 grid.EditingControl.Text = value;
@@ -286,6 +288,61 @@ namespace QuameTix.Tests
                     s => s.SelectSingleNode("Register").InnerText == "300" && s.SelectSingleNode("DeviceIndex").InnerText == "1");
             });
             File.Delete(file);
+        }
+
+        /// <summary>A value typed into a field of a protocol window, then the focus moved on.</summary>
+        private static void Enter(Control form, string field, string value)
+        {
+            Control control = Find<Control>(form, field);
+            if (control is ComboBox combo)
+                combo.SelectedItem = value;
+            else if (control is NumericUpDown number)
+                number.Value = decimal.Parse(value);
+            typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        private static string Text(XmlDocument file, string path)
+        {
+            return file.SelectSingleNode("Project/" + path).InnerText;
+        }
+
+        [Fact]
+        public void ModbusSlaveRegisterMapIsEditedFromTheMainWindowAndSaved()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "Modbus-KNX");
+                Enter(Tab(main, "p_configInternal"), "nb_slaveNumber", "7");
+                Select(main, "tp_signalsTab");
+                AddRows(main, 2);
+                EditCell(main, 1, Column(main, "Address"), "10");
+                EditCell(main, 1, Column(main, "Length (bits)"), "32");
+
+                XmlDocument saved = Save(main);
+                Assert.Equal("7", Text(saved, "InternalProtocol/SlaveNumber"));
+                Assert.Equal(new[] { "0", "10" }, saved.SelectNodes("Project/InternalProtocol/Signals/Signal/Address").Cast<XmlNode>().Select(n => n.InnerText));
+                Assert.Equal("32", Text(saved, "InternalProtocol/Signals/Signal[@ID='1']/LenBits"));
+            });
+        }
+
+        [Fact]
+        public void ModbusRouterTableAndSettingsAreEditedFromTheMainWindowAndSaved()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "Modbus-Router");
+                Form router = Tab(main, "p_configExternal");
+                Enter(router, "nb_tcpPort", "1502");
+                Enter(router, "cb_baudrate", "19200");
+                Select(main, "tp_signalsTab");
+                Assert.Equal(8, Find<DataGridView>(main, "dgv_signals").Rows.Count);
+
+                XmlDocument saved = Save(main);
+                Assert.Equal("1502", Text(saved, "ExternalProtocol/TcpPort"));
+                Assert.Equal("19200", Text(saved, "ExternalProtocol/BaudRate"));
+                Assert.Equal("Modbus TCP Tx Packets", Text(saved, "InternalProtocol/Signals/Signal[@ID='1']/Description"));
+                Assert.Equal(8, saved.SelectNodes("Project/ExternalProtocol/Signals/*").Count);
+            });
         }
     }
 }
