@@ -157,6 +157,49 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void EachSidesTraceShowsItsLinesAndSendsItsCommands()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            var log = new JalvirixCommLog(folder, "project.ibox", "Modbus", "KNX");
+            var internalSide = new frmDiagnosticInternal(log);
+            var externalSide = new frmDiagnosticExternal(log);
+            var sent = new List<string>();
+            bool answer = true;
+            internalSide.SendCommandRequestWithPrefix += (s, e) => { sent.Add("0MBS:" + s); return answer; };
+            externalSide.SendCommandRequestWithPrefix += (s, e) => { sent.Add("1KNX:" + s); return answer; };
+            foreach (DockContent side in new DockContent[] { internalSide, externalSide })
+            {
+                using (side)
+                {
+                    side.Show();
+                    dynamic window = side;
+                    window.StartTextBoxPrinter();
+                    // Lines longer than 800 characters are cut on screen.
+                    window.WriteInformation("0MBS:R:1=5", false);
+                    window.WriteInformation(new string('x', 1000), true);
+                    ListBox list = side.Controls.Find(side is frmDiagnosticInternal ? "lb_internalInfo" : "lb_externalInfo", true).OfType<ListBox>().Single();
+                    WaitFor(() => list.Items.Count == 2);
+                    Assert.Equal(new[] { "0MBS:R:1=5", new string('x', 800) + " [...]" }, Lines(list));
+
+                    // The comms box ticks only when the gateway took its command.
+                    CheckBox comms = side.Controls.Find("cb_comms", true).OfType<CheckBox>().Single();
+                    answer = true;
+                    Click(comms);
+                    Assert.True(comms.Checked);
+                    answer = false;
+                    Click(comms);
+                    Assert.True(comms.Checked);
+
+                    window.stopThreadPaintBox = true;
+                    WaitFor(() => !window.paintThreadRunning);
+                }
+            }
+            Assert.Equal(new[] { "0MBS:COMMS=1", "0MBS:COMMS=0", "1KNX:COMMS=1", "1KNX:COMMS=0" }, sent);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void EachLayoutFilePlacesTheDiagnosticWindowsInTheDockPanel()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
@@ -167,9 +210,10 @@ namespace QuameTix.Tests
                 form.Controls.Add(panel);
                 form.Show();
                 var box = new frmDiagnosticBox();
-                var console = new frmDiagnosticConsole(new JalvirixCommLog(folder, "project.ibox", "Modbus", "KNX"));
+                var log = new JalvirixCommLog(folder, "project.ibox", "Modbus", "KNX");
+                var console = new frmDiagnosticConsole(log);
                 var signals = new frmDiagnosticSignals(SignalsProject(), null);
-                DockContent[] windows = { box, signals, console };
+                DockContent[] windows = { box, signals, console, new frmDiagnosticInternal(log), new frmDiagnosticExternal(log) };
                 var boxStates = new List<DockState>();
                 for (int n = 1; n <= 5; n++)
                 {
@@ -211,6 +255,11 @@ namespace QuameTix.Tests
                 Thread.Sleep(20);
             }
             Assert.True(done());
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         private static IEnumerable<string> Lines(ListBox list)
