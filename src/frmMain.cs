@@ -954,9 +954,6 @@ namespace QuameTix
 
             if (!InitializeProject(filename))
                 return false;
-            if (mProject.NeedRecreateSignals(mProject.HeaderVersion))
-                mProject.RecreateSignals(mProject.HeaderVersion);
-
             rb_connectionUSB.Visible = true;
             rb_connectionIP.Visible = true;
             InitializeProjectOptions();
@@ -968,6 +965,10 @@ namespace QuameTix
             }
 
             InitializeSignalsStructure();
+            // Signals rebuilt for a project of an older version fill the grid that now has its
+            // columns.
+            if (mProject.NeedRecreateSignals(mProject.HeaderVersion))
+                mProject.RecreateSignals(mProject.HeaderVersion);
             SetVisibleColumns();
             if (!SetColumnsWidth())
                 return false;

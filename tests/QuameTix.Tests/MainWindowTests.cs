@@ -271,5 +271,25 @@ namespace QuameTix.Tests
                 gateway.Stop();
             }
         }
+    
+
+        [Fact]
+        public void NewProjectFromTheEditionsTemplateOpensItsSignalsUnsaved()
+        {
+            // The edition's pair, BACnet server to DALI (JalvirixOem.SupportedAppName).
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl");
+            WithMainWindow(main =>
+            {
+                Call(main, "ForceCreateNewProject", template);
+                Assert.Empty(Messages);
+                GalneVan project = Field<GalneVan>(main, "mProject");
+                Assert.IsType<GalneVanBacnetDali>(project);
+                Assert.Equal(CompId.SCY_1DALI, project.CompatibilityID);
+                Assert.Null(Field<string>(main, "saveProjectPath"));
+                var grid = Find<DataGridView>(main, "dgv_signals");
+                Assert.True(grid.Rows.Count > 0);
+                Assert.Equal(grid.Rows.Count, project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string error) ? rows.Count : -1);
+            });
+        }
     }
 }
