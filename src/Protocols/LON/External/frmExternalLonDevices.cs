@@ -203,8 +203,10 @@ namespace QuameTix.Protocols.LON.External
 		{
 			EventHandler<MyEventArgs> handler = ModifyDevice;
 
-			// Sent on every check change, including automatic ones, before any save.
-			StopUpdate.Invoke(null, new MyEventArgs());
+			// Sent on every check change of a device, including automatic ones, before any save;
+			// the network node's own change is followed by no device change that ends it.
+			if (e.Node.Parent != null)
+				StopUpdate.Invoke(null, new MyEventArgs());
 
 			// Only save if the user has manually checked for-device node
 			if (CommonUtils.TriStateTreeViewNodeClicked(this.tv_devices, e.Node) && e.Node.Parent != null && !autoCheckNode)
