@@ -40,9 +40,10 @@ namespace QuameTix
             foreach (DataGridViewCell ce in selectedCells)
             {
 
-                // If any cell is in a column that does not allow multi-change, stop at that cell.
+                // In a selection of several cells, a column that does not allow multi-change
+                // stops the change at that cell; a single cell of such a column takes its value.
                 // Cells before it stay changed, and the tab is still marked unsaved.
-                if (!mProject.ColumnAllowMultiChange(ce.ColumnIndex))
+                if (selectedCells.Count > 1 && !mProject.ColumnAllowMultiChange(ce.ColumnIndex))
                 {
                     UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, true);                    
                     return;
