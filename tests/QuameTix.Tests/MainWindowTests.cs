@@ -291,5 +291,46 @@ namespace QuameTix.Tests
                 Assert.Equal(grid.Rows.Count, project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string error) ? rows.Count : -1);
             });
         }
+    
+
+        [Fact]
+        public void RegisterNumberingIsRaisedWithTheChosenStartAndTheSelectedCellsUnlessCancelled()
+        {
+            using (var form = new Form())
+            using (var grid = new DataGridView { AllowUserToAddRows = false })
+            {
+                grid.Columns.Add("c", "c");
+                grid.Rows.Add(3);
+                form.Controls.Add(grid);
+                form.Show();
+                grid.Rows[0].Cells[0].Selected = true;
+                grid.Rows[2].Cells[0].Selected = true;
+                var tools = new Signals_Tab_Utils(grid);
+                var raised = new List<object[]>();
+                tools.AutoEnumRegister += (s, e) => raised.Add(new object[] { s, e.Args[0] });
+                var numbering = new QuameTix.Common.AutoEnumStruct { StartIndex = 0, MaxValue = 100, ObjectCount = 2 };
+                foreach (string button in new[] { "b_cancel", "b_save" })
+                {
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            Form dialog = Application.OpenForms.OfType<frmAutoEnum>().FirstOrDefault();
+                            if (dialog == null)
+                                return;
+                            timer.Stop();
+                            Find<NumericUpDown>(dialog, "nb_startValue").Value = 10;
+                            Find<Button>(dialog, button).PerformClick();
+                        };
+                        timer.Start();
+                        tools.ApplyAutoEnum(numbering);
+                    }
+                }
+                var result = (QuameTix.Common.AutoEnumStruct)Assert.Single(raised)[0];
+                Assert.Equal(10, result.StartIndex);
+                Assert.Equal(1, result.Increment);
+                Assert.Equal(2, ((DataGridViewSelectedCellCollection)raised[0][1]).Count);
+            }
+        }
     }
 }
