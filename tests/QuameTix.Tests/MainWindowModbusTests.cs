@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using QuameTix.Projects;
 using QuameTix.Protocols.MB.External;
+using QuameTix.Protocols.MBUS.External;
+using GatewayStandIn;
+using JalvirixComm;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -126,7 +130,7 @@ namespace QuameTix.Tests
         /// </summary>
         private static void EditCell(frmMain main, int row, int column, string value)
         {
-            DataGridView grid = Find<DataGridView>(main, "dgv_signals");
+            DataGridView grid = Grid(main);
             grid.CurrentCell = grid.Rows[row].Cells[column];
             Assert.True(grid.IsCurrentCellInEditMode || grid.BeginEdit(true));
             if (grid.CurrentCell is DataGridViewCheckBoxCell check)
@@ -139,6 +143,12 @@ namespace QuameTix.Tests
             Assert.True(grid.EndEdit(), string.Join("|", Messages));
             Application.DoEvents();
             Assert.Equal(value, Convert.ToString(grid.Rows[row].Cells[column].Value));
+        }
+
+        /// <summary>The main window's signals grid (the diagnostic signals window has a grid of that name too).</summary>
+        private static DataGridView Grid(frmMain main)
+        {
+            return Field<DataGridView>(main, "dgv_signals");
         }
 
         private static void AddRows(frmMain main, int count)
@@ -161,13 +171,13 @@ namespace QuameTix.Tests
 
         private static int Column(frmMain main, string header)
         {
-            return Find<DataGridView>(main, "dgv_signals").Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == header).Index;
+            return Grid(main).Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == header).Index;
         }
 
         private static int RowOf(frmMain main, string header, string value)
         {
             int column = Column(main, header);
-            return Find<DataGridView>(main, "dgv_signals").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[column].Value == value).Index;
+            return Grid(main).Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[column].Value == value).Index;
         }
 
         private static void Click(Control form, string button)
@@ -335,7 +345,7 @@ namespace QuameTix.Tests
                 Enter(router, "nb_tcpPort", "1502");
                 Enter(router, "cb_baudrate", "19200");
                 Select(main, "tp_signalsTab");
-                Assert.Equal(8, Find<DataGridView>(main, "dgv_signals").Rows.Count);
+                Assert.Equal(8, Grid(main).Rows.Count);
 
                 XmlDocument saved = Save(main);
                 Assert.Equal("1502", Text(saved, "ExternalProtocol/TcpPort"));
@@ -343,6 +353,97 @@ namespace QuameTix.Tests
                 Assert.Equal("Modbus TCP Tx Packets", Text(saved, "InternalProtocol/Signals/Signal[@ID='1']/Description"));
                 Assert.Equal(8, saved.SelectNodes("Project/ExternalProtocol/Signals/*").Count);
             });
+        }
+
+        private static void WaitFor(Func<bool> condition, int milliseconds = 20000)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.ElapsedMilliseconds < milliseconds, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>What a field does when the focus leaves it.</summary>
+        private static void Leave(Control control)
+        {
+            typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void MbusMetersAndTheirRegistersAreEditedFromTheMainWindowAndSaved()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "KNX-MBus");
+                var meters = (frmExternalMbus)Tab(main, "p_configExternal");
+                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0];
+                Find<NumericUpDown>(meters, "nb_devToAdd").Value = 2;
+                Click(meters, "b_addDevice");
+                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0].Nodes[1];
+                Control name = Find<Control>(meters, "tb_deviceName");
+                name.Text = "Water";
+                Leave(name);
+                Assert.Equal("Water", meters.tv_devices.Nodes[0].Nodes[1].Text);
+
+                Select(main, "tp_signalsTab");
+                int rows = Grid(main).Rows.Count;
+                AddRows(main, 1);
+                Assert.Equal(rows + 1, Grid(main).Rows.Count);
+                int row = RowOf(main, "Code", "6: Measure");
+                EditCell(main, row, Column(main, "Meter"), "Water");
+                EditCell(main, row, Column(main, "Register"), "3");
+
+                XmlDocument saved = Save(main);
+                Assert.Equal(new[] { "Device 0", "Water" }, saved.SelectNodes("Project/ExternalProtocol/Devices/*").Cast<XmlElement>().Select(d => d.GetAttribute("Name")));
+                // The register signal reads the second meter's register 3 (counted from 0 in the file).
+                XmlNode signal = saved.SelectNodes("Project/ExternalProtocol/Objects/Object")[row];
+                Assert.Equal(new[] { "1", "6", "2" }, new[] { "DeviceIndex", "Code", "Register" }.Select(n => signal.SelectSingleNode(n).InnerText));
+            });
+        }
+
+        [Fact]
+        public void MbusMeterExportedAsATemplateIsAddedAgainFromTheMainWindow()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".knxmbus");
+            WithMainWindow(main =>
+            {
+                NewProject(main, "KNX-MBus");
+                var meters = (frmExternalMbus)Tab(main, "p_configExternal");
+                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0];
+                Click(meters, "b_addDevice");
+                Select(main, "tp_signalsTab");
+                AddRows(main, 1);
+                int row = RowOf(main, "Code", "6: Measure");
+                EditCell(main, row, Column(main, "Meter"), "Device 0");
+                EditCell(main, row, Column(main, "Register"), "5");
+
+                Tab(main, "p_configExternal");
+                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0].Nodes[0];
+                Dialogs.Enqueue(ChooseFile(file));
+                Click(meters, "b_devExportTemplate");
+                Assert.True(File.Exists(file));
+
+                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0];
+                Dialogs.Enqueue(On<frmMbusTemplates>(templates => ClickLater(templates, "b_browse")));
+                Dialogs.Enqueue(ChooseFile(file));
+                Dialogs.Enqueue(On<frmMbusTemplates>(templates =>
+                {
+                    Find<Control>(templates, "tb_devName").Text = "Heat";
+                    ClickLater(templates, "b_save");
+                }));
+                Click(meters, "b_templateMBUS");
+                Assert.Equal("Heat", meters.tv_devices.Nodes[0].Nodes[1].Text);
+
+                XmlDocument saved = Save(main);
+                Assert.Equal(new[] { "Device 0", "Heat" }, saved.SelectNodes("Project/ExternalProtocol/Devices/*").Cast<XmlElement>().Select(d => d.GetAttribute("Name")));
+                // The template's register signal, now read from the added meter.
+                Assert.Contains(saved.SelectNodes("Project/ExternalProtocol/Objects/Object").Cast<XmlNode>(),
+                    o => o.SelectSingleNode("Register").InnerText == "4" && o.SelectSingleNode("DeviceIndex").InnerText == "1");
+            });
+            File.Delete(file);
         }
     }
 }
