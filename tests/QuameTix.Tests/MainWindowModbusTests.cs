@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,8 +10,6 @@ using System.Xml;
 using QuameTix.Projects;
 using QuameTix.Protocols.MB.External;
 using QuameTix.Protocols.MBUS.External;
-using GatewayStandIn;
-using JalvirixComm;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -55,7 +52,7 @@ namespace QuameTix.Tests
                 {
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
                     {
-                        Messages.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)).Trim());
+                        Messages.Add((box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box) + " " + string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text))).Trim());
                         box.DialogResult = DialogResult.Yes;
                     }
                     Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.GetType().Name.Contains("MessageBox"));
@@ -155,6 +152,13 @@ namespace QuameTix.Tests
         {
             Find<NumericUpDown>(main, "n_rowsAdd").Value = count;
             Call(main, "b_insertMultipleRows_Click", null, EventArgs.Empty);
+            // The loading indicator's thread waits half a second before it looks at the window again.
+            var watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < 800)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         /// <summary>The project saved by the main window into a file of its own, read back.</summary>
@@ -353,17 +357,6 @@ namespace QuameTix.Tests
                 Assert.Equal("Modbus TCP Tx Packets", Text(saved, "InternalProtocol/Signals/Signal[@ID='1']/Description"));
                 Assert.Equal(8, saved.SelectNodes("Project/ExternalProtocol/Signals/*").Count);
             });
-        }
-
-        private static void WaitFor(Func<bool> condition, int milliseconds = 20000)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                Assert.True(watch.ElapsedMilliseconds < milliseconds, "timed out");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         /// <summary>What a field does when the focus leaves it.</summary>
