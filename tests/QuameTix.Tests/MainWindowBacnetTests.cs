@@ -78,7 +78,7 @@ namespace QuameTix.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !done.Contains(f)).ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => (f.Modal || f.Text == "Open file") && f.Visible && !done.Contains(f)).ToList())
                     {
                         if (form.GetType().Name.Contains("MessageBox"))
                         {
@@ -281,6 +281,125 @@ namespace QuameTix.Tests
             XmlNodeList objects = bac.SelectNodes("BACnetObject");
             Assert.Equal("0", objects[0].SelectSingleNode("NotificationClass/@Id").Value);
             Assert.Equal(((int)BacnetType.AV).ToString(), objects[1].SelectSingleNode("BACType").InnerText);
+        }
+
+        [Fact]
+        public void RouterBroadcastTableIsEditedInTheRouterTabAndSavedAndItsNetworksScannedThroughTheGateway()
+        {
+            string path = null;
+            int scanned = 0;
+            WithNewProject("BACnet-Router", "IBOX-BAC-RTR", main =>
+            {
+                Form router = ConfigTab(main, "tabPage3", "p_configInternal");
+                Assert.IsType<frmInternalBacnetRouter>(router);
+                var role = Find<ComboBox>(router, "cb_networkRole");
+                role.SelectedIndex = 1;
+                Call(router, "control_Leave", role, EventArgs.Empty);
+                var bdt = Find<DataGridView>(router, "dgv_bdt");
+                Assert.True(bdt.Visible);
+                // A row typed in, checked, and its description edited last.
+                int added = bdt.Rows.Add(true, "10.0.0.1", "47809", "255.255.255.0", "");
+                bdt.CurrentCell = bdt.Rows[added].Cells[4];
+                bdt.Rows[added].Cells[0].Value = true;
+                bdt.BeginEdit(true);
+                bdt.EditingControl.Text = "Remote BBMD";
+                bdt.EndEdit();
+                Click(router, "b_scanDevices");
+                path = SavedFile(main);
+            }, dialog =>
+            {
+                var f = (frmDiscoverBacnet)dialog;
+                // The router's window only explores: the devices the gateway hears on its networks.
+                Assert.False(Find<Button>(f, "b_save").Visible);
+                var devices = Find<DataGridView>(f, "dgv_bacDevices");
+                WaitFor(() => devices.Rows.Count > 0);
+                scanned = devices.Rows.Count;
+                Click(f, "b_cancel");
+                return true;
+            });
+            Assert.Equal(1, scanned);
+            var saved = new XmlDocument();
+            saved.Load(path);
+            File.Delete(path);
+            XmlNode ip = saved.SelectSingleNode("/Project/InternalProtocol/BACnetIP");
+            Assert.Equal("True", ip.SelectSingleNode("BBMD").InnerText);
+            XmlElement entry = (XmlElement)ip.SelectSingleNode("BDTTables/BDTObject");
+            Assert.Equal("True 10.0.0.1:47809/255.255.255.0", entry.GetAttribute("Enabled") + " " + entry.GetAttribute("IP") + ":" + entry.GetAttribute("Port") + "/" + entry.GetAttribute("Mask"));
+        }
+
+        [Fact]
+        public void ClientDevicesAreDiscoveredThroughTheGatewayAndImportedFromAnEdeFileInTheBacnetTab()
+        {
+            // An EDE workbook: sheet "EDE", eight header rows, then one row an object.
+            string ede = Path.Combine(Path.GetTempPath(), "bacnet-" + Guid.NewGuid() + ".xlsx");
+            using (var workbook = new ClosedXML.Excel.XLWorkbook())
+            {
+                var sheet = workbook.Worksheets.Add("EDE");
+                sheet.Cell(1, 1).Value = "# Engineering data exchange";
+                sheet.Cell(8, 1).Value = "# keyname";
+                object[][] rows = { new object[] { "Boiler", 3003, "Boiler", 8, 3003 }, new object[] { "FT", 3003, "Flow Temperature", 0, 4 } };
+                for (int i = 0; i < rows.Length; i++)
+                    for (int j = 0; j < rows[i].Length; j++)
+                        sheet.Cell(9 + i, j + 1).Value = rows[i][j];
+                workbook.SaveAs(ede);
+            }
+            // The open dialog starts in the desktop folder, which a user's machine has.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+            string path = null;
+            WithNewProject("KNX-BACnet", "IBOX-KNX-BAC", main =>
+            {
+                Form client = ConfigTab(main, "tabPage7", "p_configExternal");
+                Assert.IsType<frmExternalBacnet>(client);
+                Click(client, "b_scanDevices");
+                Find<CheckBox>(client, "cb_addTemplate").Checked = true;
+                // The devices node of the tree shows the panel that adds devices.
+                var tree = Find<TreeView>(client, "tv_devices");
+                tree.SelectedNode = tree.Nodes[0];
+                Application.DoEvents();
+                Click(client, "b_addDevice");
+                DataGridView grid = SignalsTab(main);
+                // Each device brings its communication error signal.
+                Assert.Equal(new[] { "Comm Error Plant Controller", "Comm Error Boiler", "Room Temperature", "Pump Command", "Fan Speed", "Flow Temperature" },
+                    grid.Rows.Cast<DataGridViewRow>().Select(r => Cell(grid, r.Index, "Description").Value));
+                path = SavedFile(main);
+            }, dialog =>
+            {
+                // The discovery window of the BACnet tab: the devices the gateway finds and their
+                // objects, replacing the project's.
+                if (dialog is frmDiscoverBacnet f)
+                {
+                    var devices = Find<DataGridView>(f, "dgv_bacDevices");
+                    WaitFor(() => devices.Rows.Count == 1);
+                    var all = Find<Button>(f, "b_discoverAll");
+                    all.PerformClick();
+                    WaitFor(() => all.Text.StartsWith("Stop"));
+                    WaitFor(() => all.Text.StartsWith("Discover"));
+                    Find<RadioButton>(f, "rb_saveReplace").Checked = true;
+                    var save = Find<Button>(f, "b_save");
+                    WaitFor(() => save.Enabled && save.Visible);
+                    save.PerformClick();
+                    return true;
+                }
+                // The EDE file chosen in the open dialog.
+                if (dialog.Text == "Open file")
+                {
+                    var controls = new List<Control>();
+                    Action<Control> walk = null;
+                    walk = c => { controls.Add(c); foreach (Control child in c.Controls) walk(child); };
+                    walk(dialog);
+                    controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = ede;
+                    controls.OfType<Button>().First(c => c.Text.Contains("Open")).PerformClick();
+                    return true;
+                }
+                return false;
+            });
+            File.Delete(ede);
+            var saved = new XmlDocument();
+            saved.Load(path);
+            File.Delete(path);
+            Assert.Equal(new[] { "Plant Controller:1001", "Boiler:3003" }, saved.SelectNodes("/Project/ExternalProtocol/BACnetDevices/BACnetDevice").Cast<XmlElement>()
+                .Select(d => d.GetAttribute("Name") + ":" + d.GetAttribute("ObjInstance")));
+            Assert.Equal(6, saved.SelectNodes("/Project/ExternalProtocol/Objects/Object").Count);
         }
     }
 }
