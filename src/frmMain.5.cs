@@ -597,6 +597,8 @@ namespace QuameTix
         {
             StopDiscover = true;
             discoverThread.Abort();
+            discoverThread.Join();
+            _mComm.StopDiscover();
         }
 
         #endregion

@@ -1712,6 +1712,9 @@ namespace QuameTix
 
         private void b_connect_Click(object sender, EventArgs e)
         {
+            // A discovery still running would disconnect the new link when it ends.
+            if (discoverThread != null && discoverThread.IsAlive)
+                KillDiscoverThread();
             ConnectToDevice(rb_connectionUSB.Checked ? ConnMode.Serial : ConnMode.TCP);
         }
 

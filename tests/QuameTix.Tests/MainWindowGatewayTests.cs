@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GatewayStandIn;
+using JalvirixComm;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    /// <summary>
+    /// The gateway jobs run from the main window: a new BACnet server - KNX project (the pair of the
+    /// stand-in's application), connected over TCP to the gateway stand-in.
+    /// </summary>
+    public class MainWindowGatewayTests
+    {
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+        }
+
+        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>The text of a message box (which it draws and keeps in a field of its own).</summary>
+        private static string Text(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+        }
+
+        private static readonly List<string> Messages = new List<string>();
+
+        /// <summary>
+        /// The main window with a new project of the BACnet-KNX template, its connection box set to the
+        /// stand-in and the connect button clicked. Message boxes are answered (their text kept in
+        /// Messages); another modal window is handed to drive until it answers true.
+        /// </summary>
+        private static void WithConnectedProject(Action<frmMain, Gateway> job, Func<Form, bool> drive = null)
+        {
+            Messages.Clear();
+            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            var main = new frmMain();
+            var driven = new List<Form>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !driven.Contains(f)).ToList())
+                    {
+                        if (form.GetType().Name.Contains("MessageBox"))
+                        {
+                            Messages.Add(Text(form));
+                            form.DialogResult = DialogResult.Yes;
+                        }
+                        else if (drive != null)
+                        {
+                            driven.Add(form);
+                            if (!drive(form))
+                                driven.Remove(form);
+                        }
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    // The test host has no entry assembly by which the wizard finds its templates
+                    // folder: the template is handed to the path the edition's forced new project takes.
+                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-KNX.tmpl"));
+                    Assert.Empty(Messages);
+                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
+                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
+                    Find<Control>(main, "tb_connectionPwd").Text = "";
+                    V6CommObject comm = Field<V6CommObject>(main, "_mComm");
+                    // Connect is clicked at once, while the discovery that opening the project started still runs.
+                    Call(main, "b_connect_Click", null, EventArgs.Empty);
+                    WaitFor(() => comm.Connected || Messages.Count > 0);
+                    Assert.Empty(Messages);
+                    Assert.True(comm.Connected);
+                    job(main, gateway);
+                }
+                finally
+                {
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Field<Thread>(main, "connectionTimeout")?.Join(8000);
+                    Application.DoEvents();
+                    Call(main, "DisconnectFromDevice");
+                    main.Dispose();
+                    gateway.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void ConnectByTcpShowsTheGatewayInformation()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                WaitFor(() => Field<DataGridView>(main, "dgv_deviceInfo").Rows.Cast<DataGridViewRow>().Any(r => "StandIn".Equals(r.Cells[1].Value)));
+            });
+        }
+    }
+}
