@@ -954,9 +954,6 @@ namespace QuameTix
 
             if (!InitializeProject(filename))
                 return false;
-            if (mProject.NeedRecreateSignals(mProject.HeaderVersion))
-                mProject.RecreateSignals(mProject.HeaderVersion);
-
             rb_connectionUSB.Visible = true;
             rb_connectionIP.Visible = true;
             InitializeProjectOptions();
@@ -968,6 +965,10 @@ namespace QuameTix
             }
 
             InitializeSignalsStructure();
+            // Signals rebuilt for a project of an older version fill the grid that now has its
+            // columns.
+            if (mProject.NeedRecreateSignals(mProject.HeaderVersion))
+                mProject.RecreateSignals(mProject.HeaderVersion);
             SetVisibleColumns();
             if (!SetColumnsWidth())
                 return false;
@@ -1712,6 +1713,9 @@ namespace QuameTix
 
         private void b_connect_Click(object sender, EventArgs e)
         {
+            // A discovery still running would disconnect the new link when it ends.
+            if (discoverThread != null && discoverThread.IsAlive)
+                KillDiscoverThread();
             ConnectToDevice(rb_connectionUSB.Checked ? ConnMode.Serial : ConnMode.TCP);
         }
 
