@@ -968,7 +968,10 @@ namespace QuameTix
             // Signals rebuilt for a project of an older version fill the grid that now has its
             // columns.
             if (mProject.NeedRecreateSignals(mProject.HeaderVersion))
+            {
                 mProject.RecreateSignals(mProject.HeaderVersion);
+                UpdateSignalsGridView("", EventArgs.Empty);
+            }
             SetVisibleColumns();
             if (!SetColumnsWidth())
                 return false;
