@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using QuameTix.Projects;
+using QuameTix.Protocols.DALI;
+using QuameTix.Protocols.DALI.External;
+using QuameTix.Protocols.DALI.Inputs;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    /// <summary>
+    /// The DALI and KNX jobs run from the main window: a new project of the wizard's template, its
+    /// tabs and windows, the project saved and opened again.
+    /// </summary>
+    public class MainWindowDaliKnxTests
+    {
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static readonly List<string> Messages = new List<string>();
+        private static readonly Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
+
+        /// <summary>
+        /// The main window, shown. A message box that opens meanwhile is answered Yes and its text
+        /// kept in Messages; any other modal window gets the next filler of Dialogs.
+        /// </summary>
+        private static void WithMainWindow(Action<frmMain> job)
+        {
+            Messages.Clear();
+            Dialogs.Clear();
+            var main = new frmMain();
+            var handled = new HashSet<Form>();
+            bool closing = false;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !handled.Contains(f)).ToList())
+                    {
+                        handled.Add(box);
+                        if (box.GetType().Name.Contains("MessageBox"))
+                        {
+                            Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
+                            box.DialogResult = closing ? DialogResult.No : DialogResult.Yes;
+                        }
+                        else if (Dialogs.Count > 0)
+                            Dialogs.Dequeue()(box);
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    job(main);
+                }
+                finally
+                {
+                    // A project left unsaved by a failed job is not saved on closing.
+                    closing = true;
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Application.DoEvents();
+                    main.Dispose();
+                }
+            }
+        }
+
+        /// <summary>
+        /// New project with the named template, by the same steps as the wizard's Next button (the
+        /// wizard finds its templates beside the entry assembly, which a test host does not have).
+        /// </summary>
+        private static GalneVan NewProject(frmMain main, string template)
+        {
+            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+            Assert.Empty(Messages);
+            Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
+            return Field<GalneVan>(main, "mProject");
+        }
+
+        /// <summary>Saves the open project under a new path and opens that file again in the window.</summary>
+        private static string SaveAndReopen(frmMain main)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
+            main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+            Assert.True((bool)Call(main, "SaveConfiguration"));
+            Call(main, "LoadProjectOnInit", path, false);
+            Assert.Empty(Messages);
+            return path;
+        }
+
+        private static frmExternalDali DaliTab(frmMain main)
+        {
+            return (frmExternalDali)Find<Panel>(main, "p_configExternal").Controls[0];
+        }
+
+        [Fact]
+        public void BacnetDaliProjectListsItsEcgsAndReopensWithThem()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "BACnet-DALI");
+                frmExternalDali form = DaliTab(main);
+                form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[0];
+                Call(form, "b_addECG_Click", form, EventArgs.Empty);
+                int ecgs = form.tv_devices.Nodes[0].Nodes[0].Nodes.Count;
+                Assert.True(ecgs > 0);
+                int rows = Find<DataGridView>(main, "dgv_signals").Rows.Count;
+                Assert.True(rows > 0);
+                string path = SaveAndReopen(main);
+                form = DaliTab(main);
+                Assert.Equal(ecgs, form.tv_devices.Nodes[0].Nodes[0].Nodes.Count);
+                Assert.Equal(rows, Find<DataGridView>(main, "dgv_signals").Rows.Count);
+                File.Delete(path);
+            });
+        }
+    }
+}
