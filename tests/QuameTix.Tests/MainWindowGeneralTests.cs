@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using QuameTix.Projects;
+using QuameTix.Protocols.MB.External;
+using ServerStandIn;
+using GatewayStandIn;
+using System.Configuration;
+using System.Globalization;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    /// <summary>
+    /// The general jobs run from the main window as a user runs them: a new project from the
+    /// wizard's template, the signals grid and its tools, Excel, the menus and the general windows.
+    /// </summary>
+    public class MainWindowGeneralTests
+    {
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static readonly List<string> Messages = new List<string>();
+
+        /// <summary>The answers to the next modal windows (other than message boxes), in turn.</summary>
+        private static readonly Queue<Func<Form, bool>> Dialogs = new Queue<Func<Form, bool>>();
+
+        private static void WithMainWindow(Action<frmMain> job)
+        {
+            Messages.Clear();
+            Dialogs.Clear();
+            var main = new frmMain();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
+                    {
+                        Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.GetType().Name.Contains("MessageBox"));
+                    if (dialog != null && Dialogs.Count > 0 && Dialogs.Peek()(dialog))
+                        Dialogs.Dequeue();
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    job(main);
+                }
+                finally
+                {
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Application.DoEvents();
+                    main.Dispose();
+                }
+            }
+        }
+
+        private static GalneVan NewProject(frmMain main, string template)
+        {
+            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+            Application.DoEvents();
+            Assert.Empty(Messages);
+            Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
+            return Field<GalneVan>(main, "mProject");
+        }
+
+        private static void Select(frmMain main, params string[] pages)
+        {
+            foreach (string page in pages)
+            {
+                TabPage tab = Find<TabPage>(main, page);
+                ((TabControl)tab.Parent).SelectedTab = tab;
+                Application.DoEvents();
+            }
+        }
+
+        private static void Click(Control form, string button)
+        {
+            Find<Button>(form, button).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>A step of a modal window of type T: the action is run once it shows.</summary>
+        private static Func<Form, bool> On<T>(Action<T> action) where T : Form
+        {
+            return form =>
+            {
+                if (!(form is T window))
+                    return false;
+                action(window);
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// A file dialog answered as a user does: the path typed as the file name, then its
+        /// accept button (a folder dialog, which starts at the folder it is given, is accepted).
+        /// </summary>
+        private static Func<Form, bool> ChooseFile(string path)
+        {
+            return dialog =>
+            {
+                if (!(dialog.AcceptButton is Button accept))
+                    return false;
+                ComboBox name = dialog.Controls.OfType<ComboBox>().SingleOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
+                if (name != null)
+                    name.Text = path;
+                accept.PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>A button that opens a window of its own, clicked once the timer's turn is over.</summary>
+        private static void ClickLater(Control form, string button)
+        {
+            form.BeginInvoke(new Action(() => Click(form, button)));
+        }
+
+        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static int Column(frmMain main, string header)
+        {
+            return Find<DataGridView>(main, "dgv_signals").Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == header).Index;
+        }
+
+        private static string[] Names(frmMain main)
+        {
+            int column = Column(main, "Name");
+            return Find<DataGridView>(main, "dgv_signals").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
+        }
+
+        /// <summary>A new BACnet to Modbus master project, its first Modbus RTU device, added in its external tab, and rows added in the signals grid.</summary>
+        private static frmExternalMBM AddDeviceAndRows(frmMain main, int rows)
+        {
+            NewProject(main, "BACnet-ModbusMaster");
+            Panel holder = Find<Panel>(main, "p_configExternal");
+            Select(main, "tp_configTab", holder.Parent.Name);
+            var master = (frmExternalMBM)holder.Controls[0];
+            master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
+            Click(master, "b_addRTUDevice");
+            Select(main, "tp_signalsTab");
+            if (rows == 0)
+                return master;
+            Find<NumericUpDown>(main, "n_rowsAdd").Value = rows;
+            Click(main, "b_insertMultipleRows");
+            return master;
+        }
+
+        private static XmlDocument Save(frmMain main)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
+            typeof(frmMain).GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+            Assert.True((bool)Call(main, "SaveConfiguration"));
+            var saved = new XmlDocument();
+            saved.Load(path);
+            File.Delete(path);
+            return saved;
+        }
+
+        [Fact]
+        public void SignalsColumnsChosenInTheConfigurationWindowAreHiddenInTheGrid()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "BACnet-ModbusMaster");
+                Select(main, "tp_signalsTab");
+                var grid = Find<DataGridView>(main, "dgv_signals");
+                string hidden = null;
+                Dialogs.Enqueue(On<frmSignalsConfiguration>(form =>
+                {
+                    var box = Find<FlowLayoutPanel>(form, "flp_internal").Controls.Cast<CheckBox>().First(c => c.Visible && c.Checked);
+                    hidden = box.Text;
+                    box.Checked = false;
+                    Click(form, "b_Save");
+                }));
+                Click(main, "b_signalsConfig");
+                Assert.Empty(Messages);
+                Assert.NotNull(hidden);
+                Assert.False(grid.Columns[hidden].Visible);
+                Assert.Equal("False", ((XmlElement)Save(main).SelectSingleNode("Project/Columns/Internal/Column[@Name='" + hidden + "']")).GetAttribute("SignalsEnabled"));
+            });
+        }
+
+        [Fact]
+        public void SignalsAreAddedMovedDeletedAndCheckedWithTheGridTools()
+        {
+            WithMainWindow(main =>
+            {
+                AddDeviceAndRows(main, 3);
+                var grid = Find<DataGridView>(main, "dgv_signals");
+                Assert.Equal(new[] { "Comm Error Device1", "New Object_1", "New Object_2", "New Object_3" }, Names(main));
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Click(main, "b_moveDown");
+                Assert.Equal(new[] { "Comm Error Device1", "New Object_2", "New Object_1", "New Object_3" }, Names(main));
+                Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+                grid.ClearSelection();
+                grid.Rows[3].Cells[1].Selected = true;
+                Click(main, "b_deleteRow");
+                Assert.Equal(new[] { "Comm Error Device1", "New Object_2", "New Object_1" }, Names(main));
+                Assert.Empty(Messages);
+                // The check asks first for the gateway password that the template leaves empty.
+                Click(main, "b_Check");
+                Assert.Equal(new[] { Properties.Resources.message_projectPwdNOK }, Messages);
+                Find<Control>(main, "tb_configPwd").Text = "admin";
+                Select(main, "tp_signalsTab");
+                Click(main, "b_Check");
+                Assert.Equal(new[] { Properties.Resources.message_projectPwdNOK, Properties.Resources.message_ProjectOK }, Messages);
+            });
+        }
+
+        /// <summary>
+        /// The language menu offers the edition's languages only (JalvirixOem.LanguagesSupported);
+        /// with another language stored, choosing English stores it and asks for a restart.
+        /// </summary>
+        [Fact]
+        public void LanguageMenuOffersTheEditionsLanguagesAndStoresTheChosenOne()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
+            new JalvirixConfig().SaveConfigParam("Language", "es", "SW");
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    var menu = Field<ToolStripMenuItem>(main, "languageToolStripMenuItem");
+                    Assert.Equal(new[] { "englishToolStripMenuItem" }, menu.DropDownItems.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Name));
+                    Assert.Equal("es", Thread.CurrentThread.CurrentUICulture.Name);
+                    var english = Field<ToolStripMenuItem>(main, "englishToolStripMenuItem");
+                    english.PerformClick();
+                    Application.DoEvents();
+                    Assert.Equal(new[] { Properties.Resources.message_restartRequired }, Messages);
+                    Assert.Equal("en", new JalvirixConfig().GetConfigParam("Language", "", "SW"));
+                    Assert.NotNull(english.Image);
+                });
+            }
+            finally
+            {
+                new JalvirixConfig().SaveConfigParam("Language", "en", "SW");
+                CultureInfo.DefaultThreadCurrentCulture = null;
+                CultureInfo.DefaultThreadCurrentUICulture = null;
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
+            }
+        }
+
+    }
+}
