@@ -689,6 +689,9 @@ namespace QuameTix
                     return false;
 
                 mProject = pparser.mProject;
+                // The pair's names, which the save writes as the project's protocols.
+                projectInternalName = JalvirixV4.GetV6Project(v4Proj)[2];
+                projectExternalName = JalvirixV4.GetV6Project(v4Proj)[3];
 
                 // Each protocol pair subscribes the grid and save handlers, plus the
                 // auto-numbering handlers that pair uses.

@@ -241,6 +241,50 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
+        /// The signals exported to a workbook of the main window's own and imported again in
+        /// place of the grid's (a row deleted meanwhile comes back); the comm error row of the
+        /// device, a binary object with no units, is taken back too.
+        /// </summary>
+        [Fact]
+        public void SignalsExportedToExcelAreImportedAgainFromTheMainWindow()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            WithMainWindow(main =>
+            {
+                AddDeviceAndRows(main, 2);
+                string[] names = Names(main);
+                Dialogs.Enqueue(ChooseFile(file));
+                Click(main, "b_export");
+                Assert.True(File.Exists(file));
+                Assert.Equal(new[] { Properties.Resources.message_XLSExportedOK }, Messages);
+                Messages.Clear();
+
+                var grid = Find<DataGridView>(main, "dgv_signals");
+                grid.ClearSelection();
+                grid.Rows[grid.Rows.Count - 1].Cells[1].Selected = true;
+                Click(main, "b_deleteRow");
+                Assert.Equal(names.Take(names.Length - 1), Names(main));
+
+                string result = null;
+                Dialogs.Enqueue(On<frmImport>(import => ClickLater(import, "b_browse")));
+                Dialogs.Enqueue(ChooseFile(file));
+                Dialogs.Enqueue(On<frmImport>(import =>
+                {
+                    result = Find<Control>(import, "l_result").Text;
+                    if (Find<Button>(import, "b_ok").Enabled)
+                        ClickLater(import, "b_ok");
+                    else
+                        ClickLater(import, "b_cancel");
+                }));
+                Click(main, "b_import");
+                Assert.Equal(names.Length + " signals", result);
+                Assert.Empty(Messages);
+                Assert.Equal(names, Names(main));
+            });
+            File.Delete(file);
+        }
+
+        /// <summary>
         /// The language menu offers the edition's languages only (JalvirixOem.LanguagesSupported);
         /// with another language stored, choosing English stores it and asks for a restart.
         /// </summary>
@@ -274,5 +318,55 @@ namespace QuameTix.Tests
             }
         }
 
+        /// <summary>
+        /// A project folder of the former tool (README's "Projects of the former tool"), BACnet to
+        /// M-Bus, imported from the start page; the save writes the pair's protocols.
+        /// </summary>
+        [Fact]
+        public void FormerToolsProjectFolderIsImportedFromTheStartPage()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Plant");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Plant.ini"), string.Join("\r\n",
+                "[BACNET]", "Version=4.2", "DevName=Plant", "Device=1234", "Port=47808", "EnableBBMD=0",
+                "[MBus]", "Baudios=2400 - 2400 bps", "ReadOnStart=1", "ResetAtStart=0", "PollContinuos=1", "TimePollCycle=60",
+                "Devices=1", "UseSecondAdd=0", "D1-On=1", "D1-Name=Heat meter", "D1-Pri=5", "D1-Add=---"));
+            File.WriteAllText(Path.Combine(folder, "Plant.txt"), string.Join("\r\n",
+                "Signals", "", "", "#\tDevice\tCode\tRegister\tName\tType\tInstance\tRel\tUnits",
+                "1\t0\t0-Comm Error\t-\tBus error\t3-BI\t1\t0\t95",
+                "2\t1\t6-Measure\t2\tEnergy\t0-AI\t2\t0\t19-kWh"));
+            string saved = IntesisPaths._PATH_V4FOLDER;
+            IntesisPaths._PATH_V4FOLDER = folder;
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    string support = null;
+                    Dialogs.Enqueue(On<frmImportV4>(import => ClickLater(import, "b_browse")));
+                    // The folder dialog opens at the folder last chosen, which is accepted.
+                    Dialogs.Enqueue(ChooseFile(folder));
+                    Dialogs.Enqueue(On<frmImportV4>(import =>
+                    {
+                        support = Find<Control>(import, "l_mapsSupport").Text;
+                        ClickLater(import, "b_save");
+                    }));
+                    Call(main, "link_Import_LinkClicked", null, null);
+                    Assert.Equal("SUPPORTED PROJECT", support);
+                    Assert.Empty(Messages);
+                    Assert.IsType<GalneVanBacnetMbus>(Field<GalneVan>(main, "mProject"));
+                    Assert.Equal(new[] { "Bus error", "Energy" }, Names(main));
+
+                    XmlDocument project = Save(main);
+                    Assert.Equal(new[] { "BACnet Server", "M-Bus" }, new[] { "InternalProtocol", "ExternalProtocol" }.Select(a => project.DocumentElement.GetAttribute(a)));
+                    Assert.Equal("1234", project.SelectSingleNode("Project/InternalProtocol/DevInstance").InnerText);
+                    Assert.Equal("Heat meter", ((XmlElement)project.SelectSingleNode("Project/ExternalProtocol/Devices/Device")).GetAttribute("Name"));
+                });
+            }
+            finally
+            {
+                IntesisPaths._PATH_V4FOLDER = saved;
+                Directory.Delete(Path.GetDirectoryName(folder), true);
+            }
+        }
     }
 }

@@ -184,7 +184,8 @@ namespace QuameTix.Protocols.BAC
         public static BACUnits GetUnitsFromFullString(string fullString)
         {
             int index = GetIndexUnitsFromFull(fullString);
-            if (index == -1 && (fullString == null || fullString.Trim() != "-"))
+            // "-" or the index -1 (as the signals grid holds it and exports it) is no units.
+            if (index == -1 && (fullString == null || (fullString.Trim() != "-" && fullString.Trim() != "-1")))
             {
                 return new BACUnits() { index = -1, description = "unknown" };
             }
