@@ -52,6 +52,12 @@ namespace QuameTix.Tests
 
         private static readonly List<string> Messages = new List<string>();
 
+        /// <summary>The answer to a message box: Yes, but No to the questions after a project is received.</summary>
+        private static DialogResult Answer(string message)
+        {
+            return message == Properties.Resources.message_downloadOKAsk || message == Properties.Resources.message_replaceProject ? DialogResult.No : DialogResult.Yes;
+        }
+
         /// <summary>
         /// The main window with a new project of the BACnet-KNX template, its connection box set to the
         /// stand-in and the connect button clicked. Message boxes are answered (their text kept in
@@ -73,7 +79,7 @@ namespace QuameTix.Tests
                         if (form.GetType().Name.Contains("MessageBox"))
                         {
                             Messages.Add(Text(form));
-                            form.DialogResult = DialogResult.Yes;
+                            form.DialogResult = Answer(Text(form));
                         }
                         else if (drive != null)
                         {
@@ -121,6 +127,59 @@ namespace QuameTix.Tests
             WithConnectedProject((main, gateway) =>
             {
                 WaitFor(() => Field<DataGridView>(main, "dgv_deviceInfo").Rows.Cast<DataGridViewRow>().Any(r => "StandIn".Equals(r.Cells[1].Value)));
+            });
+        }
+   
+        /// <summary>
+        /// Two active signals with their group addresses, typed in the signals grid as a user does,
+        /// and the project's password.
+        /// </summary>
+        private static void FillProject(frmMain main)
+        {
+            Find<Control>(main, "tb_configPwd").Text = "admin";
+            Field<TabControl>(main, "ct_mainControlTab").SelectedTab = Field<TabPage>(main, "tp_signalsTab");
+            Application.DoEvents();
+            Field<NumericUpDown>(main, "n_rowsAdd").Value = 2;
+            Call(main, "b_insertMultipleRows_Click", null, EventArgs.Empty);
+            DataGridView grid = Field<DataGridView>(main, "dgv_signals");
+            // The template hides Active: it is shown first, as the columns window does.
+            grid.Columns["Active"].Visible = true;
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                grid.CurrentCell = row.Cells["Active"];
+                grid.BeginEdit(true);
+                ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+                grid.EndEdit();
+                grid.CurrentCell = row.Cells["Sending GA"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "1/1/" + (row.Index + 1);
+                grid.NotifyCurrentCellDirty(true);
+                grid.EndEdit();
+            }
+        }
+
+        [Fact]
+        public void ProjectSentFromTheMainWindowIsReceivedBack()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                FillProject(main);
+                // Not in the temporary folder itself, where the received project is unzipped.
+                string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName, "Plant." + JalvirixOem.ProjectExtension);
+                main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+                Call(main, "b_send_Click", null, EventArgs.Empty);
+                WaitFor(() => Messages.Count > 0);
+                Assert.Equal(new[] { Properties.Resources.message_transferReconnect }, Messages);
+                Assert.False(Field<V6CommObject>(main, "_mComm").Connected);
+
+                Messages.Clear();
+                Call(main, "b_connect_Click", null, EventArgs.Empty);
+                WaitFor(() => Field<V6CommObject>(main, "_mComm").Connected);
+                Call(main, "b_receive_Click", null, EventArgs.Empty);
+                // The project received is offered to open, and to replace the open one (No to both).
+                WaitFor(() => Messages.Count == 2);
+                Assert.Equal(new[] { Properties.Resources.message_downloadOKAsk, Properties.Resources.message_replaceProject }, Messages);
+                Directory.Delete(Path.GetDirectoryName(path), true);
             });
         }
     }
