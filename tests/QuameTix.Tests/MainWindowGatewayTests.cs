@@ -182,5 +182,28 @@ namespace QuameTix.Tests
                 Directory.Delete(Path.GetDirectoryName(path), true);
             });
         }
+   
+        [Fact]
+        public void ConsoleCommandsAndTheGatewaysAnswersShowInTheDiagnosticTraces()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                Form console = Field<Form>(main, "_frmDiagnosticConsole");
+                Control internalSide = Field<Control>(main, "_frmDiagnosticInternal");
+                // A command typed in the console: the internal side's value, and the gateway's tests.
+                foreach (string command in new[] { "0BS:0000000A=5", "HWTEST?" })
+                {
+                    Find<ComboBox>(console, "cb_consoleText").Text = command;
+                    Call(console, "b_send_Click", null, EventArgs.Empty);
+                }
+                ListBox consoleLines = Find<ListBox>(console, "lb_consoleInfo");
+                ListBox internalLines = Find<ListBox>(internalSide, "lb_internalInfo");
+                // Each answer goes to the trace of its side: the internal side's to its own, the rest to the console.
+                Func<ListBox, string[]> lines = list => list.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                WaitFor(() => lines(internalLines).Contains("> 0BS:0000000A=5") && lines(consoleLines).Contains("> HWTEST:LEDS;ETH;RTC;KNX"));
+                Assert.Contains("< HWTEST?", lines(consoleLines));
+                Assert.DoesNotContain("> 0BS:0000000A=5", lines(consoleLines));
+            });
+        }
     }
 }
