@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -204,6 +205,31 @@ namespace QuameTix.Tests
                 Assert.Contains("< HWTEST?", lines(consoleLines));
                 Assert.DoesNotContain("> 0BS:0000000A=5", lines(consoleLines));
             });
+        }
+   
+        [Fact]
+        public void DiscoveryWindowListsTheGatewaysThatAnswer()
+        {
+            // The stand-in listens where the test's config file sends the discovery.
+            var gateway = new Gateway(int.Parse(ConfigurationManager.AppSettings["GatewayDiscoverAddress"].Split(':')[1]), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            var main = new frmMain();
+            try
+            {
+                main.Show();
+                Application.DoEvents();
+                Call(main, "link_donwloadProject_LinkClicked", null, null);
+                Form discover = Field<Form>(main, "_frmDiscover");
+                Assert.True(discover.Visible);
+                Assert.Equal(new[] { "StandIn" }, Find<ListBox>(discover, "lb_devices").Items.Cast<string>());
+            }
+            finally
+            {
+                Field<Thread>(main, "discoverThread")?.Join(5000);
+                Application.DoEvents();
+                main.Dispose();
+                gateway.Stop();
+            }
         }
     }
 }
