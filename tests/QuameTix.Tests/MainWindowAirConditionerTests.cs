@@ -104,7 +104,7 @@ namespace QuameTix.Tests
                             Call(wizard, "LoadTemplateInformation", file);
                         Call(wizard, "LoadTemplates");
                         string chosen = wizard.dgv_templates.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).Single(x => x == template);
-                    Call(main, "ForceCreateNewProject", Path.Combine(folder, chosen + ".tmpl"));
+                        Call(main, "ForceCreateNewProject", Path.Combine(folder, chosen + ".tmpl"));
                     }
                     Assert.Empty(Messages);
 
