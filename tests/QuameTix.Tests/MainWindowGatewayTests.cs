@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GatewayStandIn;
+using JalvirixComm;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    /// <summary>
+    /// The gateway jobs run from the main window: a new BACnet server - KNX project (the pair of the
+    /// stand-in's application), connected over TCP to the gateway stand-in.
+    /// </summary>
+    public class MainWindowGatewayTests
+    {
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+        }
+
+        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>The text of a message box (which it draws and keeps in a field of its own).</summary>
+        private static string Text(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+        }
+
+        private static readonly List<string> Messages = new List<string>();
+
+        /// <summary>The answer to a message box: Yes, but No to the questions after a project is received.</summary>
+        private static DialogResult Answer(string message)
+        {
+            return message == Properties.Resources.message_downloadOKAsk || message == Properties.Resources.message_replaceProject ? DialogResult.No : DialogResult.Yes;
+        }
+
+        /// <summary>
+        /// The main window with a new project of the BACnet-KNX template, its connection box set to the
+        /// stand-in and the connect button clicked. Message boxes are answered (their text kept in
+        /// Messages); another modal window is handed to drive until it answers true.
+        /// </summary>
+        private static void WithConnectedProject(Action<frmMain, Gateway> job, Func<Form, bool> drive = null)
+        {
+            Messages.Clear();
+            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            var main = new frmMain();
+            var driven = new List<Form>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !driven.Contains(f)).ToList())
+                    {
+                        if (form.GetType().Name.Contains("MessageBox"))
+                        {
+                            Messages.Add(Text(form));
+                            form.DialogResult = Answer(Text(form));
+                        }
+                        else if (drive != null)
+                        {
+                            driven.Add(form);
+                            if (!drive(form))
+                                driven.Remove(form);
+                        }
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    // The test host has no entry assembly by which the wizard finds its templates
+                    // folder: the template is handed to the path the edition's forced new project takes.
+                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-KNX.tmpl"));
+                    Assert.Empty(Messages);
+                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
+                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
+                    Find<Control>(main, "tb_connectionPwd").Text = "";
+                    V6CommObject comm = Field<V6CommObject>(main, "_mComm");
+                    // Connect is clicked at once, while the discovery that opening the project started still runs.
+                    Call(main, "b_connect_Click", null, EventArgs.Empty);
+                    WaitFor(() => comm.Connected || Messages.Count > 0);
+                    Assert.Empty(Messages);
+                    Assert.True(comm.Connected);
+                    job(main, gateway);
+                }
+                finally
+                {
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Field<Thread>(main, "connectionTimeout")?.Join(8000);
+                    Application.DoEvents();
+                    Call(main, "DisconnectFromDevice");
+                    main.Dispose();
+                    gateway.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void ConnectByTcpShowsTheGatewayInformation()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                WaitFor(() => Field<DataGridView>(main, "dgv_deviceInfo").Rows.Cast<DataGridViewRow>().Any(r => "StandIn".Equals(r.Cells[1].Value)));
+            });
+        }
+   
+        /// <summary>
+        /// Two active signals with their group addresses, typed in the signals grid as a user does,
+        /// and the project's password.
+        /// </summary>
+        private static void FillProject(frmMain main)
+        {
+            Find<Control>(main, "tb_configPwd").Text = "admin";
+            Field<TabControl>(main, "ct_mainControlTab").SelectedTab = Field<TabPage>(main, "tp_signalsTab");
+            Application.DoEvents();
+            Field<NumericUpDown>(main, "n_rowsAdd").Value = 2;
+            Call(main, "b_insertMultipleRows_Click", null, EventArgs.Empty);
+            DataGridView grid = Field<DataGridView>(main, "dgv_signals");
+            // The template hides Active: it is shown first, as the columns window does.
+            grid.Columns["Active"].Visible = true;
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                grid.CurrentCell = row.Cells["Active"];
+                grid.BeginEdit(true);
+                ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+                grid.EndEdit();
+                grid.CurrentCell = row.Cells["Sending GA"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "1/1/" + (row.Index + 1);
+                grid.NotifyCurrentCellDirty(true);
+                grid.EndEdit();
+            }
+        }
+
+        [Fact]
+        public void ProjectSentFromTheMainWindowIsReceivedBack()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                FillProject(main);
+                // Not in the temporary folder itself, where the received project is unzipped.
+                string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName, "Plant." + JalvirixOem.ProjectExtension);
+                main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+                Call(main, "b_send_Click", null, EventArgs.Empty);
+                WaitFor(() => Messages.Count > 0);
+                Assert.Equal(new[] { Properties.Resources.message_transferReconnect }, Messages);
+                Assert.False(Field<V6CommObject>(main, "_mComm").Connected);
+
+                Messages.Clear();
+                Call(main, "b_connect_Click", null, EventArgs.Empty);
+                WaitFor(() => Field<V6CommObject>(main, "_mComm").Connected);
+                Call(main, "b_receive_Click", null, EventArgs.Empty);
+                // The project received is offered to open, and to replace the open one (No to both).
+                WaitFor(() => Messages.Count == 2);
+                Assert.Equal(new[] { Properties.Resources.message_downloadOKAsk, Properties.Resources.message_replaceProject }, Messages);
+                Directory.Delete(Path.GetDirectoryName(path), true);
+            });
+        }
+   
+        [Fact]
+        public void ConsoleCommandsAndTheGatewaysAnswersShowInTheDiagnosticTraces()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                Form console = Field<Form>(main, "_frmDiagnosticConsole");
+                Control internalSide = Field<Control>(main, "_frmDiagnosticInternal");
+                // A command typed in the console: the internal side's value, and the gateway's tests.
+                foreach (string command in new[] { "0BS:0000000A=5", "HWTEST?" })
+                {
+                    Find<ComboBox>(console, "cb_consoleText").Text = command;
+                    Call(console, "b_send_Click", null, EventArgs.Empty);
+                }
+                ListBox consoleLines = Find<ListBox>(console, "lb_consoleInfo");
+                ListBox internalLines = Find<ListBox>(internalSide, "lb_internalInfo");
+                // Each answer goes to the trace of its side: the internal side's to its own, the rest to the console.
+                Func<ListBox, string[]> lines = list => list.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                WaitFor(() => lines(internalLines).Contains("> 0BS:0000000A=5") && lines(consoleLines).Contains("> HWTEST:LEDS;ETH;RTC;KNX"));
+                Assert.Contains("< HWTEST?", lines(consoleLines));
+                Assert.DoesNotContain("> 0BS:0000000A=5", lines(consoleLines));
+            });
+        }
+   
+        [Fact]
+        public void DiscoveryWindowListsTheGatewaysThatAnswer()
+        {
+            // The stand-in listens where the test's config file sends the discovery.
+            var gateway = new Gateway(int.Parse(ConfigurationManager.AppSettings["GatewayDiscoverAddress"].Split(':')[1]), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            var main = new frmMain();
+            try
+            {
+                main.Show();
+                Application.DoEvents();
+                Call(main, "link_donwloadProject_LinkClicked", null, null);
+                Form discover = Field<Form>(main, "_frmDiscover");
+                Assert.True(discover.Visible);
+                Assert.Equal(new[] { "StandIn" }, Find<ListBox>(discover, "lb_devices").Items.Cast<string>());
+            }
+            finally
+            {
+                Field<Thread>(main, "discoverThread")?.Join(5000);
+                Application.DoEvents();
+                main.Dispose();
+                gateway.Stop();
+            }
+        }
+    }
+}
