@@ -285,6 +285,123 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
+        /// The template explorer, opened from the Modbus master tab's device templates window,
+        /// lists the templates of the server stand-in; the chosen one is added as a device with
+        /// its signals.
+        /// </summary>
+        [Fact]
+        public void TemplateExplorerOfTheModbusMasterTabAddsTheServersTemplate()
+        {
+            var server = new Server(new Uri(ConfigurationManager.AppSettings["TemplateServerAddress"]).Port, AppDomain.CurrentDomain.BaseDirectory);
+            server.Start();
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    frmExternalMBM master = AddDeviceAndRows(main, 0);
+                    Select(main, "tp_configTab", Find<Panel>(main, "p_configExternal").Parent.Name);
+                    master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
+                    string[] models = null;
+                    string name = null;
+                    Dialogs.Enqueue(On<frmMbmTemplates>(templates => ClickLater(templates, "b_download")));
+                    Dialogs.Enqueue(On<frmTemplateExplorer>(explorer =>
+                    {
+                        var grid = Find<DataGridView>(explorer, "dgv_templates");
+                        models = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
+                        grid.ClearSelection();
+                        grid.Rows[1].Selected = true;
+                        ClickLater(explorer, "b_save");
+                    }));
+                    // Once the downloaded template is loaded (its device name shown).
+                    Dialogs.Enqueue(form =>
+                    {
+                        if (!(form is frmMbmTemplates templates) || Find<Control>(templates, "tb_devName").Text == "")
+                            return false;
+                        name = Find<Control>(templates, "tb_devName").Text;
+                        Find<Control>(templates, "tb_devName").Text = "Meter";
+                        ClickLater(templates, "b_save");
+                        return true;
+                    });
+                    Click(master, "b_templateRTU");
+                    Assert.Equal(new[] { "PM-100-1", "PM-200-2", "ND-5-1" }, models);
+                    Assert.Equal("PM-200", name);
+                    Assert.Empty(Messages);
+                    Assert.Equal("Meter", master.tv_devices.Nodes[0].Nodes[1].Text.Split(' ')[0]);
+                    Select(main, "tp_signalsTab");
+                    Assert.Equal(new[] { "Comm Error Device1", "Comm Error Meter", "Meter_Active power", "Meter_Energy", "Meter_Reset energy" }, Names(main));
+                    XmlDocument saved = Save(main);
+                    Assert.Equal(new[] { "Device1", "Meter" }, saved.SelectNodes("Project/ExternalProtocol/RTUDevices/*").Cast<XmlElement>().Select(d => d.GetAttribute("Name")));
+                });
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The hardware test of the diagnostic tab's toolbar, with the main window connected to
+        /// the gateway stand-in, shows the gateway's tests and their results.
+        /// </summary>
+        /// <summary>
+        /// The hardware test of the diagnostic tab's toolbar, with the main window connected to
+        /// the gateway stand-in, shows the gateway's tests and their results.
+        /// </summary>
+        [Fact]
+        public void HardwareTestOfTheDiagnosticToolbarShowsTheGatewaysResults()
+        {
+            var gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            gateway.Start();
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    NewProject(main, "BACnet-KNX");
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
+                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
+                    Find<Control>(main, "tb_connectionPwd").Text = "";
+                    var comm = Field<JalvirixComm.V6CommObject>(main, "_mComm");
+                    Call(main, "b_connect_Click", null, EventArgs.Empty);
+                    WaitFor(() => comm.Connected || Messages.Count > 0);
+                    Assert.True(comm.Connected, string.Join("|", Messages));
+                    Select(main, "tp_diagnosticTab");
+                    string[] tests = null, results = null;
+                    bool running = false;
+                    // The results are waited for inside the timer's turn, in which the timer
+                    // may tick again: that tick leaves the step alone.
+                    Dialogs.Enqueue(form =>
+                    {
+                        if (running || !(form is frmHardwareTest test))
+                            return false;
+                        running = true;
+                        var rows = test.dgv_tests.Rows.Cast<DataGridViewRow>().ToList();
+                        tests = rows.Select(r => (string)r.Cells[1].Value).ToArray();
+                        Click(test, "b_testStart");
+                        DateTime end = DateTime.Now.AddSeconds(10);
+                        while (!rows.All(r => r.Cells[2].Value is string) && DateTime.Now < end)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(20);
+                        }
+                        results = rows.Select(r => Convert.ToString(r.Cells[2].Value)).ToArray();
+                        ClickLater(test, "b_close");
+                        return true;
+                    });
+                    Field<ToolStripButton>(Field<frmDiagnosticBox>(main, "_frmDiagnosticBox"), "b_testHW").PerformClick();
+                    Assert.Equal(new[] { "Front panel LEDs", "Ethernet port", "Real time clock", "KNX bus port" }, tests);
+                    Assert.Equal(new[] { "OK", "OK", "ERR", "OK" }, results);
+                    Field<Thread>(main, "connectionTimeout")?.Join(8000);
+                    Call(main, "DisconnectFromDevice");
+                });
+            }
+            finally
+            {
+                gateway.Stop();
+            }
+        }
+
+        /// <summary>
         /// The language menu offers the edition's languages only (JalvirixOem.LanguagesSupported);
         /// with another language stored, choosing English stores it and asks for a restart.
         /// </summary>
