@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using GatewayStandIn;
+using JalvirixComm;
 using QuameTix.Projects;
 using QuameTix.Protocols.DALI;
 using QuameTix.Protocols.DALI.External;
@@ -142,6 +144,60 @@ namespace QuameTix.Tests
                 Assert.Equal(rows, Find<DataGridView>(main, "dgv_signals").Rows.Count);
                 File.Delete(path);
             });
+        }
+
+        [Fact]
+        public void BacnetDaliProjectScansTheGatewaysEcgsFromTheDaliTab()
+        {
+            // The stand-in runs the pair's application, which the main window checks on connecting.
+            string devices = Path.GetTempFileName();
+            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
+            Gateway gateway = new Gateway(0, devices, "");
+            File.Delete(devices);
+            gateway.Start();
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    NewProject(main, "BACnet-DALI");
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
+                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
+                    Find<Control>(main, "tb_connectionPwd").Text = "";
+                    Call(main, "b_connect_Click", null, EventArgs.Empty);
+                    // The connection, once established, is handed to the DALI tab.
+                    WaitFor(() => Field<V6CommObject>(Field<DaliComm>(DaliTab(main), "_daliComm"), "_mComm") != null);
+                    Assert.Empty(Messages);
+                    // The project's port has no ECG yet: the unaddressed one scanned is new to it.
+                    List<DaliScannedECG> ecgs = null;
+                    Exception error = null;
+                    Dialogs.Enqueue(form =>
+                    {
+                        try
+                        {
+                            Find<Button>(form, "b_scan").PerformClick();
+                            DaliComm daliComm = Field<DaliComm>(form, "_daliComm");
+                            ecgs = Field<List<List<DaliScannedECG>>>(form, "_scannedECGs")[0];
+                            WaitFor(() => !daliComm.IsWaitingInfo() && ecgs.Count == 2);
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                        form.DialogResult = DialogResult.Cancel;
+                    });
+                    Call(DaliTab(main), "b_scanDALI_Click", null, EventArgs.Empty);
+                    Assert.Null(error);
+                    Assert.Equal(new[] { 0, -1 }, ecgs.Select(x => x.ShortAddress));
+                    Assert.True(Field<V6CommObject>(main, "_mComm").Connected);
+                    Field<Thread>(main, "connectionTimeout")?.Join(8000);
+                    Call(main, "DisconnectFromDevice");
+                });
+            }
+            finally
+            {
+                gateway.Stop();
+            }
         }
     }
 }

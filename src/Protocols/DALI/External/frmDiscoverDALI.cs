@@ -390,7 +390,7 @@ namespace QuameTix.Protocols.DALI.External
 			{
 			    // A configured address whose stored type differs from the scanned type gets the
 			    // extra flag, so the mismatch is shown.
-			    if (_portList[_selectedPort].EcgList.Find(x => (x.ShortAddress == scannedECG.ShortAddress)).Type != scannedECG.Type)
+			    if ((_portList[_selectedPort].EcgList.Find(x => (x.ShortAddress == scannedECG.ShortAddress))?.Type ?? scannedECG.Type) != scannedECG.Type)
 				{
 					dgvRow = scannedECG.GetScanDiscoverRow(true, cb_hideLinkECGs.Checked, (_visualizationMode != VisualitzationMode.INSTANCES),true);
 				}
