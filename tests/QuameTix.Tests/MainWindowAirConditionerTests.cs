@@ -237,11 +237,6 @@ namespace QuameTix.Tests
             WithNewProject("BACnet-Midea", (main, page) =>
             {
                 GalneVanBACnetMD project = Assert.IsType<GalneVanBACnetMD>(Field<GalneVan>(main, "mProject"));
-                TreeView lines = Find<TreeView>(page, "tv_lines");
-                // The page selects its line in a tree it keeps hidden, which has no window and so
-                // raises no selection: the line's selection is handed to the page as the tree
-                // would, which shows its units table and discovery button.
-                Call(page, "tv_lines_AfterSelect", lines, new TreeViewEventArgs(lines.Nodes[0]));
                 Assert.Equal(64, Find<DataGridView>(page, "dgv_units").RowCount);
                 Discover(page, "b_discoverUnits_Click", "b_scanStart_Click", "dgv_units", 2);
                 Assert.Equal(new[] { "WALL_MOUNTED 3", "CASSETE_4WAY 10" }, project.mExternal._linesList[0].UnitsList.Where(u => u.Enabled).Select(u => u.Type + " " + u.IUAddress));

@@ -531,6 +531,9 @@ namespace QuameTix.Protocols.MD
 
             if (tv_lines.Nodes.Count > 0)
             {
+                // The tree is kept hidden (one line) and so gets no handle, and a tree without one
+                // raises no AfterSelect: the handle is made, so that selecting line 0 shows its units.
+                IntPtr treeHandle = tv_lines.Handle;
                 tv_lines.SelectedNode = tv_lines.Nodes[0];
             }
         }

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using QuameTix.Projects;
+using QuameTix.Protocols.MD;
+using QuameTix.Protocols.MD.Models;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    /// <summary>
+    /// The Midea bus page run from the main window: a new project of the wizard's template, its
+    /// line's unit table, the signals its units make, the project saved and opened again.
+    /// </summary>
+    public class MainWindowMdTests
+    {
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static readonly List<string> Messages = new List<string>();
+
+        /// <summary>
+        /// The main window, shown, with a new project of the named template (opened as the wizard's
+        /// Next button does); message boxes are answered Yes and their text kept in Messages.
+        /// </summary>
+        private static void WithNewProject(string template, Action<frmMain> job)
+        {
+            Messages.Clear();
+            var main = new frmMain();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
+                    {
+                        Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+                    Assert.Empty(Messages);
+                    job(main);
+                }
+                finally
+                {
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Application.DoEvents();
+                    main.Dispose();
+                }
+            }
+        }
+
+        /// <summary>The configuration tab's bus page, shown.</summary>
+        private static frmExternalMD MdTab(frmMain main)
+        {
+            Field<TabControl>(main, "ct_mainControlTab").SelectedTab = Field<TabPage>(main, "tp_configTab");
+            Field<TabControl>(main, "ct_configControlTab").SelectedTab = Field<TabPage>(main, "tabPage7");
+            Application.DoEvents();
+            return (frmExternalMD)Find<Panel>(main, "p_configExternal").Controls[0];
+        }
+
+        /// <summary>Types a value in a cell of the unit table and leaves the cell, as a user does.</summary>
+        private static void Edit(DataGridView grid, int column, int row, object value)
+        {
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(true);
+            if (grid.EditingControl != null)
+                grid.EditingControl.Text = (string)value;
+            else
+            {
+                ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = value;
+                grid.NotifyCurrentCellDirty(true);
+            }
+            grid.CurrentCell = grid[column == 3 ? 1 : 3, row];
+        }
+
+        [Fact]
+        public void MideaLineUnitTableShowsOnOpeningAndItsEditsMakeTheSignalsAndAreSaved()
+        {
+            WithNewProject("BACnet-Midea", main =>
+            {
+                GalneVanBACnetMD project = Assert.IsType<GalneVanBACnetMD>(Field<GalneVan>(main, "mProject"));
+                // The page selects its only line on loading, which shows the line's unit table and
+                // its discovery button.
+                Assert.True(Find<Panel>(MdTab(main), "p_line").Visible);
+                DataGridView units = MdTab(main).dgv_units;
+                Assert.Equal(64, units.RowCount);
+                int signals = project.mInternal.BacObjects.Count;
+
+                Edit(units, 0, 2, true);
+                Edit(units, 1, 2, "7");
+                Edit(units, 3, 2, "Office");
+                // Mono raises CellValidated before it stores the cell's new value: the row's last
+                // edit is read when the user goes on to another unit.
+                units.CurrentCell = units[1, 0];
+                MdUnit unit = project.mExternal._linesList[0].UnitsList[2];
+                Assert.Equal("True 6 Office", unit.Enabled + " " + unit.IUAddress + " " + unit.Description);
+                Assert.True(project.mInternal.BacObjects.Count > signals);
+                Assert.Equal(project.mInternal.BacObjects.Count, Find<DataGridView>(main, "dgv_signals").RowCount);
+
+                // The file is saved with no edition code (the pair's is the standard one, which
+                // this edition does not open), so that every edition opens it again.
+                project.OemCodes.Clear();
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
+                main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+                Assert.True((bool)Call(main, "SaveConfiguration"));
+                Call(main, "LoadProjectOnInit", path, false);
+                File.Delete(path);
+                Assert.Empty(Messages);
+                units = MdTab(main).dgv_units;
+                Assert.Equal(new object[] { true, "7", "Office" }, new[] { 0, 1, 3 }.Select(c => units[c, 2].Value));
+                Assert.Equal(project.mInternal.BacObjects.Count, ((GalneVanBACnetMD)Field<GalneVan>(main, "mProject")).mInternal.BacObjects.Count);
+            });
+        }
+    }
+}
