@@ -21,16 +21,12 @@ namespace QuameTix.Projects
     /// communication error signal; devices are added on the LON page, empty or from the external
     /// interface file (XIF) of the device.
     /// </summary>
-    public class GalneVanBacnetLon : GalneVan
+    public class GalneVanBacnetLon : GalneVanBacnetServer
     {
-        public InternalBacNet mInternal;
         public ExternalLon mExternal;
 
         private int licenseType;
 
-        public override event EventHandler UpdateSignalsGridView;
-        public override event EventHandler UpdateThisSignalGridView;
-        public override event EventHandler UpdateNeedSave;
         public override event EventHandler StopUpdateSignalsGridView;
 
         public override CompId CompatibilityID { get { return CompId.IBOX_BAC_LON; } }
@@ -38,31 +34,14 @@ namespace QuameTix.Projects
         public GalneVanBacnetLon(Internal_Protocol _internal, External_Protocol _external, bool initializeForm = true)
             : base(_internal, _external, initializeForm)
         {
-            mInternal = new InternalBacNet(initializeForm);
-            mInternal.UpdateSignalsGridViewInternal += UpdateSignals;
-            mInternal.UpdateObjectInDataGridView += UpdateThisSignal;
-            mInternal.UpdateNeedSave += UpdateNeedSaveProtocol;
-            mInternal.UpdateSignalsGridView += UpdateSignals;
-
             mExternal = new ExternalLon();
-            OemCodes.Add(0);
         }
 
         #region Project file
 
-        public override void ParseInternalProtocol(XmlNode node)
-        {
-            mInternal.ParseProtocolXML(node);
-        }
-
         public override void ParseExternalProtocol(XmlNode node)
         {
             mExternal.ParseProtocolXML(node);
-        }
-
-        public override XmlElement GetInternalXMLNode(ref XmlElement node, XmlDocument xDoc)
-        {
-            return mInternal.GetXMLProtocol(node, xDoc);
         }
 
         public override XmlElement GetExternalXMLNode(ref XmlElement node, XmlDocument xDoc)
@@ -73,16 +52,6 @@ namespace QuameTix.Projects
         #endregion
 
         #region XBL
-
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
 
         /// <summary>
         /// Builds the tables sent to the gateway: the signals whose BACnet object is active and
@@ -173,13 +142,6 @@ namespace QuameTix.Projects
             }
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            mInternal.BacObjects = mInternal.BacObjects.OrderBy(x => x.ConfigID).ToList();
-            return true;
-        }
-
         #endregion
 
         #region License
@@ -224,16 +186,6 @@ namespace QuameTix.Projects
         private static bool IsLicenseLevel(int signals)
         {
             return new[] { 100, 250, 600, 1200, 3000 }.Contains(signals);
-        }
-
-        public override int GetActiveSignals()
-        {
-            return mInternal.BacObjects.Count(x => x.Active);
-        }
-
-        public override int GetMaxSignals()
-        {
-            return mInternal.maxObjects;
         }
 
         #endregion
@@ -328,21 +280,6 @@ namespace QuameTix.Projects
 
         #region Signals grid
 
-        private void UpdateSignals(object sender, EventArgs e)
-        {
-            UpdateSignalsGridView?.Invoke("", e);
-        }
-
-        private void UpdateThisSignal(object sender, EventArgs e)
-        {
-            UpdateThisSignalGridView?.Invoke((CellModificationModel)sender, e);
-        }
-
-        private void UpdateNeedSaveProtocol(object sender, EventArgs e)
-        {
-            UpdateNeedSave?.Invoke("", e);
-        }
-
         public override bool PopulateSignalsGridView(out List<DataGridViewRow> rows, out string errorMessage)
         {
             List<DataGridViewRow> newRows = new List<DataGridViewRow>();
@@ -412,7 +349,7 @@ namespace QuameTix.Projects
                         conversionsCell.Value = JalvirixConversion.CreateStringFromConversions(frm.InternalObject.filterIDs, frm.InternalObject.operationIDs,
                                                                                               frm.ExternalObject.filterIDs, frm.ExternalObject.operationIDs, frm.MAPIndex);
                         e.Text = HasConversions(index) ? "Enabled" : "-";
-                        UpdateNeedSave?.Invoke("", e);
+                        UpdateNeedSaveProtocol("", e);
                     }
                 }
                 e.Handled = true;
@@ -448,30 +385,6 @@ namespace QuameTix.Projects
                 dataGridViewRow.Cells[mInternal.columnsCount + mExternal.COL_DEVICE].ReadOnly = true;
             }
             return dataGridViewRow;
-        }
-
-        /// <summary>
-        /// Splits a grid row at the internal column count and saves each part into signal i (cell
-        /// 0 holds i + 1).
-        /// </summary>
-        public override void UpdateObjectsFromRowInfo(DataGridViewRow oldDataRow, int rowIndex)
-        {
-            int index = Convert.ToInt32(oldDataRow.Cells[0].Value) - 1;
-            int internalCount = mInternal.GetInternalCols().Count;
-            mInternal.SaveThisRow(CopyCells(oldDataRow, 0, internalCount), index);
-            mExternal.SaveThisRow(CopyCells(oldDataRow, internalCount, mExternal.GetExternalCols().Count), index);
-        }
-
-        private static DataGridViewRow CopyCells(DataGridViewRow row, int first, int count)
-        {
-            DataGridViewRow part = new DataGridViewRow();
-            for (int c = first; c < first + count; c++)
-            {
-                DataGridViewCell cell = (DataGridViewCell)row.Cells[c].Clone();
-                cell.Value = row.Cells[c].Value;
-                part.Cells.Add(cell);
-            }
-            return part;
         }
 
         /// <summary>
@@ -573,49 +486,6 @@ namespace QuameTix.Projects
             return visibleCols;
         }
 
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> headers = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                headers.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return headers;
-        }
-
-        public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
-        {
-            control.AutoBacNameEnabledChanged += UpdateAutoBacName;
-            control.AutoEnumBacInstance += AutoEnumBacInstance;
-            control.cb_autoBacName.Checked = mInternal.AutoBacName;
-            control.cb_autoASCIIString.Visible = false;
-            return control;
-        }
-
-        private void UpdateAutoBacName(object sender, EventArgs e)
-        {
-            mInternal.AutoBacName = ((CheckBox)sender).Checked;
-            mInternal.UpdateBacName(mInternal.AutoBacName);
-            UpdateNeedSave?.Invoke(sender, e);
-        }
-
-        private void AutoEnumBacInstance(object sender, EventArgs e)
-        {
-            AutoEnumStruct autoEnum = (AutoEnumStruct)sender;
-            mInternal.AutoEnumBACInstance(autoEnum.StartIndex, autoEnum.Increment);
-            UpdateNeedSave?.Invoke(sender, e);
-        }
-
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
         public override bool ColumnAllowMultiChange(int columnIndex)
         {
             if (columnIndex < mInternal.columnsCount)
@@ -637,21 +507,6 @@ namespace QuameTix.Projects
         internal override void ApplyRowVisualization(DataGridViewRow row, int objCfgId)
         {
             row.Visible = !HideDisabledRows || mExternal.IsEnabledDevice(mExternal._lonObjects[objCfgId]);
-        }
-
-        public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
-        {
-            return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
         }
 
         public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
@@ -694,7 +549,7 @@ namespace QuameTix.Projects
                 }
                 mInternal.ObjectsCount = mInternal.BacObjects.Count;
                 mExternal.objectsCount = mExternal._lonObjects.Count;
-                UpdateSignalsGridView?.Invoke("", new EventArgs());
+                UpdateSignals("", new EventArgs());
             }
             catch (Exception ex)
             {
@@ -728,47 +583,6 @@ namespace QuameTix.Projects
 
         #region Forms
 
-        public override Form LoadInternalForm()
-        {
-            frmInternalBacnet form = (frmInternalBacnet)GetInternalForm();
-            form.UpdateInfo += UpdateInfoInternal;
-            form.ManageMultistateValues += (s, e) => mInternal.ManageMultistateValues();
-            form.ManageBinaryValues += (s, e) => mInternal.ManageBinaryValues();
-            form.ManageNotificationClass += (s, e) => mInternal.ManageNotificationClass();
-            form.ManageCalendars += (s, e) => mInternal.ManageCalendars();
-            form.ManageSchedulers += (s, e) => mInternal.ManageSchedules();
-            form.ManageTrendLogs += (s, e) => mInternal.ManageTrendLogs();
-            form.ShowObjectsInfo += ShowObjectsInfo;
-            form.TopLevel = false;
-            form.AutoScroll = true;
-            form.Dock = DockStyle.Fill;
-            return form;
-        }
-
-        private void ShowObjectsInfo(object sender, EventArgs e)
-        {
-            using (frmObjectsInfo infoFrm = new frmObjectsInfo(mInternal))
-            {
-                infoFrm.StartPosition = FormStartPosition.CenterParent;
-                infoFrm.ShowDialog();
-            }
-        }
-
-        private void UpdateInfoInternal(object sender, EventArgs e)
-        {
-            bool changed = false;
-            bool updateGrid = false;
-            mInternal.UpdateInfoInternal(sender, e, ref changed, ref updateGrid);
-            if (changed)
-            {
-                UpdateNeedSave?.Invoke(sender, e);
-            }
-            if (updateGrid)
-            {
-                UpdateSignalsGridView?.Invoke("", e);
-            }
-        }
-
         public override Form LoadExternalForm()
         {
             frmExternalLon form = (frmExternalLon)GetExternalForm();
@@ -785,11 +599,6 @@ namespace QuameTix.Projects
             return form;
         }
 
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
-        }
-
         public override void LoadExternalConfigOptions(Control _form)
         {
             mExternal.LoadFormOptions((frmExternalLon)_form, _internalProtocol);
@@ -801,7 +610,7 @@ namespace QuameTix.Projects
             mExternal.UpdateInfoExternal(sender, e, ref changed);
             if (changed)
             {
-                UpdateNeedSave?.Invoke(sender, e);
+                UpdateNeedSaveProtocol(sender, e);
             }
         }
 
@@ -889,8 +698,8 @@ namespace QuameTix.Projects
             {
                 CopySignal(templateProject, i, device);
             }
-            UpdateNeedSave?.Invoke("", e);
-            UpdateSignalsGridView?.Invoke("", e);
+            UpdateNeedSaveProtocol("", e);
+            UpdateSignals("", e);
         }
 
         private void ModifyDevice(object sender, MyEventArgs e)
@@ -942,30 +751,6 @@ namespace QuameTix.Projects
                 }
             }
             RefreshAfterDeviceChange(e);
-        }
-
-        private void RefreshAfterDeviceChange(MyEventArgs e)
-        {
-            if ((bool)e.Args[0])
-            {
-                UpdateNeedSave?.Invoke("", e);
-                UpdateSignalsGridView?.Invoke("", e);
-            }
-        }
-
-        /// <summary>
-        /// Puts prefix in front of the BACnet name of signal index (template import); a name longer
-        /// than the BACnet limit is cut and askTruncateName set.
-        /// </summary>
-        internal void PrefixObjectName(int index, string prefix, ref bool askTruncateName)
-        {
-            string name = prefix + "_" + mInternal.BacObjects[index].Name;
-            if (name.Length > InternalBacNet.MAX_BACNAME_LENGTH)
-            {
-                askTruncateName = true;
-                name = name.Substring(0, InternalBacNet.MAX_BACNAME_LENGTH);
-            }
-            mInternal.BacObjects[index].Name = name;
         }
 
         #endregion

@@ -20,16 +20,12 @@ namespace QuameTix.Projects
     /// written to the register _mbmObjects[i] of a Modbus slave device. Each device has a virtual
     /// communication error signal.
     /// </summary>
-    public class GalneVanBacnetMbm : GalneVan
+    public class GalneVanBacnetMbm : GalneVanBacnetServer
     {
-        public InternalBacNet mInternal;
         public ExternalMbm mExternal;
 
         private int licenseType;
 
-        public override event EventHandler UpdateSignalsGridView;
-        public override event EventHandler UpdateThisSignalGridView;
-        public override event EventHandler UpdateNeedSave;
         public override event EventHandler AutoEnumColMainHandler;
 
         public override CompId CompatibilityID { get { return CompId.IBOX_BAC_MBM; } }
@@ -37,31 +33,14 @@ namespace QuameTix.Projects
         public GalneVanBacnetMbm(Internal_Protocol _internal, External_Protocol _external, bool initializeForm = true)
             : base(_internal, _external, initializeForm)
         {
-            mInternal = new InternalBacNet(initializeForm);
-            mInternal.UpdateSignalsGridViewInternal += UpdateSignals;
-            mInternal.UpdateObjectInDataGridView += UpdateThisSignal;
-            mInternal.UpdateNeedSave += UpdateNeedSaveProtocol;
-            mInternal.UpdateSignalsGridView += UpdateSignals;
-
             mExternal = new ExternalMbm(initializeForm);
-            OemCodes.Add(0);
         }
 
         #region Project file
 
-        public override void ParseInternalProtocol(XmlNode node)
-        {
-            mInternal.ParseProtocolXML(node);
-        }
-
         public override void ParseExternalProtocol(XmlNode node)
         {
             mExternal.ParseProtocolXML(node);
-        }
-
-        public override XmlElement GetInternalXMLNode(ref XmlElement node, XmlDocument xDoc)
-        {
-            return mInternal.GetXMLProtocol(node, xDoc);
         }
 
         public override XmlElement GetExternalXMLNode(ref XmlElement node, XmlDocument xDoc)
@@ -72,16 +51,6 @@ namespace QuameTix.Projects
         #endregion
 
         #region XBL
-
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
 
         /// <summary>
         /// Builds the tables sent to the gateway. The enabled BACnet objects are sorted by object
@@ -183,13 +152,6 @@ namespace QuameTix.Projects
             }
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            mInternal.BacObjects = mInternal.BacObjects.OrderBy(x => x.ConfigID).ToList();
-            return true;
-        }
-
         #endregion
 
         #region License
@@ -249,16 +211,6 @@ namespace QuameTix.Projects
                 default:
                     return "-";
             }
-        }
-
-        public override int GetActiveSignals()
-        {
-            return mInternal.BacObjects.Count(x => x.Active);
-        }
-
-        public override int GetMaxSignals()
-        {
-            return mInternal.maxObjects;
         }
 
         #endregion
@@ -355,21 +307,6 @@ namespace QuameTix.Projects
 
         #region Signals grid
 
-        private void UpdateSignals(object sender, EventArgs e)
-        {
-            UpdateSignalsGridView?.Invoke("", e);
-        }
-
-        private void UpdateThisSignal(object sender, EventArgs e)
-        {
-            UpdateThisSignalGridView?.Invoke((CellModificationModel)sender, e);
-        }
-
-        private void UpdateNeedSaveProtocol(object sender, EventArgs e)
-        {
-            UpdateNeedSave?.Invoke("", e);
-        }
-
         public override bool PopulateSignalsGridView(out List<DataGridViewRow> rows, out string errorMessage)
         {
             List<DataGridViewRow> newRows = new List<DataGridViewRow>();
@@ -439,7 +376,7 @@ namespace QuameTix.Projects
                         conversionsCell.Value = JalvirixConversion.CreateStringFromConversions(frm.InternalObject.filterIDs, frm.InternalObject.operationIDs,
                                                                                               frm.ExternalObject.filterIDs, frm.ExternalObject.operationIDs, frm.MAPIndex);
                         e.Text = HasConversions(index) ? "Enabled" : "-";
-                        UpdateNeedSave?.Invoke("", e);
+                        UpdateNeedSaveProtocol("", e);
                     }
                 }
                 e.Handled = true;
@@ -475,30 +412,6 @@ namespace QuameTix.Projects
                 dataGridViewRow.Cells[mInternal.columnsCount + mExternal.COL_DEVICE].ReadOnly = true;
             }
             return dataGridViewRow;
-        }
-
-        /// <summary>
-        /// Splits a grid row at the internal column count and saves each part into signal i (cell
-        /// 0 holds i + 1).
-        /// </summary>
-        public override void UpdateObjectsFromRowInfo(DataGridViewRow oldDataRow, int rowIndex)
-        {
-            int index = Convert.ToInt32(oldDataRow.Cells[0].Value) - 1;
-            int internalCount = mInternal.GetInternalCols().Count;
-            mInternal.SaveThisRow(CopyCells(oldDataRow, 0, internalCount), index);
-            mExternal.SaveThisRow(CopyCells(oldDataRow, internalCount, mExternal.GetExternalCols().Count), index);
-        }
-
-        internal static DataGridViewRow CopyCells(DataGridViewRow row, int first, int count)
-        {
-            DataGridViewRow part = new DataGridViewRow();
-            for (int c = first; c < first + count; c++)
-            {
-                DataGridViewCell cell = (DataGridViewCell)row.Cells[c].Clone();
-                cell.Value = row.Cells[c].Value;
-                part.Cells.Add(cell);
-            }
-            return part;
         }
 
         /// <summary>
@@ -604,16 +517,6 @@ namespace QuameTix.Projects
             return visibleCols;
         }
 
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> headers = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                headers.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return headers;
-        }
-
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
         {
             control.AutoBacNameEnabledChanged += UpdateAutoBacName;
@@ -623,37 +526,13 @@ namespace QuameTix.Projects
             return control;
         }
 
-        private void UpdateAutoBacName(object sender, EventArgs e)
-        {
-            mInternal.AutoBacName = ((CheckBox)sender).Checked;
-            mInternal.UpdateBacName(mInternal.AutoBacName);
-            UpdateNeedSave?.Invoke(sender, e);
-        }
-
-        private void AutoEnumBacInstance(object sender, EventArgs e)
-        {
-            AutoEnumStruct autoEnum = (AutoEnumStruct)sender;
-            mInternal.AutoEnumBACInstance(autoEnum.StartIndex, autoEnum.Increment);
-            UpdateNeedSave?.Invoke(sender, e);
-        }
-
         private void AutoEnumRegister(object sender, MyEventArgs e)
         {
             AutoEnumStruct autoEnum = (AutoEnumStruct)sender;
             if (mExternal.AutoEnumRegisters(autoEnum.StartIndex, autoEnum.Increment, (DataGridViewSelectedCellCollection)e.Args[0], mInternal.columnsCount))
             {
-                UpdateNeedSave?.Invoke(sender, e);
+                UpdateNeedSaveProtocol(sender, e);
             }
-        }
-
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
         }
 
         public override bool ColumnAllowMultiChange(int columnIndex)
@@ -674,21 +553,6 @@ namespace QuameTix.Projects
             return mExternal.IsEnabledDevice(mExternal._mbmObjects[objectID]);
         }
 
-        public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
-        {
-            return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
         public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
         {
             errorMessage = "";
@@ -701,21 +565,6 @@ namespace QuameTix.Projects
                 return mExternal.CheckAllowedValue(colIndex - mInternal.columnsCount, formattedValue, out errorMessage, out RowValidation externalResult);
             }
             return true;
-        }
-
-        /// <summary>
-        /// Puts prefix in front of the BACnet name of signal index (template import); a name longer
-        /// than the BACnet limit is cut and askTruncateName set.
-        /// </summary>
-        internal void PrefixObjectName(int index, string prefix, ref bool askTruncateName)
-        {
-            string name = prefix + "_" + mInternal.BacObjects[index].Name;
-            if (name.Length > InternalBacNet.MAX_BACNAME_LENGTH)
-            {
-                askTruncateName = true;
-                name = name.Substring(0, InternalBacNet.MAX_BACNAME_LENGTH);
-            }
-            mInternal.BacObjects[index].Name = name;
         }
 
         #endregion
@@ -743,7 +592,7 @@ namespace QuameTix.Projects
                 }
                 mInternal.ObjectsCount = mInternal.BacObjects.Count;
                 mExternal.objectsCount = mExternal._mbmObjects.Count;
-                UpdateSignalsGridView?.Invoke("", new EventArgs());
+                UpdateSignals("", new EventArgs());
             }
             catch (Exception ex)
             {
@@ -777,47 +626,6 @@ namespace QuameTix.Projects
 
         #region Forms
 
-        public override Form LoadInternalForm()
-        {
-            frmInternalBacnet form = (frmInternalBacnet)GetInternalForm();
-            form.UpdateInfo += UpdateInfoInternal;
-            form.ManageMultistateValues += (s, e) => mInternal.ManageMultistateValues();
-            form.ManageBinaryValues += (s, e) => mInternal.ManageBinaryValues();
-            form.ManageNotificationClass += (s, e) => mInternal.ManageNotificationClass();
-            form.ManageCalendars += (s, e) => mInternal.ManageCalendars();
-            form.ManageSchedulers += (s, e) => mInternal.ManageSchedules();
-            form.ManageTrendLogs += (s, e) => mInternal.ManageTrendLogs();
-            form.ShowObjectsInfo += ShowObjectsInfo;
-            form.TopLevel = false;
-            form.AutoScroll = true;
-            form.Dock = DockStyle.Fill;
-            return form;
-        }
-
-        private void ShowObjectsInfo(object sender, EventArgs e)
-        {
-            using (frmObjectsInfo infoFrm = new frmObjectsInfo(mInternal))
-            {
-                infoFrm.StartPosition = FormStartPosition.CenterParent;
-                infoFrm.ShowDialog();
-            }
-        }
-
-        private void UpdateInfoInternal(object sender, EventArgs e)
-        {
-            bool changed = false;
-            bool updateGrid = false;
-            mInternal.UpdateInfoInternal(sender, e, ref changed, ref updateGrid);
-            if (changed)
-            {
-                UpdateNeedSave?.Invoke(sender, e);
-            }
-            if (updateGrid)
-            {
-                UpdateSignalsGridView?.Invoke("", e);
-            }
-        }
-
         public override Form LoadExternalForm()
         {
             frmExternalMBM form = (frmExternalMBM)GetExternalForm();
@@ -837,11 +645,6 @@ namespace QuameTix.Projects
             form.AutoScroll = true;
             form.Dock = DockStyle.Fill;
             return form;
-        }
-
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
         }
 
         public override void LoadExternalConfigOptions(Control _form)
@@ -930,8 +733,8 @@ namespace QuameTix.Projects
                     CopySignal(templateProject, i, newDevice);
                 }
             }
-            UpdateNeedSave?.Invoke("", e);
-            UpdateSignalsGridView?.Invoke("", e);
+            UpdateNeedSaveProtocol("", e);
+            UpdateSignals("", e);
         }
 
         /// <summary>
@@ -957,7 +760,7 @@ namespace QuameTix.Projects
         {
             if (mExternal.UpdateInfoExternal((Control)sender))
             {
-                UpdateNeedSave?.Invoke(sender, e);
+                UpdateNeedSaveProtocol(sender, e);
             }
         }
 
@@ -970,8 +773,8 @@ namespace QuameTix.Projects
             if (mediaType != mExternal.mediaType)
             {
                 mExternal.mediaType = mediaType;
-                UpdateNeedSave?.Invoke("", e);
-                UpdateSignalsGridView?.Invoke("", e);
+                UpdateNeedSaveProtocol("", e);
+                UpdateSignals("", e);
             }
         }
 
@@ -1032,15 +835,6 @@ namespace QuameTix.Projects
             RefreshAfterDeviceChange(e);
         }
 
-        private void RefreshAfterDeviceChange(MyEventArgs e)
-        {
-            if ((bool)e.Args[0])
-            {
-                UpdateNeedSave?.Invoke("", e);
-                UpdateSignalsGridView?.Invoke("", e);
-            }
-        }
-
         /// <summary>
         /// Saves the device and its signals as a template file chosen by the user.
         /// </summary>
@@ -1061,14 +855,14 @@ namespace QuameTix.Projects
         private void AddTCPNode(object sender, EventArgs e)
         {
             mExternal.AddTCPNode((MbmTcpNode)sender);
-            UpdateNeedSave?.Invoke("", e);
+            UpdateNeedSaveProtocol("", e);
         }
 
         private void ModifyTCPNode(object sender, EventArgs e)
         {
             mExternal.ModifyTCPNodes((List<MbmTcpNode>)sender);
-            UpdateNeedSave?.Invoke("", e);
-            UpdateSignalsGridView?.Invoke("", e);
+            UpdateNeedSaveProtocol("", e);
+            UpdateSignals("", e);
         }
 
         /// <summary>
@@ -1085,8 +879,8 @@ namespace QuameTix.Projects
                 }
             }
             mExternal.RemoveTCPNode(nodeListIndex);
-            UpdateNeedSave?.Invoke("", e);
-            UpdateSignalsGridView?.Invoke("", e);
+            UpdateNeedSaveProtocol("", e);
+            UpdateSignals("", e);
         }
 
         /// <summary>
@@ -1102,7 +896,7 @@ namespace QuameTix.Projects
                 {
                     mExternal.pollRecordMaxReg = form.max_data;
                     mExternal.pollRecordMissReg = form.missing_registers;
-                    UpdateNeedSave?.Invoke("", e);
+                    UpdateNeedSaveProtocol("", e);
                 }
             }
         }

@@ -20,47 +20,25 @@ namespace QuameTix.Projects
     /// with the PLC as the PROFINET signal _prtObjects[i], laid out in the cyclic data blocks that
     /// the GSD file describes.
     /// </summary>
-    public class GalneVanBacnetPrt : GalneVan
+    public class GalneVanBacnetPrt : GalneVanBacnetServer
     {
-        public InternalBacNet mInternal;
         public ExternalPrt mExternal;
 
         private int licenseType;
-
-        public override event EventHandler UpdateSignalsGridView;
-        public override event EventHandler UpdateThisSignalGridView;
-        public override event EventHandler UpdateNeedSave;
 
         public override CompId CompatibilityID { get { return CompId.IBOX_BAC_PRT; } }
 
         public GalneVanBacnetPrt(Internal_Protocol _internal, External_Protocol _external, bool initializeForm = true)
             : base(_internal, _external, initializeForm)
         {
-            mInternal = new InternalBacNet(initializeForm);
-            mInternal.UpdateSignalsGridViewInternal += UpdateSignals;
-            mInternal.UpdateObjectInDataGridView += UpdateThisSignal;
-            mInternal.UpdateNeedSave += UpdateNeedSaveProtocol;
-            mInternal.UpdateSignalsGridView += UpdateSignals;
-
             mExternal = new ExternalPrt();
-            OemCodes.Add(0);
         }
 
         #region Project file
 
-        public override void ParseInternalProtocol(XmlNode node)
-        {
-            mInternal.ParseProtocolXML(node);
-        }
-
         public override void ParseExternalProtocol(XmlNode node)
         {
             mExternal.ParseProtocolXML(node);
-        }
-
-        public override XmlElement GetInternalXMLNode(ref XmlElement node, XmlDocument xDoc)
-        {
-            return mInternal.GetXMLProtocol(node, xDoc);
         }
 
         public override XmlElement GetExternalXMLNode(ref XmlElement node, XmlDocument xDoc)
@@ -71,16 +49,6 @@ namespace QuameTix.Projects
         #endregion
 
         #region XBL
-
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
 
         /// <summary>
         /// Builds the tables sent to the gateway. The signals are laid out in the data blocks
@@ -157,13 +125,6 @@ namespace QuameTix.Projects
             }
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            mInternal.BacObjects = mInternal.BacObjects.OrderBy(x => x.ConfigID).ToList();
-            return true;
-        }
-
         #endregion
 
         #region License
@@ -215,16 +176,6 @@ namespace QuameTix.Projects
                 default:
                     return "-";
             }
-        }
-
-        public override int GetActiveSignals()
-        {
-            return mInternal.BacObjects.Count(x => x.Active);
-        }
-
-        public override int GetMaxSignals()
-        {
-            return mInternal.maxObjects;
         }
 
         #endregion
@@ -309,21 +260,6 @@ namespace QuameTix.Projects
 
         #region Signals grid
 
-        private void UpdateSignals(object sender, EventArgs e)
-        {
-            UpdateSignalsGridView?.Invoke("", e);
-        }
-
-        private void UpdateThisSignal(object sender, EventArgs e)
-        {
-            UpdateThisSignalGridView?.Invoke((CellModificationModel)sender, e);
-        }
-
-        private void UpdateNeedSaveProtocol(object sender, EventArgs e)
-        {
-            UpdateNeedSave?.Invoke("", e);
-        }
-
         public override bool PopulateSignalsGridView(out List<DataGridViewRow> rows, out string errorMessage)
         {
             List<DataGridViewRow> newRows = new List<DataGridViewRow>();
@@ -389,7 +325,7 @@ namespace QuameTix.Projects
                         conversionsCell.Value = JalvirixConversion.CreateStringFromConversions(frm.InternalObject.filterIDs, frm.InternalObject.operationIDs,
                                                                                               frm.ExternalObject.filterIDs, frm.ExternalObject.operationIDs, frm.MAPIndex);
                         e.Text = HasConversions(index) ? "Enabled" : "-";
-                        UpdateNeedSave?.Invoke("", e);
+                        UpdateNeedSaveProtocol("", e);
                     }
                 }
                 e.Handled = true;
@@ -434,18 +370,6 @@ namespace QuameTix.Projects
             mExternal._prtObjects[index].name = mInternal.BacObjects[index].Name;
         }
 
-        private static DataGridViewRow CopyCells(DataGridViewRow row, int first, int count)
-        {
-            DataGridViewRow part = new DataGridViewRow();
-            for (int c = first; c < first + count; c++)
-            {
-                DataGridViewCell cell = (DataGridViewCell)row.Cells[c].Clone();
-                cell.Value = row.Cells[c].Value;
-                part.Cells.Add(cell);
-            }
-            return part;
-        }
-
         /// <summary>
         /// The offsets follow the signals edited: when they moved, the grid is filled again.
         /// </summary>
@@ -454,7 +378,7 @@ namespace QuameTix.Projects
             changeMessage = "";
             if (mExternal.UpdateOffsets())
             {
-                UpdateSignalsGridView?.Invoke("", new EventArgs());
+                UpdateSignals("", new EventArgs());
             }
             return false;
         }
@@ -543,49 +467,6 @@ namespace QuameTix.Projects
             return visibleCols;
         }
 
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> headers = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                headers.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return headers;
-        }
-
-        public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
-        {
-            control.AutoBacNameEnabledChanged += UpdateAutoBacName;
-            control.AutoEnumBacInstance += AutoEnumBacInstance;
-            control.cb_autoBacName.Checked = mInternal.AutoBacName;
-            control.cb_autoASCIIString.Visible = false;
-            return control;
-        }
-
-        private void UpdateAutoBacName(object sender, EventArgs e)
-        {
-            mInternal.AutoBacName = ((CheckBox)sender).Checked;
-            mInternal.UpdateBacName(mInternal.AutoBacName);
-            UpdateNeedSave?.Invoke(sender, e);
-        }
-
-        private void AutoEnumBacInstance(object sender, EventArgs e)
-        {
-            AutoEnumStruct autoEnum = (AutoEnumStruct)sender;
-            mInternal.AutoEnumBACInstance(autoEnum.StartIndex, autoEnum.Increment);
-            UpdateNeedSave?.Invoke(sender, e);
-        }
-
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
         public override bool ColumnAllowMultiChange(int columnIndex)
         {
             if (columnIndex < mInternal.columnsCount)
@@ -605,21 +486,6 @@ namespace QuameTix.Projects
         public override bool IsEnabledObject(int objectID)
         {
             return true;
-        }
-
-        public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
-        {
-            return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
         }
 
         public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
@@ -664,7 +530,7 @@ namespace QuameTix.Projects
                 }
                 mInternal.ObjectsCount = mInternal.BacObjects.Count;
                 mExternal.objectsCount = mExternal._prtObjects.Count;
-                UpdateSignalsGridView?.Invoke("", new EventArgs());
+                UpdateSignals("", new EventArgs());
             }
             catch (Exception ex)
             {
@@ -698,47 +564,6 @@ namespace QuameTix.Projects
 
         #region Forms
 
-        public override Form LoadInternalForm()
-        {
-            frmInternalBacnet form = (frmInternalBacnet)GetInternalForm();
-            form.UpdateInfo += UpdateInfoInternal;
-            form.ManageMultistateValues += (s, e) => mInternal.ManageMultistateValues();
-            form.ManageBinaryValues += (s, e) => mInternal.ManageBinaryValues();
-            form.ManageNotificationClass += (s, e) => mInternal.ManageNotificationClass();
-            form.ManageCalendars += (s, e) => mInternal.ManageCalendars();
-            form.ManageSchedulers += (s, e) => mInternal.ManageSchedules();
-            form.ManageTrendLogs += (s, e) => mInternal.ManageTrendLogs();
-            form.ShowObjectsInfo += ShowObjectsInfo;
-            form.TopLevel = false;
-            form.AutoScroll = true;
-            form.Dock = DockStyle.Fill;
-            return form;
-        }
-
-        private void ShowObjectsInfo(object sender, EventArgs e)
-        {
-            using (frmObjectsInfo infoFrm = new frmObjectsInfo(mInternal))
-            {
-                infoFrm.StartPosition = FormStartPosition.CenterParent;
-                infoFrm.ShowDialog();
-            }
-        }
-
-        private void UpdateInfoInternal(object sender, EventArgs e)
-        {
-            bool changed = false;
-            bool updateGrid = false;
-            mInternal.UpdateInfoInternal(sender, e, ref changed, ref updateGrid);
-            if (changed)
-            {
-                UpdateNeedSave?.Invoke(sender, e);
-            }
-            if (updateGrid)
-            {
-                UpdateSignalsGridView?.Invoke("", e);
-            }
-        }
-
         public override Form LoadExternalForm()
         {
             frmExternalPrt form = (frmExternalPrt)GetExternalForm();
@@ -748,11 +573,6 @@ namespace QuameTix.Projects
             form.AutoScroll = true;
             form.Dock = DockStyle.Fill;
             return form;
-        }
-
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
         }
 
         public override void LoadExternalConfigOptions(Control _form)
@@ -772,8 +592,8 @@ namespace QuameTix.Projects
                 mExternal.offsetMode = mode;
                 mExternal.UpdateOffsets();
                 form.ShowBlobSizes(mExternal.inputBlobSize, mExternal.outputBlobSize);
-                UpdateNeedSave?.Invoke(sender, e);
-                UpdateSignalsGridView?.Invoke("", e);
+                UpdateNeedSaveProtocol(sender, e);
+                UpdateSignals("", e);
             }
         }
 
