@@ -22,17 +22,11 @@ namespace QuameTix.Projects
     /// mExternal._bacObjects[i], so every insert, delete or move touches both lists the same way.
     /// Each BACnet device has a virtual communication error signal at the top of the list.
     /// </summary>
-    public class GalneVanKnxBacnet : GalneVan
+    public class GalneVanKnxBacnet : GalneVanBacnetClient
     {
         private InternalKnx mInternal;
-        private ExternalBacNet mExternal;
-        private V6CommObject _mComm;
 
         public override CompId CompatibilityID { get { return CompId.IBOX_KNX_BAC; } }
-        public override event EventHandler UpdateSignalsGridView;
-        public override event EventHandler UpdateThisSignalGridView;
-        public override event EventHandler UpdateNeedSave;
-        public override event EventHandler AutoEnumColMainHandler;
 
         public GalneVanKnxBacnet(Internal_Protocol _internal, External_Protocol _external, bool initializeForm = true)
             : base(_internal, _external, initializeForm)
@@ -45,6 +39,11 @@ namespace QuameTix.Projects
             OemCodes.Add(0);
         }
 
+        protected override int InternalColumnsCount
+        {
+            get { return mInternal.columnsCount; }
+        }
+
         #region Project file and configuration
 
         public override void ParseInternalProtocol(XmlNode node)
@@ -52,29 +51,9 @@ namespace QuameTix.Projects
             mInternal.ParseProtocolXML(node);
         }
 
-        public override void ParseExternalProtocol(XmlNode node)
-        {
-            mExternal.ParseProtocolXML(node);
-        }
-
         public override XmlElement GetInternalXMLNode(ref XmlElement node, XmlDocument xDoc)
         {
             return mInternal.GetXMLProtocol(node, xDoc);
-        }
-
-        public override XmlElement GetExternalXMLNode(ref XmlElement node, XmlDocument xDoc)
-        {
-            return mExternal.GetXMLProtocol(node, xDoc);
-        }
-
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
         }
 
         /// <summary>
@@ -177,36 +156,6 @@ namespace QuameTix.Projects
             }
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
-        /// <summary>
-        /// The BACnet client settings come back from the external protocol node, the fourth of a
-        /// configuration.
-        /// </summary>
-        public override bool UpdateProjectParametersFromXBL(List<XblElement> XBLInfo)
-        {
-            try
-            {
-                mExternal.UpdateBACNetParametersFromXBL((XblNode)XBLInfo[3]);
-                return true;
-            }
-            catch (Exception ex)
-            {
-                JalvirixLog.WriteError(ex);
-                return false;
-            }
-        }
-
-        public override bool ChangedIPDetected(string ip)
-        {
-            mExternal.UpdateBBMDIP(ip);
-            return true;
-        }
-
         public override bool CheckProject(ref int firstError, bool isDHCP, out ErrorCheckProject error, out string errorMessage)
         {
             errorMessage = "";
@@ -290,11 +239,6 @@ namespace QuameTix.Projects
             }
         }
 
-        internal static string GetLicenseComment(string license)
-        {
-            return new[] { 100, 250, 600, 1200, 3000 }.Contains(Convert.ToInt32(license)) ? "" : "-";
-        }
-
         public override int GetActiveSignals()
         {
             return mInternal._knxObjects.Count(x => x.Enabled);
@@ -324,40 +268,11 @@ namespace QuameTix.Projects
             return form;
         }
 
-        public override Form LoadExternalForm()
-        {
-            frmExternalBacnet form = (frmExternalBacnet)GetExternalForm();
-            form.UpdateInfo += UpdateInfoExternal;
-            form.ModifyDevice += ModifyDevice;
-            form.CreateDevice += CreateDevice;
-            form.RemoveDevice += RemoveDevice;
-            form.ModifyDeviceUpdate += ModifyDeviceUpdate;
-            form.AddObjects += AddObjects;
-            form.IntializeAllDevices += IntializeAllDevices;
-            form.TopLevel = false;
-            form.AutoScroll = true;
-            form.Dock = DockStyle.Fill;
-            return form;
-        }
-
         public override void LoadInternalConfigOptions(Control _form)
         {
             frmInternalKNX form = (frmInternalKNX)_form;
             form.tb_physicalAddress.Text = JalvirixKnx.ConvertKNXPhysicalAddressToString(mInternal.physicalAddress);
             form.cb_useExtAddresses.Checked = mInternal.useExtendedAddresses;
-        }
-
-        public override void LoadExternalConfigOptions(Control _form)
-        {
-            mExternal.LoadFormOptions((frmExternalBacnet)_form, _mComm);
-        }
-
-        public override void InitializeExternalComms(V6CommObject commObject, Control _form)
-        {
-            frmExternalBacnet form = (frmExternalBacnet)_form;
-            _mComm = commObject;
-            form.InitializeComms(_mComm);
-            form.InitializeLicense(mExternal.maxDevices);
         }
 
         private void UpdateInfoInternal(object sender, EventArgs e)
@@ -379,19 +294,8 @@ namespace QuameTix.Projects
             }
             if (changed)
             {
-                UpdateNeedSave?.Invoke(sender, e);
+                UpdateNeedSaveProtocol(sender, e);
             }
-        }
-
-        private void UpdateInfoExternal(object sender, EventArgs e)
-        {
-            bool changed = false;
-            bool signalsChanged = false;
-            mExternal.UpdateInfoExternal(sender, e, ref changed, ref signalsChanged);
-            if (changed)
-                UpdateNeedSave?.Invoke(sender, e);
-            if (signalsChanged)
-                UpdateSignalsGridView?.Invoke("", e);
         }
 
         #endregion
@@ -399,27 +303,11 @@ namespace QuameTix.Projects
         #region Devices
 
         /// <summary>
-        /// A new device gets its communication error signal.
-        /// </summary>
-        private void CreateDevice(object sender, EventArgs e)
-        {
-            BACnetDevice newDevice = new BACnetDevice((BACnetDevice)sender);
-            bool needsUpdate = (bool)((MyEventArgs)e).Args[0];
-            mExternal._bacDevices.Add(newDevice);
-            CreateDeviceVirtualSignals(newDevice);
-            if (needsUpdate)
-            {
-                UpdateNeedSave?.Invoke("", e);
-                UpdateSignalsGridView?.Invoke("", e);
-            }
-        }
-
-        /// <summary>
         /// Takes the devices and objects of the discovery window: the devices replace the list, each
         /// with its communication error signal, and the objects of each device are added in order
         /// of instance. REPLACE clears all the signals first.
         /// </summary>
-        private void IntializeAllDevices(object sender, EventArgs e)
+        protected override void IntializeAllDevices(object sender, EventArgs e)
         {
             List<BACnetDevice> allDevices = (List<BACnetDevice>)sender;
             MyEventArgs myEvent = (MyEventArgs)e;
@@ -442,76 +330,28 @@ namespace QuameTix.Projects
                 }
             }
             UpdateCounts();
-            UpdateNeedSave?.Invoke("", e);
-            UpdateSignalsGridView?.Invoke("", e);
+            UpdateNeedSaveProtocol("", e);
+            UpdateSignals("", e);
         }
 
         /// <summary>
         /// Adds the objects of an EDE file, in order of instance.
         /// </summary>
-        private void AddObjects(object sender, EventArgs e)
+        protected override void AddObjects(object sender, EventArgs e)
         {
             foreach (EdeObject obj in ((List<EdeObject>)sender).OrderBy(x => x.Instance))
             {
                 CreateSignal(mInternal._knxObjects.Count, obj.Name, obj.DeviceIndex, obj.Type, obj.Instance);
             }
             UpdateCounts();
-            UpdateNeedSave?.Invoke("", e);
-        }
-
-        private void ModifyDeviceUpdate(object sender, MyEventArgs e)
-        {
-            BACnetDevice newDevice = new BACnetDevice((BACnetDevice)sender);
-            int index = (int)e.Args[0];
-            bool needsUpdate = (bool)e.Args[1];
-            if (index >= mExternal._bacDevices.Count)
-                return;
-            mExternal._bacDevices[index] = newDevice;
-            if (needsUpdate)
-            {
-                UpdateSignalsGridView?.Invoke("", e);
-                UpdateNeedSave?.Invoke("", e);
-            }
-        }
-
-        private void ModifyDevice(object sender, EventArgs e)
-        {
-            int index = (int)((MyEventArgs)e).Args[0];
-            mExternal._bacDevices[index] = new BACnetDevice((BACnetDevice)sender);
-            UpdateNeedSave?.Invoke("", e);
-        }
-
-        /// <summary>
-        /// Removes the device with its communication error signal; its objects are left without a
-        /// device and the objects of later devices follow their device's new index.
-        /// </summary>
-        private void RemoveDevice(object sender, EventArgs e)
-        {
-            BACnetDevice device = new BACnetDevice((BACnetDevice)sender);
-            bool needsUpdate = (bool)((MyEventArgs)e).Args[0];
-            DeleteDeviceVirtualSignals(device);
-            mExternal.DeleteDevice(device);
-            for (int i = 0; i < mExternal._bacObjects.Count; i++)
-            {
-                BACNetClientObject obj = new BACNetClientObject(mExternal._bacObjects[i]);
-                if (obj.DeviceIndex == device.Index)
-                    obj.DeviceIndex = -1;
-                else if (obj.DeviceIndex > device.Index)
-                    obj.DeviceIndex--;
-                mExternal._bacObjects[i] = obj;
-            }
-            if (needsUpdate)
-            {
-                UpdateNeedSave?.Invoke("", e);
-                UpdateSignalsGridView?.Invoke("", e);
-            }
+            UpdateNeedSaveProtocol("", e);
         }
 
         /// <summary>
         /// The device's communication error signal goes right after the last virtual signal, so
         /// the virtual rows stay together at the top.
         /// </summary>
-        private void CreateDeviceVirtualSignals(BACnetDevice device)
+        protected override void CreateDeviceVirtualSignals(BACnetDevice device)
         {
             if (device.Index < 0)
                 return;
@@ -525,18 +365,6 @@ namespace QuameTix.Projects
             mInternal._knxObjects = mInternal._knxObjects.OrderBy(x => x.ConfigID).ToList();
             mExternal._bacObjects = mExternal._bacObjects.OrderBy(x => x.ConfigID).ToList();
             UpdateCounts();
-        }
-
-        /// <summary>
-        /// Deletes from the highest ConfigID down, because DeleteObject renumbers the rows after the
-        /// one deleted.
-        /// </summary>
-        private void DeleteDeviceVirtualSignals(BACnetDevice device)
-        {
-            foreach (BACNetClientObject obj in mExternal._bacObjects.Where(x => x.DeviceIndex == device.Index && x.IsVirtual).OrderByDescending(x => x.ConfigID).ToList())
-            {
-                DeleteObject(obj.ConfigID);
-            }
         }
 
         #endregion
@@ -657,7 +485,7 @@ namespace QuameTix.Projects
                         mInternal._knxObjects[index] = JalvirixConversion.ReplaceConversions(mInternal._knxObjects[index], form.InternalObject);
                         mExternal._bacObjects[index] = JalvirixConversion.ReplaceConversions(mExternal._bacObjects[index], form.ExternalObject);
                         SetConversionsCells(conversionsCell, e, index);
-                        UpdateNeedSave?.Invoke("", e);
+                        UpdateNeedSaveProtocol("", e);
                     }
                 }
                 e.Handled = true;
@@ -693,25 +521,6 @@ namespace QuameTix.Projects
         {
             textCell.Value = HasConversions(i) ? GetConversionsText(i) : "";
             e.Text = HasConversions(i) ? "Enabled" : "-";
-        }
-
-        public override void UpdateObjectsFromRowInfo(DataGridViewRow oldDataRow, int rowIndex)
-        {
-            int index = Convert.ToInt32(oldDataRow.Cells[0].Value) - 1;
-            mInternal.SaveThisRow(CopyCells(oldDataRow, 0, mInternal.columnsCount), index);
-            mExternal.SaveThisRow(CopyCells(oldDataRow, mInternal.columnsCount, mExternal.columnsCount), index);
-        }
-
-        private static DataGridViewRow CopyCells(DataGridViewRow row, int first, int count)
-        {
-            DataGridViewRow copy = new DataGridViewRow();
-            for (int i = first; i < first + count; i++)
-            {
-                DataGridViewCell cell = (DataGridViewCell)row.Cells[i].Clone();
-                cell.Value = row.Cells[i].Value;
-                copy.Cells.Add(cell);
-            }
-            return copy;
         }
 
         /// <summary>
@@ -786,11 +595,6 @@ namespace QuameTix.Projects
             return mInternal._knxObjects[index].IsVirtual;
         }
 
-        public override Color GetRowForeColor(int objectIndex)
-        {
-            return mExternal.IsEnabledDevice(mExternal._bacObjects[objectIndex]) ? Color.Black : JalvirixColors.FORE_CELL_DISABLED;
-        }
-
         public override int ModifyObjectsPosition(int index, SignalsMove move)
         {
             int other = move == SignalsMove.MOVE_UP ? index - 1 : index + 1;
@@ -805,15 +609,6 @@ namespace QuameTix.Projects
             mInternal._knxObjects[other].ExternalID = other;
             mExternal.MoveRowByOne(index, move);
             return 1;
-        }
-
-        public override void ModifyMoveRow(DataGridViewRow dataGridViewRow, DataGridViewRow prevRow)
-        {
-            object id = dataGridViewRow.Cells[0].Value;
-            dataGridViewRow.Cells[0].Value = prevRow.Cells[0].Value;
-            dataGridViewRow.Cells[mInternal.columnsCount].Value = prevRow.Cells[0].Value;
-            prevRow.Cells[0].Value = id;
-            prevRow.Cells[mInternal.columnsCount].Value = id;
         }
 
         /// <summary>
@@ -845,16 +640,6 @@ namespace QuameTix.Projects
             return visibleCols;
         }
 
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> headers = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                headers.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return headers;
-        }
-
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
         {
             control.cb_autoBacName.Visible = false;
@@ -870,7 +655,7 @@ namespace QuameTix.Projects
             DataGridViewSelectedCellCollection selectedCells = (DataGridViewSelectedCellCollection)e.Args[0];
             if (mInternal.AutoEnumGroupAddresses(numbering.StartAddress, numbering.Increment, numbering.Level, selectedCells, mInternal.columnsCount))
             {
-                UpdateNeedSave?.Invoke(sender, e);
+                UpdateNeedSaveProtocol(sender, e);
             }
         }
 
@@ -880,7 +665,7 @@ namespace QuameTix.Projects
             DataGridViewSelectedCellCollection selectedCells = (DataGridViewSelectedCellCollection)e.Args[0];
             if (mExternal.AutoEnumRegisters(numbering.StartIndex, numbering.Increment, selectedCells, mInternal.columnsCount))
             {
-                UpdateNeedSave?.Invoke(sender, e);
+                UpdateNeedSaveProtocol(sender, e);
             }
         }
 
@@ -893,16 +678,6 @@ namespace QuameTix.Projects
             return Convert.ToString(value);
         }
 
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
         public override bool ColumnAllowMultiChange(int columnIndex)
         {
             if (columnIndex < mInternal.columnsCount)
@@ -912,51 +687,10 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool IsEnabledObject(int objectID)
-        {
-            return mExternal.IsEnabledDevice(mExternal._bacObjects[objectID]);
-        }
-
         public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
         {
             return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex) &&
                    mExternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex - mInternal.columnsCount);
-        }
-
-        /// <summary>
-        /// A border separates the objects of two devices.
-        /// </summary>
-        public override bool IncludeTableBorder(int objIndex, int lastIndex)
-        {
-            if (objIndex >= mExternal._bacObjects.Count || lastIndex < 0)
-                return false;
-            return mExternal._bacObjects[objIndex].DeviceIndex != mExternal._bacObjects[lastIndex].DeviceIndex;
-        }
-
-        internal override void ApplyRowVisualization(DataGridViewRow row, int objCfgId)
-        {
-            row.Visible = !HideDisabledRows || mExternal.IsEnabledDevice(mExternal._bacObjects[objCfgId]);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
-        {
-            errorMessage = "";
-            RowValidation result;
-            if (colIndex < mInternal.columnsCount)
-                return mInternal.CheckAllowedValue(colIndex, formattedValue, out errorMessage, out result);
-            if (colIndex < mInternal.columnsCount + mExternal.columnsCount)
-                return mExternal.CheckAllowedValue(colIndex - mInternal.columnsCount, formattedValue, out errorMessage, out result);
-            return true;
         }
 
         /// <summary>
@@ -993,7 +727,7 @@ namespace QuameTix.Projects
                     mExternal._bacObjects[i].ExternalID = (short)i;
                 }
                 UpdateCounts();
-                UpdateSignalsGridView?.Invoke("", new EventArgs());
+                UpdateSignals("", new EventArgs());
             }
             catch (Exception ex)
             {
@@ -1027,16 +761,6 @@ namespace QuameTix.Projects
         #endregion
 
         #region Gateway values
-
-        private void UpdateThisSignal(object sender, EventArgs e)
-        {
-            UpdateThisSignalGridView?.Invoke(sender, e);
-        }
-
-        private void AutoEnumRegistersHandler(object sender, EventArgs e)
-        {
-            AutoEnumColMainHandler?.Invoke(sender, e);
-        }
 
         /// <summary>
         /// A line starting with "0" is the KNX side's; any other the BACnet side's.
