@@ -422,7 +422,12 @@ namespace QuameTix
                 DisconnectFromDevice();
             }
             // Rows are removed before columns, because the grid cannot drop columns while rows
-            // still hold cells for them.
+            // still hold cells for them. First an edit still open is dropped (its project is being
+            // replaced) and the grid goes back to its first cell, so that neither the cell left
+            // nor the columns scrolled past point beyond the emptied grid.
+            dgv_signals.CancelEdit();
+            if (dgv_signals.Rows.Count > 0)
+                dgv_signals.CurrentCell = dgv_signals.Rows[0].Cells[0];
             while (dgv_signals.Rows.Count > 0)
             {
                 dgv_signals.Rows.RemoveAt(0);

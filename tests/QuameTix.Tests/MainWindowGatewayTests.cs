@@ -53,21 +53,25 @@ namespace QuameTix.Tests
 
         private static readonly List<string> Messages = new List<string>();
 
-        /// <summary>The answer to a message box: Yes, but No to the questions after a project is received.</summary>
+        /// <summary>The answer to a message box: Yes, but No to saving a received project to a new file.</summary>
         private static DialogResult Answer(string message)
         {
-            return message == Properties.Resources.message_downloadOKAsk || message == Properties.Resources.message_replaceProject ? DialogResult.No : DialogResult.Yes;
+            return message == Properties.Resources.message_downloadOKAsk ? DialogResult.No : DialogResult.Yes;
         }
 
         /// <summary>
-        /// The main window with a new project of the BACnet-KNX template, its connection box set to the
-        /// stand-in and the connect button clicked. Message boxes are answered (their text kept in
-        /// Messages); another modal window is handed to drive until it answers true.
+        /// The main window with a new project of the pair's template (BACnet-KNX unless named), its
+        /// connection box set to the stand-in (running the pair's application) and the connect button
+        /// clicked. Message boxes are answered (their text kept in Messages); another modal window is
+        /// handed to drive until it answers true.
         /// </summary>
-        private static void WithConnectedProject(Action<frmMain, Gateway> job, Func<Form, bool> drive = null)
+        private static void WithConnectedProject(Action<frmMain, Gateway> job, Func<Form, bool> drive = null, string pair = "BACnet-KNX", string appName = "IBOX-BAC-KNX")
         {
             Messages.Clear();
-            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            string devices = Path.GetTempFileName();
+            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=" + appName));
+            Gateway gateway = new Gateway(0, devices, "");
+            File.Delete(devices);
             gateway.Start();
             var main = new frmMain();
             var driven = new List<Form>();
@@ -97,7 +101,7 @@ namespace QuameTix.Tests
                     Application.DoEvents();
                     // The test host has no entry assembly by which the wizard finds its templates
                     // folder: the template is handed to the path the edition's forced new project takes.
-                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-KNX.tmpl"));
+                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", pair + ".tmpl"));
                     Assert.Empty(Messages);
                     Find<RadioButton>(main, "rb_connectionIP").Checked = true;
                     Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
@@ -131,40 +135,33 @@ namespace QuameTix.Tests
             });
         }
    
-        /// <summary>
-        /// Two active signals with their group addresses, typed in the signals grid as a user does,
-        /// and the project's password.
-        /// </summary>
-        private static void FillProject(frmMain main)
+        /// <summary>A user's edit of a text cell of the signals grid (which edits on entering a cell).</summary>
+        private static void TypeInCell(DataGridView grid, DataGridViewCell cell, string text)
         {
-            Find<Control>(main, "tb_configPwd").Text = "admin";
-            Field<TabControl>(main, "ct_mainControlTab").SelectedTab = Field<TabPage>(main, "tp_signalsTab");
-            Application.DoEvents();
-            Field<NumericUpDown>(main, "n_rowsAdd").Value = 2;
-            Call(main, "b_insertMultipleRows_Click", null, EventArgs.Empty);
-            DataGridView grid = Field<DataGridView>(main, "dgv_signals");
-            // The template hides Active: it is shown first, as the columns window does.
-            grid.Columns["Active"].Visible = true;
-            foreach (DataGridViewRow row in grid.Rows)
-            {
-                grid.CurrentCell = row.Cells["Active"];
-                grid.BeginEdit(true);
-                ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
-                grid.EndEdit();
-                grid.CurrentCell = row.Cells["Sending GA"];
-                grid.BeginEdit(true);
-                grid.EditingControl.Text = "1/1/" + (row.Index + 1);
-                grid.NotifyCurrentCellDirty(true);
-                grid.EndEdit();
-            }
+            grid.CurrentCell = cell;
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
         }
 
         [Fact]
-        public void ProjectSentFromTheMainWindowIsReceivedBack()
+        public void ProjectSentFromTheMainWindowIsReceivedBackInItsPlace()
         {
             WithConnectedProject((main, gateway) =>
             {
-                FillProject(main);
+                // A BACnet-DALI project (whose file this edition opens again) with one ECG and a description.
+                var dali = (QuameTix.Protocols.DALI.External.frmExternalDali)Find<Panel>(main, "p_configExternal").Controls[0];
+                dali.tv_devices.SelectedNode = dali.tv_devices.Nodes[0].Nodes[0];
+                Call(dali, "b_addECG_Click", dali, EventArgs.Empty);
+                Find<Control>(main, "tb_configPwd").Text = "admin";
+                Find<Control>(main, "tb_projectDescription").Text = "Boiler room";
+                Field<TabControl>(main, "ct_mainControlTab").SelectedTab = Field<TabPage>(main, "tp_signalsTab");
+                Application.DoEvents();
+                DataGridView grid = Field<DataGridView>(main, "dgv_signals");
+                DataGridViewCell[] cells = grid.Rows[0].Cells.Cast<DataGridViewCell>().Where(c => c.Visible && !c.ReadOnly).ToArray();
+                DataGridViewCell text = cells.First(c => c is DataGridViewTextBoxCell);
+                TypeInCell(grid, text, "Hall lamp");
                 // Not in the temporary folder itself, where the received project is unzipped.
                 string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName, "Plant." + JalvirixOem.ProjectExtension);
                 main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
@@ -173,17 +170,24 @@ namespace QuameTix.Tests
                 Assert.Equal(new[] { Properties.Resources.message_transferReconnect }, Messages);
                 Assert.False(Field<V6CommObject>(main, "_mComm").Connected);
 
+                // Edited again, a signal's text too, and left on an Active box (current, as a click leaves it).
+                Find<Control>(main, "tb_projectDescription").Text = "Plant room";
+                TypeInCell(grid, text, "Corridor lamp");
+                grid.CurrentCell = cells.First(c => c is DataGridViewCheckBoxCell);
                 Messages.Clear();
                 Call(main, "b_connect_Click", null, EventArgs.Empty);
                 WaitFor(() => Field<V6CommObject>(main, "_mComm").Connected);
+                object sent = Field<object>(main, "mProject");
                 Call(main, "b_receive_Click", null, EventArgs.Empty);
-                // The project received is offered to open, and to replace the open one (No to both).
-                WaitFor(() => Messages.Count == 2);
+                // The project received is offered to open (No), then to replace the open one (Yes),
+                // and is opened in its place.
+                WaitFor(() => (Field<object>(main, "mProject") != sent && grid.Rows.Count > 0) || Messages.Count > 2);
                 Assert.Equal(new[] { Properties.Resources.message_downloadOKAsk, Properties.Resources.message_replaceProject }, Messages);
+                Assert.Equal("Boiler room", Find<Control>(main, "tb_projectDescription").Text);
                 Directory.Delete(Path.GetDirectoryName(path), true);
-            });
+            }, pair: "BACnet-DALI", appName: "SCY-1DALI");
         }
-   
+
         [Fact]
         public void ConsoleCommandsAndTheGatewaysAnswersShowInTheDiagnosticTraces()
         {
