@@ -240,21 +240,20 @@ namespace QuameTix
             }
 
             // Setting DialogResult before Close is what reports success to whoever showed the
-            // dialog.
-            DialogResult = DialogResult.OK;
-
+            // dialog; both are done on the form's own thread.
             if (InvokeRequired)
             {
                 // Closing from the transfer thread can fail if the form is already closing or
                 // disposed; that exception is swallowed so the success path still completes.
                 try
                 {
-                    Invoke(new Action(() => { Close(); }));
+                    Invoke(new Action(() => { DialogResult = DialogResult.OK; Close(); }));
                 }
                 catch { };
             }
             else
             {
+                DialogResult = DialogResult.OK;
                 Close();
             }
         }

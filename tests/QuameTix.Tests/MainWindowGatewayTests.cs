@@ -18,6 +18,13 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowGatewayTests
     {
+        private readonly Xunit.Abstractions.ITestOutputHelper _output;
+
+        public MainWindowGatewayTests(Xunit.Abstractions.ITestOutputHelper output)
+        {
+            _output = output;
+        }
+
         private static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
@@ -233,6 +240,154 @@ namespace QuameTix.Tests
                 Application.DoEvents();
                 main.Dispose();
                 gateway.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The answer to a file dialog (which may run on another thread): the path typed in and its
+        /// open or save button pressed, on the dialog's own thread.
+        /// </summary>
+        private static void ChooseFile(Form dialog, string path)
+        {
+            object owner = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            var button = (Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            dialog.BeginInvoke(new Action(() => { name.Text = path; button.PerformClick(); }));
+        }
+
+        [Fact]
+        public void ProjectGotFromADiscoveredGatewayOpensInTheMainWindow()
+        {
+            // The discovery window connects to the gateway it lists on the telnet port.
+            string devices = Path.GetTempFileName();
+            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
+            var device = new Gateway(23, devices, "");
+            var discovery = new Gateway(int.Parse(ConfigurationManager.AppSettings["GatewayDiscoverAddress"].Split(':')[1]), devices, "");
+            File.Delete(devices);
+            try
+            {
+                device.Start();
+            }
+            catch (System.Net.Sockets.SocketException ex)
+            {
+                _output.WriteLine("Port 23 cannot be bound here (" + ex.Message + "): not run.");
+                return;
+            }
+            discovery.Start();
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            var main = new frmMain();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                // The gateway holds a BACnet-DALI project named Plant.
+                string project = Path.Combine(folder, "Plant." + JalvirixOem.ProjectExtension);
+                File.WriteAllText(project, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl")).Replace("ProjectName=\"BACnet-DALI\"", "ProjectName=\"Plant\""));
+                byte[] xbl = XBLParser.Serialize(new XblNode(JalvirixXBL.TAG_LENGTH, 4, new byte[] { 0, 0, 0, 6 }));
+                byte[] zip = JalvirixXBL.CompressProjectFile(project, Path.GetFileName(project));
+                var comm = new V6CommObject();
+                var kept = new ManualResetEventSlim();
+                comm.CompleteSentOK += (s, e) => kept.Set();
+                comm.ConnectIPTCP("127.0.0.1", 23, "", out _);
+                WaitFor(() => comm.Connected);
+                comm.SendCompleteFile(xbl.Concat(zip).ToArray(), "Plant", "", zip.Length);
+                Assert.True(kept.Wait(5000));
+                comm.Disconnect();
+                File.Delete(project);
+
+                string savePath = Path.Combine(folder, "Received." + JalvirixOem.ProjectExtension);
+                var messages = new List<string>();
+                bool saved = false;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    {
+                        if (form.GetType().Name.Contains("MessageBox"))
+                        {
+                            messages.Add(Text(form));
+                            form.DialogResult = DialogResult.OK;
+                        }
+                        else if (form.GetType().Name == "DialogForm" && !saved)
+                        {
+                            saved = true;
+                            ChooseFile(form, savePath);
+                        }
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    Call(main, "link_donwloadProject_LinkClicked", null, null);
+                    var discover = Field<frmDiscover>(main, "_frmDiscover");
+                    var opened = new ManualResetEventSlim();
+                    // Raised on the gateway reader's thread after the main window has opened the project.
+                    discover.CreateProject += (s, e) => opened.Set();
+                    Find<ListBox>(discover, "lb_devices").SelectedIndex = 0;
+                    Find<Button>(discover, "b_getProject").PerformClick();
+                    WaitFor(() => opened.IsSet);
+                    Assert.Equal(new[] { Properties.Resources.message_downloadOK }, messages);
+                    Assert.Equal("Plant", Find<Control>(main, "tb_projectName").Text);
+                    Assert.Equal(savePath, Field<string>(main, "saveProjectPath"));
+                    Assert.True(File.Exists(savePath));
+                    Assert.False(discover.Visible);
+                }
+                finally
+                {
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Application.DoEvents();
+                    main.Dispose();
+                    device.Stop();
+                    discovery.Stop();
+                    Directory.Delete(folder, true);
+                    // The discovery window leaves the checks of cross-thread calls on; the next
+                    // test starts as the program does.
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
+            }
+        }
+
+        [Fact]
+        public void FirmwareChosenInTheFirmwareWindowIsSentOverTheMainWindowsConnection()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string firmware = Path.Combine(folder, "IBOX-BAC-KNX_1.1.0.0.bin");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "files", "IBOX-BAC-KNX_1.1.0.0.bin"), firmware);
+            Form window = null;
+            // With cross-thread calls checked, as they are after a project got from the discovery window.
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                WithConnectedProject((main, gateway) =>
+                {
+                    ToolStripMenuItem menu = Field<ToolStripMenuItem>(main, "ts_firmware");
+                    menu.PerformClick();
+                    Assert.NotNull(window);
+                    Assert.Equal(DialogResult.OK, window.DialogResult);
+                    Assert.Equal(new[] { Properties.Resources.firmware_caution }, Messages.Take(1));
+                    Assert.False(Field<V6CommObject>(main, "_mComm").Connected);
+                }, form =>
+                {
+                    if (form is frmFirmware)
+                    {
+                        // The file is browsed for, then sent.
+                        window = form;
+                        form.BeginInvoke(new Action(() =>
+                        {
+                            Find<Button>(form, "b_browseFirmware").PerformClick();
+                            Find<Button>(form, "b_sendFirmware").PerformClick();
+                        }));
+                        return true;
+                    }
+                    if (form.GetType().Name != "DialogForm")
+                        return false;
+                    ChooseFile(form, firmware);
+                    return true;
+                });
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+                Directory.Delete(folder, true);
             }
         }
     }
