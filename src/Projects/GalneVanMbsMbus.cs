@@ -23,18 +23,9 @@ namespace QuameTix.Projects
     /// its error signals (comm error, force reading, status), virtual and fixed, and the bus has its
     /// general signals.
     /// </summary>
-    public class GalneVanMbsMbus : GalneVan
+    public class GalneVanMbsMbus : GalneVanMbusMaster
     {
         public InternalMbs mInternal;
-        ExternalMbus mExternal;
-
-        private JalvirixComm.V6CommObject _mComm;
-
-        public override event EventHandler UpdateSignalsGridView;
-        public override event EventHandler UpdateThisSignalGridView;
-        public override event EventHandler UpdateNeedSave;
-        public override event EventHandler AutoEnumColMainHandler;
-        public override event EventHandler StopUpdateSignalsGridView;
 
         public override CompId CompatibilityID
         {
@@ -58,38 +49,24 @@ namespace QuameTix.Projects
             OemCodes.Add(0);
         }
 
+        protected override int InternalColumnsCount
+        {
+            get { return mInternal.columnsCount; }
+        }
+
         #region [ Parse XML Files ]
         public override void ParseInternalProtocol(XmlNode node)
         {
             mInternal.ParseProtocolXML(node);
         }
 
-        public override void ParseExternalProtocol(XmlNode node)
-        {
-            mExternal.ParseProtocolXML(node);
-        }
-
         public override XmlElement GetInternalXMLNode(ref XmlElement node, XmlDocument xDoc)
         {
             return mInternal.GetXMLProtocol(node, xDoc);
         }
-
-        public override XmlElement GetExternalXMLNode(ref XmlElement node, XmlDocument xDoc)
-        {
-            return mExternal.GetXMLProtocol(node, xDoc);
-        }
         #endregion [ Parse XML Files ]
 
         #region [ Create XBL Nodes ]
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
 
         /// <summary>
         /// Builds the tables the configuration is written from: the enabled Modbus registers, and for
@@ -224,48 +201,11 @@ namespace QuameTix.Projects
                 mExternal._enabledMbusObjects[i] = tempObject;
             }
         }
-
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
-        public override bool UpdateProjectParametersFromXBL(List<XblElement> XBLInfo)
-        {
-            try
-            {
-                mExternal.UpdateMBUSParametersFromXBL((XblNode)XBLInfo[3]);
-            }
-            catch (Exception ex)
-            {
-                JalvirixLog.WriteError("UpdateProjectParametersFromXBL", ex);
-                return false;
-            }
-            return true;
-        }
         #endregion [ Create XBL Nodes ]
 
         #region [ License ]
-        /// <summary>
-        /// Licence levels give the meter and object limits, at 25 objects per meter; any other
-        /// level is no limit (-1).
-        /// </summary>
-        public override void UpdateProjectLicense(string appLicense)
-        {
-            SetLicenseLimits(Convert.ToInt32(appLicense));
-        }
 
-        public override void SetManualLicense(int selectedIndex, string deviceLicense)
-        {
-            SetLicenseLimits(selectedIndex);
-            if (mExternal.maxDevices == -1 && deviceLicense != null)
-            {
-                UpdateProjectLicense(deviceLicense);
-            }
-        }
-
-        private void SetLicenseLimits(int license)
+        protected override void SetLicenseLimits(int license)
         {
             switch (license)
             {
@@ -295,62 +235,13 @@ namespace QuameTix.Projects
         {
             return mInternal.MaxObjects;
         }
-
-        internal static string GetLicenseComment(string license)
-        {
-            switch (Convert.ToInt32(license))
-            {
-                case 10:
-                    return "Max Obj=250 / Max MBUS Meters=10";
-                case 20:
-                    return "Max Obj=500 / Max MBUS Meters=20";
-                case 50:
-                    return "Max Obj=1250 / Max MBUS Meters=50";
-                case 60:
-                    return "Max Obj=1500 / Max MBUS Meters=60";
-                case 120:
-                    return "Max Obj=3000 / Max MBUS Meters=120";
-                default:
-                    return "-";
-            }
-        }
         #endregion [ License ]
 
         #region [ Events ]
-        void UpdateSignals(object sender, EventArgs e)
-        {
-            UpdateSignalsGridView(String.Empty, e);
-        }
-
-        void UpdateThisSignal(object sender, EventArgs e)
-        {
-            UpdateThisSignalGridView((CellModificationModel)sender, e);
-        }
-
-        private void AutoEnumRegistersHandler(object sender, EventArgs e)
-        {
-            AutoEnumColMainHandler(sender, e);
-        }
 
         #endregion [ Events ]
 
         #region [ Signals grid ]
-        override public DataGridViewRow CheckThisRowSpecific(DataGridViewRow dataGridViewRow, int indexChanged, int rowIndex = -1)
-        {
-            int objCfgID = Convert.ToInt32(dataGridViewRow.Cells[0].Value) - 1;
-
-            // Fixed and virtual rows are made by the meters and the bus, so their M-Bus cells and
-            // their conversion cannot be edited.
-            if (mExternal._mbusObjects[objCfgID].IsFixed || mExternal._mbusObjects[objCfgID].IsVirtual)
-            {
-                dataGridViewRow.Cells[mInternal.columnsCount + mExternal.COL_DEVICE].ReadOnly = true;
-                dataGridViewRow.Cells[mInternal.columnsCount + mExternal.COL_CODE].ReadOnly = true;
-                dataGridViewRow.Cells[mInternal.columnsCount + mExternal.COL_REGISTER].ReadOnly = true;
-                if (dataGridViewRow.Cells.Count > mInternal.columnsCount + mExternal.columnsCount)
-                    dataGridViewRow.Cells[mInternal.columnsCount + mExternal.columnsCount].ReadOnly = true;
-            }
-            return dataGridViewRow;
-        }
 
         override public bool PopulateSignalsGridView(out List<DataGridViewRow> rows, out string errorMessage)
         {
@@ -430,7 +321,7 @@ namespace QuameTix.Projects
                                 conversions.Value = "";
                                 e.Text = "-";
                             }
-                            UpdateNeedSave(String.Empty, e);
+                            OnUpdateNeedSave(String.Empty, e);
                         }
                     }
                     e.Handled = true;
@@ -454,25 +345,6 @@ namespace QuameTix.Projects
             {
                 cellConversions.ReadOnly = true;
             }
-        }
-
-        public override void UpdateObjectsFromRowInfo(DataGridViewRow oldDataRow, int rowIndex)
-        {
-            int objID = Convert.ToInt32(oldDataRow.Cells[0].Value) - 1;
-            mInternal.SaveThisRow(CopyCells(oldDataRow, 0, mInternal.columnsCount), objID);
-            mExternal.SaveThisRow(CopyCells(oldDataRow, mInternal.columnsCount, mExternal.columnsCount), objID);
-        }
-
-        private static DataGridViewRow CopyCells(DataGridViewRow row, int first, int count)
-        {
-            DataGridViewRow tempRow = new DataGridViewRow();
-            for (int i = first; i < first + count; i++)
-            {
-                DataGridViewCell cloneCell = (DataGridViewCell)row.Cells[i].Clone();
-                cloneCell.Value = row.Cells[i].Value;
-                tempRow.Cells.Add(cloneCell);
-            }
-            return tempRow;
         }
 
         /// <summary>
@@ -565,27 +437,6 @@ namespace QuameTix.Projects
             }
         }
 
-        public override bool IsRemovableRow(int index)
-        {
-            return !(mExternal._mbusObjects[index].IsFixed || mExternal._mbusObjects[index].IsVirtual);
-        }
-
-        public override bool IsVirtualRow(int index)
-        {
-            return mExternal._mbusObjects[index].IsVirtual;
-        }
-
-        public override bool IsGeneralRow(int index)
-        {
-            return mExternal._mbusObjects[index].IsGeneral;
-        }
-
-        public override Color GetRowForeColor(int objectIndex)
-        {
-            if (!mExternal.IsEnabledDevice(mExternal._mbusObjects[objectIndex])) return JalvirixColors.FORE_CELL_DISABLED;
-            return Color.Black;
-        }
-
         /// <summary>
         /// Moves the signal one row, swapping it with its neighbour in both lists.
         /// </summary>
@@ -604,31 +455,12 @@ namespace QuameTix.Projects
             return 1;
         }
 
-        public override void ModifyMoveRow(DataGridViewRow thisRow, DataGridViewRow nextRow)
-        {
-            Int32 auxIndex = Convert.ToInt32(thisRow.Cells[0].Value);
-            thisRow.Cells[0].Value = nextRow.Cells[0].Value;
-            thisRow.Cells[mInternal.columnsCount].Value = nextRow.Cells[0].Value;
-            nextRow.Cells[0].Value = auxIndex.ToString();
-            nextRow.Cells[mInternal.columnsCount].Value = auxIndex.ToString();
-        }
-
         public override List<int> GetListVisibleCols()
         {
             List<int> visibleCols = new List<int>();
             mInternal.GetVisibleColumns(visibleCols, 0);
             mExternal.GetVisibleColumns(visibleCols, mInternal.columnsCount);
             return visibleCols;
-        }
-
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> specificCols = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                specificCols.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return specificCols;
         }
 
 
@@ -641,11 +473,6 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool IsEnabledObject(int objectID)
-        {
-            return mExternal.IsEnabledDevice(mExternal._mbusObjects[objectID]);
-        }
-
         public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
         {
             if (!mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex)) return false;
@@ -656,52 +483,6 @@ namespace QuameTix.Projects
         public override InternalProtocol GetInternalProtocol()
         {
             return mInternal;
-        }
-
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
-        {
-            RowValidation rowValidation;
-            errorMessage = "";
-            if (colIndex < mInternal.columnsCount)
-                return mInternal.CheckAllowedValue(colIndex, formattedValue, out errorMessage, out rowValidation);
-            if (colIndex < mInternal.columnsCount + mExternal.columnsCount)
-                return mExternal.CheckAllowedValue(colIndex - mInternal.columnsCount, formattedValue, out errorMessage, out rowValidation);
-            return true;
-        }
-
-        /// <summary>
-        /// Draws a border between rows of signals of different meters.
-        /// </summary>
-        public override bool IncludeTableBorder(int cfgID, int lastIndex)
-        {
-            if (cfgID >= mExternal._mbusObjects.Count || lastIndex < 0)
-                return false;
-            return mExternal._mbusObjects[cfgID].DeviceIndex != mExternal._mbusObjects[lastIndex].DeviceIndex;
-        }
-
-        internal override void ApplyRowVisualization(DataGridViewRow row, int objCfgId)
-        {
-            row.Visible = !HideDisabledRows || mExternal.IsEnabledDevice(mExternal._mbusObjects[objCfgId]);
         }
 
         /// <summary>
@@ -742,7 +523,7 @@ namespace QuameTix.Projects
             DataGridViewSelectedCellCollection selection = (DataGridViewSelectedCellCollection)e.Args[0];
             if (mInternal.AutoEnumRegisters(autoEnum.StartIndex, autoEnum.Increment, selection, 0) ||
                 mExternal.AutoEnumRegisters(autoEnum.StartIndex, autoEnum.Increment, selection, mInternal.columnsCount))
-                UpdateNeedSave(sender, e);
+                OnUpdateNeedSave(sender, e);
         }
         #endregion [ Signals grid ]
 
@@ -817,62 +598,9 @@ namespace QuameTix.Projects
             return form;
         }
 
-        public override Form LoadExternalForm()
-        {
-            frmExternalMbus form = (frmExternalMbus)GetExternalForm();
-            form.UpdateInfo += new EventHandler(UpdateInfoExternal);
-            form.ModifyDevice += new EventHandler<MyEventArgs>(ModifyDevice);
-            form.RemoveDevice += new EventHandler<MyEventArgs>(RemoveDevice);
-            form.AddDevice += new EventHandler<MyEventArgs>(AddDevice);
-            form.CloneDevice += new EventHandler<MyEventArgs>(CloneDevice);
-            form.InitializeDevices += new EventHandler<MyEventArgs>(InitializeDevices);
-            form.StopUpdate += new EventHandler<MyEventArgs>(StopUpdate);
-            form.ManageTimeouts += new EventHandler(ManageTimeouts);
-            form.CreateTemplate += new EventHandler<MyEventArgs>(CreateTemplate);
-            form.AddTemplate += new EventHandler<MyEventArgs>(AddTemplate);
-            form.TopLevel = false;
-            form.AutoScroll = true;
-            form.Dock = DockStyle.Fill;
-            return form;
-        }
-
         public override void LoadInternalConfigOptions(Control _form)
         {
             mInternal.LoadFormOptions((frmInternalMBS)_form);
-        }
-
-        public override void LoadExternalConfigOptions(Control _form)
-        {
-            frmExternalMbus form = (frmExternalMbus)_form;
-            form.InitializeDevicesArray(mExternal._mbusDevices);
-            form.InitializeInternalProtocol(_internalProtocol);
-            form.autoCheckNode = true;
-
-            form.cb_contPolling.Checked = mExternal.continousPoll;
-            form.cb_readOnStart.Checked = mExternal.readOnStart;
-            form.cb_resetOnStart.Checked = mExternal.resetOnStart;
-            form.cb_resetSubcode.Checked = mExternal.enableResetSubcode;
-            form.nb_pollPeriod.Value = mExternal.timePolling;
-            form.cb_baudrate.Text = mExternal.baudrate.ToString();
-
-            form.tv_devices.Nodes.Clear();
-            form.tv_devices.Nodes.Add("M-Bus Devices");
-            foreach (MbusDevice dev in mExternal._mbusDevices)
-            {
-                TreeNode devNode = mExternal.GetDeviceTreeNode(dev);
-                form.tv_devices.Nodes[0].Nodes.Add(devNode);
-                form.tv_devices.SetChecked(devNode, devNode.Checked ? TriStateTreeView.CheckState.Checked : TriStateTreeView.CheckState.Unchecked);
-            }
-            form.tv_devices.ExpandAll();
-            form.InitializeComms(_mComm);
-            form.autoCheckNode = false;
-        }
-
-        public override void InitializeExternalComms(JalvirixComm.V6CommObject commObject, Control _form)
-        {
-            frmExternalMbus form = (frmExternalMbus)_form;
-            _mComm = commObject;
-            form.InitializeComms(_mComm);
         }
 
         void UpdateInfoInternal(object sender, EventArgs e)
@@ -880,60 +608,14 @@ namespace QuameTix.Projects
             bool somethingChanged = false;
             bool updateGridView = false;
             mInternal.UpdateInfoInternal(sender, e, ref somethingChanged, ref updateGridView);
-            if (somethingChanged) UpdateNeedSave(sender, e);
-            if (updateGridView) UpdateSignalsGridView(String.Empty, e);
-        }
-
-        /// <summary>
-        /// Applies one M-Bus setting control, chosen by its name, and asks for a save only when
-        /// the value changed.
-        /// </summary>
-        void UpdateInfoExternal(object sender, EventArgs e)
-        {
-            if (mExternal.UpdateBusSetting((Control)sender)) UpdateNeedSave(sender, e);
+            if (somethingChanged) OnUpdateNeedSave(sender, e);
+            if (updateGridView) UpdateSignals(String.Empty, e);
         }
         #endregion [ Forms ]
 
         #region [ Meters ]
-        void ModifyDevice(object sender, EventArgs e)
-        {
-            MbusDevice dev = new MbusDevice((MbusDevice)sender);
-            bool somethingChanged = (bool)((MyEventArgs)e).Args[0];
-            mExternal._mbusDevices[dev.Index] = dev;
-            if (somethingChanged)
-            {
-                UpdateNeedSave(String.Empty, e);
-                UpdateSignalsGridView(String.Empty, e);
-            }
-        }
 
-        void StopUpdate(object sender, EventArgs e)
-        {
-            StopUpdateSignalsGridView(String.Empty, e);
-        }
-
-        void ManageTimeouts(object sender, EventArgs e)
-        {
-            if (mExternal.ManageTimeoutsForm())
-            {
-                UpdateNeedSave(String.Empty, e);
-            }
-        }
-
-        void AddDevice(object sender, EventArgs e)
-        {
-            bool somethingChanged = (bool)((MyEventArgs)e).Args[0];
-            MbusDevice dev = new MbusDevice((MbusDevice)sender);
-            mExternal._mbusDevices.Add(dev);
-            CreateVirtualErrorSignals(dev.Index);
-            if (somethingChanged)
-            {
-                UpdateNeedSave(String.Empty, e);
-                UpdateSignalsGridView(String.Empty, e);
-            }
-        }
-
-        void CreateTemplate(object sender, EventArgs e)
+        protected override void CreateTemplate(object sender, EventArgs e)
         {
             MbusDevice originalDevice = new MbusDevice((MbusDevice)sender);
             MbusTemplate templateToCreate = new MbusTemplate();
@@ -947,7 +629,7 @@ namespace QuameTix.Projects
         /// The sender is the new meter and Args[1] the meter copied: each of its register signals
         /// is appended, with the same settings and conversions, for the new meter.
         /// </summary>
-        void CloneDevice(object sender, EventArgs e)
+        protected override void CloneDevice(object sender, EventArgs e)
         {
             MbusDevice newDevice = new MbusDevice((MbusDevice)sender);
             MyEventArgs myArgs = (MyEventArgs)e;
@@ -978,8 +660,8 @@ namespace QuameTix.Projects
 
             if (somethingChanged)
             {
-                UpdateNeedSave(String.Empty, e);
-                UpdateSignalsGridView(String.Empty, e);
+                OnUpdateNeedSave(String.Empty, e);
+                UpdateSignals(String.Empty, e);
             }
         }
 
@@ -1023,40 +705,14 @@ namespace QuameTix.Projects
                 mExternal.objectsCount++;
             }
 
-            if (UpdateNeedSave != null) UpdateNeedSave(String.Empty, e);
-            if (UpdateSignalsGridView != null) UpdateSignalsGridView(String.Empty, e);
-        }
-
-        /// <summary>
-        /// The project index of each template conversion: an equal one the project holds, or the
-        /// one it is appended as.
-        /// </summary>
-        private static List<int> AddTemplateConversions(List<Conversion> templateConversions, List<Conversion> projectConversions)
-        {
-            List<int> map = new List<int>();
-            foreach (Conversion conversion in templateConversions)
-            {
-                int index;
-                if (!JalvirixConversion.ConversionContained(conversion, projectConversions, out index))
-                {
-                    projectConversions.Add(new Conversion(conversion) { Index = projectConversions.Count });
-                    index = projectConversions.Count - 1;
-                }
-                map.Add(index);
-            }
-            return map;
-        }
-
-        private static List<ConversionId> RemapConversions(List<ConversionId> ids, List<int> map)
-        {
-            return ids.Where(x => x.ConversionIndex < map.Count)
-                .Select(x => new ConversionId() { ConversionIndex = (short)map[x.ConversionIndex], IsInverted = x.IsInverted }).ToList();
+            OnUpdateNeedSave(String.Empty, e);
+            UpdateSignals(String.Empty, e);
         }
 
         /// <summary>
         /// Appends the comm error, force reading and status signals of a meter, virtual and fixed.
         /// </summary>
-        private void CreateVirtualErrorSignals(int idxCreated)
+        protected override void CreateVirtualErrorSignals(int idxCreated)
         {
             CreateErrorSignal("Comm Error Device " + idxCreated, MbsReadWrite.READ, idxCreated, MbusCode.COMM_ERR);
             CreateErrorSignal("Force reading Device " + idxCreated, MbsReadWrite.READWRITE, idxCreated, MbusCode.DEV_FORCE_READ);
@@ -1077,48 +733,11 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// Deletes the meter's error signals (in descending order, so the positions still to be
-        /// deleted stay valid), unbinds its other signals (255) and moves the signals of later
-        /// meters down one meter.
-        /// </summary>
-        private void RemoveDevice(object sender, EventArgs e)
-        {
-            MbusDevice deletedDevice = new MbusDevice((MbusDevice)sender);
-            bool somethingChanged = (bool)((MyEventArgs)e).Args[0];
-
-            List<MbusObject> deleteObjects = mExternal._mbusObjects.Where(x => x.IsVirtual && x.DeviceIndex == deletedDevice.Index && !x.IsGeneral).OrderByDescending(x => x.ConfigID).ToList();
-            foreach (MbusObject d in deleteObjects)
-            {
-                DeleteObject(d.ConfigID);
-            }
-            mExternal.DeleteDevice(deletedDevice);
-
-            for (int i = 0; i < mExternal._mbusObjects.Count; i++)
-            {
-                MbusObject temp = new MbusObject(mExternal._mbusObjects[i]);
-                if (temp.DeviceIndex != ExternalMbus.NO_DEVICE && !temp.IsGeneral)
-                {
-                    if (temp.DeviceIndex == deletedDevice.Index)
-                        temp.DeviceIndex = ExternalMbus.NO_DEVICE;
-                    else if (temp.DeviceIndex > deletedDevice.Index)
-                        temp.DeviceIndex--;
-                }
-                mExternal._mbusObjects[i] = temp;
-            }
-
-            if (somethingChanged)
-            {
-                UpdateNeedSave(String.Empty, e);
-                UpdateSignalsGridView(String.Empty, e);
-            }
-        }
-
-        /// <summary>
         /// Replaces the meter list after a bus scan: the old error signals go, the old register
         /// signals are deleted when asked or else unbound, then every meter gets its error signals
         /// and each discovered register a signal, with the conversion of its unit.
         /// </summary>
-        public void InitializeDevices(object sender, EventArgs e)
+        public override void InitializeDevices(object sender, EventArgs e)
         {
             List<MbusDevice> devices = (List<MbusDevice>)sender;
             MyEventArgs args = (MyEventArgs)e;
@@ -1168,8 +787,8 @@ namespace QuameTix.Projects
                 CreateMeasureSignal(mInternal.MbsObjects.Count, reg.Description, reg.MeterIndex + memoryBank, reg.RegNum, convIdx);
             }
 
-            UpdateNeedSave(String.Empty, e);
-            UpdateSignalsGridView(String.Empty, e);
+            OnUpdateNeedSave(String.Empty, e);
+            UpdateSignals(String.Empty, e);
         }
         #endregion [ Meters ]
 
@@ -1279,7 +898,7 @@ namespace QuameTix.Projects
                 }
                 mInternal.ObjectsCount = mInternal.MbsObjects.Count;
                 mExternal.objectsCount = mExternal._mbusObjects.Count;
-                UpdateSignalsGridView(String.Empty, new EventArgs());
+                UpdateSignals(String.Empty, new EventArgs());
             }
             catch (Exception ex)
             {
