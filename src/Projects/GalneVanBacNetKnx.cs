@@ -22,15 +22,9 @@ namespace QuameTix.Projects
     /// BACnet server to KNX: each BACnet object of the gateway is tied to one KNX communication
     /// object, row by row. The KNX objects can be imported from an ESF file or an ETS project.
     /// </summary>
-    public class GalneVanBacNetKnx : GalneVan
+    public class GalneVanBacNetKnx : GalneVanExternalKnx
     {
         public InternalBacNet mInternal;
-        public ExternalKnx mExternal;
-
-        public override event EventHandler UpdateSignalsGridView;
-        public override event EventHandler UpdateThisSignalGridView;
-        public override event EventHandler UpdateNeedSave;
-        public override event EventHandler AutoEnumKNXColMainHandler;
 
         public override CompId CompatibilityID
         {
@@ -52,6 +46,11 @@ namespace QuameTix.Projects
             OemCodes.Add(0);
         }
 
+        protected override int InternalColumnsCount
+        {
+            get { return mInternal.columnsCount; }
+        }
+
         #region Project file
 
         public override void ParseInternalProtocol(XmlNode node)
@@ -59,34 +58,14 @@ namespace QuameTix.Projects
             mInternal.ParseProtocolXML(node);
         }
 
-        public override void ParseExternalProtocol(XmlNode node)
-        {
-            mExternal.ParseProtocolXML(node);
-        }
-
         public override XmlElement GetInternalXMLNode(ref XmlElement node, XmlDocument xDoc)
         {
             return mInternal.GetXMLProtocol(node, xDoc);
         }
 
-        public override XmlElement GetExternalXMLNode(ref XmlElement node, XmlDocument xDoc)
-        {
-            return mExternal.GetXMLProtocol(node, xDoc);
-        }
-
         #endregion Project file
 
         #region Gateway configuration
-
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
 
         /// <summary>
         /// Builds the enabled BACnet and KNX tables. The BACnet objects are sorted by object ID, and
@@ -255,11 +234,6 @@ namespace QuameTix.Projects
             }
         }
 
-        internal static string GetLicenseComment(string license)
-        {
-            return new[] { 100, 250, 600, 1200, 3000 }.Contains(Convert.ToInt32(license)) ? "" : "-";
-        }
-
         public override int GetActiveSignals()
         {
             return mInternal.BacObjects.Count(x => x.Active);
@@ -382,41 +356,13 @@ namespace QuameTix.Projects
             }
         }
 
-        public override Form LoadExternalForm()
-        {
-            frmInternalKNX form = (frmInternalKNX)GetExternalForm();
-            form.UpdateInfo += UpdateInfoExternal;
-            form.TopLevel = false;
-            form.AutoScroll = true;
-            form.Dock = DockStyle.Fill;
-            return form;
-        }
-
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
-        }
-
-        public override void LoadExternalConfigOptions(Control _form)
-        {
-            mExternal.LoadFormOptions((frmInternalKNX)_form);
-        }
-
         private void UpdateInfoInternal(object sender, EventArgs e)
         {
             bool somethingChanged = false;
             bool dgUpdate = false;
             mInternal.UpdateInfoInternal(sender, e, ref somethingChanged, ref dgUpdate);
-            if (somethingChanged) UpdateNeedSave(sender, e);
-            if (dgUpdate) UpdateSignalsGridView(String.Empty, e);
-        }
-
-        private void UpdateInfoExternal(object sender, EventArgs e)
-        {
-            if (mExternal.UpdateInfo((Control)sender))
-            {
-                UpdateNeedSave(sender, e);
-            }
+            if (somethingChanged) OnUpdateNeedSave(sender, e);
+            if (dgUpdate) UpdateSignals(String.Empty, e);
         }
 
         #endregion Forms
@@ -486,7 +432,7 @@ namespace QuameTix.Projects
                             conversionsCell.Value = "";
                             e.Text = "-";
                         }
-                        UpdateNeedSave(String.Empty, e);
+                        OnUpdateNeedSave(String.Empty, e);
                     }
                 }
                 e.Handled = true;
@@ -505,35 +451,6 @@ namespace QuameTix.Projects
             }
             row.Cells.Add(cellConversionsText);
             row.Cells.Add(cellConversions);
-        }
-
-        /// <summary>
-        /// Splits the edited grid row by column range and saves the BACnet part and the KNX part
-        /// into the signal of the row.
-        /// </summary>
-        public override void UpdateObjectsFromRowInfo(DataGridViewRow oldDataRow, int rowIndex)
-        {
-            int objID = Convert.ToInt32(oldDataRow.Cells[0].Value) - 1;
-            int internalCount = mInternal.GetInternalCols().Count;
-            int externalCount = mExternal.GetExternalCols().Count;
-
-            DataGridViewRow tempRow = new DataGridViewRow();
-            for (int i = 0; i < internalCount; i++)
-            {
-                DataGridViewCell cloneCell = (DataGridViewCell)oldDataRow.Cells[i].Clone();
-                cloneCell.Value = oldDataRow.Cells[i].Value;
-                tempRow.Cells.Add(cloneCell);
-            }
-            mInternal.SaveThisRow(tempRow, objID);
-
-            tempRow = new DataGridViewRow();
-            for (int i = internalCount; i < internalCount + externalCount; i++)
-            {
-                DataGridViewCell cloneCell = (DataGridViewCell)oldDataRow.Cells[i].Clone();
-                cloneCell.Value = oldDataRow.Cells[i].Value;
-                tempRow.Cells.Add(cloneCell);
-            }
-            mExternal.SaveThisRow(tempRow, objID);
         }
 
         /// <summary>
@@ -634,16 +551,6 @@ namespace QuameTix.Projects
             return visibleCols;
         }
 
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> specificCols = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                specificCols.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return specificCols;
-        }
-
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
         {
             control.AutoBacNameEnabledChanged += UpdateAutoBacName;
@@ -658,23 +565,14 @@ namespace QuameTix.Projects
             CheckBox c = (CheckBox)sender;
             mInternal.AutoBacName = c.Checked;
             mInternal.UpdateBacName(c.Checked);
-            UpdateNeedSave(sender, e);
+            OnUpdateNeedSave(sender, e);
         }
 
         private void AutoEnumBacInstance(object sender, EventArgs e)
         {
             AutoEnumStruct autoEnum = (AutoEnumStruct)sender;
             mInternal.AutoEnumBACInstance(autoEnum.StartIndex, autoEnum.Increment);
-            UpdateNeedSave(sender, e);
-        }
-
-        /// <summary>
-        /// The sending address button of the KNX columns asks the main window to open the group
-        /// address enumeration.
-        /// </summary>
-        private void AutoEnumKNXGroupAddress(object sender, EventArgs e)
-        {
-            AutoEnumKNXColMainHandler?.Invoke(sender, e);
+            OnUpdateNeedSave(sender, e);
         }
 
         public void AutoEnumKNX(object sender, MyEventArgs e)
@@ -683,7 +581,7 @@ namespace QuameTix.Projects
             DataGridViewSelectedCellCollection selectedCells = (DataGridViewSelectedCellCollection)e.Args[0];
             if (mExternal.AutoEnumGroupAddresses(autoEnumStruct.StartAddress, autoEnumStruct.Increment, autoEnumStruct.Level, selectedCells, mInternal.columnsCount))
             {
-                UpdateNeedSave(sender, e);
+                OnUpdateNeedSave(sender, e);
             }
         }
 
@@ -704,28 +602,6 @@ namespace QuameTix.Projects
             return false;
         }
 
-        /// <summary>
-        /// A click on a KNX flag toggles it.
-        /// </summary>
-        public override string GetButtonValue(object value, int columnIndex)
-        {
-            if (columnIndex >= mInternal.columnsCount && columnIndex < mInternal.columnsCount + mExternal.columnsCount)
-            {
-                return mExternal.GetNextFlagValue(Convert.ToString(value), columnIndex - mInternal.columnsCount);
-            }
-            return base.GetButtonValue(value, columnIndex);
-        }
-
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
         public override bool ColumnAllowMultiChange(int columnIndex)
         {
             if (columnIndex < mInternal.columnsCount)
@@ -739,49 +615,14 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool IsEnabledObject(int objectID)
-        {
-            return true;
-        }
-
         public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
         {
             return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex);
         }
 
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
-        {
-            errorMessage = "";
-            RowValidation rowValidation;
-            if (colIndex < mInternal.columnsCount)
-            {
-                return mInternal.CheckAllowedValue(colIndex, formattedValue, out errorMessage, out rowValidation);
-            }
-            if (colIndex < mInternal.columnsCount + mExternal.columnsCount)
-            {
-                return mExternal.CheckAllowedValue(colIndex - mInternal.columnsCount, formattedValue, out errorMessage, out rowValidation);
-            }
-            return true;
-        }
-
         public override InternalProtocol GetInternalProtocol()
         {
             return mInternal;
-        }
-
-        public override ExternalProtocol GetExternalProtocol()
-        {
-            return mExternal;
         }
 
         internal override void AddSpecificExcelWorksheets(XLWorkbook _workBookClosed)
@@ -821,7 +662,7 @@ namespace QuameTix.Projects
                 }
                 mInternal.ObjectsCount = mInternal.BacObjects.Count;
                 mExternal.objectsCount = mExternal._knxObjects.Count;
-                UpdateSignalsGridView(String.Empty, new EventArgs());
+                UpdateSignals(String.Empty, new EventArgs());
             }
             catch (Exception ex)
             {
@@ -906,7 +747,7 @@ namespace QuameTix.Projects
                 }
                 mInternal.ObjectsCount = mInternal.BacObjects.Count;
                 mExternal.objectsCount = mExternal._knxObjects.Count;
-                UpdateSignalsGridView(String.Empty, new EventArgs());
+                UpdateSignals(String.Empty, new EventArgs());
             }
             catch (Exception ex)
             {
@@ -999,19 +840,9 @@ namespace QuameTix.Projects
 
         #region Event forwarders
 
-        private void UpdateSignals(object sender, EventArgs e)
-        {
-            UpdateSignalsGridView(String.Empty, e);
-        }
-
-        private void UpdateThisSignal(object sender, EventArgs e)
-        {
-            UpdateThisSignalGridView((CellModificationModel)sender, e);
-        }
-
         private void UpdateNeedSaveProtocol(object sender, EventArgs e)
         {
-            UpdateNeedSave(String.Empty, e);
+            OnUpdateNeedSave(String.Empty, e);
         }
 
         #endregion Event forwarders

@@ -19,16 +19,10 @@ namespace QuameTix.Projects
     /// Modbus slave to KNX: each register of the gateway is tied to one KNX communication object,
     /// row by row. The KNX objects can be imported from an ESF file or an ETS project.
     /// </summary>
-    public class GalneVanMBSKNX : GalneVan
+    public class GalneVanMBSKNX : GalneVanExternalKnx
     {
         public InternalMbs mInternal;
-        public ExternalKnx mExternal;
-
-        public override event EventHandler UpdateSignalsGridView;
-        public override event EventHandler UpdateThisSignalGridView;
-        public override event EventHandler UpdateNeedSave;
         public override event EventHandler AutoEnumColMainHandler;
-        public override event EventHandler AutoEnumKNXColMainHandler;
 
         public override CompId CompatibilityID
         {
@@ -44,9 +38,14 @@ namespace QuameTix.Projects
             mInternal.AutoEnumRegistersHandler += (s, e) => AutoEnumColMainHandler?.Invoke(s, e);
 
             mExternal = new ExternalKnx(initializeForm);
-            mExternal.AutoEnumKNXGroupAddress += (s, e) => AutoEnumKNXColMainHandler?.Invoke(s, e);
+            mExternal.AutoEnumKNXGroupAddress += AutoEnumKNXGroupAddress;
 
             OemCodes.Add(0);
+        }
+
+        protected override int InternalColumnsCount
+        {
+            get { return mInternal.columnsCount; }
         }
 
         #region Project file
@@ -56,34 +55,14 @@ namespace QuameTix.Projects
             mInternal.ParseProtocolXML(node);
         }
 
-        public override void ParseExternalProtocol(XmlNode node)
-        {
-            mExternal.ParseProtocolXML(node);
-        }
-
         public override XmlElement GetInternalXMLNode(ref XmlElement node, XmlDocument xDoc)
         {
             return mInternal.GetXMLProtocol(node, xDoc);
         }
 
-        public override XmlElement GetExternalXMLNode(ref XmlElement node, XmlDocument xDoc)
-        {
-            return mExternal.GetXMLProtocol(node, xDoc);
-        }
-
         #endregion Project file
 
         #region Gateway configuration
-
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
 
         /// <summary>
         /// Builds the enabled register and KNX object tables: an enabled register and its KNX
@@ -196,11 +175,6 @@ namespace QuameTix.Projects
             }
         }
 
-        internal static string GetLicenseComment(string license)
-        {
-            return new[] { 100, 250, 600, 1200, 3000 }.Contains(Convert.ToInt32(license)) ? "" : "-";
-        }
-
         public override int GetActiveSignals()
         {
             return mInternal.MbsObjects.Count(x => x.isEnabled);
@@ -285,41 +259,13 @@ namespace QuameTix.Projects
             return form;
         }
 
-        public override Form LoadExternalForm()
-        {
-            frmInternalKNX form = (frmInternalKNX)GetExternalForm();
-            form.UpdateInfo += UpdateInfoExternal;
-            form.TopLevel = false;
-            form.AutoScroll = true;
-            form.Dock = DockStyle.Fill;
-            return form;
-        }
-
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
-        }
-
-        public override void LoadExternalConfigOptions(Control _form)
-        {
-            mExternal.LoadFormOptions((frmInternalKNX)_form);
-        }
-
         private void UpdateInfoInternal(object sender, EventArgs e)
         {
             bool changed = false;
             bool updateGridView = false;
             mInternal.UpdateInfoInternal(sender, e, ref changed, ref updateGridView);
-            if (changed) UpdateNeedSave(sender, e);
-            if (updateGridView) UpdateSignalsGridView(String.Empty, e);
-        }
-
-        private void UpdateInfoExternal(object sender, EventArgs e)
-        {
-            if (mExternal.UpdateInfo((Control)sender))
-            {
-                UpdateNeedSave(sender, e);
-            }
+            if (changed) OnUpdateNeedSave(sender, e);
+            if (updateGridView) UpdateSignals(String.Empty, e);
         }
 
         #endregion Forms
@@ -389,7 +335,7 @@ namespace QuameTix.Projects
                             conversionsCell.Value = "";
                             e.Text = "-";
                         }
-                        UpdateNeedSave(String.Empty, e);
+                        OnUpdateNeedSave(String.Empty, e);
                     }
                 }
                 e.Handled = true;
@@ -408,31 +354,6 @@ namespace QuameTix.Projects
             }
             row.Cells.Add(cellConversionsText);
             row.Cells.Add(cellConversions);
-        }
-
-        public override void UpdateObjectsFromRowInfo(DataGridViewRow oldDataRow, int rowIndex)
-        {
-            int objID = Convert.ToInt32(oldDataRow.Cells[0].Value) - 1;
-            int internalCount = mInternal.GetInternalCols().Count;
-            int externalCount = mExternal.GetExternalCols().Count;
-
-            DataGridViewRow tempRow = new DataGridViewRow();
-            for (int i = 0; i < internalCount; i++)
-            {
-                DataGridViewCell cloneCell = (DataGridViewCell)oldDataRow.Cells[i].Clone();
-                cloneCell.Value = oldDataRow.Cells[i].Value;
-                tempRow.Cells.Add(cloneCell);
-            }
-            mInternal.SaveThisRow(tempRow, objID);
-
-            tempRow = new DataGridViewRow();
-            for (int i = internalCount; i < internalCount + externalCount; i++)
-            {
-                DataGridViewCell cloneCell = (DataGridViewCell)oldDataRow.Cells[i].Clone();
-                cloneCell.Value = oldDataRow.Cells[i].Value;
-                tempRow.Cells.Add(cloneCell);
-            }
-            mExternal.SaveThisRow(tempRow, objID);
         }
 
         /// <summary>
@@ -516,16 +437,6 @@ namespace QuameTix.Projects
             return visibleCols;
         }
 
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> specificCols = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                specificCols.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return specificCols;
-        }
-
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
         {
             control.cb_autoBacName.Visible = false;
@@ -540,7 +451,7 @@ namespace QuameTix.Projects
             QuameTix.Common.AutoEnumStruct autoEnumStruct = (QuameTix.Common.AutoEnumStruct)sender;
             if (mInternal.AutoEnumRegisters(autoEnumStruct.StartIndex, autoEnumStruct.Increment, (DataGridViewSelectedCellCollection)e.Args[0], 0))
             {
-                UpdateNeedSave(sender, e);
+                OnUpdateNeedSave(sender, e);
             }
         }
 
@@ -550,27 +461,8 @@ namespace QuameTix.Projects
             if (mExternal.AutoEnumGroupAddresses(autoEnumStruct.StartAddress, autoEnumStruct.Increment, autoEnumStruct.Level,
                 (DataGridViewSelectedCellCollection)e.Args[0], mInternal.columnsCount))
             {
-                UpdateNeedSave(sender, e);
+                OnUpdateNeedSave(sender, e);
             }
-        }
-
-        public override string GetButtonValue(object value, int columnIndex)
-        {
-            if (columnIndex >= mInternal.columnsCount && columnIndex < mInternal.columnsCount + mExternal.columnsCount)
-            {
-                return mExternal.GetNextFlagValue(Convert.ToString(value), columnIndex - mInternal.columnsCount);
-            }
-            return base.GetButtonValue(value, columnIndex);
-        }
-
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
         }
 
         public override bool ColumnAllowMultiChange(int columnIndex)
@@ -586,49 +478,14 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool IsEnabledObject(int objectID)
-        {
-            return true;
-        }
-
         public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
         {
             return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex);
         }
 
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
-        {
-            errorMessage = "";
-            RowValidation rowValidation;
-            if (colIndex < mInternal.columnsCount)
-            {
-                return mInternal.CheckAllowedValue(colIndex, formattedValue, out errorMessage, out rowValidation);
-            }
-            if (colIndex < mInternal.columnsCount + mExternal.columnsCount)
-            {
-                return mExternal.CheckAllowedValue(colIndex - mInternal.columnsCount, formattedValue, out errorMessage, out rowValidation);
-            }
-            return true;
-        }
-
         public override InternalProtocol GetInternalProtocol()
         {
             return mInternal;
-        }
-
-        public override ExternalProtocol GetExternalProtocol()
-        {
-            return mExternal;
         }
 
         #endregion Signals grid
@@ -665,7 +522,7 @@ namespace QuameTix.Projects
                 }
                 mInternal.ObjectsCount = mInternal.MbsObjects.Count;
                 mExternal.objectsCount = mExternal._knxObjects.Count;
-                UpdateSignalsGridView(String.Empty, new EventArgs());
+                UpdateSignals(String.Empty, new EventArgs());
             }
             catch (Exception ex)
             {
@@ -753,7 +610,7 @@ namespace QuameTix.Projects
                 }
                 mInternal.ObjectsCount = mInternal.MbsObjects.Count;
                 mExternal.objectsCount = mExternal._knxObjects.Count;
-                UpdateSignalsGridView(String.Empty, new EventArgs());
+                UpdateSignals(String.Empty, new EventArgs());
             }
             catch (Exception ex)
             {
@@ -875,16 +732,6 @@ namespace QuameTix.Projects
         #endregion Gateway diagnostics
 
         #region Event forwarders
-
-        private void UpdateSignals(object sender, EventArgs e)
-        {
-            UpdateSignalsGridView(String.Empty, e);
-        }
-
-        private void UpdateThisSignal(object sender, EventArgs e)
-        {
-            UpdateThisSignalGridView((CellModificationModel)sender, e);
-        }
 
         #endregion Event forwarders
     }
