@@ -432,26 +432,6 @@ namespace QuameTix.Projects
             return columns;
         }
 
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
         public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
         {
             RowValidation validation;
@@ -493,16 +473,6 @@ namespace QuameTix.Projects
         #endregion
 
         #region Configuration (XBL)
-
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
 
         /// <summary>
         /// The conversion list of each enabled bus object (255: none), added to the active

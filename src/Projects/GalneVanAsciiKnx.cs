@@ -76,16 +76,6 @@ namespace QuameTix.Projects
 
         #region Gateway configuration
 
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
-
         /// <summary>
         /// Builds the enabled string and KNX object tables. The strings are sorted by their text;
         /// each string then holds the position of its KNX object and each KNX object the position
@@ -670,16 +660,6 @@ namespace QuameTix.Projects
             return base.GetButtonValue(value, columnIndex);
         }
 
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
         public override bool ColumnAllowMultiChange(int columnIndex)
         {
             if (columnIndex < mInternal.columnsCount)
@@ -701,16 +681,6 @@ namespace QuameTix.Projects
         public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
         {
             return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
         }
 
         public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)

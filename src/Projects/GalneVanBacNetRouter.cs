@@ -69,16 +69,6 @@ namespace QuameTix.Projects
             return node;
         }
 
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
-
         /// <summary>
         /// The router's configuration holds its settings only, none of its objects, so there is
         /// nothing to prepare.
@@ -390,11 +380,6 @@ namespace QuameTix.Projects
             return false;
         }
 
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
         public override bool CheckWriteEnabledExternal(int index)
         {
             return false;
@@ -413,11 +398,6 @@ namespace QuameTix.Projects
         public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
         {
             return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
         }
 
         public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)

@@ -52,16 +52,6 @@ namespace QuameTix.Projects
             return mExternal.GetXMLProtocol(node, xDoc);
         }
 
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
-
         public override bool PostXBLActions(out string messageError)
         {
             messageError = "";
@@ -260,16 +250,6 @@ namespace QuameTix.Projects
             return headers;
         }
 
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
         public override bool IsEnabledObject(int objectID)
         {
             return mExternal.IsEnabledDevice(mExternal._bacObjects[objectID]);
@@ -288,16 +268,6 @@ namespace QuameTix.Projects
         internal override void ApplyRowVisualization(DataGridViewRow row, int objCfgId)
         {
             row.Visible = !HideDisabledRows || mExternal.IsEnabledDevice(mExternal._bacObjects[objCfgId]);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
         }
 
         public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
