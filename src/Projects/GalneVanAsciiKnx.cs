@@ -149,12 +149,6 @@ namespace QuameTix.Projects
             }
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
         #endregion Gateway configuration
 
         #region License
@@ -284,11 +278,6 @@ namespace QuameTix.Projects
             form.AutoScroll = true;
             form.Dock = DockStyle.Fill;
             return form;
-        }
-
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
         }
 
         public override void LoadExternalConfigOptions(Control _form)
@@ -610,16 +599,6 @@ namespace QuameTix.Projects
             mInternal.GetVisibleColumns(visibleCols, 0);
             mExternal.GetVisibleColumns(visibleCols, mInternal.columnsCount);
             return visibleCols;
-        }
-
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> specificCols = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                specificCols.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return specificCols;
         }
 
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)

@@ -79,12 +79,6 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
         /// <summary>
         /// The internal protocol's node is the third of a configuration (after the general and
         /// length nodes).

@@ -410,11 +410,6 @@ namespace QuameTix.Projects
             }
         }
 
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
-        }
-
         private void UpdateInfoInternal(object sender, EventArgs e)
         {
             bool saveNeeded = false;

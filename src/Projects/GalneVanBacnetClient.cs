@@ -52,12 +52,6 @@ namespace QuameTix.Projects
             return mExternal.GetXMLProtocol(node, xDoc);
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
         /// <summary>
         /// The BACnet client settings come back from the external protocol node, the fourth of a
         /// configuration.
@@ -238,16 +232,6 @@ namespace QuameTix.Projects
             dataGridViewRow.Cells[InternalColumnsCount].Value = prevRow.Cells[0].Value;
             prevRow.Cells[0].Value = id;
             prevRow.Cells[InternalColumnsCount].Value = id;
-        }
-
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> headers = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                headers.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return headers;
         }
 
         public override bool IsEnabledObject(int objectID)

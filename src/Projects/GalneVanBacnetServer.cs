@@ -103,16 +103,6 @@ namespace QuameTix.Projects
             mExternal.SaveThisRow(CopyCells(oldDataRow, internalCount, mExternal.GetExternalCols().Count), index);
         }
 
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> headers = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                headers.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return headers;
-        }
-
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
         {
             control.AutoBacNameEnabledChanged += UpdateAutoBacName;
@@ -184,11 +174,6 @@ namespace QuameTix.Projects
             {
                 UpdateSignalsGridView?.Invoke("", e);
             }
-        }
-
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
         }
 
         #endregion

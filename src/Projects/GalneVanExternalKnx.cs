@@ -74,11 +74,6 @@ namespace QuameTix.Projects
             return form;
         }
 
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
-        }
-
         public override void LoadExternalConfigOptions(Control _form)
         {
             mExternal.LoadFormOptions((frmInternalKNX)_form);
@@ -123,16 +118,6 @@ namespace QuameTix.Projects
                 tempRow.Cells.Add(cloneCell);
             }
             mExternal.SaveThisRow(tempRow, objID);
-        }
-
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> specificCols = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                specificCols.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return specificCols;
         }
 
         /// <summary>

@@ -280,12 +280,6 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
         #endregion
 
         #region Forms

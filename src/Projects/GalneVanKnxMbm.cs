@@ -148,12 +148,6 @@ namespace QuameTix.Projects
             }
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
         #endregion
 
         #region License
@@ -486,16 +480,6 @@ namespace QuameTix.Projects
             mInternal.GetVisibleColumns(visibleCols, 0);
             mExternal.GetVisibleColumns(visibleCols, mInternal.columnsCount);
             return visibleCols;
-        }
-
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> headers = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                headers.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return headers;
         }
 
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)

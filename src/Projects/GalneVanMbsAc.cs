@@ -268,12 +268,6 @@ namespace QuameTix.Projects
             return true;
         }
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
         #endregion
 
         #region Forms
@@ -290,11 +284,6 @@ namespace QuameTix.Projects
             form.AutoScroll = true;
             form.Dock = DockStyle.Fill;
             return form;
-        }
-
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
         }
 
         private void UpdateInfoInternal(object sender, EventArgs e)

@@ -63,12 +63,6 @@ namespace QuameTix.Projects
 
         #region [ Create XBL Nodes ]
 
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
-        }
-
         public override bool UpdateProjectParametersFromXBL(List<XblElement> XBLInfo)
         {
             try
@@ -204,16 +198,6 @@ namespace QuameTix.Projects
             thisRow.Cells[InternalColumnsCount].Value = nextRow.Cells[0].Value;
             nextRow.Cells[0].Value = auxIndex.ToString();
             nextRow.Cells[InternalColumnsCount].Value = auxIndex.ToString();
-        }
-
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> specificCols = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                specificCols.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return specificCols;
         }
 
         public override bool IsEnabledObject(int objectID)
