@@ -33,12 +33,14 @@ namespace QuameTix.Projects
         public override event EventHandler UpdateThisSignalGridView;
         public override event EventHandler UpdateNeedSave;
         public override event EventHandler AutoEnumColMainHandler;
+        public override event EventHandler AutoEnumKNXColMainHandler;
 
         public GalneVanKnxBacnet(Internal_Protocol _internal, External_Protocol _external, bool initializeForm = true)
             : base(_internal, _external, initializeForm)
         {
             mInternal = new InternalKnx(initializeForm);
             mInternal.UpdateObjectInDataGridView += UpdateThisSignal;
+            mInternal.AutoEnumKNXGroupAddress += (s, e) => AutoEnumKNXColMainHandler?.Invoke(s, e);
             mExternal = new ExternalBacNet(Internal_Protocol.KNX, initializeForm);
             mExternal.UpdateObjectInDataGridView += UpdateThisSignal;
             mExternal.AutoEnumRegistersHandler += AutoEnumRegistersHandler;

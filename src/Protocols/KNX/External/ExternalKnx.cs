@@ -286,6 +286,9 @@ namespace QuameTix.Protocols.KNX.External
         private void SendingGAButtonClick(object sender, TextButton.TextButtonEventArgs e)
         {
             AutoEnumKNXGroupAddress?.Invoke(this, new EventArgs());
+            // The numbering writes the cells; the text left here is the edited cell's, so ending
+            // its edit keeps the address it was given.
+            e.Text = Convert.ToString(((DataGridView)((Control)sender).Parent.Parent).CurrentCell.Value);
             e.Handled = true;
         }
 
