@@ -76,7 +76,11 @@ namespace QuameTix.Tests
                             box.DialogResult = closing ? DialogResult.No : DialogResult.Yes;
                         }
                         else if (Dialogs.Count > 0)
-                            Dialogs.Dequeue()(box);
+                        {
+                            // Filled outside the tick, so that a box opening meanwhile is answered.
+                            Action<Form> filler = Dialogs.Dequeue();
+                            box.BeginInvoke(new Action(() => filler(box)));
+                        }
                     }
                 };
                 timer.Start();
