@@ -1175,6 +1175,9 @@ namespace QuameTix
                 mProject.LoadInternalConfigOptions(p_configInternal.Controls[0]);
                 EmbedConfigForm(p_configExternal, mProject.LoadExternalForm());
                 mProject.LoadExternalConfigOptions(p_configExternal.Controls[0]);
+                // The new tabs get the window's communication object, as on connecting.
+                mProject.InitializeInternalComms(_mComm, p_configInternal.Controls[0]);
+                mProject.InitializeExternalComms(_mComm, p_configExternal.Controls[0]);
 
                 p_configExtra.Controls.Clear();
                 if (mProject.ExtraProtocolEnabled())

@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GatewayStandIn;
+using JalvirixComm;
+using QuameTix.Projects;
+using QuameTix.Protocols.DALI;
+using QuameTix.Protocols.DALI.External;
+using Xunit;
+
+namespace QuameTix.Tests
+{
+    /// <summary>
+    /// The windows of the DALI tab run from the main window on a BACnet-DALI project of the
+    /// wizard's template: what they edit is saved in the project file and read back.
+    /// </summary>
+    public class MainWindowDaliTests
+    {
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static readonly List<string> Messages = new List<string>();
+        private static readonly Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
+
+        /// <summary>
+        /// The main window, shown. A message box that opens meanwhile is answered Yes and its text
+        /// kept in Messages; any other modal window gets the next filler of Dialogs, run outside
+        /// the timer's tick so that the windows it opens are answered too.
+        /// </summary>
+        private static void WithMainWindow(Action<frmMain> job)
+        {
+            Messages.Clear();
+            Dialogs.Clear();
+            var main = new frmMain();
+            var handled = new HashSet<Form>();
+            bool closing = false;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !handled.Contains(f)).ToList())
+                    {
+                        handled.Add(box);
+                        File.AppendAllText("/tmp/dali3exp2.txt", "modal " + box.GetType().FullName + " " + box.Text + " " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) + "\n" + Environment.StackTrace + "\n");
+                        if (box.GetType().Name.Contains("MessageBox"))
+                        {
+                            Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
+                            box.DialogResult = closing ? DialogResult.No : DialogResult.Yes;
+                        }
+                        else if (Dialogs.Count > 0)
+                        {
+                            Action<Form> filler = Dialogs.Dequeue();
+                            box.BeginInvoke(new Action(() => filler(box)));
+                        }
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    job(main);
+                }
+                finally
+                {
+                    closing = true;
+                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    Application.DoEvents();
+                    main.Dispose();
+                }
+            }
+        }
+
+        /// <summary>New BACnet-DALI project, as the wizard's Next button makes it, with one ECG on its port.</summary>
+        private static frmExternalDali NewProjectWithEcg(frmMain main)
+        {
+            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+            Field<Thread>(main, "discoverThread")?.Join(5000);
+            frmExternalDali form = DaliTab(main);
+            form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[0];
+            Call(form, "b_addECG_Click", form, EventArgs.Empty);
+            Assert.Empty(Messages);
+            return form;
+        }
+
+        private static frmExternalDali DaliTab(frmMain main)
+        {
+            return (frmExternalDali)Find<Panel>(main, "p_configExternal").Controls[0];
+        }
+
+        /// <summary>Saves the open project under a new path, opens that file again and returns its first port.</summary>
+        private static DaliPort SaveAndReopen(frmMain main)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
+            main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+            Assert.True((bool)Call(main, "SaveConfiguration"));
+            Call(main, "LoadProjectOnInit", path, false);
+            File.Delete(path);
+            Assert.Empty(Messages);
+            return Field<ExternalDali>(Field<GalneVan>(main, "mProject"), "mExternal")._portsList[0];
+        }
+
+        [Fact]
+        public void ScanWindowOpenedBeforeConnectingSaysItsScanCannotStart()
+        {
+            WithMainWindow(main =>
+            {
+                frmExternalDali tab = NewProjectWithEcg(main);
+                bool opened = false;
+                Dialogs.Enqueue(form =>
+                {
+                    opened = true;
+                    Find<Button>(form, "b_scan").PerformClick();
+                    Find<Button>(form, "b_cancel").PerformClick();
+                });
+                Call(tab, "b_scanDALI_Click", null, EventArgs.Empty);
+                Assert.True(opened);
+                Assert.Single(Messages);
+                Assert.True(main.Visible);
+            });
+        }
+
+        [Fact]
+        public void EcgGroupsChosenOnTheDaliTabAreSaved()
+        {
+            WithMainWindow(main =>
+            {
+                frmExternalDali tab = NewProjectWithEcg(main);
+                tab.tv_devices.SelectedNode = tab.tv_devices.Nodes[0].Nodes[0].Nodes[0];
+                Dialogs.Enqueue(form =>
+                {
+                    List<CheckBox> groups = Find<Panel>(form, "p_groups").Controls.Cast<CheckBox>().ToList();
+                    groups[2].Checked = true;
+                    Find<Button>(form, "b_save").PerformClick();
+                });
+                Call(tab, "b_ecgGroups_Click", tab, EventArgs.Empty);
+                Assert.Equal(new[] { 2 }, SaveAndReopen(main).EcgList[0].Groups);
+            });
+        }
+
+        [Fact]
+        public void EcgScenesSetOnTheDaliTabAreSaved()
+        {
+            WithMainWindow(main =>
+            {
+                frmExternalDali tab = NewProjectWithEcg(main);
+                tab.tv_devices.SelectedNode = tab.tv_devices.Nodes[0].Nodes[0].Nodes[0];
+                Dialogs.Enqueue(form =>
+                {
+                    Find<CheckBox>(form, "cb_s5").Checked = true;
+                    Find<NumericUpDown>(form, "nb_p5").Value = 70;
+                    Find<Button>(form, "b_save").PerformClick();
+                });
+                Call(tab, "b_ecgScenes_Click", tab, EventArgs.Empty);
+                Assert.Equal(new[] { "5:70" }, SaveAndReopen(main).EcgList[0].Scenes.Select(x => x.Index + ":" + x.PercentValue));
+            });
+        }
+
+        /// <summary>
+        /// Over the main window's connection: the unaddressed ECG scanned gets a new short address
+        /// (frmChgAddress), is linked to the project's ECG, which is renamed (frmChgName).
+        /// </summary>
+        [Fact]
+        public void ScannedEcgReaddressedLinkedAndRenamedInTheScanWindowIsSaved()
+        {
+            string devices = Path.GetTempFileName();
+            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
+            Gateway gateway = new Gateway(0, devices, "");
+            File.Delete(devices);
+            gateway.Start();
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    frmExternalDali tab = NewProjectWithEcg(main);
+                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
+                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
+                    Find<Control>(main, "tb_connectionPwd").Text = "";
+                    Call(main, "b_connect_Click", null, EventArgs.Empty);
+                    WaitFor(() => Field<V6CommObject>(main, "_mComm").Connected && Field<Thread>(main, "connectionTimeout")?.IsAlive != true);
+                    Exception error = null;
+                    Dialogs.Enqueue(form =>
+                    {
+                        try
+                        {
+                            DaliComm daliComm = Field<DaliComm>(form, "_daliComm");
+                            DataGridView scanList = Find<DataGridView>(form, "dgv_scanList");
+                            Find<Button>(form, "b_scan").PerformClick();
+                            WaitFor(() => !daliComm.IsWaitingInfo() && Field<List<List<DaliScannedECG>>>(form, "_scannedECGs")[0].Count == 2);
+                            Dialogs.Enqueue(address =>
+                            {
+                                Find<NumericBoxEx>(address, "nb_shortAddress").Value = 7;
+                                Find<Button>(address, "b_save").PerformClick();
+                            });
+                            Call(form, "dgv_scanList_CellDoubleClick", scanList, new DataGridViewCellEventArgs(0, 1));
+                            scanList.Rows[1].Selected = true;
+                            Find<DataGridView>(form, "dgv_ecgList").Rows[0].Selected = true;
+                            Call(form, "b_linkECG_Click", null, EventArgs.Empty);
+                            Dialogs.Enqueue(name =>
+                            {
+                                Find<Control>(name, "tb_newName").Text = "Lobby";
+                                Find<Button>(name, "b_save").PerformClick();
+                            });
+                            Call(form, "dgv_linkedList_CellDoubleClick", Find<DataGridView>(form, "dgv_ecgList"), new DataGridViewCellEventArgs(0, 0));
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                        Find<Button>(form, "b_save").PerformClick();
+                    });
+                    Call(tab, "b_scanDALI_Click", null, EventArgs.Empty);
+                    Assert.Null(error);
+                    Assert.Equal(new[] { "The address has been set." }, Messages);
+                    Messages.Clear();
+                    Call(main, "DisconnectFromDevice");
+                    DaliEcg ecg = SaveAndReopen(main).EcgList[0];
+                    Assert.Equal("Lobby", ecg.Description);
+                    Assert.Equal(7, ecg.ShortAddress);
+                });
+            }
+            finally
+            {
+                gateway.Stop();
+            }
+        }
+    }
+}
