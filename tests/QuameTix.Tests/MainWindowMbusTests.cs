@@ -56,6 +56,14 @@ namespace QuameTix.Tests
             return timeout != null && timeout.IsAlive;
         }
 
+        // The reader thread enables Save and then shows the end of the scan on the window: the window
+        // is closed only after that, or the reader's call on the closed window is taken by the
+        // connection as its loss (and the connection is closed).
+        private static bool Finished(Form form)
+        {
+            return Find<Button>(form, "b_save").Enabled && Find<Label>(form, "l_scanInfo").Text == "Scan Finished";
+        }
+
         [Fact]
         public void MetersDiscoveredThroughTheMainWindowsGatewayAreAddedToTheProjectAndSaved()
         {
@@ -88,12 +96,12 @@ namespace QuameTix.Tests
                         Find<CheckBox>(form, "cb_baudrate9600").Checked = true;
                         Find<Button>(form, "b_scanStart").PerformClick();
                     }
-                    else if (!ScanTimeoutRunning(form) && (Find<Button>(form, "b_save").Enabled || DateTime.Now > end))
+                    else if (!ScanTimeoutRunning(form) && (Finished(form) || DateTime.Now > end))
                     {
                         // The save warns that the meters answer at different rates (answered above).
                         ended = true;
                         // Clicked after this tick, whose timer does not tick again until it returns.
-                        if (Find<Button>(form, "b_save").Enabled)
+                        if (Finished(form))
                             form.BeginInvoke(new Action(Find<Button>(form, "b_save").PerformClick));
                         else
                         {
