@@ -18,22 +18,12 @@ using QuameTix.Protocols.MB;
 using QuameTix.Protocols.PA;
 using QuameTix.Projects;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
     public class AirConditionerBus2Tests
     {
-        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
         private static Gateway StartGateway(out V6CommObject comm)
         {
             Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
@@ -44,11 +34,6 @@ namespace QuameTix.Tests
             Assert.Equal(ConnectionError.OK, comm.ConnectIPTCP(IPAddress.Loopback.ToString(), gateway.Port, "", out _));
             Assert.True(established.Wait(5000));
             return gateway;
-        }
-
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
         }
 
         // The scan's 500 ms timeout thread touches the window when it ends: the window stays open until then.

@@ -16,6 +16,7 @@ using QuameTix.Protocols.DALI.External.Inputs;
 using QuameTix.Protocols.DALI.Inputs;
 using QuameTix.Projects;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -72,17 +73,6 @@ namespace QuameTix.Tests
         private static object Call(object owner, string name, params object[] args)
         {
             return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
-        }
-
-        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         /// <summary>

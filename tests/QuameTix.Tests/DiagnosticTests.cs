@@ -15,6 +15,7 @@ using QuameTix.Forms.Controls;
 using QuameTix.Projects;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -244,17 +245,6 @@ namespace QuameTix.Tests
             rows[0].Cells[1].Value = true;
             project.UpdateObjectsFromRowInfo(rows[0], 0);
             return project;
-        }
-
-        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         private static void Click(Control control)

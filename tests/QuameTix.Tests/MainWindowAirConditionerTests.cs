@@ -17,6 +17,7 @@ using QuameTix.Protocols.ME;
 using QuameTix.Protocols.PA;
 using QuameTix.Protocols.SM;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -27,22 +28,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowAirConditionerTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
-        }
-
         private static void Click(object form, string handler)
         {
             Call(form, handler, null, EventArgs.Empty);

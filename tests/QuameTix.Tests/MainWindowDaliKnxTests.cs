@@ -13,6 +13,7 @@ using QuameTix.Protocols.DALI;
 using QuameTix.Protocols.DALI.External;
 using QuameTix.Protocols.DALI.Inputs;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -22,33 +23,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowDaliKnxTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
-        }
-
-        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
         private static readonly List<string> Messages = new List<string>();
         private static readonly Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
 

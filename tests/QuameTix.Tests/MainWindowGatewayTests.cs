@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using GatewayStandIn;
 using JalvirixComm;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -18,33 +19,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowGatewayTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
-        }
-
-        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
         /// <summary>The text of a message box (which it draws and keeps in a field of its own).</summary>
         private static string Text(Form box)
         {

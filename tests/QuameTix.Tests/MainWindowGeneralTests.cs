@@ -13,6 +13,7 @@ using GatewayStandIn;
 using System.Configuration;
 using System.Globalization;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -22,22 +23,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowGeneralTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
         private static readonly List<string> Messages = new List<string>();
 
         /// <summary>The answers to the next modal windows (other than message boxes), in turn.</summary>
@@ -136,17 +121,6 @@ namespace QuameTix.Tests
         private static void ClickLater(Control form, string button)
         {
             form.BeginInvoke(new Action(() => Click(form, button)));
-        }
-
-        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         private static int Column(frmMain main, string header)

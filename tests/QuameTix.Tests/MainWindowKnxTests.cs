@@ -12,6 +12,7 @@ using QuameTix.Projects;
 using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.Internal.HVAC;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -22,22 +23,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowKnxTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
         private static readonly List<string> Messages = new List<string>();
 
         /// <summary>The answers to the next modal windows (other than message boxes), in turn.</summary>

@@ -11,6 +11,7 @@ using JalvirixComm;
 using QuameTix.Projects;
 using QuameTix.Protocols.MBUS.External;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -20,22 +21,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowMbusTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
-        }
-
         private static void WaitFor(Func<bool> done, int timeoutMs = 15000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);

@@ -9,6 +9,7 @@ using QuameTix.Projects;
 using QuameTix.Protocols.MD;
 using QuameTix.Protocols.MD.Models;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -18,22 +19,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowMdTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
         private static readonly List<string> Messages = new List<string>();
 
         /// <summary>

@@ -12,27 +12,12 @@ using QuameTix.Protocols.LON.External;
 using QuameTix.Protocols.PRT;
 using QuameTix.Protocols.PRT.External;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
     public class MainWindowPrtLonAsciiTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
         private static readonly List<string> Messages = new List<string>();
 
         /// <summary>The answers to the next modal windows (other than message boxes), in turn.</summary>

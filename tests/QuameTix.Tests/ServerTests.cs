@@ -12,6 +12,7 @@ using JalvirixComm.Enums;
 using QuameTix.Forms.Modals;
 using ServerStandIn;
 using Xunit;
+using static QuameTix.Tests.FormDriver;
 
 namespace QuameTix.Tests
 {
@@ -212,15 +213,5 @@ namespace QuameTix.Tests
             }
         }
 
-        private static void WaitFor(Func<bool> done, int timeoutMs = 10000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
     }
 }
