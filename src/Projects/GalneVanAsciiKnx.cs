@@ -76,16 +76,6 @@ namespace QuameTix.Projects
 
         #region Gateway configuration
 
-        public override bool CreateInternalXBLNode(out XblNode internalNode, out string messageError)
-        {
-            return mInternal.CreateInternalXBLNode(out internalNode, out messageError);
-        }
-
-        public override bool CreateExternalXBLNode(out XblNode externalNode, out string messageError)
-        {
-            return mExternal.CreateExternalXBLNode(out externalNode, out messageError);
-        }
-
         /// <summary>
         /// Builds the enabled string and KNX object tables. The strings are sorted by their text;
         /// each string then holds the position of its KNX object and each KNX object the position
@@ -157,12 +147,6 @@ namespace QuameTix.Projects
                 }
                 mExternal._enabledKnxObjects[i] = knxObject;
             }
-        }
-
-        public override bool PostXBLActions(out string messageError)
-        {
-            messageError = "";
-            return true;
         }
 
         #endregion Gateway configuration
@@ -294,11 +278,6 @@ namespace QuameTix.Projects
             form.AutoScroll = true;
             form.Dock = DockStyle.Fill;
             return form;
-        }
-
-        public override void LoadInternalConfigOptions(Control _form)
-        {
-            mInternal.LoadFormOptions((Form)_form);
         }
 
         public override void LoadExternalConfigOptions(Control _form)
@@ -622,16 +601,6 @@ namespace QuameTix.Projects
             return visibleCols;
         }
 
-        public override List<DataGridViewColumn> GetSpecificColumnHeaders()
-        {
-            List<DataGridViewColumn> specificCols = new List<DataGridViewColumn>();
-            if (ConversionsEnabled())
-            {
-                specificCols.AddRange(JalvirixConversion.GetColumnHeaders());
-            }
-            return specificCols;
-        }
-
         public override Signals_Tab_Utils GetSpecificSignalsHandlers(Signals_Tab_Utils control)
         {
             control.cb_autoBacName.Visible = false;
@@ -670,16 +639,6 @@ namespace QuameTix.Projects
             return base.GetButtonValue(value, columnIndex);
         }
 
-        public override bool CheckWriteEnabledInternal(int index)
-        {
-            return mInternal.GetWriteEnabled(index);
-        }
-
-        public override bool CheckWriteEnabledExternal(int index)
-        {
-            return mExternal.GetWriteEnabled(index);
-        }
-
         public override bool ColumnAllowMultiChange(int columnIndex)
         {
             if (columnIndex < mInternal.columnsCount)
@@ -701,16 +660,6 @@ namespace QuameTix.Projects
         public override bool CheckThisValue(int firstRowIndex, int rowIndex, int columnIndex)
         {
             return mInternal.CheckThisValue(firstRowIndex, rowIndex, columnIndex);
-        }
-
-        public override DataGridViewRow CheckInternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mInternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
-        }
-
-        public override DataGridViewRow CheckExternalRow(DataGridViewRow tempDataRow, int indexChanged, ref bool isCorrect)
-        {
-            return mExternal.CheckThisRow(tempDataRow, indexChanged, ref isCorrect);
         }
 
         public override bool ValidateCell(int colIndex, object formattedValue, out string errorMessage)
