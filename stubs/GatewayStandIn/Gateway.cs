@@ -69,7 +69,7 @@ namespace GatewayStandIn
         public void Stop()
         {
             _listener.Stop();
-            _discovery.Close();
+            _discovery?.Close();
         }
 
         private static void Run(ThreadStart work)

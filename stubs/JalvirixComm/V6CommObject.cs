@@ -96,6 +96,7 @@ namespace JalvirixComm
         private readonly AutoResetEvent _answerReceived = new AutoResetEvent(false);
         private readonly ManualResetEvent _receptionStarted = new ManualResetEvent(false);
         private Session _session;
+        private Thread _reader;
         private Timer _keepAlive;
         private UdpClient _discoverClient;
         private string _transferCommand;
@@ -225,8 +226,8 @@ namespace JalvirixComm
             IsWaitingInfo = true;
             IsWaitingAppInfo = true;
             BLMode = false;
-            Thread reader = new Thread(() => ReadLoop(session)) { IsBackground = true, Name = "Gateway reader" };
-            reader.Start();
+            _reader = new Thread(() => ReadLoop(session)) { IsBackground = true, Name = "Gateway reader" };
+            _reader.Start();
             WriteLine(session, firstLine);
         }
 

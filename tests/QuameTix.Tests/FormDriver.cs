@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using JalvirixComm;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -31,13 +32,48 @@ namespace QuameTix.Tests
 
         internal static void WaitFor(Func<bool> done, int timeoutMs = 10000)
         {
+            Assert.True(Pump(done, timeoutMs));
+        }
+
+        /// <summary>Runs the message loop until done or the time is up; tells whether done.</summary>
+        private static bool Pump(Func<bool> done, int timeoutMs)
+        {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!done() && DateTime.Now < end)
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
-            Assert.True(done());
+            return done();
+        }
+
+        /// <summary>
+        /// Disposes the main window once none of its threads can still call into it (an Invoke on a
+        /// window with no handle kills the test host). The discovery and the connection wait end with
+        /// the message loop running; an open connection is closed and its reader thread has ended;
+        /// the loading indicator's thread, which sleeps 500 ms and then polls isLoading every 100 ms,
+        /// sees isLoading cleared and resumes the grid's layout (its last call into the window).
+        /// </summary>
+        internal static void CloseMainWindow(frmMain main)
+        {
+            Pump(() => Field<Thread>(main, "discoverThread")?.IsAlive != true, 10000);
+            Pump(() => Field<Thread>(main, "connectionTimeout")?.IsAlive != true, 10000);
+            V6CommObject comm = Field<V6CommObject>(main, "_mComm");
+            if (comm != null)
+            {
+                Thread reader = Field<Thread>(comm, "_reader");
+                if (comm.Connected)
+                    Call(main, "DisconnectFromDevice");
+                else
+                    comm.Disconnect();
+                Pump(() => reader?.IsAlive != true, 10000);
+            }
+            main.GetType().GetField("isLoading", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, false);
+            DateTime start = DateTime.Now;
+            DataGridView signals = Field<DataGridView>(main, "dgv_signals");
+            FieldInfo suspended = typeof(Control).GetField("layout_suspended", BindingFlags.NonPublic | BindingFlags.Instance);
+            Pump(() => DateTime.Now >= start.AddMilliseconds(300) && (suspended == null || (int)suspended.GetValue(signals) == 0), 10000);
+            main.Dispose();
         }
     }
 }

@@ -112,10 +112,7 @@ namespace QuameTix.Tests
                 }
                 finally
                 {
-                    WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
-                    Application.DoEvents();
-                    Call(main, "DisconnectFromDevice");
-                    main.Dispose();
+                    CloseMainWindow(main);
                     gateway?.Stop();
                     File.Delete(devices);
                 }

@@ -106,7 +106,7 @@ namespace QuameTix.Tests
                     Find<RadioButton>(main, "rb_connectionIP").Checked = true;
                     // A gateway the discovery finds on this machine fills the address when it is
                     // listed: the discovery ends before the stand-in's address is typed.
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
                     Application.DoEvents();
                     Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
                     Find<Control>(main, "tb_connectionPwd").Text = "";
@@ -121,10 +121,7 @@ namespace QuameTix.Tests
                 }
                 finally
                 {
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Application.DoEvents();
-                    Call(main, "DisconnectFromDevice");
-                    main.Dispose();
+                    CloseMainWindow(main);
                     gateway.Stop();
                 }
             }

@@ -28,7 +28,8 @@ namespace QuameTix.Tests
 
         /// <summary>
         /// The main window, shown. A message box that opens meanwhile is answered Yes and its text
-        /// kept in Messages; any other modal window gets the next filler of Dialogs.
+        /// kept in Messages; any other modal window gets the next filler of Dialogs, or with none
+        /// left is cancelled and named in Messages.
         /// </summary>
         private static void WithMainWindow(Action<frmMain> job)
         {
@@ -55,6 +56,12 @@ namespace QuameTix.Tests
                             Action<Form> filler = Dialogs.Dequeue();
                             box.BeginInvoke(new Action(() => filler(box)));
                         }
+                        else
+                        {
+                            // A window that no filler expects is cancelled and told, so that the job fails rather than hangs.
+                            Messages.Add(box.GetType().Name + " " + box.Text);
+                            box.DialogResult = DialogResult.Cancel;
+                        }
                     }
                 };
                 timer.Start();
@@ -68,9 +75,7 @@ namespace QuameTix.Tests
                 {
                     // A project left unsaved by a failed job is not saved on closing.
                     closing = true;
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Application.DoEvents();
-                    main.Dispose();
+                    CloseMainWindow(main);
                 }
             }
         }
@@ -138,7 +143,7 @@ namespace QuameTix.Tests
                 WithMainWindow(main =>
                 {
                     NewProject(main, "BACnet-DALI");
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
                     Find<RadioButton>(main, "rb_connectionIP").Checked = true;
                     Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
                     Find<Control>(main, "tb_connectionPwd").Text = "";
@@ -155,8 +160,9 @@ namespace QuameTix.Tests
                         {
                             Find<Button>(form, "b_scan").PerformClick();
                             DaliComm daliComm = Field<DaliComm>(form, "_daliComm");
+                            // The ECG scan is followed by the instance scan; the window's buttons come back at the end.
+                            WaitFor(() => Find<Button>(form, "b_scan").Text == "Scan" && !daliComm.IsWaitingInfo(), 30000);
                             ecgs = Field<List<List<DaliScannedECG>>>(form, "_scannedECGs")[0];
-                            WaitFor(() => !daliComm.IsWaitingInfo() && ecgs.Count == 2);
                         }
                         catch (Exception ex)
                         {
@@ -168,7 +174,7 @@ namespace QuameTix.Tests
                     Assert.Null(error);
                     Assert.Equal(new[] { 0, -1 }, ecgs.Select(x => x.ShortAddress));
                     Assert.True(Field<V6CommObject>(main, "_mComm").Connected);
-                    Field<Thread>(main, "connectionTimeout")?.Join(8000);
+                    WaitFor(() => Field<Thread>(main, "connectionTimeout")?.IsAlive != true);
                     Call(main, "DisconnectFromDevice");
                 });
             }

@@ -27,7 +27,8 @@ namespace QuameTix.Tests
         /// <summary>
         /// The main window, shown. A message box that opens meanwhile is answered Yes and its text
         /// kept in Messages; any other modal window gets the next filler of Dialogs, run outside
-        /// the timer's tick so that the windows it opens are answered too.
+        /// the timer's tick so that the windows it opens are answered too, or with none left is
+        /// cancelled and named in Messages.
         /// </summary>
         private static void WithMainWindow(Action<frmMain> job)
         {
@@ -43,7 +44,6 @@ namespace QuameTix.Tests
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !handled.Contains(f)).ToList())
                     {
                         handled.Add(box);
-                        File.AppendAllText("/tmp/dali3exp2.txt", "modal " + box.GetType().FullName + " " + box.Text + " " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) + "\n" + Environment.StackTrace + "\n");
                         if (box.GetType().Name.Contains("MessageBox"))
                         {
                             Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
@@ -53,6 +53,12 @@ namespace QuameTix.Tests
                         {
                             Action<Form> filler = Dialogs.Dequeue();
                             box.BeginInvoke(new Action(() => filler(box)));
+                        }
+                        else
+                        {
+                            // A window that no filler expects is cancelled and told, so that the job fails rather than hangs.
+                            Messages.Add(box.GetType().Name + " " + box.Text);
+                            box.DialogResult = DialogResult.Cancel;
                         }
                     }
                 };
@@ -66,9 +72,7 @@ namespace QuameTix.Tests
                 finally
                 {
                     closing = true;
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Application.DoEvents();
-                    main.Dispose();
+                    CloseMainWindow(main);
                 }
             }
         }
@@ -77,7 +81,7 @@ namespace QuameTix.Tests
         private static frmExternalDali NewProjectWithEcg(frmMain main)
         {
             Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
-            Field<Thread>(main, "discoverThread")?.Join(5000);
+            WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
             frmExternalDali form = DaliTab(main);
             form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[0];
             Call(form, "b_addECG_Click", form, EventArgs.Empty);
@@ -179,7 +183,8 @@ namespace QuameTix.Tests
                     Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
                     Find<Control>(main, "tb_connectionPwd").Text = "";
                     Call(main, "b_connect_Click", null, EventArgs.Empty);
-                    WaitFor(() => Field<V6CommObject>(main, "_mComm").Connected && Field<Thread>(main, "connectionTimeout")?.IsAlive != true);
+                    // The connection, once established, is handed to the DALI tab.
+                    WaitFor(() => Field<V6CommObject>(Field<DaliComm>(tab, "_daliComm"), "_mComm") != null);
                     Exception error = null;
                     Dialogs.Enqueue(form =>
                     {
@@ -188,7 +193,9 @@ namespace QuameTix.Tests
                             DaliComm daliComm = Field<DaliComm>(form, "_daliComm");
                             DataGridView scanList = Find<DataGridView>(form, "dgv_scanList");
                             Find<Button>(form, "b_scan").PerformClick();
-                            WaitFor(() => !daliComm.IsWaitingInfo() && Field<List<List<DaliScannedECG>>>(form, "_scannedECGs")[0].Count == 2);
+                            // The ECG scan is followed by the instance scan; the window's buttons come back at the end.
+                            WaitFor(() => Find<Button>(form, "b_scan").Text == "Scan" && !daliComm.IsWaitingInfo(), 30000);
+                            Assert.Equal(2, Field<List<List<DaliScannedECG>>>(form, "_scannedECGs")[0].Count);
                             Dialogs.Enqueue(address =>
                             {
                                 Find<NumericBoxEx>(address, "nb_shortAddress").Value = 7;

@@ -90,11 +90,7 @@ namespace QuameTix.Tests
                 }
                 finally
                 {
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Field<Thread>(main, "connectionTimeout")?.Join(8000);
-                    Application.DoEvents();
-                    Call(main, "DisconnectFromDevice");
-                    main.Dispose();
+                    CloseMainWindow(main);
                     gateway.Stop();
                 }
             }
@@ -190,10 +186,11 @@ namespace QuameTix.Tests
         {
             // The stand-in listens where the test's config file sends the discovery.
             var gateway = new Gateway(int.Parse(ConfigurationManager.AppSettings["GatewayDiscoverAddress"].Split(':')[1]), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
-            gateway.Start();
-            var main = new frmMain();
+            frmMain main = null;
             try
             {
+                gateway.Start();
+                main = new frmMain();
                 main.Show();
                 Application.DoEvents();
                 Call(main, "link_donwloadProject_LinkClicked", null, null);
@@ -203,9 +200,8 @@ namespace QuameTix.Tests
             }
             finally
             {
-                Field<Thread>(main, "discoverThread")?.Join(5000);
-                Application.DoEvents();
-                main.Dispose();
+                if (main != null)
+                    CloseMainWindow(main);
                 gateway.Stop();
             }
         }

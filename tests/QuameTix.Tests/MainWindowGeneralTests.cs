@@ -55,9 +55,7 @@ namespace QuameTix.Tests
                 }
                 finally
                 {
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Application.DoEvents();
-                    main.Dispose();
+                    CloseMainWindow(main);
                 }
             }
         }
@@ -267,9 +265,9 @@ namespace QuameTix.Tests
         public void TemplateExplorerOfTheModbusMasterTabAddsTheServersTemplate()
         {
             var server = new Server(new Uri(ConfigurationManager.AppSettings["TemplateServerAddress"]).Port, AppDomain.CurrentDomain.BaseDirectory);
-            server.Start();
             try
             {
+                server.Start();
                 WithMainWindow(main =>
                 {
                     frmExternalMBM master = AddDeviceAndRows(main, 0);
@@ -331,7 +329,7 @@ namespace QuameTix.Tests
                 WithMainWindow(main =>
                 {
                     NewProject(main, "BACnet-KNX");
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
+                    WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
                     Find<RadioButton>(main, "rb_connectionIP").Checked = true;
                     Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
                     Find<Control>(main, "tb_connectionPwd").Text = "";
@@ -365,7 +363,7 @@ namespace QuameTix.Tests
                     Field<ToolStripButton>(Field<frmDiagnosticBox>(main, "_frmDiagnosticBox"), "b_testHW").PerformClick();
                     Assert.Equal(new[] { "Front panel LEDs", "Ethernet port", "Real time clock", "KNX bus port" }, tests);
                     Assert.Equal(new[] { "OK", "OK", "ERR", "OK" }, results);
-                    Field<Thread>(main, "connectionTimeout")?.Join(8000);
+                    WaitFor(() => Field<Thread>(main, "connectionTimeout")?.IsAlive != true);
                     Call(main, "DisconnectFromDevice");
                 });
             }

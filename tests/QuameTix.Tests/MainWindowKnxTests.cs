@@ -55,9 +55,7 @@ namespace QuameTix.Tests
                 }
                 finally
                 {
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Application.DoEvents();
-                    main.Dispose();
+                    CloseMainWindow(main);
                 }
             }
         }

@@ -132,10 +132,7 @@ namespace QuameTix.Tests
                 finally
                 {
                     timer.Stop();
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Application.DoEvents();
-                    Call(main, "DisconnectFromDevice");
-                    main.Dispose();
+                    CloseMainWindow(main);
                     gateway?.Stop();
                     File.Delete(devices);
                 }

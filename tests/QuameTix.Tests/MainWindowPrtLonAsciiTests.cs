@@ -52,17 +52,7 @@ namespace QuameTix.Tests
                 }
                 finally
                 {
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    // The grid's loading indicator thread ends, through the window, once the grid
-                    // is filled.
-                    var watch = System.Diagnostics.Stopwatch.StartNew();
-                    while (watch.ElapsedMilliseconds < 700)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
-                    Application.DoEvents();
-                    main.Dispose();
+                    CloseMainWindow(main);
                 }
             }
         }

@@ -50,9 +50,7 @@ namespace QuameTix.Tests
                 }
                 finally
                 {
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Application.DoEvents();
-                    main.Dispose();
+                    CloseMainWindow(main);
                 }
             }
         }
@@ -80,9 +78,9 @@ namespace QuameTix.Tests
         public void StartPageShowsTheItemsOfTheNewsFeed()
         {
             var server = new Server(new Uri(ConfigurationManager.AppSettings["NewsFeedAddress"]).Port, AppDomain.CurrentDomain.BaseDirectory);
-            server.Start();
             try
             {
+                server.Start();
                 WithMainWindow(main =>
                 {
                     var news = Find<FlowLayoutPanel>(main, "p_rssNews");
