@@ -303,9 +303,7 @@ namespace QuameTix.Tests
                 }
                 finally
                 {
-                    Field<Thread>(main, "discoverThread")?.Join(5000);
-                    Application.DoEvents();
-                    main.Dispose();
+                    CloseMainWindow(main);
                     device.Stop();
                     discovery.Stop();
                     Directory.Delete(folder, true);
