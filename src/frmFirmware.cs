@@ -325,7 +325,8 @@ namespace QuameTix
 
                     StartMarqueeProgressBar(pb_transferFIRM);
 
-                    Application.DoEvents();
+                    // The progress comes from the transfer thread: the window's own thread repaints.
+                    Invoke(new Action(Application.DoEvents));
                 }
             }
         }

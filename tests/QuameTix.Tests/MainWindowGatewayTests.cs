@@ -337,8 +337,11 @@ namespace QuameTix.Tests
                 {
                     if (form is frmFirmware)
                     {
-                        // The file is browsed for, then sent.
+                        // The file is browsed for, then sent; a window still open after 20 s is closed (the test fails).
                         window = form;
+                        var guard = new System.Windows.Forms.Timer { Interval = 20000 };
+                        guard.Tick += (s, e) => { guard.Dispose(); if (!form.IsDisposed) form.Close(); };
+                        guard.Start();
                         form.BeginInvoke(new Action(() =>
                         {
                             Find<Button>(form, "b_browseFirmware").PerformClick();
