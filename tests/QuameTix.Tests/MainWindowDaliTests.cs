@@ -233,5 +233,77 @@ namespace QuameTix.Tests
                 gateway.Stop();
             }
         }
+
+        [Fact]
+        public void BacnetDaliProjectListsItsEcgsAndReopensWithThem()
+        {
+            WithMainWindow(main =>
+            {
+                frmExternalDali form = NewProjectWithEcg(main);
+                int ecgs = form.tv_devices.Nodes[0].Nodes[0].Nodes.Count;
+                Assert.True(ecgs > 0);
+                int rows = Find<DataGridView>(main, "dgv_signals").Rows.Count;
+                Assert.True(rows > 0);
+                SaveAndReopen(main);
+                form = DaliTab(main);
+                Assert.Equal(ecgs, form.tv_devices.Nodes[0].Nodes[0].Nodes.Count);
+                Assert.Equal(rows, Find<DataGridView>(main, "dgv_signals").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void BacnetDaliProjectScansTheGatewaysEcgsFromTheDaliTab()
+        {
+            // The stand-in runs the pair's application, which the main window checks on connecting.
+            string devices = Path.GetTempFileName();
+            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
+            Gateway gateway = new Gateway(0, devices, "");
+            File.Delete(devices);
+            gateway.Start();
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+                    WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
+                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
+                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
+                    Find<Control>(main, "tb_connectionPwd").Text = "";
+                    Call(main, "b_connect_Click", null, EventArgs.Empty);
+                    // The connection, once established, is handed to the DALI tab.
+                    WaitFor(() => Field<V6CommObject>(Field<DaliComm>(DaliTab(main), "_daliComm"), "_mComm") != null);
+                    Assert.Empty(Messages);
+                    // The project's port has no ECG yet: the unaddressed one scanned is new to it.
+                    List<DaliScannedECG> ecgs = null;
+                    Exception error = null;
+                    Dialogs.Enqueue(form =>
+                    {
+                        try
+                        {
+                            Find<Button>(form, "b_scan").PerformClick();
+                            DaliComm daliComm = Field<DaliComm>(form, "_daliComm");
+                            // The ECG scan is followed by the instance scan; the window's buttons come back at the end.
+                            WaitFor(() => Find<Button>(form, "b_scan").Text == "Scan" && !daliComm.IsWaitingInfo(), 30000);
+                            ecgs = Field<List<List<DaliScannedECG>>>(form, "_scannedECGs")[0];
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                        form.DialogResult = DialogResult.Cancel;
+                    });
+                    Call(DaliTab(main), "b_scanDALI_Click", null, EventArgs.Empty);
+                    Assert.Null(error);
+                    Assert.Equal(new[] { 0, -1 }, ecgs.Select(x => x.ShortAddress));
+                    Assert.True(Field<V6CommObject>(main, "_mComm").Connected);
+                    WaitFor(() => Field<Thread>(main, "connectionTimeout")?.IsAlive != true);
+                    Call(main, "DisconnectFromDevice");
+                });
+            }
+            finally
+            {
+                gateway.Stop();
+            }
+        }
     }
 }
