@@ -360,8 +360,8 @@ namespace GatewayStandIn
         /// SETSA/ISETSA give a device a new short address (NEWSA, FF for none); WINK/IID flash it;
         /// GETINST lists the instances of an input device; SETCFG/ISETCFG keep its NAME[value] items
         /// and GETCFG/IGETCFG give back those asked for, from what was kept or from its device line;
-        /// INVAL gives an instance's value from its INVAL device line (SA, IN, VAL). An unknown device
-        /// gets CMD:ERR.
+        /// INVAL gives an instance's values from its INVAL device lines (SA, IN, VAL), in turn. An unknown
+        /// device gets CMD:ERR.
         /// </summary>
         private bool DaliCommand(Stream stream, string prefix, string topic)
         {
@@ -445,6 +445,9 @@ namespace GatewayStandIn
                         break;
                     case "INVAL":
                         Send(stream, prefix + ":CMD:" + channel + ":INVAL[" + DaliItems(device.Substring(head.Length))["VAL"] + "]");
+                        // An instance with several value lines gives them in turn.
+                        _devices.Remove(device);
+                        _devices.Add(device);
                         break;
                 }
             }

@@ -305,5 +305,93 @@ namespace QuameTix.Tests
                 gateway.Stop();
             }
         }
+
+        /// <summary>
+        /// In the scan window, the light sensor scanned is added to the project and calibrated
+        /// (frmInstanceCalibration): two readings taken from the gateway with the lux typed beside
+        /// them give the line that the sensor's signal converts by.
+        /// </summary>
+        [Fact]
+        public void LightSensorCalibratedInTheScanWindowIsSavedWithItsLine()
+        {
+            string devices = Path.GetTempFileName();
+            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
+            Gateway gateway = new Gateway(0, devices, "");
+            File.Delete(devices);
+            gateway.Start();
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+                    WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
+                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
+                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
+                    Find<Control>(main, "tb_connectionPwd").Text = "";
+                    Call(main, "b_connect_Click", null, EventArgs.Empty);
+                    WaitFor(() => Field<V6CommObject>(Field<DaliComm>(DaliTab(main), "_daliComm"), "_mComm") != null);
+                    Exception error = null;
+                    Dialogs.Enqueue(form =>
+                    {
+                        try
+                        {
+                            DaliComm daliComm = Field<DaliComm>(form, "_daliComm");
+                            Find<Button>(form, "b_scan").PerformClick();
+                            WaitFor(() => Find<Button>(form, "b_scan").Text == "Scan" && !daliComm.IsWaitingInfo(), 30000);
+                            DataGridView scanList = Find<DataGridView>(form, "dgv_scanList");
+                            scanList.ClearSelection();
+                            scanList.Rows[Field<List<List<Protocols.DALI.Inputs.DaliScannedInstance>>>(form, "_scannedInstances")[0].Single(x => x.Type == Protocols.DALI.Inputs.DaliInstanceType.LIGHT).RowIndex].Selected = true;
+                            Call(form, "b_linkMultiInstance_Click", null, EventArgs.Empty);
+                            Dialogs.Enqueue(calibration =>
+                            {
+                                // Counted after the window's own handler, which ends by redrawing the line.
+                                int readings = 0;
+                                EventHandler counted = (s, e) => readings++;
+                                daliComm.InputValueFinish += counted;
+                                DataGridView measures = Find<DataGridView>(calibration, "dgv_calibration");
+                                try
+                                {
+                                    foreach (int row in new[] { 0, 1 })
+                                    {
+                                        measures.Rows[row].Cells[0].Value = row == 0 ? "306" : "178";
+                                        Call(calibration, "dgv_calibration_CellValidated", measures, new DataGridViewCellEventArgs(0, row));
+                                        Call(calibration, "dgv_calibration_CellContentClick", measures, new DataGridViewCellEventArgs(2, row));
+                                        WaitFor(() => readings == row + 1);
+                                    }
+                                }
+                                catch (Exception ex)
+                                {
+                                    error = ex;
+                                }
+                                daliComm.InputValueFinish -= counted;
+                                Find<Button>(calibration, "b_save").PerformClick();
+                            });
+                            Call(form, "dgv_inputDevList_CellContentClick", Find<DataGridView>(form, "dgv_inputDevList"), new DataGridViewCellEventArgs(9, 0));
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                        Find<Button>(form, "b_save").PerformClick();
+                    });
+                    Call(DaliTab(main), "b_scanDALI_Click", null, EventArgs.Empty);
+                    Assert.Null(error);
+                    Assert.Equal(new[] { "Do you want to get InputDevice' current parameters?", "The configuration has been read." }, Messages);
+                    Messages.Clear();
+                    Call(main, "DisconnectFromDevice");
+                    var light = SaveAndReopen(main).InputDeviceList[0].Instances[0];
+                    Assert.Equal(new[] { "306:512", "178:256" }, light.LightConfig.Calibration.Measures.Take(2).Select(x => x.Lux + ":" + x.Raw));
+                    GalneVan project = Field<GalneVan>(main, "mProject");
+                    DaliObject signal = Field<ExternalDali>(project, "mExternal")._dlObjects.Single(x => x.Type == DaliSignalType.INSTANCE && x.OperationIDs.Count > 0);
+                    Conversion line = project.mOperations[signal.OperationIDs[0].ConversionIndex];
+                    Assert.Equal(0.5, line.Param2, 3);
+                    Assert.Equal(50, line.Param3, 3);
+                });
+            }
+            finally
+            {
+                gateway.Stop();
+            }
+        }
     }
 }
