@@ -400,15 +400,16 @@ namespace QuameTix.Protocols.DALI.External
 
                 #endregion
 
-                // Type queries also answer with ":GETCFG:". The mode is cleared before parsing, so
-                // a parse failure still leaves the object IDLE.
+                // Type queries also answer with ":GETCFG:". The mode is cleared once the type has
+                // been handed on, so whoever waits for it finds it in place; a parse failure still
+                // leaves the object IDLE.
                 if (workMode == DaliCommMode.GETTYPE && line.Contains(":GETCFG:"))
                 {
-                    workMode = DaliCommMode.IDLE;
                     DaliTypeEcg typeEcg = DaliTypeEcg.FLUORESCENT;
                     int sa;
                     if (ParseECGType(line, ref typeEcg, out sa))
                         GetTypeFinish(sa, new MyEventArgs(typeEcg));
+                    workMode = DaliCommMode.IDLE;
                 }
 
                 // Each of these handlers checks its own modes, so a line outside their modes
