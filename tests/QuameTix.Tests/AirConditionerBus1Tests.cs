@@ -35,13 +35,6 @@ namespace QuameTix.Tests
             return gateway;
         }
 
-        // The scan's 500 ms timeout thread touches the form when it ends: the form stays open until then.
-        private static void WaitScanTimeout(Form form)
-        {
-            Thread timeout = (Thread)form.GetType().GetField("scanningTimeout", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            WaitFor(() => timeout == null || !timeout.IsAlive);
-        }
-
         private static void Click(Form form, string handler)
         {
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
@@ -67,7 +60,8 @@ namespace QuameTix.Tests
                 {
                     form.Show();
                     Click(form, "b_scanStart_Click");
-                    WaitFor(() => form.dgv_units.Rows.Count == 2);
+                    // The scan's 500 ms timeout thread calls into the form: the form stays open until it ends.
+                    WaitFor(() => form.dgv_units.Rows.Count == 2 && !ThreadRunning(form, "scanningTimeout"));
                     Click(form, "b_save_Click");
 
                     Assert.True(form.saveChanges);
@@ -75,7 +69,6 @@ namespace QuameTix.Tests
                     Assert.Equal(new[] { "IU 0/1 NA", "EHS 1/4 ENABLED" },
                         form._scannedUnits.Select(u => u.type + " " + u.outdoorUnit + "/" + u.indoorUnit + " " + u.tempSensor));
                     Assert.Equal(new[] { 0, 1 }, form._scannedUnits.Select(u => u.idx));
-                    WaitScanTimeout(form);
                 }
             }
             finally
@@ -265,11 +258,10 @@ namespace QuameTix.Tests
                     form.Show();
                     Click(form, "b_scanStart_Click");
                     DataGridView grid = Find<DataGridView>(form, "dgv_units");
-                    WaitFor(() => grid.Rows.Count == 2);
+                    WaitFor(() => grid.Rows.Count == 2 && !ThreadRunning(form, "scanningTimeout"));
                     Click(form, "b_save_Click");
 
                     Assert.Equal(new[] { "WALL_MOUNTED 3", "CASSETE_4WAY 10" }, form._scannedUnits.Select(u => u.Type + " " + u.IUAddress));
-                    WaitScanTimeout(form);
                 }
             }
             finally
@@ -325,7 +317,7 @@ namespace QuameTix.Tests
                 {
                     form.Show();
                     Click(form, "b_scanStart_Click");
-                    WaitFor(() => form.dgv_groups.Rows.Count == 2);
+                    WaitFor(() => form.dgv_groups.Rows.Count == 2 && !ThreadRunning(form, "scanningTimeout"));
                     Assert.Equal("2,3", form.dgv_groups.Rows[1].Cells[2].Value);
                     Click(form, "b_save_Click");
 
@@ -336,7 +328,6 @@ namespace QuameTix.Tests
                     Assert.Equal(MEGroupType.IU, groups[0].type);
                     Assert.Equal("True LC", groups[1].enabled + " " + groups[1].type);
                     Assert.Equal(2, groups.Count(g => g.enabled));
-                    WaitScanTimeout(form);
                 }
             }
             finally

@@ -36,13 +36,6 @@ namespace QuameTix.Tests
             return gateway;
         }
 
-        // The scan's 500 ms timeout thread touches the window when it ends: the window stays open until then.
-        private static bool ScanTimeoutRunning(Form form)
-        {
-            Thread timeout = (Thread)form.GetType().GetField("scanningTimeout", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            return timeout != null && timeout.IsAlive;
-        }
-
         private static void Click(Form form, string handler)
         {
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
@@ -120,7 +113,7 @@ namespace QuameTix.Tests
                         Click(dialog, "b_scan_Click");
                         return false;
                     }
-                    if (Find<DataGridView>(dialog, "dgv_airUnits").Rows.Count != 2 || !Find<Button>(dialog, "b_save").Enabled || ScanTimeoutRunning(dialog))
+                    if (Find<DataGridView>(dialog, "dgv_airUnits").Rows.Count != 2 || !Find<Button>(dialog, "b_save").Enabled || ThreadRunning(dialog, "scanningTimeout"))
                         return false;
                     Click(dialog, "b_save_Click");
                     return true;
@@ -226,7 +219,8 @@ namespace QuameTix.Tests
                         Click(dialog, "b_scanStart_Click");
                         return false;
                     }
-                    if (Find<DataGridView>(dialog, "dgv_units").Rows.Count != 2)
+                    // The scan's 500 ms timeout thread calls into the window: the window stays open until it ends.
+                    if (Find<DataGridView>(dialog, "dgv_units").Rows.Count != 2 || ThreadRunning(dialog, "scanningTimeout"))
                         return false;
                     Click(dialog, "b_save_Click");
                     return true;
@@ -248,6 +242,30 @@ namespace QuameTix.Tests
                 Assert.Equal(2, ((ExternalHs)read.mExternal)._unitList.Count(u => u.enabled));
                 Assert.Equal(project.mInternal._knxObjects.Select(x => x.Description), read.mInternal._knxObjects.Select(x => x.Description));
                 Assert.Equal(14, read.mExternal._objects.Count);
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void AScanCancelledAtOnceClosesItsWindowOnlyOnceTheScansTimeoutThreadHasEnded()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                using (frmDiscoverHs form = new frmDiscoverHs(comm, 64, false))
+                {
+                    form.Show();
+                    Click(form, "b_scanStart_Click");
+                    Click(form, "b_cancel_Click");
+
+                    // The thread would call into the window after it has gone.
+                    Assert.True(form.IsDisposed);
+                    Assert.False(ThreadRunning(form, "scanningTimeout"));
+                }
             }
             finally
             {
@@ -278,7 +296,8 @@ namespace QuameTix.Tests
                         Click(dialog, "b_scanStart_Click");
                         return false;
                     }
-                    if (Find<DataGridView>(dialog, "dgv_units").Rows.Count != 2)
+                    // The scan's 500 ms timeout thread calls into the window: the window stays open until it ends.
+                    if (Find<DataGridView>(dialog, "dgv_units").Rows.Count != 2 || ThreadRunning(dialog, "scanningTimeout"))
                         return false;
                     Click(dialog, "b_save_Click");
                     return true;

@@ -35,6 +35,15 @@ namespace QuameTix.Tests
             Assert.True(Pump(done, timeoutMs));
         }
 
+        /// <summary>
+        /// Tells whether a thread that the window keeps in one of the fields named still runs: such a
+        /// thread calls Invoke on the window, which must not go before it has ended.
+        /// </summary>
+        internal static bool ThreadRunning(object window, params string[] fields)
+        {
+            return fields.Any(field => Field<Thread>(window, field)?.IsAlive == true);
+        }
+
         /// <summary>Runs the message loop until done or the time is up; tells whether done.</summary>
         private static bool Pump(Func<bool> done, int timeoutMs)
         {

@@ -167,6 +167,8 @@ namespace QuameTix.Protocols.FJ
         {
             if (SaveChanges())
             {
+                // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+                while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
                 Close();
             }
         }
@@ -191,6 +193,8 @@ namespace QuameTix.Protocols.FJ
             _discoveredUnits = null;
             _mComm.NewCommMessage -= new EventHandler(InfoReceived);
 
+            // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+            while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
             Close();
         }
 

@@ -278,6 +278,8 @@ namespace QuameTix.Protocols.HS
 			if (SaveChanges())
 			{
 				saveChanges = true;
+				// The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+				while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
 				Close();
 			}
 			else
@@ -308,6 +310,8 @@ namespace QuameTix.Protocols.HS
 
 			// Unsubscribes so messages arriving after close no longer reach this form.
 			_mComm.NewCommMessage -= InfoReceived;
+			// The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+			while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
 			Close();
 		}
 

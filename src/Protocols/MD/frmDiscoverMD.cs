@@ -270,6 +270,8 @@ namespace QuameTix.Protocols.MD
                 // Detaches from the shared comm object so that a closed dialog no longer receives
                 // gateway messages. The ConnectionLoss handler stays attached.
                 _mComm.NewCommMessage -= DataReceived;
+                // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+                while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
                 DialogResult = System.Windows.Forms.DialogResult.OK;
                 Close();
             }
@@ -292,6 +294,8 @@ namespace QuameTix.Protocols.MD
                 else { return; }
             }
             _mComm.NewCommMessage -= DataReceived;
+            // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+            while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
             DialogResult = DialogResult.Cancel;
             Close();
         }

@@ -239,6 +239,8 @@ namespace QuameTix.Protocols.ME
                 // The caller can read this after the form closes to learn whether the groups were
                 // saved.
                 saveChanges = true;
+                // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+                while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
                 Close();
             }
         }
@@ -764,6 +766,8 @@ namespace QuameTix.Protocols.ME
             // Export depends on _scannedGroups, so it can no longer run after this.
             _scannedGroups = null;
             _mComm.NewCommMessage -= InfoReceived;
+            // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+            while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
             Close();
         }
 

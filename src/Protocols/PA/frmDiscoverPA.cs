@@ -336,6 +336,8 @@ namespace QuameTix.Protocols.PA
 
 				saveChanges = true;
 
+				// The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+				while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
 				Close();
 			}
 			else
@@ -375,6 +377,8 @@ namespace QuameTix.Protocols.PA
 
 			_mComm.NewCommMessage -= DataReceived;
 
+			// The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+			while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
 			Close();
 		}
 

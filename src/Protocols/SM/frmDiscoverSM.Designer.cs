@@ -296,6 +296,8 @@ namespace QuameTix.Protocols.SM
             {
                 saveChanges = true;
                 _mComm.NewCommMessage -= InfoReceived;
+                // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+                while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
                 this.Close();
             }
         }
@@ -327,6 +329,8 @@ namespace QuameTix.Protocols.SM
                 }
             }
             _mComm.NewCommMessage -= InfoReceived;
+            // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+            while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
             this.Close();
         }
 

@@ -87,6 +87,12 @@ namespace QuameTix.Protocols.BAC.External
 
         private bool _forceMassiveStop;
 
+        // The discovery of the checked devices and the reading of a device's object names run on
+        // these threads, which call into the window.
+        private Thread _massiveDiscoverThread;
+
+        private Thread _objectNamesThread;
+
         private bool _needUpdateTable;
 
         private bool _isListening;
@@ -657,8 +663,8 @@ namespace QuameTix.Protocols.BAC.External
             // Reading the object names runs on its own thread, because each AskProperty call waits
             // for a network reply. _currentSelectedIndex is read when the lambda runs, so it must
             // not change before the thread starts.
-            Thread th = new Thread(() => UpdateDeviceObjectsNames(_currentSelectedIndex));
-            th.Start();
+            _objectNamesThread = new Thread(() => UpdateDeviceObjectsNames(_currentSelectedIndex));
+            _objectNamesThread.Start();
             UpdateCellWithValue(dgv_bacDevices, _currentSelectedIndex, COL_DEV_OBJCOUNT, _scannedDevices[_currentSelectedIndex].objects.Count.ToString());
         }
 
@@ -756,6 +762,8 @@ namespace QuameTix.Protocols.BAC.External
                 return;
             }
 
+            _forceMassiveStop = true;
+            WaitDiscoverThreads();
             DeleteHandlers();
             EnableDisableComms(false);
             if (_isListening)
@@ -999,6 +1007,7 @@ namespace QuameTix.Protocols.BAC.External
         private void b_cancel_Click(object sender, EventArgs e)
         {
             _forceStop = true;
+            _forceMassiveStop = true;
             StopDiscover();
             if (_isListening)
             {
@@ -1008,6 +1017,7 @@ namespace QuameTix.Protocols.BAC.External
             // state is left for the next use of the comm object.
             _bacComm.InitializeFlags();
             System.Windows.Forms.Application.DoEvents();
+            WaitDiscoverThreads();
             DeleteHandlers();
             this.DialogResult = DialogResult.Cancel;
             EnableDisableComms(false);
@@ -1083,8 +1093,8 @@ namespace QuameTix.Protocols.BAC.External
             {
                 _forceMassiveStop = false;
                 _forceStop = false;
-                Thread th1 = new Thread(PerformMassiveDiscover);
-                th1.Start();
+                _massiveDiscoverThread = new Thread(PerformMassiveDiscover);
+                _massiveDiscoverThread.Start();
             }
         }
         /// <summary>
@@ -1125,6 +1135,16 @@ namespace QuameTix.Protocols.BAC.External
                 Thread.Sleep(10);
             }
             StopDiscover();
+        }
+
+        /// <summary>
+        /// Runs the messages until the discovery threads, which call into the window, have ended:
+        /// the window does not go before them.
+        /// </summary>
+        private void WaitDiscoverThreads()
+        {
+            while ((_massiveDiscoverThread != null && !_massiveDiscoverThread.Join(20)) || (_objectNamesThread != null && !_objectNamesThread.Join(20)))
+                System.Windows.Forms.Application.DoEvents();
         }
 
         /// <summary>

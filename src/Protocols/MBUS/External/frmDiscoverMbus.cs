@@ -885,6 +885,8 @@ namespace QuameTix.Protocols.MBUS.External
             _mbusDevices = null;
             _mComm.NewCommMessage -= new EventHandler(InfoReceived);
 
+            // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+            while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
             DialogResult = DialogResult.Cancel;
             this.Close();
         }
@@ -893,6 +895,8 @@ namespace QuameTix.Protocols.MBUS.External
         {
             if (SaveChanges())
             {
+                // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
+                while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
                 DialogResult = DialogResult.OK;
                 this.Close();
             }
