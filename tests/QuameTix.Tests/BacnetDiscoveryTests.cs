@@ -46,6 +46,8 @@ namespace QuameTix.Tests
             }
         }
 
+        private static readonly string[] DiscoveryThreads = { "_massiveDiscoverThread", "_objectNamesThread" };
+
         private static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
@@ -72,7 +74,8 @@ namespace QuameTix.Tests
                 var discover = Find<Button>(form, "b_discoverAll");
                 discover.PerformClick();
                 WaitFor(() => discover.Text.StartsWith("Stop"));
-                WaitFor(() => discover.Text.StartsWith("Discover"));
+                // The discovery threads call into the window: it stays open until they have ended.
+                WaitFor(() => discover.Text.StartsWith("Discover") && !FormDriver.ThreadRunning(form, DiscoveryThreads));
                 Assert.Equal("4", devices.Rows[0].Cells[7].Value.ToString());
                 Find<RadioButton>(form, "rb_saveAdd").Checked = true;
                 var save = Find<Button>(form, "b_save");
@@ -116,7 +119,7 @@ namespace QuameTix.Tests
                 var save = Find<Button>(discover, "b_save");
                 if (step == 0 && Find<DataGridView>(discover, "dgv_bacDevices").Rows.Count == 1) { all.PerformClick(); step = 1; }
                 else if (step == 1 && all.Text.StartsWith("Stop")) step = 2;
-                else if (step == 2 && all.Text.StartsWith("Discover") && save.Enabled && save.Visible)
+                else if (step == 2 && all.Text.StartsWith("Discover") && save.Enabled && save.Visible && !FormDriver.ThreadRunning(discover, DiscoveryThreads))
                 {
                     timer.Stop();
                     Find<RadioButton>(discover, "rb_saveReplace").Checked = true;

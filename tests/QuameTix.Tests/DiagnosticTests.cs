@@ -75,29 +75,35 @@ namespace QuameTix.Tests
                 {
                     window.Show();
                     window.StartChangeColorThread();
-                    DataGridView grid = window.dgv_signals;
-                    // Only the active signal is on the gateway; its Modbus value is at 1, its KNX value at 2.
-                    Assert.Equal(new object[] { 1 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-                    DataGridViewCell modbus = grid.Rows[0].Cells[1];
+                    try
+                    {
+                        DataGridView grid = window.dgv_signals;
+                        // Only the active signal is on the gateway; its Modbus value is at 1, its KNX value at 2.
+                        Assert.Equal(new object[] { 1 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                        DataGridViewCell modbus = grid.Rows[0].Cells[1];
 
-                    // A value typed in goes to the gateway, whose change of value colours the cell for a moment.
-                    grid.CurrentCell = modbus;
-                    Assert.True(grid.BeginEdit(false));
-                    grid.EditingControl.Text = "21.5";
-                    Assert.True(grid.EndEdit());
-                    WaitFor(() => modbus.Style.BackColor == JalvirixColors.DIAGNOSTIC_HIGHLIGHT_BACKCOLOR);
-                    WaitFor(() => modbus.Style.BackColor == Color.Empty);
+                        // A value typed in goes to the gateway, whose change of value colours the cell for a moment.
+                        grid.CurrentCell = modbus;
+                        Assert.True(grid.BeginEdit(false));
+                        grid.EditingControl.Text = "21.5";
+                        Assert.True(grid.EndEdit());
+                        WaitFor(() => modbus.Style.BackColor == JalvirixColors.DIAGNOSTIC_HIGHLIGHT_BACKCOLOR);
+                        WaitFor(() => modbus.Style.BackColor == Color.Empty);
 
-                    // Cleared, then asked for: the gateway's answers fill both sides.
-                    window.ClearValues();
-                    modbus = grid.Rows[0].Cells[1];
-                    Assert.Null(modbus.Value);
-                    window.flowLayoutPanel1.Controls.OfType<Button>().Single(b => b.Text == "Refresh").PerformClick();
-                    WaitFor(() => "21.5".Equals(grid.Rows[0].Cells[1].Value) && "0".Equals(grid.Rows[0].Cells[2].Value));
-
-                    window.ForceStopRefreshValues();
-                    window.StopChangeColorThread = true;
-                    WaitFor(() => !window.UpdateColorThreadRunning && !window.RestoreColorThreadRunning);
+                        // Cleared, then asked for: the gateway's answers fill both sides.
+                        window.ClearValues();
+                        modbus = grid.Rows[0].Cells[1];
+                        Assert.Null(modbus.Value);
+                        window.flowLayoutPanel1.Controls.OfType<Button>().Single(b => b.Text == "Refresh").PerformClick();
+                        WaitFor(() => "21.5".Equals(grid.Rows[0].Cells[1].Value) && "0".Equals(grid.Rows[0].Cells[2].Value));
+                    }
+                    finally
+                    {
+                        // The colour threads call into the window: it goes only once they have ended.
+                        window.ForceStopRefreshValues();
+                        window.StopChangeColorThread = true;
+                        WaitFor(() => !window.UpdateColorThreadRunning && !window.RestoreColorThreadRunning);
+                    }
                 }
             });
         }

@@ -355,7 +355,8 @@ namespace QuameTix.Tests
                     var all = Find<Button>(f, "b_discoverAll");
                     all.PerformClick();
                     WaitFor(() => all.Text.StartsWith("Stop"));
-                    WaitFor(() => all.Text.StartsWith("Discover"));
+                    // The discovery threads call into the window: it stays open until they have ended.
+                    WaitFor(() => all.Text.StartsWith("Discover") && !ThreadRunning(f, "_massiveDiscoverThread", "_objectNamesThread"));
                     Find<RadioButton>(f, "rb_saveReplace").Checked = true;
                     var save = Find<Button>(f, "b_save");
                     WaitFor(() => save.Enabled && save.Visible);

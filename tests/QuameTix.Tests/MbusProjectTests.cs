@@ -196,7 +196,9 @@ namespace QuameTix.Tests
                     started = true;
                     return false;
                 }
-                if (!Find<Button>(discover, "b_save").Enabled)
+                // The scan's 500 ms timeout thread and the gateway reader, which shows the end of the
+                // scan after Save is enabled, call into the window: it stays open until they are done.
+                if (!Find<Button>(discover, "b_save").Enabled || Find<Label>(discover, "l_scanInfo").Text != "Scan Finished" || FormDriver.ThreadRunning(discover, "scanningTimeout"))
                     return false;
                 Click(discover, "b_save");
                 return true;
