@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GatewayStandIn;
@@ -92,6 +93,31 @@ namespace QuameTix.Tests
                 Assert.Equal(new[] { "Room Temperature:AI:1", "Pump Command:BV:2", "Fan Speed:MV:3" },
                     form.DiscoveredObjects.Select(o => o.Description + ":" + o.Type + ":" + o.BacInstance));
                 Assert.All(form.DiscoveredObjects, o => Assert.Equal(1, o.DeviceIndex));
+            }
+        }
+
+        [Fact]
+        public void ADiscoveryCancelledWhileItRunsEndsItsThreadsBeforeTheWindowCloses()
+        {
+            var established = new ManualResetEventSlim();
+            _comm.ConnectionStablished += (s, e) => established.Set();
+            Assert.Equal(ConnectionError.OK, _comm.ConnectIPTCP(IPAddress.Loopback.ToString(), _gateway.Port, "", out _));
+            Assert.True(established.Wait(5000));
+
+            using (var form = new frmDiscoverBacnet(_comm, Internal_Protocol.KNX, new List<BACnetDevice>(), "1BC"))
+            {
+                form.Show();
+                var devices = Find<DataGridView>(form, "dgv_bacDevices");
+                WaitFor(() => devices.Rows.Count == 1);
+                var discover = Find<Button>(form, "b_discoverAll");
+                discover.PerformClick();
+                WaitFor(() => discover.Text.StartsWith("Stop"));
+                // As Escape does while the devices are discovered.
+                form.GetType().GetMethod("b_cancel_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                // The threads would call into the window after it has gone.
+                Assert.True(form.IsDisposed);
+                Assert.False(FormDriver.ThreadRunning(form, DiscoveryThreads));
             }
         }
 

@@ -63,6 +63,13 @@ namespace QuameTix.Tests
             return timeout != null && timeout.IsAlive;
         }
 
+        // The gateway reader shows the end of the scan on the window after it enables Save: the window
+        // goes only after that, or the reader's call on the closed window is taken as a lost connection.
+        private static bool Finished(Form form)
+        {
+            return Find<Label>(form, "l_scanInfo").Text == "Scan Finished";
+        }
+
         [Fact]
         public void MetersAndTheirRegistersAreDiscoveredThroughTheGateway()
         {
@@ -74,7 +81,7 @@ namespace QuameTix.Tests
                 Find<CheckBox>(form, "cb_baudrate9600").Checked = true;
                 var save = Find<Button>(form, "b_save");
                 Find<Button>(form, "b_scanStart").PerformClick();
-                WaitFor(() => save.Enabled && !ScanTimeoutRunning(form));
+                WaitFor(() => save.Enabled && Finished(form) && !ScanTimeoutRunning(form));
 
                 // Meters 1 and 5 answer at 2400 bps and meter 9 at 9600; the first meter's
                 // registers are shown, numbered from 1.
@@ -108,7 +115,7 @@ namespace QuameTix.Tests
                 form.Show();
                 var save = Find<Button>(form, "b_save");
                 Find<Button>(form, "b_scanStart").PerformClick();
-                WaitFor(() => save.Enabled && !ScanTimeoutRunning(form));
+                WaitFor(() => save.Enabled && Finished(form) && !ScanTimeoutRunning(form));
                 Assert.Equal(2, form._tempRegisters.Count(r => r.MeterIndex == 0));
                 Assert.Equal(1, form._tempRegisters.Count(r => r.MeterIndex == 1));
                 save.PerformClick();
