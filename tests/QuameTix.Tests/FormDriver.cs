@@ -50,7 +50,8 @@ namespace QuameTix.Tests
         /// <summary>
         /// Disposes the main window once none of its threads can still call into it (an Invoke on a
         /// window with no handle kills the test host). The discovery and the connection wait end with
-        /// the message loop running; an open connection is closed and its reader thread has ended;
+        /// the message loop running; the connection is closed as the disconnect button closes it, the
+        /// diagnostic threads stopped and the reader thread has ended;
         /// the loading indicator's thread, which sleeps 500 ms and then polls isLoading every 100 ms,
         /// sees isLoading cleared and resumes the grid's layout (its last call into the window).
         /// </summary>
@@ -62,10 +63,9 @@ namespace QuameTix.Tests
             if (comm != null)
             {
                 Thread reader = Field<Thread>(comm, "_reader");
-                if (comm.Connected)
-                    Call(main, "DisconnectFromDevice");
-                else
-                    comm.Disconnect();
+                // Also once the link is gone: the diagnostic windows' paint threads, started on
+                // connecting, stop only here (on a disposed window they spin, logging its error).
+                Call(main, "DisconnectFromDevice");
                 Pump(() => reader?.IsAlive != true, 10000);
             }
             main.GetType().GetField("isLoading", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, false);
@@ -74,6 +74,9 @@ namespace QuameTix.Tests
             FieldInfo suspended = typeof(Control).GetField("layout_suspended", BindingFlags.NonPublic | BindingFlags.Instance);
             Pump(() => DateTime.Now >= start.AddMilliseconds(300) && (suspended == null || (int)suspended.GetValue(signals) == 0), 10000);
             main.Dispose();
+            // A window that an exception took out of its modal loop is still open, for the next test to find.
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                form.Dispose();
         }
     }
 }
