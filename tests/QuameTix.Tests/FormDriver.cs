@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -45,6 +46,148 @@ namespace QuameTix.Tests
                 Thread.Sleep(20);
             }
             return done();
+        }
+
+        /// <summary>The texts of the message boxes that opened during WithMainWindow's job, in turn.</summary>
+        internal static readonly List<string> Messages = new List<string>();
+
+        /// <summary>The answers to the next modal windows of WithMainWindow's job (other than message boxes), in turn.</summary>
+        internal static readonly DialogQueue Dialogs = new DialogQueue();
+
+        /// <summary>
+        /// The answers to modal windows. An answer that tells whether it took the window is handed the
+        /// topmost modal window at each tick of WithMainWindow's timer until it takes one; an answer
+        /// that tells nothing takes the next modal window that no answer took, and is run after the
+        /// tick, so that the windows it opens are answered too.
+        /// </summary>
+        internal sealed class DialogQueue : Queue<Func<Form, bool>>
+        {
+            /// <summary>The windows that an answer took.</summary>
+            internal readonly HashSet<Form> Taken = new HashSet<Form>();
+
+            /// <summary>The first exception of an answer: its window was cancelled.</summary>
+            internal Exception Error;
+
+            /// <summary>The answers at work.</summary>
+            internal int Running;
+
+            // Both kinds stand here, so that a lambda returning a bool is taken as one that tells.
+            internal new void Enqueue(Func<Form, bool> answer)
+            {
+                base.Enqueue(answer);
+            }
+
+            internal void Enqueue(Action<Form> answer)
+            {
+                base.Enqueue(form =>
+                {
+                    if (Taken.Contains(form))
+                        return false;
+                    form.BeginInvoke(new Action(() => Answer(form, () => answer(form))));
+                    return true;
+                });
+            }
+
+            /// <summary>
+            /// Runs an answer on its window. An exception that left the window's modal loop would
+            /// leave the window open (the job waiting on it, or the next test finding it): the
+            /// window is cancelled instead, the answers after it dropped and the exception kept,
+            /// for WithMainWindow to throw.
+            /// </summary>
+            internal void Answer(Form form, Action answer)
+            {
+                Running++;
+                try
+                {
+                    answer();
+                }
+                catch (Exception ex)
+                {
+                    Error = Error ?? ex;
+                    Clear();
+                    form.DialogResult = DialogResult.Cancel;
+                }
+                finally
+                {
+                    Running--;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The main window, shown, for the job. A message box that opens meanwhile is answered Yes
+        /// (No once the job is over: a project left unsaved by a failed job is not saved) and its text
+        /// kept in Messages; another modal window is answered by Dialogs or cancelled and named in
+        /// Messages (see the timer's tick), so that the job fails rather than hangs.
+        /// </summary>
+        internal static void WithMainWindow(Action<frmMain> job)
+        {
+            Messages.Clear();
+            Dialogs.Clear();
+            Dialogs.Taken.Clear();
+            Dialogs.Error = null;
+            Dialogs.Running = 0;
+            var answered = new HashSet<Form>();
+            Form top = null;
+            DateTime idle = DateTime.Now;
+            bool answering = false, closing = false;
+            var main = new frmMain();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    List<Form> modal = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+                    foreach (Form box in modal.Where(f => f.GetType().Name.Contains("MessageBox") && answered.Add(f)))
+                    {
+                        Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
+                        box.DialogResult = closing ? DialogResult.No : DialogResult.Yes;
+                    }
+                    // The topmost other window. A tick inside an answer (which may wait with the message
+                    // loop running) leaves it alone; while an answer works, no window is idle.
+                    Form dialog = modal.LastOrDefault(f => f.Visible && !f.GetType().Name.Contains("MessageBox"));
+                    if (dialog != top || Dialogs.Running > 0)
+                        idle = DateTime.Now;
+                    top = dialog;
+                    if (dialog == null || answering)
+                        return;
+                    if (Dialogs.Count > 0 && Dialogs.Error == null)
+                    {
+                        answering = true;
+                        Dialogs.Answer(dialog, () =>
+                        {
+                            if (Dialogs.Peek()(dialog) && Dialogs.Count > 0)
+                            {
+                                Dialogs.Dequeue();
+                                Dialogs.Taken.Add(dialog);
+                                idle = DateTime.Now;
+                            }
+                        });
+                        answering = false;
+                    }
+                    // A window that no answer takes, one left open after an answer failed, and one idle
+                    // for 20 s is cancelled and named in Messages, so that the job fails rather than hangs.
+                    bool untaken = Dialogs.Count == 0 && !Dialogs.Taken.Contains(dialog);
+                    if ((untaken || Dialogs.Error != null || DateTime.Now > idle.AddSeconds(20)) && answered.Add(dialog))
+                    {
+                        Messages.Add(dialog.GetType().Name + " " + dialog.Text);
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    job(main);
+                    if (Dialogs.Error != null)
+                        throw new Exception("answering a window", Dialogs.Error);
+                }
+                finally
+                {
+                    closing = true;
+                    CloseMainWindow(main);
+                }
+            }
         }
 
         /// <summary>

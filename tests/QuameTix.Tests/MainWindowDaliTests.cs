@@ -21,62 +21,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowDaliTests
     {
-        private static readonly List<string> Messages = new List<string>();
-        private static readonly Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
-
-        /// <summary>
-        /// The main window, shown. A message box that opens meanwhile is answered Yes and its text
-        /// kept in Messages; any other modal window gets the next filler of Dialogs, run outside
-        /// the timer's tick so that the windows it opens are answered too, or with none left is
-        /// cancelled and named in Messages.
-        /// </summary>
-        private static void WithMainWindow(Action<frmMain> job)
-        {
-            Messages.Clear();
-            Dialogs.Clear();
-            var main = new frmMain();
-            var handled = new HashSet<Form>();
-            bool closing = false;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !handled.Contains(f)).ToList())
-                    {
-                        handled.Add(box);
-                        if (box.GetType().Name.Contains("MessageBox"))
-                        {
-                            Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
-                            box.DialogResult = closing ? DialogResult.No : DialogResult.Yes;
-                        }
-                        else if (Dialogs.Count > 0)
-                        {
-                            Action<Form> filler = Dialogs.Dequeue();
-                            box.BeginInvoke(new Action(() => filler(box)));
-                        }
-                        else
-                        {
-                            // A window that no filler expects is cancelled and told, so that the job fails rather than hangs.
-                            Messages.Add(box.GetType().Name + " " + box.Text);
-                            box.DialogResult = DialogResult.Cancel;
-                        }
-                    }
-                };
-                timer.Start();
-                try
-                {
-                    main.Show();
-                    Application.DoEvents();
-                    job(main);
-                }
-                finally
-                {
-                    closing = true;
-                    CloseMainWindow(main);
-                }
-            }
-        }
-
         /// <summary>New BACnet-DALI project, as the wizard's Next button makes it, with one ECG on its port.</summary>
         private static frmExternalDali NewProjectWithEcg(frmMain main)
         {

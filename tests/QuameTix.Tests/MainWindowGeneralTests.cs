@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -23,43 +22,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowGeneralTests
     {
-        private static readonly List<string> Messages = new List<string>();
-
-        /// <summary>The answers to the next modal windows (other than message boxes), in turn.</summary>
-        private static readonly Queue<Func<Form, bool>> Dialogs = new Queue<Func<Form, bool>>();
-
-        private static void WithMainWindow(Action<frmMain> job)
-        {
-            Messages.Clear();
-            Dialogs.Clear();
-            var main = new frmMain();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
-                    {
-                        Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.DialogResult = DialogResult.Yes;
-                    }
-                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.GetType().Name.Contains("MessageBox"));
-                    if (dialog != null && Dialogs.Count > 0 && Dialogs.Peek()(dialog))
-                        Dialogs.Dequeue();
-                };
-                timer.Start();
-                try
-                {
-                    main.Show();
-                    Application.DoEvents();
-                    job(main);
-                }
-                finally
-                {
-                    CloseMainWindow(main);
-                }
-            }
-        }
-
         private static GalneVan NewProject(frmMain main, string template)
         {
             Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));

@@ -23,43 +23,6 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowKnxTests
     {
-        private static readonly List<string> Messages = new List<string>();
-
-        /// <summary>The answers to the next modal windows (other than message boxes), in turn.</summary>
-        private static readonly Queue<Func<Form, bool>> Dialogs = new Queue<Func<Form, bool>>();
-
-        private static void WithMainWindow(Action<frmMain> job)
-        {
-            Messages.Clear();
-            Dialogs.Clear();
-            var main = new frmMain();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
-                    {
-                        Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box) ?? box.Text);
-                        box.DialogResult = DialogResult.Yes;
-                    }
-                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.GetType().Name.Contains("MessageBox"));
-                    if (dialog != null && Dialogs.Count > 0 && Dialogs.Peek()(dialog))
-                        Dialogs.Dequeue();
-                };
-                timer.Start();
-                try
-                {
-                    main.Show();
-                    Application.DoEvents();
-                    job(main);
-                }
-                finally
-                {
-                    CloseMainWindow(main);
-                }
-            }
-        }
-
         /// <summary>
         /// New project of the pair's template, as the wizard's Next button opens it (the wizard looks
         /// beside the entry assembly, which a test host does not have).

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -19,40 +18,18 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowMdTests
     {
-        private static readonly List<string> Messages = new List<string>();
-
         /// <summary>
         /// The main window, shown, with a new project of the named template (opened as the wizard's
-        /// Next button does); message boxes are answered Yes and their text kept in Messages.
+        /// Next button does).
         /// </summary>
         private static void WithNewProject(string template, Action<frmMain> job)
         {
-            Messages.Clear();
-            var main = new frmMain();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            WithMainWindow(main =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
-                    {
-                        Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
-                        box.DialogResult = DialogResult.Yes;
-                    }
-                };
-                timer.Start();
-                try
-                {
-                    main.Show();
-                    Application.DoEvents();
-                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
-                    Assert.Empty(Messages);
-                    job(main);
-                }
-                finally
-                {
-                    CloseMainWindow(main);
-                }
-            }
+                Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+                Assert.Empty(Messages);
+                job(main);
+            });
         }
 
         /// <summary>The configuration tab's bus page, shown.</summary>

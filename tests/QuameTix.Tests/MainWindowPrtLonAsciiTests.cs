@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,45 +17,6 @@ namespace QuameTix.Tests
 {
     public class MainWindowPrtLonAsciiTests
     {
-        private static readonly List<string> Messages = new List<string>();
-
-        /// <summary>The answers to the next modal windows (other than message boxes), in turn.</summary>
-        private static readonly Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
-
-        private static void WithMainWindow(Action<frmMain> job)
-        {
-            Messages.Clear();
-            var answered = new List<Form>();
-            var main = new frmMain();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
-                    {
-                        Messages.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)).Trim());
-                        box.DialogResult = DialogResult.Yes;
-                    }
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.GetType().Name.Contains("MessageBox") && !answered.Contains(f)).ToList())
-                    {
-                        answered.Add(form);
-                        Dialogs.Dequeue()(form);
-                    }
-                };
-                timer.Start();
-                try
-                {
-                    main.Show();
-                    Application.DoEvents();
-                    job(main);
-                }
-                finally
-                {
-                    CloseMainWindow(main);
-                }
-            }
-        }
-
         /// <summary>
         /// A new project from the named template, as the wizard's Next button makes it (the
         /// template file beside the program, named after the chosen row).

@@ -22,42 +22,6 @@ namespace QuameTix.Tests
     public class MainWindowTests
     {
         /// <summary>
-        /// The main window, shown; the gateway discovery it starts (which asks this machine, as the
-        /// test's config file says) is waited for before the window is closed.
-        /// </summary>
-        /// A message box that opens meanwhile is answered and its text kept in Messages.
-        /// </summary>
-        private static void WithMainWindow(Action<frmMain> job)
-        {
-            Messages.Clear();
-            var main = new frmMain();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name.Contains("MessageBox")).ToList())
-                    {
-                        Messages.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)).Trim());
-                        box.DialogResult = DialogResult.Yes;
-                    }
-                };
-                timer.Start();
-                try
-                {
-                    main.Show();
-                    Application.DoEvents();
-                    job(main);
-                }
-                finally
-                {
-                    CloseMainWindow(main);
-                }
-            }
-        }
-
-        private static readonly List<string> Messages = new List<string>();
-
-        /// <summary>
         /// A project file of the BACnet server to Modbus master pair as the program writes it, with
         /// no edition code (which every edition opens).
         /// </summary>
