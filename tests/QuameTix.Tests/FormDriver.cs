@@ -15,6 +15,19 @@ namespace QuameTix.Tests
     /// </summary>
     internal static class FormDriver
     {
+        /// <summary>
+        /// Under Mono an exception in a window's message handler, which the application does not take,
+        /// closes every window (Application.Exit: the main windows ask to save, and wait on a file
+        /// dialog): it is taken here and kept, for WithMainWindow to throw.
+        /// </summary>
+        static FormDriver()
+        {
+            Application.ThreadException += (s, e) => HandlerError = HandlerError ?? e.Exception;
+        }
+
+        /// <summary>The first exception of a window's message handler since WithMainWindow started.</summary>
+        private static Exception HandlerError;
+
         internal static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
@@ -127,6 +140,7 @@ namespace QuameTix.Tests
             Dialogs.Taken.Clear();
             Dialogs.Error = null;
             Dialogs.Running = 0;
+            HandlerError = null;
             var answered = new HashSet<Form>();
             Form top = null;
             DateTime idle = DateTime.Now;
@@ -181,6 +195,8 @@ namespace QuameTix.Tests
                     job(main);
                     if (Dialogs.Error != null)
                         throw new Exception("answering a window", Dialogs.Error);
+                    if (HandlerError != null)
+                        throw new Exception("in a window's message handler", HandlerError);
                 }
                 finally
                 {
@@ -217,9 +233,15 @@ namespace QuameTix.Tests
             FieldInfo suspended = typeof(Control).GetField("layout_suspended", BindingFlags.NonPublic | BindingFlags.Instance);
             Pump(() => DateTime.Now >= start.AddMilliseconds(300) && (suspended == null || (int)suspended.GetValue(signals) == 0), 10000);
             main.Dispose();
-            // A window that an exception took out of its modal loop is still open, for the next test to find.
+            // A window that an exception took out of its modal loop is still open and modal (to the next
+            // test's drivers and to the windowing layer): it ends as its loop would have ended it, hidden.
+            MethodInfo setModal = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SetModal", BindingFlags.NonPublic | BindingFlags.Static);
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                form.Dispose();
+            {
+                setModal.Invoke(null, new object[] { form.Handle, false });
+                form.Hide();
+                typeof(Form).GetField("is_modal", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+            }
         }
     }
 }
