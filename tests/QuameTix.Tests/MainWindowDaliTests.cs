@@ -33,6 +33,27 @@ namespace QuameTix.Tests
             return form;
         }
 
+        /// <summary>The gateway stand-in with its devices, running the pair's application (SCY-1DALI), which the main window checks on connecting.</summary>
+        private static Gateway StartDaliGateway()
+        {
+            string devices = Path.GetTempFileName();
+            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
+            Gateway gateway = new Gateway(0, devices, "");
+            File.Delete(devices);
+            gateway.Start();
+            return gateway;
+        }
+
+        /// <summary>Connects by TCP through the main window's connect controls; the connection, once established, is handed to the DALI tab.</summary>
+        private static void Connect(frmMain main, Gateway gateway)
+        {
+            Find<RadioButton>(main, "rb_connectionIP").Checked = true;
+            Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
+            Find<Control>(main, "tb_connectionPwd").Text = "";
+            Call(main, "b_connect_Click", null, EventArgs.Empty);
+            WaitFor(() => Field<V6CommObject>(Field<DaliComm>(DaliTab(main), "_daliComm"), "_mComm") != null);
+        }
+
         private static frmExternalDali DaliTab(frmMain main)
         {
             return (frmExternalDali)Find<Panel>(main, "p_configExternal").Controls[0];
@@ -113,22 +134,13 @@ namespace QuameTix.Tests
         [Fact]
         public void ScannedEcgReaddressedLinkedAndRenamedInTheScanWindowIsSaved()
         {
-            string devices = Path.GetTempFileName();
-            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
-            Gateway gateway = new Gateway(0, devices, "");
-            File.Delete(devices);
-            gateway.Start();
+            Gateway gateway = StartDaliGateway();
             try
             {
                 WithMainWindow(main =>
                 {
                     frmExternalDali tab = NewProjectWithEcg(main);
-                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
-                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
-                    Find<Control>(main, "tb_connectionPwd").Text = "";
-                    Call(main, "b_connect_Click", null, EventArgs.Empty);
-                    // The connection, once established, is handed to the DALI tab.
-                    WaitFor(() => Field<V6CommObject>(Field<DaliComm>(tab, "_daliComm"), "_mComm") != null);
+                    Connect(main, gateway);
                     Exception error = null;
                     Dialogs.Enqueue(form =>
                     {
@@ -198,24 +210,14 @@ namespace QuameTix.Tests
         [Fact]
         public void BacnetDaliProjectScansTheGatewaysEcgsFromTheDaliTab()
         {
-            // The stand-in runs the pair's application, which the main window checks on connecting.
-            string devices = Path.GetTempFileName();
-            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
-            Gateway gateway = new Gateway(0, devices, "");
-            File.Delete(devices);
-            gateway.Start();
+            Gateway gateway = StartDaliGateway();
             try
             {
                 WithMainWindow(main =>
                 {
                     Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
                     WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
-                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
-                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
-                    Find<Control>(main, "tb_connectionPwd").Text = "";
-                    Call(main, "b_connect_Click", null, EventArgs.Empty);
-                    // The connection, once established, is handed to the DALI tab.
-                    WaitFor(() => Field<V6CommObject>(Field<DaliComm>(DaliTab(main), "_daliComm"), "_mComm") != null);
+                    Connect(main, gateway);
                     Assert.Empty(Messages);
                     // The project's port has no ECG yet: the unaddressed one scanned is new to it.
                     List<DaliScannedECG> ecgs = null;
@@ -258,22 +260,14 @@ namespace QuameTix.Tests
         [Fact]
         public void LightSensorCalibratedInTheScanWindowIsSavedWithItsLine()
         {
-            string devices = Path.GetTempFileName();
-            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=SCY-1DALI"));
-            Gateway gateway = new Gateway(0, devices, "");
-            File.Delete(devices);
-            gateway.Start();
+            Gateway gateway = StartDaliGateway();
             try
             {
                 WithMainWindow(main =>
                 {
                     Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
                     WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
-                    Find<RadioButton>(main, "rb_connectionIP").Checked = true;
-                    Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
-                    Find<Control>(main, "tb_connectionPwd").Text = "";
-                    Call(main, "b_connect_Click", null, EventArgs.Empty);
-                    WaitFor(() => Field<V6CommObject>(Field<DaliComm>(DaliTab(main), "_daliComm"), "_mComm") != null);
+                    Connect(main, gateway);
                     Exception error = null;
                     Dialogs.Enqueue(form =>
                     {
