@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using JalvirixComm;
@@ -27,6 +29,20 @@ namespace QuameTix.Tests
 
         /// <summary>The first exception of a window's message handler since WithMainWindow started.</summary>
         private static Exception HandlerError;
+
+        /// <summary>
+        /// A temporary copy of the pair's template (beside the program, in templates/) stamped with this
+        /// edition's code: a test of a standard-edition pair begins behind the edition's check here.
+        /// </summary>
+        internal static string EditionTemplate(string pair)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, pair + ".tmpl");
+            string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", pair + ".tmpl"));
+            File.WriteAllText(file, Regex.Replace(text, "OEMCode=\"[^\"]*\"", "OEMCode=\"" + (int)JalvirixOem.Code + "\""));
+            return file;
+        }
 
         internal static T Find<T>(Control form, string name) where T : Control
         {
