@@ -80,8 +80,9 @@ namespace QuameTix.Tests
                     Application.DoEvents();
                     // The wizard lists the templates beside the program's entry assembly, which
                     // the test host has not (its Load and Next button fail there): a wizard lists
-                    // the shipped folder, and the chosen row's file is opened as Next does.
-                    string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates");
+                    // a folder of the pair's template, stamped with this edition's code, and the
+                    // chosen row's file is opened as Next does.
+                    string folder = Path.GetDirectoryName(EditionTemplate(template));
                     using (frmWizard wizard = new frmWizard())
                     {
                         typeof(frmWizard).GetField("_templates", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wizard, new List<TemplateProject>());

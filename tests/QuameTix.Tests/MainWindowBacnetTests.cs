@@ -99,8 +99,9 @@ namespace QuameTix.Tests
                     // The main window opens the template the wizard gives (b_wizardNext_Click) or the
                     // edition forces (ForceCreateNewProject), from the templates folder beside the
                     // program; the test host has no entry assembly to find that folder by (so its
-                    // wizard lists nothing), and the template is handed to the second path.
-                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+                    // wizard lists nothing), and the template, stamped with this edition's code, is handed to the
+                    // second path.
+                    Call(main, "ForceCreateNewProject", EditionTemplate(template));
                     Assert.Empty(Messages);
 
                     Find<RadioButton>(main, "rb_connectionIP").Checked = true;

@@ -81,8 +81,9 @@ namespace QuameTix.Tests
                     main.Show();
                     Application.DoEvents();
                     // The test host has no entry assembly by which the wizard finds its templates
-                    // folder: the template is handed to the path the edition's forced new project takes.
-                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", pair + ".tmpl"));
+                    // folder: the template, stamped with this edition's code, is handed to the path the edition's
+                    // forced new project takes.
+                    Call(main, "ForceCreateNewProject", EditionTemplate(pair));
                     Assert.Empty(Messages);
                     Find<RadioButton>(main, "rb_connectionIP").Checked = true;
                     Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;

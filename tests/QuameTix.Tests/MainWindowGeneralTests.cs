@@ -24,7 +24,7 @@ namespace QuameTix.Tests
     {
         private static GalneVan NewProject(frmMain main, string template)
         {
-            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+            Call(main, "ForceCreateNewProject", EditionTemplate(template));
             Application.DoEvents();
             Assert.Empty(Messages);
             Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);

@@ -100,7 +100,7 @@ namespace QuameTix.Tests
                 {
                     main.Show();
                     Application.DoEvents();
-                    Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "KNX-MBus.tmpl"));
+                    Call(main, "ForceCreateNewProject", EditionTemplate("KNX-MBus"));
                     Assert.Empty(Messages);
                     GalneVanKnxMbus project = Assert.IsType<GalneVanKnxMbus>(Field<GalneVan>(main, "mProject"));
 

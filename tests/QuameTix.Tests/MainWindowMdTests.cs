@@ -26,7 +26,7 @@ namespace QuameTix.Tests
         {
             WithMainWindow(main =>
             {
-                Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+                Call(main, "ForceCreateNewProject", EditionTemplate(template));
                 Assert.Empty(Messages);
                 job(main);
             });

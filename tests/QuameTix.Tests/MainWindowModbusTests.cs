@@ -22,14 +22,15 @@ namespace QuameTix.Tests
     public class MainWindowModbusTests
     {
         /// <summary>
-        /// A new project as a user makes it: the wizard lists the templates shipped beside the
-        /// program, the template's row is chosen, and the main window opens the file named after
-        /// the row's first cell as its Next button does (the wizard and that button look beside the
-        /// entry assembly, which in a test is the test host, so the folder is given here).
+        /// A new project as a user makes it: the wizard lists the templates of its folder, the
+        /// template's row is chosen, and the main window opens the file named after the row's first
+        /// cell as its Next button does (the wizard and that button look beside the entry assembly,
+        /// which in a test is the test host, so the folder is given here: the pair's template,
+        /// stamped with this edition's code).
         /// </summary>
         private static GalneVan NewProject(frmMain main, string template)
         {
-            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates");
+            string folder = Path.GetDirectoryName(EditionTemplate(template));
             string file;
             using (var wizard = new frmWizard())
             {

@@ -19,11 +19,12 @@ namespace QuameTix.Tests
     {
         /// <summary>
         /// A new project from the named template, as the wizard's Next button makes it (the
-        /// template file beside the program, named after the chosen row).
+        /// template file beside the program, named after the chosen row, here stamped with this
+        /// edition's code).
         /// </summary>
         private static GalneVan NewProject(frmMain main, string template)
         {
-            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+            Call(main, "ForceCreateNewProject", EditionTemplate(template));
             Application.DoEvents();
             Assert.Empty(Messages);
             return Field<GalneVan>(main, "mProject");

@@ -18,6 +18,9 @@ namespace QuameTix.Tests
     {
         private static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates");
 
+        /// <summary>The pairs of this edition (their project classes stamp its code); the others are the standard edition's.</summary>
+        private static readonly string[] Edition = { "BACnet-DALI", "Modbus-DALI" };
+
         /// <summary>The project class each shipped template opens into.</summary>
         private static readonly Dictionary<string, Type> ProjectOfTemplate = new Dictionary<string, Type>
         {
@@ -73,18 +76,29 @@ namespace QuameTix.Tests
         }
 
         [Fact]
-        public void EachShippedTemplateIsListedAndOpensIntoItsProjectWithItsTabsAndGatewayFile()
+        public void TheWizardListsOnlyThisEditionsPairsAndTheMainWindowRefusesAStandardEditionTemplate()
         {
-            List<string> listed;
             using (frmWizard wizard = Wizard(Shipped))
-                listed = Listed(wizard);
-            Assert.Equal(ProjectOfTemplate.Keys.OrderBy(x => x), listed.OrderBy(x => x));
-
-            foreach (string name in listed)
+                Assert.Equal(Edition, Listed(wizard));
+            FormDriver.WithMainWindow(main =>
             {
-                // The main window opens the chosen row's file, named after its first cell.
+                FormDriver.Call(main, "LoadProjectOnInit", Path.Combine(Shipped, "KNX-DALI.tmpl"), false);
+                Assert.Equal(new[] { "This project cannot be opened with this program." }, FormDriver.Messages);
+                Assert.Null(FormDriver.Field<GalneVan>(main, "mProject"));
+            });
+        }
+
+        [Fact]
+        public void EachShippedTemplateOpensIntoItsProjectWithItsTabsAndGatewayFile()
+        {
+            Assert.Equal(ProjectOfTemplate.Keys.OrderBy(x => x), Directory.GetFiles(Shipped).Select(Path.GetFileNameWithoutExtension).OrderBy(x => x));
+            foreach (string name in ProjectOfTemplate.Keys)
+            {
+                // The main window opens the chosen row's file, named after its first cell; a
+                // standard edition's template is opened stamped with this edition's code.
+                string file = Edition.Contains(name) ? Path.Combine(Shipped, name + ".tmpl") : FormDriver.EditionTemplate(name);
                 ProjectParser parser = new ProjectParser();
-                Assert.True(parser.InitializeProject(Path.Combine(Shipped, name + ".tmpl"), out Project_Error error, false), name + ": " + error);
+                Assert.True(parser.InitializeProject(file, out Project_Error error, false), name + ": " + error);
                 GalneVan project = parser.Project;
                 Assert.IsType(ProjectOfTemplate[name], project);
                 Assert.Equal(((int)project.CompatibilityID).ToString(), project.HeaderCompatibilityID);
@@ -155,11 +169,11 @@ namespace QuameTix.Tests
             }
         }
 
-        /// <summary>Opens a shipped template changed by edit, as a project file of its own.</summary>
+        /// <summary>Opens a shipped template (stamped with this edition's code) changed by edit, as a project file of its own.</summary>
         private static bool Open(Action<XmlElement> edit, out Project_Error error, out ProjectParser parser)
         {
             XmlDocument file = new XmlDocument();
-            file.Load(Path.Combine(Shipped, "KNX-ModbusMaster.tmpl"));
+            file.Load(FormDriver.EditionTemplate("KNX-ModbusMaster"));
             edit(file.DocumentElement);
             string path = Path.GetTempFileName();
             try
