@@ -2078,6 +2078,7 @@ namespace QuameTix
             _frmDiagnosticConsole.EnableLogs();
             _frmDiagnosticInternal.EnableLogs();
             _frmDiagnosticExternal.EnableLogs();
+            _frmDiagnosticBox.EnableLogs();
         }
 
         private void DisableConsoleLogs(object sender, EventArgs e)
@@ -2086,6 +2087,7 @@ namespace QuameTix
             _frmDiagnosticConsole.DisableLogs();
             _frmDiagnosticInternal.DisableLogs(_mComm.internalCommsEnabled, _mComm.internalDebugLevel);
             _frmDiagnosticExternal.DisableLogs(_mComm.externalCommsEnabled, _mComm.externalDebugLevel);
+            _frmDiagnosticBox.DisableLogs(_mComm.internalCommsEnabled || _mComm.externalCommsEnabled, Math.Max(_mComm.internalDebugLevel, _mComm.externalDebugLevel));
         }
 
         private void PerformHardwareTest(object sender, EventArgs e)

@@ -32,6 +32,7 @@ namespace QuameTix.JalvirixUtils
                 else if (field.FieldType == typeof(string))
                     field.SetValue(device, value);
             }
+            device.appLicenseComment = IntesisLicense.GetLicenseComment(device.appLicense, device.appName);
         }
 
         /// <summary>

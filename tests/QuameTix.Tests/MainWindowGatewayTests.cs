@@ -42,15 +42,15 @@ namespace QuameTix.Tests
 
         /// <summary>
         /// The main window with a new project of the pair's template (BACnet-KNX unless named), its
-        /// connection box set to the stand-in (running the pair's application) and the connect button
-        /// clicked. Message boxes are answered (their text kept in Messages); another modal window is
-        /// handed to drive until it answers true.
+        /// connection box set to the stand-in (running the pair's application under the licence given)
+        /// and the connect button clicked. Message boxes are answered (their text kept in Messages);
+        /// another modal window is handed to drive until it answers true.
         /// </summary>
-        private static void WithConnectedProject(Action<frmMain, Gateway> job, Func<Form, bool> drive = null, string pair = "BACnet-KNX", string appName = "IBOX-BAC-KNX")
+        private static void WithConnectedProject(Action<frmMain, Gateway> job, Func<Form, bool> drive = null, string pair = "BACnet-KNX", string appName = "IBOX-BAC-KNX", string license = "1")
         {
             Messages.Clear();
             string devices = Path.GetTempFileName();
-            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=" + appName));
+            File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=" + appName).Replace("appLicense=1;", "appLicense=" + license + ";"));
             Gateway gateway = new Gateway(0, devices, "");
             File.Delete(devices);
             gateway.Start();
@@ -360,6 +360,31 @@ namespace QuameTix.Tests
                 Control.CheckForIllegalCrossThreadCalls = false;
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void DiagnosticLogItemTurnsLoggingOnThenOff()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                Field<TabControl>(main, "ct_mainControlTab").SelectedTab = Field<TabPage>(main, "tp_diagnosticTab");
+                Application.DoEvents();
+                ToolStripMenuItem item = Field<frmDiagnosticBox>(main, "_frmDiagnosticBox").enableLogsToolStripMenuItem;
+                item.PerformClick();
+                Assert.True(item.Checked);
+                item.PerformClick();
+                Assert.False(item.Checked);
+                Assert.False(Field<JalvirixCommLog>(main, "mLog").isAutoLogMode);
+            }, pair: "BACnet-DALI", appName: "SCY-1DALI");
+        }
+
+        [Fact]
+        public void ConnectedGatewaysLicenseCommentShowsInTheDeviceInformation()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                WaitFor(() => Field<DataGridView>(main, "dgv_deviceInfo").Rows.Cast<DataGridViewRow>().Any(r => Properties.Resources.cell_licenseComment.Equals(r.Cells[0].Value) && "Channel A".Equals(r.Cells[1].Value)));
+            }, pair: "BACnet-DALI", appName: "SCY-1DALI", license: "64");
         }
     }
 }
