@@ -595,7 +595,7 @@ namespace QuameTix
 
             // The external flag is read before loading, because loading the project may change the
             // device state. XBL data is merged only when the device reports "Y".
-            bool updateXBL = connectedDevice.externalChanged == "Y";
+            bool updateXBL = connectedDevice?.externalChanged == "Y";
             // NeedSave is cleared before loading so that replacing the project does not ask to
             // save the one being discarded.
             NeedSave = false;

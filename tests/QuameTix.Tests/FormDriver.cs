@@ -92,6 +92,9 @@ namespace QuameTix.Tests
         /// <summary>The answers to the next modal windows of WithMainWindow's job (other than message boxes), in turn.</summary>
         internal static readonly DialogQueue Dialogs = new DialogQueue();
 
+        /// <summary>The answers other than Yes to the message boxes of WithMainWindow's job, by their text.</summary>
+        internal static readonly Dictionary<string, DialogResult> Answers = new Dictionary<string, DialogResult>();
+
         /// <summary>
         /// The answers to modal windows. An answer that tells whether it took the window is handed the
         /// topmost modal window at each tick of WithMainWindow's timer until it takes one; an answer
@@ -153,14 +156,15 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
-        /// The main window, shown, for the job. A message box that opens meanwhile is answered Yes
-        /// (No once the job is over: a project left unsaved by a failed job is not saved) and its text
-        /// kept in Messages; another modal window is answered by Dialogs or cancelled and named in
-        /// Messages (see the timer's tick), so that the job fails rather than hangs.
+        /// The main window, shown, for the job. A message box that opens meanwhile is answered Yes, or as
+        /// Answers gives for its text (No once the job is over: a project left unsaved by a failed job
+        /// is not saved), and its text kept in Messages; another modal window is answered by Dialogs or
+        /// cancelled and named in Messages (see the timer's tick), so that the job fails rather than hangs.
         /// </summary>
         internal static void WithMainWindow(Action<frmMain> job)
         {
             Messages.Clear();
+            Answers.Clear();
             Dialogs.Clear();
             Dialogs.Taken.Clear();
             Dialogs.Error = null;
@@ -179,7 +183,7 @@ namespace QuameTix.Tests
                     foreach (Form box in modal.Where(f => f.GetType().Name.Contains("MessageBox") && answered.Add(f)))
                     {
                         Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
-                        box.DialogResult = closing ? DialogResult.No : DialogResult.Yes;
+                        box.DialogResult = closing ? DialogResult.No : Answers.TryGetValue(Messages.Last(), out DialogResult answer) ? answer : DialogResult.Yes;
                     }
                     // The topmost other window. A tick inside an answer (which may wait with the message
                     // loop running) leaves it alone; while an answer works, no window is idle.

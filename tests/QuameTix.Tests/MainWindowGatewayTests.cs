@@ -217,7 +217,7 @@ namespace QuameTix.Tests
         /// The answer to a file dialog (which may run on another thread): the path typed in and its
         /// open or save button pressed, on the dialog's own thread.
         /// </summary>
-        private static void ChooseFile(Form dialog, string path)
+        internal static void ChooseFile(Form dialog, string path)
         {
             object owner = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
             var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

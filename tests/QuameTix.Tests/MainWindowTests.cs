@@ -279,5 +279,34 @@ namespace QuameTix.Tests
                 Assert.Equal(2, ((DataGridViewSelectedCellCollection)raised[0][1]).Count);
             }
         }
+    
+
+        [Fact]
+        public void ProjectExportedIsImportedFromUsbOnTheStartPageWithNoGatewayConnected()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string package = Path.Combine(folder, "Plant." + JalvirixUtils.FileUtils.GATEWAY_PROJECT_EXTENSION);
+            WithMainWindow(main =>
+            {
+                Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+                Find<Control>(main, "tb_projectDescription").Text = "Boiler room";
+                // Project > Export saves the project first, then writes the package.
+                Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, Path.Combine(folder, "Plant." + JalvirixOem.ProjectExtension)));
+                Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, package));
+                Field<ToolStripMenuItem>(main, "ts_export").PerformClick();
+                Find<Control>(main, "tb_projectDescription").Text = "Plant room";
+                // The start page; the package imported in place of the open project.
+                Field<ToolStripMenuItem>(main, "lINKBOXToolStripMenuItem").PerformClick();
+                Messages.Clear();
+                Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, package));
+                Answers[Properties.Resources.message_downloadOKAsk] = DialogResult.No;
+                Call(main, "link_ImportUSB_LinkClicked", null, null);
+                Assert.Equal(new[] { Properties.Resources.message_downloadOKAsk, Properties.Resources.message_replaceProject }, Messages);
+                Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
+                Assert.IsType<GalneVanBacnetDali>(Field<GalneVan>(main, "mProject"));
+                Assert.Equal("Boiler room", Find<Control>(main, "tb_projectDescription").Text);
+            });
+            Directory.Delete(folder, true);
+        }
     }
 }
