@@ -52,7 +52,7 @@ namespace QuameTix.JalvirixUtils
                 case EDialogFilter.FilterFW:
                     return Filter("Firmware file", "bin");
                 case EDialogFilter.EDE:
-                    return Filter("EDE file", "csv");
+                    return Filter("EDE file", "xlsx");
                 case EDialogFilter.Excel:
                     return Filter("Excel file", "xlsx");
                 case EDialogFilter.BacMbmTemplate:

@@ -80,11 +80,11 @@ namespace QuameTix.JalvirixUtils
         }
 
         /// <summary>
-        /// True for a non-empty even count of hexadecimal digits.
+        /// True for an even count of hexadecimal digits; an empty text is an empty array.
         /// </summary>
         public static bool IsValidHexByteArray(string hex)
         {
-            return !string.IsNullOrEmpty(hex) && hex.Length % 2 == 0 && OnlyHexInString(hex, -1);
+            return hex == "" || (hex != null && hex.Length % 2 == 0 && OnlyHexInString(hex, -1));
         }
 
         /// <summary>

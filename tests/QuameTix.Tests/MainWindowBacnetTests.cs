@@ -313,7 +313,7 @@ namespace QuameTix.Tests
         public void ClientDevicesAreDiscoveredThroughTheGatewayAndImportedFromAnEdeFileInTheBacnetTab()
         {
             // An EDE workbook: sheet "EDE", eight header rows, then one row an object.
-            string ede = Path.Combine(Path.GetTempPath(), "bacnet-" + Guid.NewGuid() + ".xlsx");
+            string ede = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "bacnet.xlsx");
             using (var workbook = new ClosedXML.Excel.XLWorkbook())
             {
                 var sheet = workbook.Worksheets.Add("EDE");
@@ -363,26 +363,71 @@ namespace QuameTix.Tests
                     save.PerformClick();
                     return true;
                 }
-                // The EDE file chosen in the open dialog.
+                // The EDE file chosen in the open dialog: its folder opened, then the file picked
+                // among those that the dialog's filter lists.
                 if (dialog.Text == "Open file")
                 {
                     var controls = new List<Control>();
                     Action<Control> walk = null;
                     walk = c => { controls.Add(c); foreach (Control child in c.Controls) walk(child); };
                     walk(dialog);
-                    controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = ede;
-                    controls.OfType<Button>().First(c => c.Text.Contains("Open")).PerformClick();
+                    Button open = controls.OfType<Button>().First(c => c.Text.Contains("Open"));
+                    controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.GetDirectoryName(ede);
+                    open.PerformClick();
+                    ListView files = controls.OfType<ListView>().Single();
+                    ListViewItem file = null;
+                    WaitFor(() => (file = files.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == Path.GetFileName(ede))) != null);
+                    file.Selected = true;
+                    open.PerformClick();
                     return true;
                 }
                 return false;
             });
-            File.Delete(ede);
+            Directory.Delete(Path.GetDirectoryName(ede), true);
             var saved = new XmlDocument();
             saved.Load(path);
             File.Delete(path);
             Assert.Equal(new[] { "Plant Controller:1001", "Boiler:3003" }, saved.SelectNodes("/Project/ExternalProtocol/BACnetDevices/BACnetDevice").Cast<XmlElement>()
                 .Select(d => d.GetAttribute("Name") + ":" + d.GetAttribute("ObjInstance")));
             Assert.Equal(6, saved.SelectNodes("/Project/ExternalProtocol/Objects/Object").Count);
+        }
+
+        /// <summary>
+        /// A destination of the notification class window whose other address is left empty (an
+        /// empty address) is kept: the window of the reopened project shows it and closes on
+        /// Cancel, which validates its boxes, without a message.
+        /// </summary>
+        [Fact]
+        public void NotificationClassDestinationWithAnEmptyOtherAddressIsReopenedAndItsWindowClosesOnCancel()
+        {
+            WithMainWindow(main =>
+            {
+                Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+                WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
+                Form server = ConfigTab(main, "tabPage3", "p_configInternal");
+                Find<CheckBox>(server, "cb_advancedConfig").Checked = true;
+                Application.DoEvents();
+                Dialogs.Enqueue(f =>
+                {
+                    Click(f, "b_addNC");
+                    Click(f, "b_addDestListItem");
+                    Find<ComboBox>(f, "cb_destType").SelectedIndex = (int)BacRecipientType.ADDRESS_OTHER;
+                    Find<Control>(f, "tb_destOtherAddress").Text = "";
+                    Click(f, "b_save");
+                });
+                Click(server, "b_notifClass");
+                string path = SavedFile(main);
+                Call(main, "LoadProjectOnInit", path, false);
+                File.Delete(path);
+                Dialogs.Enqueue(f =>
+                {
+                    Assert.Equal("", Find<Control>(f, "tb_destOtherAddress").Text);
+                    Click(f, "b_cancel");
+                });
+                Click(ConfigTab(main, "tabPage3", "p_configInternal"), "b_notifClass");
+                // A window left open would be cancelled by the driver and named here too.
+                Assert.Empty(FormDriver.Messages);
+            });
         }
     }
 }

@@ -191,6 +191,22 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void PortInterFrameTimeSetOnTheDaliTabIsSaved()
+        {
+            WithMainWindow(main =>
+            {
+                Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+                WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
+                frmExternalDali tab = DaliTab(main);
+                tab.tv_devices.SelectedNode = tab.tv_devices.Nodes[0];
+                Find<NumericBoxEx>(tab, "nb_timeInterFrame").Value = 50;
+                // As the box raises it on leaving.
+                Call(tab, "PortConfigurationChanged", null, EventArgs.Empty);
+                Assert.Equal(50, SaveAndReopen(main).TimeInterFrame);
+            });
+        }
+
+        [Fact]
         public void BacnetDaliProjectListsItsEcgsAndReopensWithThem()
         {
             WithMainWindow(main =>

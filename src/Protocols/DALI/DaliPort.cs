@@ -60,6 +60,7 @@ namespace QuameTix.Protocols.DALI
             FailSignalMode = baseObject.FailSignalMode;
             EnableInstEvents = baseObject.EnableInstEvents;
             EnableInstPoll = baseObject.EnableInstPoll;
+            TimeInterFrame = baseObject.TimeInterFrame;
         }
 
         /// <summary>
