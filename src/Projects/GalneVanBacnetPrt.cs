@@ -26,6 +26,11 @@ namespace QuameTix.Projects
 
         private int licenseType;
 
+        /// <summary>
+        /// Raised when the signals were laid out again; the PROFINET page shows the data sizes.
+        /// </summary>
+        private event EventHandler OffsetsUpdated;
+
         public override CompId CompatibilityID { get { return CompId.IBOX_BAC_PRT; } }
 
         public GalneVanBacnetPrt(Internal_Protocol _internal, External_Protocol _external, bool initializeForm = true)
@@ -371,7 +376,8 @@ namespace QuameTix.Projects
         }
 
         /// <summary>
-        /// The offsets follow the signals edited: when they moved, the grid is filled again.
+        /// The offsets follow the signals edited: when they moved, the grid is filled again; the
+        /// PROFINET page shows the data sizes they give.
         /// </summary>
         public override bool RowModificationPostActions(out string changeMessage, Signals_Tab_Utils control = null)
         {
@@ -380,6 +386,7 @@ namespace QuameTix.Projects
             {
                 UpdateSignals("", new EventArgs());
             }
+            OffsetsUpdated?.Invoke(this, new EventArgs());
             return false;
         }
 
@@ -569,6 +576,7 @@ namespace QuameTix.Projects
             frmExternalPrt form = (frmExternalPrt)GetExternalForm();
             form.UpdateInfo += UpdateInfoExternal;
             form.ExportGSD += ExportGSD;
+            OffsetsUpdated += (sender, e) => form.ShowBlobSizes(mExternal.inputBlobSize, mExternal.outputBlobSize);
             form.TopLevel = false;
             form.AutoScroll = true;
             form.Dock = DockStyle.Fill;

@@ -24,7 +24,7 @@ namespace QuameTix.Tests
     {
         private static GalneVan NewProject(frmMain main, string template)
         {
-            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+            Call(main, "ForceCreateNewProject", EditionTemplate(template));
             Application.DoEvents();
             Assert.Empty(Messages);
             Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
@@ -92,6 +92,12 @@ namespace QuameTix.Tests
         {
             int column = Column(main, "Name");
             return Find<DataGridView>(main, "dgv_signals").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
+        }
+
+        /// <summary>The values of each row of the signals grid.</summary>
+        private static string[] Rows(frmMain main)
+        {
+            return Find<DataGridView>(main, "dgv_signals").Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
         }
 
         /// <summary>A new BACnet to Modbus master project, its first Modbus RTU device, added in its external tab, and rows added in the signals grid.</summary>
@@ -176,8 +182,9 @@ namespace QuameTix.Tests
 
         /// <summary>
         /// The signals exported to a workbook of the main window's own and imported again in
-        /// place of the grid's (a row deleted meanwhile comes back); the comm error row of the
-        /// device, a binary object with no units, is taken back too.
+        /// place of the grid's (a row deleted meanwhile comes back) give back the same rows, no
+        /// conversion added; the comm error row of the device, a binary object with no units, is
+        /// taken back too.
         /// </summary>
         [Fact]
         public void SignalsExportedToExcelAreImportedAgainFromTheMainWindow()
@@ -187,6 +194,7 @@ namespace QuameTix.Tests
             {
                 AddDeviceAndRows(main, 2);
                 string[] names = Names(main);
+                string[] rows = Rows(main);
                 Dialogs.Enqueue(ChooseFile(file));
                 Click(main, "b_export");
                 Assert.True(File.Exists(file));
@@ -213,7 +221,7 @@ namespace QuameTix.Tests
                 Click(main, "b_import");
                 Assert.Equal(names.Length + " signals", result);
                 Assert.Empty(Messages);
-                Assert.Equal(names, Names(main));
+                Assert.Equal(rows, Rows(main));
             });
             File.Delete(file);
         }

@@ -23,7 +23,7 @@ namespace QuameTix.Tests
         /// </summary>
         private static GalneVan NewProject(frmMain main, string template)
         {
-            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
+            Call(main, "ForceCreateNewProject", EditionTemplate(template));
             Application.DoEvents();
             Assert.Empty(Messages);
             return Field<GalneVan>(main, "mProject");
@@ -128,6 +128,8 @@ namespace QuameTix.Tests
                 EditCell(main, 1, external + ExternalPrt._COL_DIRECTION, "0: Input");
 
                 frmExternalPrt page = (frmExternalPrt)Tab(main, "p_configExternal");
+                // The page shows the sizes of the signals as edited.
+                Assert.Contains(page.Controls.Cast<Control>(), c => c.Text == "Output data size: 4 bytes");
                 page.cb_offsetMode.SelectedIndex = (int)PrtOffsetMode.ALIGNMENT_32;
                 Raise(page.cb_offsetMode, "OnSelectionChangeCommitted");
                 Assert.Contains(page.Controls.Cast<Control>(), c => c.Text == "Input data size: 1 bytes");
@@ -203,12 +205,27 @@ namespace QuameTix.Tests
                 // The string column allows no change of several cells at once; a single cell takes it.
                 EditCell(main, 1, InternalAscii._COL_ASCIISTRING, "TEMP1");
                 Assert.Empty(Messages);
+                // The button of the cell being edited numbers it; its edit ends with the new string.
+                DataGridView grid = Find<DataGridView>(main, "dgv_signals");
+                grid.CurrentCell = grid.Rows[0].Cells[InternalAscii._COL_ASCIISTRING];
+                Assert.True(grid.IsCurrentCellInEditMode || grid.BeginEdit(false));
+                Dialogs.Enqueue(form =>
+                {
+                    if (!(form is frmAutoEnum))
+                        return false;
+                    Find<NumericUpDown>(form, "nb_startValue").Value = 7;
+                    Find<Button>(form, "b_save").PerformClick();
+                    return true;
+                });
+                ((TextButton)grid.EditingControl).PerformButtonClick();
+                Assert.True(grid.EndEdit());
+                Assert.Empty(Messages);
 
                 XmlDocument saved = Save(main);
                 Assert.Equal("1", saved.SelectSingleNode("Project/InternalProtocol/Media").InnerText);
                 Assert.Equal("RD", saved.SelectSingleNode("Project/InternalProtocol/ReadCommand").InnerText);
                 Assert.Equal("True", saved.SelectSingleNode("Project/InternalProtocol/UpdateCOV").InnerText);
-                Assert.Equal(new[] { "D0000", "TEMP1" }, saved.SelectNodes("Project/InternalProtocol/Signals/Signal/AsciiString").Cast<XmlNode>().Select(x => x.InnerText));
+                Assert.Equal(new[] { "D0007", "TEMP1" }, saved.SelectNodes("Project/InternalProtocol/Signals/Signal/AsciiString").Cast<XmlNode>().Select(x => x.InnerText));
             });
         }
     }

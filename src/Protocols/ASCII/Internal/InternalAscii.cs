@@ -525,6 +525,9 @@ namespace QuameTix.Protocols.ASCII.Internal
             stringCell.ButtonClickHandler = delegate (object o, TextButton.TextButtonEventArgs e)
             {
                 AutoEnumASCIIString?.Invoke(new AsciiAutoEnumStruct() { StartIndex = 0, Increment = 1 }, e);
+                // The numbering writes the cells; the text left here is the edited cell's, so ending
+                // its edit keeps the string it was given.
+                e.Text = Convert.ToString(((DataGridView)((Control)o).Parent.Parent).CurrentCell.Value);
                 e.Handled = true;
             };
             row.Cells.Add(stringCell);

@@ -315,6 +315,7 @@ namespace QuameTix.Protocols.BAC.Internal
             BACNetSrvObject newObject = new BACNetSrvObject();
             newObject.NcConfig = new NotificationClassConfig();
             newObject.ConversionID = 255;
+            newObject.MapIndex = -1;
             ReadRowIntoObject(row, offsetColumn, newObject);
             newObject.ConfigID = (short)offsetCfgId;
             newObject.ExternalID = offsetCfgId;
