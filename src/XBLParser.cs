@@ -133,7 +133,10 @@ namespace QuameTix
             List<byte> result = new List<byte>();
             bool hasElements = element.specialLen || (element is XblArray && ((XblArray)element).containsXBL);
             AppendField(result, element.tagId, element.specialTag, 2);
-            byte[] content = element.rawContent ?? new byte[0];
+            // A container node is written with its items; an array never updated has no items and
+            // is written with its count, 0.
+            byte[] content = element is XblNode && element.specialLen ? SerializeList(((XblNode)element).Items)
+                : element.rawContent ?? new byte[element is XblArray ? 2 : 0];
             AppendField(result, (uint)content.Length, hasElements, 4);
             result.AddRange(content);
             return result.ToArray();
@@ -167,8 +170,7 @@ namespace QuameTix
         }
 
         /// <summary>
-        /// Writes the children of a container node into its content and sets its length. Children
-        /// that are containers must have been updated before their parent.
+        /// Writes the children of a container node into its content and sets its length.
         /// </summary>
         public static void UpdateNodeLenghtAndData(ref XblNode node)
         {

@@ -1,6 +1,12 @@
 using QuameTix.Enums;
 using QuameTix.Projects;
+using QuameTix.Protocols.DALI;
+using QuameTix.Protocols.DALI.External;
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Xml;
 using Xunit;
 
@@ -161,6 +167,34 @@ namespace QuameTix.Tests
             var readArray = Assert.IsType<XblArray>(readRoot.Items[1]);
             Assert.Equal(200u, readArray.items[1][0].tagId);
             Assert.Equal(new byte[] { 1, 0xFF }, readArray.items[1][0].rawContent);
+        }
+
+        /// <summary>
+        /// The configuration of a Modbus-DALI project of the template with two ECGs: the DALI node's
+        /// containers (ports, ECGs), left for the writer to fill, and the Modbus registers array,
+        /// empty with no signals, read back as they were built.
+        /// </summary>
+        [Fact]
+        public void ModbusDaliConfigurationReadsBackWithItsEcgsAndEmptyRegisters()
+        {
+            var file = new XmlDocument();
+            file.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "Modbus-DALI.tmpl"));
+            var project = new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false);
+            project.ParseInternalProtocol(file.SelectSingleNode("/Project/InternalProtocol"));
+            project.ParseExternalProtocol(file.SelectSingleNode("/Project/ExternalProtocol"));
+            var dali = (ExternalDali)typeof(GalneVanMbsDali).GetField("mExternal", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(project);
+            List<DaliEcg> ecgs = dali._portsList[0].EcgList;
+            ecgs.Add(JalvirixDali.CreateDefaultECG(ecgs, 3));
+            ecgs.Add(JalvirixDali.CreateDefaultECG(ecgs, 4));
+
+            List<XblElement> read = XBLParser.parse(JalvirixXBL.GenerateXBLFile(project));
+
+            // DALI node > ports node > ports array > port 0's ECG node (tag 3) > ECGs array, each ECG with its short address (tag 1).
+            var ports = (XblArray)((XblNode)((XblNode)read[3]).Items[0]).Items[0];
+            var readEcgs = (XblArray)((XblNode)ports.items[0].Single(x => x.tagId == 3)).Items[0];
+            Assert.Equal(new[] { 3, 4 }, readEcgs.items.Select(ecg => (int)ecg.Single(x => x.tagId == 1).rawContent[0]));
+            // Modbus node > registers node (tag 8) > registers array.
+            Assert.Empty(((XblArray)((XblNode)((XblNode)read[2]).Items.Single(x => x.tagId == 8)).Items[0]).items);
         }
 
         [Fact]

@@ -361,6 +361,7 @@ namespace QuameTix.Protocols.DALI.External
                 {
                     ecgs.items[k].Add(xblConversions);
                 }
+                XBLParser.UpdateArrayLenghtAndData(ref ecgs, k);
             }
 
             // Add ECG
@@ -388,6 +389,7 @@ namespace QuameTix.Protocols.DALI.External
                     _enabledDlbjects,
                     insEvents,
                     instPoll);
+                XBLParser.UpdateArrayLenghtAndData(ref instancesArray, i);
             }
 
             instancesNode.Items.Add(instancesArray);
