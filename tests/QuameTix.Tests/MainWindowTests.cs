@@ -279,7 +279,6 @@ namespace QuameTix.Tests
                 Assert.Equal(2, ((DataGridViewSelectedCellCollection)raised[0][1]).Count);
             }
         }
-    
 
         [Fact]
         public void ProjectExportedIsImportedFromUsbOnTheStartPageWithNoGatewayConnected()
