@@ -396,7 +396,7 @@ namespace QuameTix.Tests
         /// <summary>
         /// A destination of the notification class window whose other address is left empty (an
         /// empty address) is kept: the window of the reopened project shows it and closes on
-        /// Cancel, which validates its boxes, without a message.
+        /// Cancel without a message, as it does with no class and with a class of no destination.
         /// </summary>
         [Fact]
         public void NotificationClassDestinationWithAnEmptyOtherAddressIsReopenedAndItsWindowClosesOnCancel()
@@ -408,6 +408,10 @@ namespace QuameTix.Tests
                 Form server = ConfigTab(main, "tabPage3", "p_configInternal");
                 Find<CheckBox>(server, "cb_advancedConfig").Checked = true;
                 Application.DoEvents();
+                Dialogs.Enqueue(f => Click(f, "b_cancel"));
+                Click(server, "b_notifClass");
+                Dialogs.Enqueue(f => { Click(f, "b_addNC"); Click(f, "b_cancel"); });
+                Click(server, "b_notifClass");
                 Dialogs.Enqueue(f =>
                 {
                     Click(f, "b_addNC");

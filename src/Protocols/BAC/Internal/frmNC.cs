@@ -209,7 +209,6 @@ namespace QuameTix.Protocols.BAC.Internal
         {
             // Return DialogResult
             this.DialogResult = DialogResult.Cancel;
-            this.Close();
         }
 
         #endregion
