@@ -304,8 +304,11 @@ namespace QuameTix.Tests
                     Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
                     Find<Control>(main, "tb_connectionPwd").Text = "";
                     var comm = Field<JalvirixComm.V6CommObject>(main, "_mComm");
+                    var testHW = Field<ToolStripButton>(Field<frmDiagnosticBox>(main, "_frmDiagnosticBox"), "b_testHW");
                     Call(main, "b_connect_Click", null, EventArgs.Empty);
-                    WaitFor(() => comm.Connected || Messages.Count > 0);
+                    // Connected is set before the reader thread takes the connection in and enables the
+                    // toolbar through this thread, which the window's wait for its tests would block.
+                    WaitFor(() => testHW.Enabled || Messages.Count > 0);
                     Assert.True(comm.Connected, string.Join("|", Messages));
                     Select(main, "tp_diagnosticTab");
                     string[] tests = null, results = null;
@@ -330,7 +333,7 @@ namespace QuameTix.Tests
                         ClickLater(test, "b_close");
                         return true;
                     });
-                    Field<ToolStripButton>(Field<frmDiagnosticBox>(main, "_frmDiagnosticBox"), "b_testHW").PerformClick();
+                    testHW.PerformClick();
                     Assert.Equal(new[] { "Front panel LEDs", "Ethernet port", "Real time clock", "KNX bus port" }, tests);
                     Assert.Equal(new[] { "OK", "OK", "ERR", "OK" }, results);
                     WaitFor(() => Field<Thread>(main, "connectionTimeout")?.IsAlive != true);
