@@ -44,14 +44,18 @@ namespace QuameTix.Tests
             return gateway;
         }
 
-        /// <summary>Connects by TCP through the main window's connect controls; the connection, once established, is handed to the DALI tab.</summary>
+        /// <summary>
+        /// Connects by TCP through the main window's connect controls and waits, as a user does, for
+        /// the window to say "Connected": the DALI tab holds the window's comm object from the start,
+        /// and a scan started before the gateway's information has come cannot start.
+        /// </summary>
         private static void Connect(frmMain main, Gateway gateway)
         {
             Find<RadioButton>(main, "rb_connectionIP").Checked = true;
             Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
             Find<Control>(main, "tb_connectionPwd").Text = "";
             Call(main, "b_connect_Click", null, EventArgs.Empty);
-            WaitFor(() => Field<V6CommObject>(Field<DaliComm>(DaliTab(main), "_daliComm"), "_mComm") != null);
+            WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
         }
 
         private static frmExternalDali DaliTab(frmMain main)
