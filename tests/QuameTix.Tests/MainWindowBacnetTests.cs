@@ -112,7 +112,7 @@ namespace QuameTix.Tests
                     Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + gateway.Port;
                     Find<Control>(main, "tb_connectionPwd").Text = "";
                     Call(main, "b_connect_Click", null, EventArgs.Empty);
-                    WaitFor(() => Field<V6CommObject>(main, "_mComm").Connected);
+                    WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
                     WaitFor(() => Field<object>(main, "connectedDevice") != null);
                     Application.DoEvents();
                     Assert.Empty(Messages);

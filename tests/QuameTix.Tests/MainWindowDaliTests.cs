@@ -360,28 +360,19 @@ namespace QuameTix.Tests
         public void ConfigurationSavedWithSaveXblIsLoadedBackWithItsNameAndIp()
         {
             string xbl = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
-            // The file dialog of either button, answered with that file as a user types it.
-            Func<Form, bool> chooseXbl = dialog =>
-            {
-                if (!(dialog.AcceptButton is Button accept))
-                    return false;
-                dialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = xbl;
-                accept.PerformClick();
-                return true;
-            };
             try
             {
                 WithMainWindow(main =>
                 {
                     NewProjectWithEcg(main);
-                    Dialogs.Enqueue(chooseXbl);
+                    Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, xbl));
                     Call(main, "b_save_Click", null, EventArgs.Empty);
                     Control name = Find<Control>(main, "tb_configName"), ip = Find<Control>(main, "tb_configIP");
                     string[] saved = { name.Text, ip.Text };
                     name.Text = "Other";
                     ip.Text = "10.0.0.9";
                     SaveAndReopen(main);
-                    Dialogs.Enqueue(chooseXbl);
+                    Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, xbl));
                     Call(main, "b_loadXBL_Click", null, EventArgs.Empty);
                     Assert.Equal(saved, new[] { name.Text, ip.Text });
                 });

@@ -91,7 +91,8 @@ namespace QuameTix.Tests
                     V6CommObject comm = Field<V6CommObject>(main, "_mComm");
                     // Connect is clicked at once, while the discovery that opening the project started still runs.
                     Call(main, "b_connect_Click", null, EventArgs.Empty);
-                    WaitFor(() => comm.Connected || Messages.Count > 0);
+                    // As a user does, until the window says Connected (the link is up before the window has taken it in).
+                    WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected" || Messages.Count > 0);
                     Assert.Empty(Messages);
                     Assert.True(comm.Connected);
                     job(main, gateway);
@@ -154,7 +155,7 @@ namespace QuameTix.Tests
                 grid.CurrentCell = cells.First(c => c is DataGridViewCheckBoxCell);
                 Messages.Clear();
                 Call(main, "b_connect_Click", null, EventArgs.Empty);
-                WaitFor(() => Field<V6CommObject>(main, "_mComm").Connected);
+                WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
                 object sent = Field<object>(main, "mProject");
                 Call(main, "b_receive_Click", null, EventArgs.Empty);
                 // The project received is offered to open (No), then to replace the open one (Yes),
