@@ -75,11 +75,27 @@ namespace QuameTix.Tests
             return wizard.dgv_templates.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
         }
 
+        /// <summary>The wizard's protocol buttons that are shown once it is (Mono's own visibility of each button).</summary>
+        private static string[] Buttons(frmWizard wizard)
+        {
+            PropertyInfo shown = typeof(Control).GetProperty("VisibleInternal", BindingFlags.Instance | BindingFlags.NonPublic);
+            return wizard.p_Internal.Controls.Cast<Control>().Where(c => (bool)shown.GetValue(c)).Select(c => c.Name).OrderBy(n => n).ToArray();
+        }
+
         [Fact]
-        public void TheWizardListsOnlyThisEditionsPairsAndTheMainWindowRefusesAStandardEditionTemplate()
+        public void TheWizardListsOnlyThisEditionsPairsWithTheirButtonsAndTheMainWindowRefusesAStandardEditionTemplate()
         {
             using (frmWizard wizard = Wizard(Shipped))
+            {
                 Assert.Equal(Edition, Listed(wizard));
+                Assert.Equal(new[] { "b_internalBAC", "b_internalMBS" }, Buttons(wizard));
+            }
+            // Behind the edition check, every template stamped with this edition's code: all four show.
+            string folder = Path.GetDirectoryName(FormDriver.EditionTemplate("KNX-DALI"));
+            foreach (string pair in ProjectOfTemplate.Keys)
+                File.Copy(FormDriver.EditionTemplate(pair), Path.Combine(folder, pair + ".tmpl"), true);
+            using (frmWizard wizard = Wizard(folder))
+                Assert.Equal(new[] { "b_internalASCII", "b_internalBAC", "b_internalKNX", "b_internalMBS" }, Buttons(wizard));
             FormDriver.WithMainWindow(main =>
             {
                 FormDriver.Call(main, "LoadProjectOnInit", Path.Combine(Shipped, "KNX-DALI.tmpl"), false);
