@@ -103,6 +103,8 @@ namespace QuameTix.Projects
                 mExternal.devName = iniFile.IniReadValue("BACNET", "DevName", "");
                 mExternal.devInstance = Convert.ToInt32(iniFile.IniReadValue("BACNET", "Device", "246"));
                 mExternal.seqComms = iniFile.IniReadValue("BACNET", "SecuencialComms", "") != "0";
+                mExternal.maxMasters = 127;
+                mExternal.maxInfoFrames = 1;
                 int machines = Convert.ToInt32(iniFile.IniReadValue("BACNET", "Maquinas", ""));
                 for (int i = 0; i < machines; i++)
                 {

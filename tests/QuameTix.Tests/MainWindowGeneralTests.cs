@@ -381,22 +381,15 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
-        /// A project folder of the former tool (README's "Projects of the former tool"), BACnet to
-        /// M-Bus, imported from the start page; the save writes the pair's protocols.
+        /// A project folder of the former tool (README's "Projects of the former tool"), made of
+        /// the given settings file and signals list, imported from the start page; then the check.
         /// </summary>
-        [Fact]
-        public void FormerToolsProjectFolderIsImportedFromTheStartPage()
+        private static void ImportFormerProject(string[] settings, string[] signals, Action<frmMain> check)
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Plant");
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "Plant.ini"), string.Join("\r\n",
-                "[BACNET]", "Version=4.2", "DevName=Plant", "Device=1234", "Port=47808", "EnableBBMD=0",
-                "[MBus]", "Baudios=2400 - 2400 bps", "ReadOnStart=1", "ResetAtStart=0", "PollContinuos=1", "TimePollCycle=60",
-                "Devices=1", "UseSecondAdd=0", "D1-On=1", "D1-Name=Heat meter", "D1-Pri=5", "D1-Add=---"));
-            File.WriteAllText(Path.Combine(folder, "Plant.txt"), string.Join("\r\n",
-                "Signals", "", "", "#\tDevice\tCode\tRegister\tName\tType\tInstance\tRel\tUnits",
-                "1\t0\t0-Comm Error\t-\tBus error\t3-BI\t1\t0\t95",
-                "2\t1\t6-Measure\t2\tEnergy\t0-AI\t2\t0\t19-kWh"));
+            File.WriteAllText(Path.Combine(folder, "Plant.ini"), string.Join("\r\n", settings));
+            File.WriteAllText(Path.Combine(folder, "Plant.txt"), string.Join("\r\n", signals));
             string saved = IntesisPaths._PATH_V4FOLDER;
             IntesisPaths._PATH_V4FOLDER = folder;
             try
@@ -415,13 +408,7 @@ namespace QuameTix.Tests
                     Call(main, "link_Import_LinkClicked", null, null);
                     Assert.Equal("SUPPORTED PROJECT", support);
                     Assert.Empty(Messages);
-                    Assert.IsType<GalneVanBacnetMbus>(Field<GalneVan>(main, "mProject"));
-                    Assert.Equal(new[] { "Bus error", "Energy" }, Names(main));
-
-                    XmlDocument project = Save(main);
-                    Assert.Equal(new[] { "BACnet Server", "M-Bus" }, new[] { "InternalProtocol", "ExternalProtocol" }.Select(a => project.DocumentElement.GetAttribute(a)));
-                    Assert.Equal("1234", project.SelectSingleNode("Project/InternalProtocol/DevInstance").InnerText);
-                    Assert.Equal("Heat meter", ((XmlElement)project.SelectSingleNode("Project/ExternalProtocol/Devices/Device")).GetAttribute("Name"));
+                    check(main);
                 });
             }
             finally
@@ -429,6 +416,52 @@ namespace QuameTix.Tests
                 IntesisPaths._PATH_V4FOLDER = saved;
                 Directory.Delete(Path.GetDirectoryName(folder), true);
             }
+        }
+
+        /// <summary>A BACnet to M-Bus project of the former tool; the save writes the pair's protocols.</summary>
+        [Fact]
+        public void FormerToolsProjectFolderIsImportedFromTheStartPage()
+        {
+            ImportFormerProject(new[] {
+                "[BACNET]", "Version=4.2", "DevName=Plant", "Device=1234", "Port=47808", "EnableBBMD=0",
+                "[MBus]", "Baudios=2400 - 2400 bps", "ReadOnStart=1", "ResetAtStart=0", "PollContinuos=1", "TimePollCycle=60",
+                "Devices=1", "UseSecondAdd=0", "D1-On=1", "D1-Name=Heat meter", "D1-Pri=5", "D1-Add=---" }, new[] {
+                "Signals", "", "", "#\tDevice\tCode\tRegister\tName\tType\tInstance\tRel\tUnits",
+                "1\t0\t0-Comm Error\t-\tBus error\t3-BI\t1\t0\t95",
+                "2\t1\t6-Measure\t2\tEnergy\t0-AI\t2\t0\t19-kWh" }, main =>
+            {
+                Assert.IsType<GalneVanBacnetMbus>(Field<GalneVan>(main, "mProject"));
+                Assert.Equal(new[] { "Bus error", "Energy" }, Names(main));
+
+                XmlDocument project = Save(main);
+                Assert.Equal(new[] { "BACnet Server", "M-Bus" }, new[] { "InternalProtocol", "ExternalProtocol" }.Select(a => project.DocumentElement.GetAttribute(a)));
+                Assert.Equal("1234", project.SelectSingleNode("Project/InternalProtocol/DevInstance").InnerText);
+                Assert.Equal("Heat meter", ((XmlElement)project.SelectSingleNode("Project/ExternalProtocol/Devices/Device")).GetAttribute("Name"));
+            });
+        }
+
+        /// <summary>
+        /// An ASCII to BACnet client project of the former tool opens with its signals (its
+        /// settings file has no MS/TP settings) and saves.
+        /// </summary>
+        [Fact]
+        public void FormerToolsAsciiBacnetProjectIsImportedAndSaved()
+        {
+            ImportFormerProject(new[] {
+                "[BACNET]", "Version=4.2", "DevName=Plant", "Device=1234", "SecuencialComms=0", "Maquinas=1",
+                "M1-Activada=1", "M1-Nombre=Boiler", "M1-Device=77", "M1-IP=127.0.0.1", "M1-Port=47808", "M1-Lectura=0",
+                "[ASCI-INT]", "Baudios=9600 - 9600 bps", "RS_TCP=0", "Port=5000" }, new[] {
+                "Signals", "", "", "#\tDevice\tType\tDescription\tASCII\tInstance",
+                "1\t1\t0-AI\tFlow temperature\tFLOW\t3",
+                "2\t1\t3-BI\tPump running\tPUMP\t4" }, main =>
+            {
+                Assert.IsType<GalneVanAsciiBacnet>(Field<GalneVan>(main, "mProject"));
+                int description = Column(main, "Description");
+                Assert.Equal(new[] { "Flow temperature", "Pump running" }, Find<DataGridView>(main, "dgv_signals").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[description].Value));
+                XmlDocument project = Save(main);
+                Assert.Equal(new[] { "FLOW", "PUMP" }, project.SelectNodes("Project/InternalProtocol/Signals/Signal/AsciiString").Cast<XmlNode>().Select(n => n.InnerText));
+                Assert.Equal("127", project.SelectSingleNode("Project/ExternalProtocol/BACnetMSTP/MaxMasters").InnerText);
+            });
         }
     }
 }
