@@ -587,8 +587,10 @@ namespace QuameTix.Projects
                 {
                     rowIndex = i;
                     int configID = mInternal.BacObjects.Count;
-                    mInternal.BacObjects.Add(mInternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], 0, configID, false, false));
-                    mExternal._mbmObjects.Add(mExternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], mInternal.columnsCount, configID));
+                    // A device's comm error row keeps the name CreateDeviceErrorSignal gives it.
+                    bool isVirtual = Convert.ToString(dgv_excel.Rows[i].Cells[mInternal.COL_BACNAME].Value).StartsWith("Comm Error ");
+                    mInternal.BacObjects.Add(mInternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], 0, configID, isVirtual, false));
+                    mExternal._mbmObjects.Add(mExternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], mInternal.columnsCount, configID, isVirtual));
                 }
                 mInternal.ObjectsCount = mInternal.BacObjects.Count;
                 mExternal.objectsCount = mExternal._mbmObjects.Count;

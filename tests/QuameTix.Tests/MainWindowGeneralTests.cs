@@ -128,6 +128,12 @@ namespace QuameTix.Tests
             return saved;
         }
 
+        /// <summary>The BACnet objects and Modbus registers of the saved file, their kind flags included.</summary>
+        private static string SavedSignals(frmMain main)
+        {
+            return string.Join("", Save(main).SelectNodes("//BACnetObject|//Signal").Cast<XmlNode>().Select(n => n.OuterXml));
+        }
+
         [Fact]
         public void SignalsColumnsChosenInTheConfigurationWindowAreHiddenInTheGrid()
         {
@@ -184,7 +190,7 @@ namespace QuameTix.Tests
         /// The signals exported to a workbook of the main window's own and imported again in
         /// place of the grid's (a row deleted meanwhile comes back) give back the same rows, no
         /// conversion added; the comm error row of the device, a binary object with no units, is
-        /// taken back too.
+        /// taken back too, and stays a comm error row (virtual and fixed) in the saved file.
         /// </summary>
         [Fact]
         public void SignalsExportedToExcelAreImportedAgainFromTheMainWindow()
@@ -195,6 +201,7 @@ namespace QuameTix.Tests
                 AddDeviceAndRows(main, 2);
                 string[] names = Names(main);
                 string[] rows = Rows(main);
+                string signals = SavedSignals(main);
                 Dialogs.Enqueue(ChooseFile(file));
                 Click(main, "b_export");
                 Assert.True(File.Exists(file));
@@ -222,6 +229,7 @@ namespace QuameTix.Tests
                 Assert.Equal(names.Length + " signals", result);
                 Assert.Empty(Messages);
                 Assert.Equal(rows, Rows(main));
+                Assert.Equal(signals, SavedSignals(main));
             });
             File.Delete(file);
         }

@@ -972,9 +972,10 @@ namespace QuameTix.Protocols.MB.External
 
         /// <summary>
         /// Builds an object from the external cells of an imported row; offsetColumn is where they
-        /// start. A device text that matches no device leaves the object without device (-1).
+        /// start. A device text that matches no device leaves the object without device (-1). A
+        /// virtual object (a device's comm error) is fixed as well.
         /// </summary>
-        internal MbmObject ExtractObjectInfoFromRow(DataGridViewRow row, int offsetColumn, int offsetCfgId)
+        internal MbmObject ExtractObjectInfoFromRow(DataGridViewRow row, int offsetColumn, int offsetCfgId, bool isVirtual = false)
         {
             ParseDeviceText(Convert.ToString(row.Cells[offsetColumn + _COL_DEVICE].Value), out int nodeIndex, out int deviceIndex);
             string bit = Convert.ToString(row.Cells[offsetColumn + _COL_BIT].Value);
@@ -989,7 +990,9 @@ namespace QuameTix.Protocols.MB.External
                 dataLength = Convert.ToInt32(row.Cells[offsetColumn + _COL_LENBITS].Value),
                 format = (DataFormat)JalvirixMb.ParseDescription(JalvirixMb.FormatDescriptions, Convert.ToString(row.Cells[offsetColumn + _COL_FORMAT].Value)),
                 bit = bit == "-" || bit == "" ? -1 : Convert.ToInt32(bit),
-                readWrite = (MbsReadWrite)JalvirixMb.ParseDescription(JalvirixMb.ReadWriteDescriptions, Convert.ToString(row.Cells[offsetColumn + _COL_RW].Value))
+                readWrite = (MbsReadWrite)JalvirixMb.ParseDescription(JalvirixMb.ReadWriteDescriptions, Convert.ToString(row.Cells[offsetColumn + _COL_RW].Value)),
+                isVirtual = isVirtual,
+                isFixed = isVirtual
             };
         }
 
