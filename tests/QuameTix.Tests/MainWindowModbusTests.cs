@@ -306,6 +306,30 @@ namespace QuameTix.Tests
             });
         }
 
+        [Fact]
+        public void ModbusRouterColumnsWindowShowsTheCountersActiveAndDescriptionColumnsAndACounterIsSwitchedOff()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "Modbus-Router");
+                Select(main, "tp_signalsTab");
+                Dialogs.Enqueue(form =>
+                {
+                    foreach (CheckBox box in Find<FlowLayoutPanel>(form, "flp_common").Controls)
+                        box.Checked = true;
+                    Click(form, "b_Save");
+                });
+                Click(main, "b_signalsConfig");
+                Assert.Empty(Messages);
+                Assert.True(Grid(main).Columns["Description"].Visible);
+                EditCell(main, 1, Column(main, "Active"), "False");
+
+                XmlDocument saved = Save(main);
+                Assert.Equal("True", ((XmlElement)saved.SelectSingleNode("Project/Columns/Internal/Column[@Name='Description']")).GetAttribute("SignalsEnabled"));
+                Assert.Equal("False", Text(saved, "InternalProtocol/Signals/Signal[@ID='1']/Active"));
+            });
+        }
+
         /// <summary>What a field does when the focus leaves it.</summary>
         private static void Leave(Control control)
         {

@@ -250,12 +250,13 @@ namespace QuameTix.Protocols.MB.Router
 
         public override List<DataGridViewColumn> GetExternalCols()
         {
-            return new List<DataGridViewColumn>() { ch_index };
+            return new List<DataGridViewColumn>();
         }
 
         /// <summary>
-        /// The only router column holds the counter's number and stays hidden; the grid shows the
-        /// slave registers.
+        /// The counter's number column, which the grid does not get: the grid shows the slave
+        /// registers and no router column (the columns window saves only with a visible column
+        /// on each side that has columns).
         /// </summary>
         public void InitializeDataColumns()
         {
