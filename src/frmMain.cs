@@ -1631,6 +1631,7 @@ namespace QuameTix
             JalvirixXBL.UpdateProjectInfoFromXBL(File.ReadAllBytes(path), ref mProject);
             SetIBOXControls();
             SetHeaderControls();
+            InitializeConfigForms();
             UpdateSignalsGridView("", EventArgs.Empty);
             UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, true);
         }

@@ -353,11 +353,12 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
-        /// Load XBL of the file that Save XBL wrote brings back the name and IP it holds, once they
-        /// have been changed and the project saved.
+        /// Load XBL of the file that Save XBL wrote brings back the name and IP it holds, and the
+        /// BACnet server page its device name and instance, once they have been changed and the
+        /// project saved.
         /// </summary>
         [Fact]
-        public void ConfigurationSavedWithSaveXblIsLoadedBackWithItsNameAndIp()
+        public void ConfigurationSavedWithSaveXblIsLoadedBackWithItsNameIpAndBacnetDevice()
         {
             string xbl = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
             try
@@ -368,13 +369,18 @@ namespace QuameTix.Tests
                     Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, xbl));
                     Call(main, "b_save_Click", null, EventArgs.Empty);
                     Control name = Find<Control>(main, "tb_configName"), ip = Find<Control>(main, "tb_configIP");
-                    string[] saved = { name.Text, ip.Text };
+                    Func<string, Control> server = field => Find<Control>(Find<Panel>(main, "p_configInternal"), field);
+                    string[] saved = { name.Text, ip.Text, server("tb_deviceName").Text, server("tb_devInstance").Text };
                     name.Text = "Other";
                     ip.Text = "10.0.0.9";
+                    server("tb_deviceName").Text = "ALPHA-BAC";
+                    server("tb_devInstance").Text = "7001";
+                    foreach (string field in new[] { "tb_deviceName", "tb_devInstance" })
+                        Call(server(field).FindForm(), "control_Leave", server(field), EventArgs.Empty);
                     SaveAndReopen(main);
                     Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, xbl));
                     Call(main, "b_loadXBL_Click", null, EventArgs.Empty);
-                    Assert.Equal(saved, new[] { name.Text, ip.Text });
+                    Assert.Equal(saved, new[] { name.Text, ip.Text, server("tb_deviceName").Text, server("tb_devInstance").Text });
                 });
             }
             finally
