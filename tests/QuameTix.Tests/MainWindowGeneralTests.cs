@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using QuameTix.Projects;
 using QuameTix.Protocols.MB.External;
+using QuameTix.Protocols.MBUS.External;
 using ServerStandIn;
 using GatewayStandIn;
 using System.Configuration;
@@ -273,6 +274,52 @@ namespace QuameTix.Tests
                     Assert.Equal(new[] { "Comm Error Device1", "Comm Error Meter", "Meter_Active power", "Meter_Energy", "Meter_Reset energy" }, Names(main));
                     XmlDocument saved = Save(main);
                     Assert.Equal(new[] { "Device1", "Meter" }, saved.SelectNodes("Project/ExternalProtocol/RTUDevices/*").Cast<XmlElement>().Select(d => d.GetAttribute("Name")));
+                });
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The template explorer, opened from the M-Bus tab's meter templates window of a KNX
+        /// project, downloads the server's HC-3 template; its meter and signals join the project.
+        /// </summary>
+        [Fact]
+        public void TemplateExplorerOfTheMbusTabAddsTheServersMeter()
+        {
+            var server = new Server(new Uri(ConfigurationManager.AppSettings["TemplateServerAddress"]).Port, AppDomain.CurrentDomain.BaseDirectory);
+            try
+            {
+                server.Start();
+                WithMainWindow(main =>
+                {
+                    NewProject(main, "KNX-MBus");
+                    Panel holder = Find<Panel>(main, "p_configExternal");
+                    Select(main, "tp_configTab", holder.Parent.Name);
+                    var meters = (frmExternalMbus)holder.Controls[0];
+                    Dialogs.Enqueue(On<frmMbusTemplates>(templates => ClickLater(templates, "b_download")));
+                    Dialogs.Enqueue(On<frmTemplateExplorer>(explorer =>
+                    {
+                        Find<DataGridView>(explorer, "dgv_templates").Rows[0].Selected = true;
+                        ClickLater(explorer, "b_save");
+                    }));
+                    // Once the downloaded template is loaded (its meter's name shown).
+                    Dialogs.Enqueue(form =>
+                    {
+                        if (!(form is frmMbusTemplates templates) || Find<Control>(templates, "tb_devName").Text == "")
+                            return false;
+                        ClickLater(templates, "b_save");
+                        return true;
+                    });
+                    Click(meters, "b_templateMBUS");
+                    Assert.Empty(Messages);
+                    Assert.Equal(new[] { "HC-3" }, meters.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    XmlDocument saved = Save(main);
+                    Assert.Equal(new[] { "HC-3 Energy", "HC-3 Volume", "HC-3 Power", "HC-3 Volume flow", "HC-3 Flow temperature", "HC-3 Return temperature", "HC-3 Temperature difference" },
+                        saved.SelectNodes("Project/InternalProtocol/Signals/Signal/Description").Cast<XmlNode>().Select(d => d.InnerText).Where(d => d.StartsWith("HC-3")));
+                    Assert.Equal(7, saved.SelectNodes("Project/ExternalProtocol/Objects/Object[DeviceIndex='0' and Code='6']").Count);
                 });
             }
             finally
