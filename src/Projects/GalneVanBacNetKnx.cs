@@ -565,6 +565,7 @@ namespace QuameTix.Projects
             CheckBox c = (CheckBox)sender;
             mInternal.AutoBacName = c.Checked;
             mInternal.UpdateBacName(c.Checked);
+            UpdateSignals(String.Empty, e);
             OnUpdateNeedSave(sender, e);
         }
 
@@ -572,6 +573,7 @@ namespace QuameTix.Projects
         {
             AutoEnumStruct autoEnum = (AutoEnumStruct)sender;
             mInternal.AutoEnumBACInstance(autoEnum.StartIndex, autoEnum.Increment);
+            UpdateSignals(String.Empty, e);
             OnUpdateNeedSave(sender, e);
         }
 

@@ -1950,6 +1950,7 @@ namespace QuameTix.Projects
             {
                 mInternal.UpdateBacName(false);
             }
+            UpdateSignalsGridView(String.Empty, e);
             UpdateNeedSave(sender, e);
         }
 
@@ -1957,6 +1958,7 @@ namespace QuameTix.Projects
         {
             AutoEnumStruct autoEnum = (AutoEnumStruct)sender;
             mInternal.AutoEnumBACInstance(autoEnum.StartIndex, autoEnum.Increment);
+            UpdateSignalsGridView(String.Empty, e);
             UpdateNeedSave(sender, e);
         }
 

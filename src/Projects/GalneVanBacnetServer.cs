@@ -116,6 +116,7 @@ namespace QuameTix.Projects
         {
             mInternal.AutoBacName = ((CheckBox)sender).Checked;
             mInternal.UpdateBacName(mInternal.AutoBacName);
+            UpdateSignalsGridView?.Invoke("", e);
             UpdateNeedSave?.Invoke(sender, e);
         }
 
@@ -123,6 +124,7 @@ namespace QuameTix.Projects
         {
             AutoEnumStruct autoEnum = (AutoEnumStruct)sender;
             mInternal.AutoEnumBACInstance(autoEnum.StartIndex, autoEnum.Increment);
+            UpdateSignalsGridView?.Invoke("", e);
             UpdateNeedSave?.Invoke(sender, e);
         }
 

@@ -181,6 +181,38 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
+        /// The BACnet instances numbered with the grid's tool (from 100, by 5), and then the
+        /// automatic names ticked, show in the grid at once, in each kind of BACnet server pair.
+        /// </summary>
+        [Theory]
+        [InlineData("BACnet-ModbusMaster")]
+        [InlineData("BACnet-KNX")]
+        [InlineData("BACnet-MBus")]
+        public void BacnetInstancesNumberedAndAutomaticNamesShowInTheGridAtOnce(string pair)
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, pair);
+                Select(main, "tp_signalsTab");
+                Find<NumericUpDown>(main, "n_rowsAdd").Value = 3;
+                Click(main, "b_insertMultipleRows");
+                Dialogs.Enqueue(On<frmAutoEnum>(form =>
+                {
+                    Find<NumericUpDown>(form, "nb_startValue").Value = 100;
+                    Find<NumericUpDown>(form, "nb_increment").Value = 5;
+                    Click(form, "b_save");
+                }));
+                Click(main, "b_autoEnumBacInstance");
+                int instance = Column(main, "Instance");
+                var grid = Find<DataGridView>(main, "dgv_signals");
+                Assert.Equal(new[] { "100", "105", "110" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[instance].Value)));
+                Find<CheckBox>(main, "cb_autoBacName").Checked = true;
+                Assert.Equal(new[] { "100", "105", "110" }, Names(main).Select(n => n.Split('_')[1]));
+                Assert.Empty(Messages);
+            });
+        }
+
+        /// <summary>
         /// The signals exported to a workbook of the main window's own and imported again in
         /// place of the grid's (a row deleted meanwhile comes back) give back the same rows, no
         /// conversion added; the comm error row of the device, a binary object with no units, is
