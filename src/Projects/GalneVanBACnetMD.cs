@@ -949,6 +949,7 @@ namespace QuameTix.Projects
                     mInternal.SetThisBACName(i, GetBACNameFromIndex(mExternal._mdObjects[i].LineIndex, mExternal._mdObjects[i].UnitIndex, mExternal._mdObjects[i].SignalSpecIndex), true);
 
             }
+            UpdateSignalsGridView("", e);
             UpdateNeedSave(sender, e);
         }
         #endregion

@@ -1155,6 +1155,7 @@ namespace QuameTix.Projects
                 else
                     mInternal.SetThisBACName(i, GetBACNameFromIndex(unit, mExternal._smObjects[i].signalSpecIndex, mExternal._smObjects[i].OUid), true);
             }
+            UpdateSignalsGridView("", e);
             UpdateNeedSave(sender, e);
         }
 

@@ -232,6 +232,26 @@ namespace QuameTix.Tests
             });
         }
 
+        /// <summary>
+        /// A signal renamed in the grid takes its generated name again, shown in the grid right
+        /// after the automatic BACnet names are ticked.
+        /// </summary>
+        [Theory]
+        [InlineData("BACnet-Midea")]
+        [InlineData("BACnet-Samsung")]
+        public void AutomaticBacnetNamesTickedShowInTheGridAtOnce(string template)
+        {
+            WithNewProject(template, (main, page) =>
+            {
+                Discover(page, "b_discoverUnits_Click", "b_scanStart_Click", "dgv_units", 2);
+                int name = Find<DataGridView>(main, "dgv_signals").Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Name").Index;
+                MainWindowPrtLonAsciiTests.EditCell(main, 0, name, "Hall on/off");
+                Assert.Equal("Hall on/off", Signals(main)[0].Cells[name].Value);
+                Find<CheckBox>(main, "cb_autoBacName").Checked = true;
+                Assert.Equal("On/Off (all units)", Signals(main)[0].Cells[name].Value);
+            });
+        }
+
         [Fact]
         public void MeGroupsDiscoveredThroughTheMainWindowsGatewayMakeTheRegistersAndAreSaved()
         {

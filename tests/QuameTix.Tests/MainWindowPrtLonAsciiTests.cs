@@ -54,7 +54,7 @@ namespace QuameTix.Tests
         /// A cell of the signals grid edited as a user does: the cell selected, its new value
         /// validated by the main window, which hands it to the project.
         /// </summary>
-        private static void EditCell(frmMain main, int row, int column, object value)
+        internal static void EditCell(frmMain main, int row, int column, object value)
         {
             DataGridView grid = Find<DataGridView>(main, "dgv_signals");
             DataGridViewCell cell = grid.Rows[row].Cells[column];
