@@ -168,6 +168,34 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void ReceiveStopsTheReplacedDiagnosticWindowsAndTheConsoleShowsTheNextAnswers()
+        {
+            WithConnectedProject((main, gateway) =>
+            {
+                // The project is sent (the gateway restarts), then received back in its place over a new link.
+                Find<Control>(main, "tb_configPwd").Text = "admin";
+                string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName, "Plant." + JalvirixOem.ProjectExtension);
+                main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+                Call(main, "b_send_Click", null, EventArgs.Empty);
+                WaitFor(() => Messages.Count > 0);
+                Call(main, "b_connect_Click", null, EventArgs.Empty);
+                WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
+                object[] replaced = new[] { "_frmDiagnosticConsole", "_frmDiagnosticInternal", "_frmDiagnosticExternal" }.Select(f => Field<object>(main, f)).ToArray();
+                Call(main, "b_receive_Click", null, EventArgs.Empty);
+                // The receive ends with the link closed; the replaced windows' paint threads have ended.
+                WaitFor(() => Find<Control>(main, "l_connected").Text != "Connected" && !replaced.Any(w => ThreadRunning(w, "paintTextBoxThread")));
+                Assert.NotSame(replaced[0], Field<Form>(main, "_frmDiagnosticConsole"));
+                Call(main, "b_connect_Click", null, EventArgs.Empty);
+                WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
+                Form console = Field<Form>(main, "_frmDiagnosticConsole");
+                Find<ComboBox>(console, "cb_consoleText").Text = "HWTEST?";
+                Call(console, "b_send_Click", null, EventArgs.Empty);
+                WaitFor(() => Find<ListBox>(console, "lb_consoleInfo").Items.Cast<object>().Any(i => i.ToString() == "> HWTEST:LEDS;ETH;RTC;KNX"));
+                Directory.Delete(Path.GetDirectoryName(path), true);
+            }, pair: "BACnet-DALI", appName: "SCY-1DALI");
+        }
+
+        [Fact]
         public void ConsoleCommandsAndTheGatewaysAnswersShowInTheDiagnosticTraces()
         {
             WithConnectedProject((main, gateway) =>
