@@ -711,47 +711,7 @@ namespace QuameTix
                 // The link is closed before the diagnostic threads are stopped.
                 this._mComm.Disconnect();
 
-                if (this._frmDiagnosticConsole != null)
-                {
-                    this._frmDiagnosticConsole.stopThreadPaintBox = true;
-                    // The paint thread is waited on while messages keep being pumped, so a paint
-                    // thread that calls back onto the UI thread can still finish.
-                    while (this._frmDiagnosticConsole.paintThreadRunning)
-                    {
-                        Thread.Sleep(10);
-                        Application.DoEvents();
-                    }
-                }
-
-                if (this._frmDiagnosticInternal != null)
-                {
-                    this._frmDiagnosticInternal.stopThreadPaintBox = true;
-                    while (this._frmDiagnosticInternal.paintThreadRunning)
-                    {
-                        Thread.Sleep(10);
-                        Application.DoEvents();
-                    }
-                }
-
-                if (this._frmDiagnosticExternal != null)
-                {
-                    this._frmDiagnosticExternal.stopThreadPaintBox = true;
-                    while (this._frmDiagnosticExternal.paintThreadRunning)
-                    {
-                        Thread.Sleep(10);
-                        Application.DoEvents();
-                    }
-                }
-
-                if (this._frmDiagnosticSignals != null)
-                {
-                    this._frmDiagnosticSignals.StopChangeColorThread = true;
-                    while (this._frmDiagnosticSignals.UpdateColorThreadRunning || this._frmDiagnosticSignals.RestoreColorThreadRunning)
-                    {
-                        Thread.Sleep(10);
-                        Application.DoEvents();
-                    }
-                }
+                this.StopDiagnosticThreads();
 
                 List<string> lines = new List<string>();
                 if (_mComm.ConnectionMode == ConnMode.TCP)
@@ -774,6 +734,54 @@ namespace QuameTix
             this.ArrangeConnectionControls(CommStatus.NotConnected);
 
             Cursor.Current = Cursors.Default;
+        }
+
+        /// <summary>
+        /// Stops the diagnostic windows' paint and colour threads and waits for them to end.
+        /// </summary>
+        private void StopDiagnosticThreads()
+        {
+            if (this._frmDiagnosticConsole != null)
+            {
+                this._frmDiagnosticConsole.stopThreadPaintBox = true;
+                // The paint thread is waited on while messages keep being pumped, so a paint
+                // thread that calls back onto the UI thread can still finish.
+                while (this._frmDiagnosticConsole.paintThreadRunning)
+                {
+                    Thread.Sleep(10);
+                    Application.DoEvents();
+                }
+            }
+
+            if (this._frmDiagnosticInternal != null)
+            {
+                this._frmDiagnosticInternal.stopThreadPaintBox = true;
+                while (this._frmDiagnosticInternal.paintThreadRunning)
+                {
+                    Thread.Sleep(10);
+                    Application.DoEvents();
+                }
+            }
+
+            if (this._frmDiagnosticExternal != null)
+            {
+                this._frmDiagnosticExternal.stopThreadPaintBox = true;
+                while (this._frmDiagnosticExternal.paintThreadRunning)
+                {
+                    Thread.Sleep(10);
+                    Application.DoEvents();
+                }
+            }
+
+            if (this._frmDiagnosticSignals != null)
+            {
+                this._frmDiagnosticSignals.StopChangeColorThread = true;
+                while (this._frmDiagnosticSignals.UpdateColorThreadRunning || this._frmDiagnosticSignals.RestoreColorThreadRunning)
+                {
+                    Thread.Sleep(10);
+                    Application.DoEvents();
+                }
+            }
         }
     }
 }

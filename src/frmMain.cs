@@ -1990,21 +1990,8 @@ namespace QuameTix
         {
             try
             {
-                // The replaced windows' threads are stopped as DisconnectFromDevice stops them;
-                // left running, they would loop on the closed windows.
-                if (_frmDiagnosticConsole != null)
-                {
-                    _frmDiagnosticConsole.stopThreadPaintBox = true;
-                    _frmDiagnosticInternal.stopThreadPaintBox = true;
-                    _frmDiagnosticExternal.stopThreadPaintBox = true;
-                    _frmDiagnosticSignals.StopChangeColorThread = true;
-                    while (_frmDiagnosticConsole.paintThreadRunning || _frmDiagnosticInternal.paintThreadRunning || _frmDiagnosticExternal.paintThreadRunning
-                        || _frmDiagnosticSignals.UpdateColorThreadRunning || _frmDiagnosticSignals.RestoreColorThreadRunning)
-                    {
-                        Thread.Sleep(10);
-                        Application.DoEvents();
-                    }
-                }
+                // The replaced windows' threads are stopped; left running, they would loop on the closed windows.
+                StopDiagnosticThreads();
                 foreach (IDockContent content in p_diagnostic.Contents.ToList())
                     content.DockHandler.Close();
                 _frmDiagnosticConsole = new frmDiagnosticConsole(mLog);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using JalvirixComm;
+using ServerStandIn;
 using Xunit;
 
 namespace QuameTix.Tests
@@ -42,6 +44,21 @@ namespace QuameTix.Tests
             string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", pair + ".tmpl"));
             File.WriteAllText(file, Regex.Replace(text, "OEMCode=\"[^\"]*\"", "OEMCode=\"" + (int)JalvirixOem.Code + "\""));
             return file;
+        }
+
+        /// <summary>Runs a test while the server stand-in answers, from the test's folder, on the port of the address setting given.</summary>
+        internal static void WithServer(string addressSetting, Action test)
+        {
+            var server = new Server(new Uri(ConfigurationManager.AppSettings[addressSetting]).Port, AppDomain.CurrentDomain.BaseDirectory);
+            try
+            {
+                server.Start();
+                test();
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
 
         internal static T Find<T>(Control form, string name) where T : Control

@@ -8,9 +8,7 @@ using System.Xml;
 using QuameTix.Projects;
 using QuameTix.Protocols.MB.External;
 using QuameTix.Protocols.MBUS.External;
-using ServerStandIn;
 using GatewayStandIn;
-using System.Configuration;
 using System.Globalization;
 using Xunit;
 using static QuameTix.Tests.FormDriver;
@@ -275,51 +273,42 @@ namespace QuameTix.Tests
         [Fact]
         public void TemplateExplorerOfTheModbusMasterTabAddsTheServersTemplate()
         {
-            var server = new Server(new Uri(ConfigurationManager.AppSettings["TemplateServerAddress"]).Port, AppDomain.CurrentDomain.BaseDirectory);
-            try
+            WithServer("TemplateServerAddress", () => WithMainWindow(main =>
             {
-                server.Start();
-                WithMainWindow(main =>
+                frmExternalMBM master = AddDeviceAndRows(main, 0);
+                Select(main, "tp_configTab", Find<Panel>(main, "p_configExternal").Parent.Name);
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
+                string[] models = null;
+                string name = null;
+                Dialogs.Enqueue(On<frmMbmTemplates>(templates => ClickLater(templates, "b_download")));
+                Dialogs.Enqueue(On<frmTemplateExplorer>(explorer =>
                 {
-                    frmExternalMBM master = AddDeviceAndRows(main, 0);
-                    Select(main, "tp_configTab", Find<Panel>(main, "p_configExternal").Parent.Name);
-                    master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
-                    string[] models = null;
-                    string name = null;
-                    Dialogs.Enqueue(On<frmMbmTemplates>(templates => ClickLater(templates, "b_download")));
-                    Dialogs.Enqueue(On<frmTemplateExplorer>(explorer =>
-                    {
-                        var grid = Find<DataGridView>(explorer, "dgv_templates");
-                        models = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
-                        grid.ClearSelection();
-                        grid.Rows[1].Selected = true;
-                        ClickLater(explorer, "b_save");
-                    }));
-                    // Once the downloaded template is loaded (its device name shown).
-                    Dialogs.Enqueue(form =>
-                    {
-                        if (!(form is frmMbmTemplates templates) || Find<Control>(templates, "tb_devName").Text == "")
-                            return false;
-                        name = Find<Control>(templates, "tb_devName").Text;
-                        Find<Control>(templates, "tb_devName").Text = "Meter";
-                        ClickLater(templates, "b_save");
-                        return true;
-                    });
-                    Click(master, "b_templateRTU");
-                    Assert.Equal(new[] { "PM-100-1", "PM-200-2", "ND-5-1" }, models);
-                    Assert.Equal("PM-200", name);
-                    Assert.Empty(Messages);
-                    Assert.Equal("Meter", master.tv_devices.Nodes[0].Nodes[1].Text.Split(' ')[0]);
-                    Select(main, "tp_signalsTab");
-                    Assert.Equal(new[] { "Comm Error Device1", "Comm Error Meter", "Meter_Active power", "Meter_Energy", "Meter_Reset energy" }, Names(main));
-                    XmlDocument saved = Save(main);
-                    Assert.Equal(new[] { "Device1", "Meter" }, saved.SelectNodes("Project/ExternalProtocol/RTUDevices/*").Cast<XmlElement>().Select(d => d.GetAttribute("Name")));
+                    var grid = Find<DataGridView>(explorer, "dgv_templates");
+                    models = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
+                    grid.ClearSelection();
+                    grid.Rows[1].Selected = true;
+                    ClickLater(explorer, "b_save");
+                }));
+                // Once the downloaded template is loaded (its device name shown).
+                Dialogs.Enqueue(form =>
+                {
+                    if (!(form is frmMbmTemplates templates) || Find<Control>(templates, "tb_devName").Text == "")
+                        return false;
+                    name = Find<Control>(templates, "tb_devName").Text;
+                    Find<Control>(templates, "tb_devName").Text = "Meter";
+                    ClickLater(templates, "b_save");
+                    return true;
                 });
-            }
-            finally
-            {
-                server.Stop();
-            }
+                Click(master, "b_templateRTU");
+                Assert.Equal(new[] { "PM-100-1", "PM-200-2", "ND-5-1" }, models);
+                Assert.Equal("PM-200", name);
+                Assert.Empty(Messages);
+                Assert.Equal("Meter", master.tv_devices.Nodes[0].Nodes[1].Text.Split(' ')[0]);
+                Select(main, "tp_signalsTab");
+                Assert.Equal(new[] { "Comm Error Device1", "Comm Error Meter", "Meter_Active power", "Meter_Energy", "Meter_Reset energy" }, Names(main));
+                XmlDocument saved = Save(main);
+                Assert.Equal(new[] { "Device1", "Meter" }, saved.SelectNodes("Project/ExternalProtocol/RTUDevices/*").Cast<XmlElement>().Select(d => d.GetAttribute("Name")));
+            }));
         }
 
         /// <summary>
@@ -329,49 +318,36 @@ namespace QuameTix.Tests
         [Fact]
         public void TemplateExplorerOfTheMbusTabAddsTheServersMeter()
         {
-            var server = new Server(new Uri(ConfigurationManager.AppSettings["TemplateServerAddress"]).Port, AppDomain.CurrentDomain.BaseDirectory);
-            try
+            WithServer("TemplateServerAddress", () => WithMainWindow(main =>
             {
-                server.Start();
-                WithMainWindow(main =>
+                NewProject(main, "KNX-MBus");
+                Panel holder = Find<Panel>(main, "p_configExternal");
+                Select(main, "tp_configTab", holder.Parent.Name);
+                var meters = (frmExternalMbus)holder.Controls[0];
+                Dialogs.Enqueue(On<frmMbusTemplates>(templates => ClickLater(templates, "b_download")));
+                Dialogs.Enqueue(On<frmTemplateExplorer>(explorer =>
                 {
-                    NewProject(main, "KNX-MBus");
-                    Panel holder = Find<Panel>(main, "p_configExternal");
-                    Select(main, "tp_configTab", holder.Parent.Name);
-                    var meters = (frmExternalMbus)holder.Controls[0];
-                    Dialogs.Enqueue(On<frmMbusTemplates>(templates => ClickLater(templates, "b_download")));
-                    Dialogs.Enqueue(On<frmTemplateExplorer>(explorer =>
-                    {
-                        Find<DataGridView>(explorer, "dgv_templates").Rows[0].Selected = true;
-                        ClickLater(explorer, "b_save");
-                    }));
-                    // Once the downloaded template is loaded (its meter's name shown).
-                    Dialogs.Enqueue(form =>
-                    {
-                        if (!(form is frmMbusTemplates templates) || Find<Control>(templates, "tb_devName").Text == "")
-                            return false;
-                        ClickLater(templates, "b_save");
-                        return true;
-                    });
-                    Click(meters, "b_templateMBUS");
-                    Assert.Empty(Messages);
-                    Assert.Equal(new[] { "HC-3" }, meters.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-                    XmlDocument saved = Save(main);
-                    Assert.Equal(new[] { "HC-3 Energy", "HC-3 Volume", "HC-3 Power", "HC-3 Volume flow", "HC-3 Flow temperature", "HC-3 Return temperature", "HC-3 Temperature difference" },
-                        saved.SelectNodes("Project/InternalProtocol/Signals/Signal/Description").Cast<XmlNode>().Select(d => d.InnerText).Where(d => d.StartsWith("HC-3")));
-                    Assert.Equal(7, saved.SelectNodes("Project/ExternalProtocol/Objects/Object[DeviceIndex='0' and Code='6']").Count);
+                    Find<DataGridView>(explorer, "dgv_templates").Rows[0].Selected = true;
+                    ClickLater(explorer, "b_save");
+                }));
+                // Once the downloaded template is loaded (its meter's name shown).
+                Dialogs.Enqueue(form =>
+                {
+                    if (!(form is frmMbusTemplates templates) || Find<Control>(templates, "tb_devName").Text == "")
+                        return false;
+                    ClickLater(templates, "b_save");
+                    return true;
                 });
-            }
-            finally
-            {
-                server.Stop();
-            }
+                Click(meters, "b_templateMBUS");
+                Assert.Empty(Messages);
+                Assert.Equal(new[] { "HC-3" }, meters.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                XmlDocument saved = Save(main);
+                Assert.Equal(new[] { "HC-3 Energy", "HC-3 Volume", "HC-3 Power", "HC-3 Volume flow", "HC-3 Flow temperature", "HC-3 Return temperature", "HC-3 Temperature difference" },
+                    saved.SelectNodes("Project/InternalProtocol/Signals/Signal/Description").Cast<XmlNode>().Select(d => d.InnerText).Where(d => d.StartsWith("HC-3")));
+                Assert.Equal(7, saved.SelectNodes("Project/ExternalProtocol/Objects/Object[DeviceIndex='0' and Code='6']").Count);
+            }));
         }
 
-        /// <summary>
-        /// The hardware test of the diagnostic tab's toolbar, with the main window connected to
-        /// the gateway stand-in, shows the gateway's tests and their results.
-        /// </summary>
         /// <summary>
         /// The hardware test of the diagnostic tab's toolbar, with the main window connected to
         /// the gateway stand-in, shows the gateway's tests and their results.

@@ -9,8 +9,6 @@ using System.Xml;
 using System.Threading;
 using System.Windows.Forms;
 using GatewayStandIn;
-using ServerStandIn;
-using System.Configuration;
 using JalvirixComm;
 using QuameTix.Enums;
 using QuameTix.Projects;
@@ -41,22 +39,13 @@ namespace QuameTix.Tests
         [Fact]
         public void StartPageShowsTheItemsOfTheNewsFeed()
         {
-            var server = new Server(new Uri(ConfigurationManager.AppSettings["NewsFeedAddress"]).Port, AppDomain.CurrentDomain.BaseDirectory);
-            try
+            WithServer("NewsFeedAddress", () => WithMainWindow(main =>
             {
-                server.Start();
-                WithMainWindow(main =>
-                {
-                    var news = Find<FlowLayoutPanel>(main, "p_rssNews");
-                    Assert.True(news.Visible);
-                    Assert.Equal(new[] { "Firmware 1.1 for the BACnet-KNX gateway", "New Modbus device templates" },
-                        news.Controls.Cast<RssBlock>().Select(b => b.tb_rssTitle.Text));
-                });
-            }
-            finally
-            {
-                server.Stop();
-            }
+                var news = Find<FlowLayoutPanel>(main, "p_rssNews");
+                Assert.True(news.Visible);
+                Assert.Equal(new[] { "Firmware 1.1 for the BACnet-KNX gateway", "New Modbus device templates" },
+                    news.Controls.Cast<RssBlock>().Select(b => b.tb_rssTitle.Text));
+            }));
         }
 
         [Fact]

@@ -18,14 +18,13 @@ namespace QuameTix.Protocols.MB.Router
         private const int _COL_INDEX = 0;
 
         private frmExternalMBSRouter _myForm;
-        private DataGridViewColumn ch_index;
         private readonly string _myTabName = "Modbus Router";
         private readonly string _myPrefix = "MR";
 
         public List<MbsRouterObject> _mbsObjects;
         public List<MbsRouterObject> _enabledMbsObjects;
         public int objectsCount;
-        public int columnsCount = 1;
+        public int columnsCount = 0;
 
         public int baudRate;
         public int dataBits;
@@ -75,7 +74,6 @@ namespace QuameTix.Protocols.MB.Router
                 tcpPort = 503;
                 keepAlive = 10;
             }
-            InitializeDataColumns();
         }
 
         public override Form GetMyForm()
@@ -248,25 +246,12 @@ namespace QuameTix.Protocols.MB.Router
 
         #region Grid
 
+        /// <summary>
+        /// The grid shows the slave registers of the counters and no router column.
+        /// </summary>
         public override List<DataGridViewColumn> GetExternalCols()
         {
             return new List<DataGridViewColumn>();
-        }
-
-        /// <summary>
-        /// The counter's number column, which the grid does not get: the grid shows the slave
-        /// registers and no router column (the columns window saves only with a visible column
-        /// on each side that has columns).
-        /// </summary>
-        public void InitializeDataColumns()
-        {
-            ch_index = new DataGridViewColumn();
-            ch_index.Name = "Index";
-            ch_index.ReadOnly = true;
-            ch_index.Width = 55;
-            ch_index.Visible = false;
-            ch_index.SortMode = DataGridViewColumnSortMode.Automatic;
-            ch_index.CellTemplate = new DataGridViewTextBoxCell();
         }
 
         public override DataGridViewRow CheckThisRow(DataGridViewRow oldDataRow, int indexChanged, ref bool isCorrect)
