@@ -490,8 +490,10 @@ namespace QuameTix.Projects
         {
             try
             {
-                // Index 3 of XBLInfo must be the XblNode holding the DALI parameters. A shorter
-                // list or another element type throws, which is logged and returns false.
+                // Index 2 of XBLInfo must be the XblNode holding the Modbus parameters and index 3
+                // the DALI ones. A shorter list or another element type throws, which is logged and
+                // returns false.
+                mInternal.UpdateParametersFromXBL((XblNode)XBLInfo[2]);
                 mExternal.UpdateParametersFromXBL((XblNode)XBLInfo[3]);
             }
             catch (Exception ex)

@@ -21,10 +21,10 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowDaliTests
     {
-        /// <summary>New BACnet-DALI project, as the wizard's Next button makes it, with one ECG on its port.</summary>
-        private static frmExternalDali NewProjectWithEcg(frmMain main)
+        /// <summary>New BACnet-DALI (or the template's) project, as the wizard's Next button makes it, with one ECG on its port.</summary>
+        private static frmExternalDali NewProjectWithEcg(frmMain main, string template = "BACnet-DALI")
         {
-            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+            Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", template + ".tmpl"));
             WaitFor(() => Field<Thread>(main, "discoverThread")?.IsAlive != true);
             frmExternalDali form = DaliTab(main);
             form.tv_devices.SelectedNode = form.tv_devices.Nodes[0].Nodes[0];
@@ -381,6 +381,40 @@ namespace QuameTix.Tests
                     Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, xbl));
                     Call(main, "b_loadXBL_Click", null, EventArgs.Empty);
                     Assert.Equal(saved, new[] { name.Text, ip.Text, server("tb_deviceName").Text, server("tb_devInstance").Text });
+                });
+            }
+            finally
+            {
+                File.Delete(xbl);
+            }
+        }
+
+        /// <summary>
+        /// In a Modbus-DALI project, Load XBL of the file that Save XBL wrote brings back the
+        /// slave number and TCP port it holds onto the Modbus page, once they have been changed
+        /// and the project saved.
+        /// </summary>
+        [Fact]
+        public void ConfigurationSavedWithSaveXblIsLoadedBackWithItsModbusSettings()
+        {
+            string xbl = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    NewProjectWithEcg(main, "Modbus-DALI");
+                    Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, xbl));
+                    Call(main, "b_save_Click", null, EventArgs.Empty);
+                    Func<string, NumericUpDown> page = field => Find<NumericUpDown>(Find<Panel>(main, "p_configInternal"), field);
+                    decimal[] saved = { page("nb_slaveNumber").Value, page("nb_tcpPort").Value };
+                    page("nb_slaveNumber").Value = saved[0] + 5;
+                    page("nb_tcpPort").Value = 1502;
+                    foreach (string field in new[] { "nb_slaveNumber", "nb_tcpPort" })
+                        Call(page(field).FindForm(), "control_Leave", page(field), EventArgs.Empty);
+                    SaveAndReopen(main);
+                    Dialogs.Enqueue(form => MainWindowGatewayTests.ChooseFile(form, xbl));
+                    Call(main, "b_loadXBL_Click", null, EventArgs.Empty);
+                    Assert.Equal(saved, new[] { page("nb_slaveNumber").Value, page("nb_tcpPort").Value });
                 });
             }
             finally

@@ -429,6 +429,77 @@ namespace QuameTix.Protocols.MB.Internal
         }
 
         /// <summary>
+        /// Takes the settings back from the node written by CreateInternalXBLNode: slave number,
+        /// media, serial and TCP parameters, byte order, update mode, communication loss and the
+        /// format for servers. The registers are left as they are.
+        /// </summary>
+        internal void UpdateParametersFromXBL(XblNode mbsXBL)
+        {
+            foreach (XblElement item in mbsXBL.Items)
+            {
+                switch (item.tagId)
+                {
+                    case 1:
+                        SlaveNumber = item.rawContent[0];
+                        break;
+                    case 2:
+                        Media = item.rawContent[0];
+                        break;
+                    case 3:
+                        foreach (XblElement rtuItem in ((XblNode)item).Items)
+                        {
+                            switch (rtuItem.tagId)
+                            {
+                                case 1:
+                                    BaudRate = (int)XBLParser.ReverseBytes(BitConverter.ToUInt32(rtuItem.rawContent, 0));
+                                    break;
+                                case 2:
+                                    DataBits = rtuItem.rawContent[0];
+                                    break;
+                                case 3:
+                                    Parity = rtuItem.rawContent[0];
+                                    break;
+                                case 4:
+                                    StopBits = rtuItem.rawContent[0];
+                                    break;
+                                case 5:
+                                    ConnectionType = rtuItem.rawContent[0];
+                                    break;
+                            }
+                        }
+                        break;
+                    case 4:
+                        foreach (XblElement tcpItem in ((XblNode)item).Items)
+                        {
+                            switch (tcpItem.tagId)
+                            {
+                                case 1:
+                                    TcpPort = XBLParser.ReverseBytes(BitConverter.ToUInt16(tcpItem.rawContent, 0));
+                                    break;
+                                case 2:
+                                    KeepAlive = XBLParser.ReverseBytes(BitConverter.ToUInt16(tcpItem.rawContent, 0));
+                                    break;
+                            }
+                        }
+                        break;
+                    case 5:
+                        ByteOrder = item.rawContent[0];
+                        break;
+                    case 6:
+                        IsUpdateCOV = item.rawContent[0] != 0;
+                        break;
+                    case 7:
+                        CommLossEnabled = item.rawContent[0] != 0;
+                        CommLossTimeout = XBLParser.ReverseBytes(BitConverter.ToUInt16(item.rawContent, 1));
+                        break;
+                    case 9:
+                        FormatExtra = item.rawContent[0];
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
         /// One array item per enabled register: 1 address (2 bytes) and bit (1 byte, 255 for the
         /// whole register), 2 length in bits, format and access (1 byte each), 3 external id, 4
         /// config id, 5 conversion id when there is one.
