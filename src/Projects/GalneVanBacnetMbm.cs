@@ -587,9 +587,13 @@ namespace QuameTix.Projects
                 {
                     rowIndex = i;
                     int configID = mInternal.BacObjects.Count;
-                    // A device's comm error row keeps the name CreateDeviceErrorSignal gives it.
-                    bool isVirtual = Convert.ToString(dgv_excel.Rows[i].Cells[mInternal.COL_BACNAME].Value).StartsWith("Comm Error ");
-                    mInternal.BacObjects.Add(mInternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], 0, configID, isVirtual, false));
+                    BACNetSrvObject bacObject = mInternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], 0, configID, false, false);
+                    // A device's comm error row keeps the name CreateDeviceErrorSignal gives it, after
+                    // the prefix of an automatic name.
+                    string name = Convert.ToString(dgv_excel.Rows[i].Cells[mInternal.COL_BACNAME].Value);
+                    bool isVirtual = name.StartsWith("Comm Error ") || name.StartsWith(bacObject.Prefix + "Comm Error ");
+                    bacObject.IsVirtual = bacObject.IsFixed = isVirtual;
+                    mInternal.BacObjects.Add(bacObject);
                     mExternal._mbmObjects.Add(mExternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], mInternal.columnsCount, configID, isVirtual));
                 }
                 mInternal.ObjectsCount = mInternal.BacObjects.Count;

@@ -221,15 +221,19 @@ namespace QuameTix.Tests
         /// The signals exported to a workbook of the main window's own and imported again in
         /// place of the grid's (a row deleted meanwhile comes back) give back the same rows, no
         /// conversion added; the comm error row of the device, a binary object with no units, is
-        /// taken back too, and stays a comm error row (virtual and fixed) in the saved file.
+        /// taken back too, and stays a comm error row (virtual and fixed) in the saved file; with
+        /// the automatic names ticked, whose prefix the workbook's names carry, as well.
         /// </summary>
-        [Fact]
-        public void SignalsExportedToExcelAreImportedAgainFromTheMainWindow()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SignalsExportedToExcelAreImportedAgainFromTheMainWindow(bool automaticNames)
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
             WithMainWindow(main =>
             {
                 AddDeviceAndRows(main, 2);
+                Find<CheckBox>(main, "cb_autoBacName").Checked = automaticNames;
                 string[] names = Names(main);
                 string[] rows = Rows(main);
                 string signals = SavedSignals(main);

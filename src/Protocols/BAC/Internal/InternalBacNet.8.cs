@@ -325,6 +325,12 @@ namespace QuameTix.Protocols.BAC.Internal
             newObject.IsFixed = isVirtual;
             newObject.IsGeneral = isGeneral;
             newObject.Prefix = GetPrefixFromObject(newObject);
+            if (AutoBacName)
+            {
+                // With automatic names the row shows the prefix before the name.
+                string name = Convert.ToString(row.Cells[COL_BACNAME + offsetColumn].Value);
+                newObject.Name = name.StartsWith(newObject.Prefix) ? name.Substring(newObject.Prefix.Length) : name;
+            }
             return newObject;
         }
 
