@@ -588,10 +588,9 @@ namespace QuameTix.Projects
                     rowIndex = i;
                     int configID = mInternal.BacObjects.Count;
                     BACNetSrvObject bacObject = mInternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], 0, configID, false, false);
-                    // A device's comm error row keeps the name CreateDeviceErrorSignal gives it, after
-                    // the prefix of an automatic name.
-                    string name = Convert.ToString(dgv_excel.Rows[i].Cells[mInternal.COL_BACNAME].Value);
-                    bool isVirtual = name.StartsWith("Comm Error ") || name.StartsWith(bacObject.Prefix + "Comm Error ");
+                    // A device's comm error row keeps the name CreateDeviceErrorSignal gives it, or that
+                    // name after the prefix that automatic names, once unticked, leave in it.
+                    bool isVirtual = bacObject.Name.StartsWith("Comm Error ") || bacObject.Name.StartsWith(bacObject.Prefix + "Comm Error ");
                     bacObject.IsVirtual = bacObject.IsFixed = isVirtual;
                     mInternal.BacObjects.Add(bacObject);
                     mExternal._mbmObjects.Add(mExternal.ExtractObjectInfoFromRow(dgv_excel.Rows[i], mInternal.columnsCount, configID, isVirtual));

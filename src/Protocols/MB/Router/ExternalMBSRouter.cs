@@ -15,8 +15,6 @@ namespace QuameTix.Protocols.MB.Router
     /// </summary>
     public class ExternalMBSRouter : ExternalProtocol
     {
-        private const int _COL_INDEX = 0;
-
         private frmExternalMBSRouter _myForm;
         private readonly string _myTabName = "Modbus Router";
         private readonly string _myPrefix = "MR";
@@ -46,8 +44,6 @@ namespace QuameTix.Protocols.MB.Router
         /// Minutes without a request after which a TCP connection is closed; 0 disables it.
         /// </summary>
         public int keepAlive;
-
-        public int COL_INDEX { get { return _COL_INDEX; } }
 
         public event EventHandler UpdateObjectInDataGridView;
 
@@ -280,7 +276,7 @@ namespace QuameTix.Protocols.MB.Router
 
         public override bool SortByNumber(int index)
         {
-            return index == _COL_INDEX;
+            return false;
         }
 
         #endregion
