@@ -230,6 +230,29 @@ namespace QuameTix.Tests
     
 
         [Fact]
+        public void ConnectAndTheSignalsToolsLieInsideTheMainWindowAtItsStartSize()
+        {
+            WithMainWindow(main =>
+            {
+                Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+                var tabs = Field<TabControl>(main, "ct_mainControlTab");
+                var signals = Field<Control>(main, "fl_signals").Controls.Cast<Control>().Concat(Field<Control>(main, "fl_specific_controls").Controls.Cast<Control>());
+                foreach (string page in new[] { "tp_mainTab", "tp_signalsTab" })
+                {
+                    tabs.SelectedTab = Field<TabPage>(main, page);
+                    Application.DoEvents();
+                    var controls = page == "tp_mainTab"
+                        ? new[] { "b_connect", "tb_connectionPwd", "b_refresh", "tb_connectionDevice", "l_subInternalName" }.Select(name => Field<Control>(main, name))
+                        : signals.Append(Field<Control>(main, "b_insertRow"));
+                    // Each control lies within its container, and each container within its own, up to the window.
+                    foreach (Control control in controls)
+                        for (Control c = control; c != main; c = c.Parent)
+                            Assert.True(c.Parent.ClientRectangle.Contains(c.Bounds), control.Name + " outside " + c.Parent.Name);
+                }
+            });
+        }
+
+        [Fact]
         public void RegisterNumberingIsRaisedWithTheChosenStartAndTheSelectedCellsUnlessCancelled()
         {
             using (var form = new Form())
