@@ -524,6 +524,8 @@ namespace QuameTix
                         DisconnectFromDevice();
                     }
 
+                    saveProjectPath = null;
+
                     while (dgv_signals.Rows.Count > 0)
                     {
                         dgv_signals.Rows.RemoveAt(0);

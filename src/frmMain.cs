@@ -1601,11 +1601,8 @@ namespace QuameTix
 
         private void b_internalExtraSummary_Click(object sender, EventArgs e)
         {
-            using (frmExtraSummary frm = new frmExtraSummary(mProject))
-            {
-                frm.StartPosition = FormStartPosition.CenterParent;
-                frm.ShowDialog(this);
-            }
+            // The extra tab's summary button: the pair checks the project and runs its pre-actions first.
+            ((QuameTix.Protocols.MB.Internal.frmInternalMBS)p_configExtra.Controls[0]).b_summary_Click(sender, e);
         }
 
         private void b_usbSettings_Click(object sender, EventArgs e)
@@ -1670,6 +1667,8 @@ namespace QuameTix
             {
                 frm.StartPosition = FormStartPosition.CenterParent;
                 frm.ShowDialog(this);
+                if (frm.needDisconnect)
+                    DisconnectFromDevice();
             }
         }
 

@@ -132,6 +132,33 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
+        /// With the extra Modbus protocol chosen for a BACnet-DALI project, the general page's summary
+        /// button shows the summary that the extra tab's button shows.
+        /// </summary>
+        [Fact]
+        public void ExtraProtocolSummaryOfTheGeneralPageIsTheExtraTabs()
+        {
+            WithMainWindow(main =>
+            {
+                NewProjectWithEcg(main);
+                Dialogs.Enqueue(form =>
+                {
+                    Find<ComboBox>(form, "cb_extraType").SelectedIndex = 1;
+                    Find<Button>(form, "b_save").PerformClick();
+                });
+                Call(main, "b_internalExtra_Click", null, EventArgs.Empty);
+                var rows = new List<int>();
+                for (int i = 0; i < 2; i++)
+                    Dialogs.Enqueue(form => { rows.Add(Find<DataGridView>(form, "dgv_summary").Rows.Count); form.Close(); });
+                Call(main, "b_internalExtraSummary_Click", null, EventArgs.Empty);
+                Call(Find<Panel>(main, "p_configExtra").Controls[0], "b_summary_Click", null, EventArgs.Empty);
+                Assert.Empty(Messages);
+                Assert.NotEqual(0, rows[1]);
+                Assert.Equal(rows[1], rows[0]);
+            });
+        }
+
+        /// <summary>
         /// Over the main window's connection: the unaddressed ECG scanned gets a new short address
         /// (frmChgAddress), is linked to the project's ECG, which is renamed (frmChgName).
         /// </summary>

@@ -363,6 +363,11 @@ namespace QuameTix.Tests
                     Assert.Equal(DialogResult.OK, window.DialogResult);
                     Assert.Equal(new[] { Properties.Resources.firmware_caution }, Messages.Take(1));
                     Assert.False(Field<V6CommObject>(main, "_mComm").Connected);
+                    // The main window shows the link closed, and connects again.
+                    Assert.Equal("Not connected", Find<Control>(main, "l_connected").Text);
+                    Assert.True(Find<Control>(main, "b_connect").Enabled);
+                    Call(main, "b_connect_Click", null, EventArgs.Empty);
+                    WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
                 }, form =>
                 {
                     if (form is frmFirmware)

@@ -451,7 +451,7 @@ namespace QuameTix.Tests
         /// A project folder of the former tool (README's "Projects of the former tool"), made of
         /// the given settings file and signals list, imported from the start page; then the check.
         /// </summary>
-        private static void ImportFormerProject(string[] settings, string[] signals, Action<frmMain> check)
+        private static void ImportFormerProject(string[] settings, string[] signals, Action<frmMain> check, Action<frmMain> open = null)
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Plant");
             Directory.CreateDirectory(folder);
@@ -463,6 +463,7 @@ namespace QuameTix.Tests
             {
                 WithMainWindow(main =>
                 {
+                    open?.Invoke(main);
                     string support = null;
                     Dialogs.Enqueue(On<frmImportV4>(import => ClickLater(import, "b_browse")));
                     // The folder dialog opens at the folder last chosen, which is accepted.
@@ -485,10 +486,15 @@ namespace QuameTix.Tests
             }
         }
 
-        /// <summary>A BACnet to M-Bus project of the former tool; the save writes the pair's protocols.</summary>
+        /// <summary>
+        /// A BACnet to M-Bus project of the former tool, imported while a saved project is open; Save
+        /// asks for a file, writes the pair's protocols there and leaves the former project's file.
+        /// </summary>
         [Fact]
         public void FormerToolsProjectFolderIsImportedFromTheStartPage()
         {
+            string former = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
+            string path = Path.ChangeExtension(former, ".imported." + JalvirixOem.ProjectExtension), text = null;
             ImportFormerProject(new[] {
                 "[BACNET]", "Version=4.2", "DevName=Plant", "Device=1234", "Port=47808", "EnableBBMD=0",
                 "[MBus]", "Baudios=2400 - 2400 bps", "ReadOnStart=1", "ResetAtStart=0", "PollContinuos=1", "TimePollCycle=60",
@@ -500,10 +506,22 @@ namespace QuameTix.Tests
                 Assert.IsType<GalneVanBacnetMbus>(Field<GalneVan>(main, "mProject"));
                 Assert.Equal(new[] { "Bus error", "Energy" }, Names(main));
 
-                XmlDocument project = Save(main);
+                Dialogs.Enqueue(ChooseFile(path));
+                Call(main, "ts_save_Click", null, EventArgs.Empty);
+                Assert.Equal(text, File.ReadAllText(former));
+                var project = new XmlDocument();
+                project.Load(path);
+                File.Delete(path);
+                File.Delete(former);
                 Assert.Equal(new[] { "BACnet Server", "M-Bus" }, new[] { "InternalProtocol", "ExternalProtocol" }.Select(a => project.DocumentElement.GetAttribute(a)));
                 Assert.Equal("1234", project.SelectSingleNode("Project/InternalProtocol/DevInstance").InnerText);
                 Assert.Equal("Heat meter", ((XmlElement)project.SelectSingleNode("Project/ExternalProtocol/Devices/Device")).GetAttribute("Name"));
+            }, main =>
+            {
+                NewProject(main, "BACnet-DALI");
+                typeof(frmMain).GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, former);
+                Assert.True((bool)Call(main, "SaveConfiguration"));
+                text = File.ReadAllText(former);
             });
         }
 

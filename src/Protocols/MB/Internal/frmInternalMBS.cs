@@ -134,7 +134,7 @@ namespace QuameTix.Protocols.MB.Internal
             }
         }
 
-        private void b_summary_Click(object sender, EventArgs e)
+        internal void b_summary_Click(object sender, EventArgs e)
         {
             ViewSummary?.Invoke(sender, e);
         }
