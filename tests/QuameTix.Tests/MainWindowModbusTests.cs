@@ -251,6 +251,34 @@ namespace QuameTix.Tests
             File.Delete(file);
         }
 
+        /// <summary>
+        /// A Modbus device cloned with the automatic BACnet names ticked: each copied row shows the
+        /// prefix of its own new instance.
+        /// </summary>
+        [Fact]
+        public void ModbusMasterDeviceClonedWithAutomaticNamesShowsTheCopiesOwnPrefix()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "BACnet-ModbusMaster");
+                var master = (frmExternalMBM)Tab(main, "p_configExternal");
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
+                Click(master, "b_addRTUDevice");
+                Select(main, "tp_signalsTab");
+                AddRows(main, 1);
+                Find<CheckBox>(main, "cb_autoBacName").Checked = true;
+
+                Tab(main, "p_configExternal");
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0].Nodes[0];
+                Dialogs.Enqueue(On<frmCloneCount>(count => ((Button)count.AcceptButton).PerformClick()));
+                Click(master, "b_devClone");
+                Select(main, "tp_signalsTab");
+                int name = Column(main, "Name");
+                Assert.Equal(new[] { "BI_0_Comm Error Device1", "AI_0_New Object_1", "BI_1_Comm Error Device1_0", "AI_1_New Object_1" },
+                    Grid(main).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[name].Value)));
+            });
+        }
+
         /// <summary>A value typed into a field of a protocol window, then the focus moved on.</summary>
         private static void Enter(Control form, string field, string value)
         {
