@@ -7,6 +7,7 @@ using MetroFramework;
 using MetroFramework.Forms;
 using QuameTix.JalvirixUtils;
 using QuameTix.Projects;
+using QuameTix.Protocols.KNX;
 using QuameTix.Protocols.KNX.External;
 
 namespace QuameTix
@@ -16,7 +17,8 @@ namespace QuameTix
     /// exported (JalvirixExcel) is read into dgv_excel (ExcelParser), each row checked by the
     /// project, and OK hands the table to the main window. dgv_knxESF and dgv_knxPROJ hold the
     /// group addresses of a KNX list when one is imported (an ESF file or an ETS project, offered
-    /// when the external protocol is KNX), with the naming options the main window passes on.
+    /// when the external protocol is KNX and the internal one is a BACnet or Modbus server,
+    /// IBProtocol), with the naming options the main window passes on.
     /// </summary>
     public class frmImport : MetroForm
     {
@@ -66,7 +68,7 @@ namespace QuameTix
         {
             b_browse = new Button { Name = "b_browse", Text = "Browse...", Location = new Point(20, 70), Size = new Size(100, 28) };
             l_file = new Label { Name = "l_file", Location = new Point(330, 76), Size = new Size(420, 20), AutoEllipsis = true };
-            bool knxExternal = _project._externalProtocol == External_Protocol.KNX;
+            bool knxExternal = _project._externalProtocol == External_Protocol.KNX && Enum.IsDefined(typeof(IBProtocol), _internalPrefix);
             b_browseEsf = new Button { Name = "b_browseEsf", Text = "ESF file...", Location = new Point(125, 70), Size = new Size(95, 28), Visible = knxExternal };
             b_browseKnxProj = new Button { Name = "b_browseKnxProj", Text = "ETS project...", Location = new Point(225, 70), Size = new Size(100, 28), Visible = knxExternal };
             cb_useGPName = new CheckBox { Name = "cb_useGPName", Text = "Main group", AutoSize = true, Checked = useGPName };

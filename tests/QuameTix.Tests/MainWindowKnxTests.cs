@@ -270,5 +270,22 @@ namespace QuameTix.Tests
             });
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void AsciiKnxImportWindowOffersTheWorkbookImportOnly()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "ASCII-KNX");
+                bool[] offered = null;
+                Dialogs.Enqueue((Form form) =>
+                {
+                    offered = new[] { "b_browse", "b_browseEsf", "b_browseKnxProj" }.Select(b => Find<Button>(form, b).Visible).ToArray();
+                    Find<Button>(form, "b_cancel").PerformClick();
+                });
+                Call(main, "b_import_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { true, false, false }, offered);
+            });
+        }
     }
 }
