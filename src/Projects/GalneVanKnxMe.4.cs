@@ -60,7 +60,11 @@ namespace QuameTix.Projects
         /// <summary>
         /// Creates the KNX object of a signal of a group (groupIdx) or of the controller itself
         /// (groupIdx -1). in_out: a status; active: enabled unless stored otherwise; data: update
-        /// time; temp_value: virtual; temp_reset: general; actual, defaultValue: its conversion.
+        /// time; temp_value: virtual; temp_reset: general; actual: the index of the pair's operation
+        /// (a remapping) the signal goes through, -1 none; defaultValue: that operation inverted (as
+        /// conversionID and conversionInverted of KNX-Samsung's CreateKNXSMObject). The pair's table
+        /// of operations and remappings (KNX-Samsung's InitializeConversions) is not in the code, so
+        /// the object gets no operation: its index would point past the project's empty table.
         /// </summary>
         private void CreateKNXMEObject(int groupIdx, int g50Index, int signalIdx, int idx, bool in_out, bool active, int data,
             bool temp_value, bool temp_reset, int actual = -1, bool defaultValue = false)
@@ -80,7 +84,7 @@ namespace QuameTix.Projects
 
             //Default order group addresses: 3 = Priority Low; 0 = Communication Active
             mInternal.CreateKNXObject(idx, idx, dpt, GetSignalName(groupIdx, g50Index, signalIdx, in_out), u, t, ri, w, r, used,
-                3, 0, data, sendingGA, extraAddress, true, temp_value, temp_reset, GetAllowedValues(dpt), actual, defaultValue);
+                3, 0, data, sendingGA, extraAddress, true, temp_value, temp_reset, GetAllowedValues(dpt));
         }
 
         /// <summary>

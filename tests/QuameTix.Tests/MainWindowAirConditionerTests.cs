@@ -97,7 +97,7 @@ namespace QuameTix.Tests
                     // The gateway stand-in runs the application of the project's pair.
                     string app = "appName=" + Field<GalneVan>(main, "mProject").CompatibilityID.ToString().Replace('_', '-') + ";";
                     File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX;", app));
-                    gateway = new Gateway(0, devices, "");
+                    Stand = gateway = new Gateway(0, devices, "");
                     gateway.Start();
 
                     Find<RadioButton>(main, "rb_connectionIP").Checked = true;
@@ -121,6 +121,8 @@ namespace QuameTix.Tests
         }
 
         private static Func<Form, bool> Driver;
+
+        private static Gateway Stand;
 
         // A scan's 500 ms timeout thread touches its window when it ends: the window stays open until then.
         private static bool ScanTimeoutRunning(Form form)
@@ -268,6 +270,30 @@ namespace QuameTix.Tests
                 GalneVanMbsMe read = SavedAndRead(main, new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, false));
                 Assert.Equal(new[] { 0, 1 }, read.mExternal._g50List[0].groups.Where(g => g.enabled).Select(g => g.idx));
                 Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
+            });
+        }
+
+        /// <summary>
+        /// Send of a KNX-Mitsubishi project with two groups builds its configuration file, which
+        /// the gateway receives.
+        /// </summary>
+        [Fact]
+        public void KnxMeProjectWithTwoGroupsIsSentToTheGateway()
+        {
+            WithNewProject("KNX-Mitsubishi", (main, page) =>
+            {
+                TreeView controllers = Find<TreeView>(page, "tv_g50");
+                controllers.SelectedNode = controllers.Nodes[0];
+                Discover(page, "b_scanGroups_Click", "b_scanStart_Click", "dgv_groups", 2);
+                Find<Control>(main, "tb_configPwd").Text = "admin";
+                // Send saves the project first.
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
+                main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+                Click(main, "b_send_Click");
+                WaitFor(() => Messages.Count > 0);
+                File.Delete(path);
+                Assert.Equal(new[] { Properties.Resources.message_transferReconnect }, Messages);
+                Assert.True(Field<Dictionary<string, byte[]>>(Stand, "_files").ContainsKey("SENDCFG"));
             });
         }
 

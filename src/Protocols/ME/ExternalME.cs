@@ -278,8 +278,9 @@ namespace QuameTix.Protocols.ME
         #region Objects
 
         /// <summary>
-        /// actual: the conversion the signal starts with (-1 none), defaultValue: whether it is
-        /// inverted.
+        /// actual: the index of the pair's operation the signal goes through (-1 none),
+        /// defaultValue: that operation inverted. The KNX pair's table of operations is not in the
+        /// code (see GalneVanKnxMe.CreateKNXMEObject), so the object gets no operation.
         /// </summary>
         public void CreateMEObject(int idxConfig, int idxExternal, int groupID, int g50ID, bool isVirtual, bool isFixed, bool isStatus, int signalIndex, int signalSpecIndex, int actual = -1, bool defaultValue = false)
         {
@@ -295,10 +296,6 @@ namespace QuameTix.Protocols.ME
                 signalIndex = signalIndex,
                 signalSpecIndex = signalSpecIndex
             };
-            if (actual != -1)
-            {
-                meObj.operationIDs.Add(new ConversionId() { ConversionIndex = (short)actual, IsInverted = defaultValue });
-            }
             _meObjects.Add(meObj);
         }
 
