@@ -1462,7 +1462,7 @@ namespace QuameTix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to A calendar with this instance already exists..
+        ///   Looks up a localized string similar to A calendar with this name already exists..
         /// </summary>
         internal static string message_bac_calDuplicated {
             get {
@@ -1480,7 +1480,7 @@ namespace QuameTix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to A notification class with this instance already exists..
+        ///   Looks up a localized string similar to A notification class with this name already exists..
         /// </summary>
         internal static string message_bac_ncDuplicated {
             get {
