@@ -82,6 +82,7 @@ namespace QuameTix.Protocols.MB.Internal
             this.b_summary = new MetroButton() { Name = "b_summary", Text = "Summary", Location = new Point(200, 5), Size = new Size(110, 25) };
             this.b_summary.Click += b_summary_Click;
             this.p_extra.Controls.Add(b_summary);
+            this.b_summary.BringToFront();
             this.p_extra.Visible = false;
 
             this.p_TCPConfig = NewPanel("TCP", 110);
