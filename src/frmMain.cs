@@ -1215,8 +1215,8 @@ namespace QuameTix
         #region Signals grid
 
         /// <summary>
-        /// Builds the columns of the signals grid: the internal protocol's, the external's, the
-        /// extra protocol's and the pair's own (conversions), then fills the rows.
+        /// Builds the columns of the signals grid: the internal protocol's, the external's and
+        /// the pair's own (conversions), then fills the rows.
         /// </summary>
         private void InitializeSignalsStructure()
         {
@@ -1225,8 +1225,6 @@ namespace QuameTix
             List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
             columns.AddRange(mProject.GetInternalColumnHeaders());
             columns.AddRange(mProject.GetExternalColumnHeaders());
-            if (mProject.ExtraProtocolEnabled())
-                columns.AddRange(mProject.GetExtraColumnHeaders());
             columns.AddRange(mProject.GetSpecificColumnHeaders());
             foreach (DataGridViewColumn col in columns)
             {

@@ -159,6 +159,32 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
+        /// The extra protocol's columns (Modbus slave) show in its summary, after the pair's, and not
+        /// in the signals grid, which holds the pair's columns only.
+        /// </summary>
+        [Fact]
+        public void ExtraProtocolColumnsShowInTheSummaryOnlyNotInTheSignalsGrid()
+        {
+            WithMainWindow(main =>
+            {
+                NewProjectWithEcg(main);
+                Dialogs.Enqueue(form =>
+                {
+                    Find<ComboBox>(form, "cb_extraType").SelectedIndex = 1;
+                    Find<Button>(form, "b_save").PerformClick();
+                });
+                Call(main, "b_internalExtra_Click", null, EventArgs.Empty);
+                string[] summary = null;
+                Dialogs.Enqueue(form => { summary = Find<DataGridView>(form, "dgv_summary").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray(); form.Close(); });
+                Call(main, "b_internalExtraSummary_Click", null, EventArgs.Empty);
+                string[] signals = Field<DataGridView>(main, "dgv_signals").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
+                Assert.Empty(Messages);
+                Assert.True(summary.Length > signals.Length);
+                Assert.Equal(summary.Take(signals.Length), signals);
+            });
+        }
+
+        /// <summary>
         /// Over the main window's connection: the unaddressed ECG scanned gets a new short address
         /// (frmChgAddress), is linked to the project's ECG, which is renamed (frmChgName).
         /// </summary>

@@ -114,13 +114,12 @@ namespace QuameTix.Tests
             });
         }
    
-        /// <summary>A user's edit of a text cell of the signals grid (which edits on entering a cell).</summary>
-        private static void TypeInCell(DataGridView grid, DataGridViewCell cell, string text)
+        /// <summary>A user's click on a check box cell of the signals grid, which stays the current cell.</summary>
+        private static void TickCell(DataGridView grid, DataGridViewCell cell, bool value)
         {
             grid.CurrentCell = cell;
             grid.BeginEdit(true);
-            grid.EditingControl.Text = text;
-            grid.NotifyCurrentCellDirty(true);
+            ((IDataGridViewEditingCell)cell).EditingCellFormattedValue = value;
             grid.EndEdit();
         }
 
@@ -138,9 +137,10 @@ namespace QuameTix.Tests
                 Field<TabControl>(main, "ct_mainControlTab").SelectedTab = Field<TabPage>(main, "tp_signalsTab");
                 Application.DoEvents();
                 DataGridView grid = Field<DataGridView>(main, "dgv_signals");
-                DataGridViewCell[] cells = grid.Rows[0].Cells.Cast<DataGridViewCell>().Where(c => c.Visible && !c.ReadOnly).ToArray();
-                DataGridViewCell text = cells.First(c => c is DataGridViewTextBoxCell);
-                TypeInCell(grid, text, "Hall lamp");
+                // The pair's own cell that a user edits: the template hides Active, which is shown first, as the columns window does.
+                grid.Columns["Active"].Visible = true;
+                DataGridViewCell active = grid.Rows[0].Cells["Active"];
+                TickCell(grid, active, false);
                 // Not in the temporary folder itself, where the received project is unzipped.
                 string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName, "Plant." + JalvirixOem.ProjectExtension);
                 main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
@@ -149,10 +149,9 @@ namespace QuameTix.Tests
                 Assert.Equal(new[] { Properties.Resources.message_transferReconnect }, Messages);
                 Assert.False(Field<V6CommObject>(main, "_mComm").Connected);
 
-                // Edited again, a signal's text too, and left on an Active box (current, as a click leaves it).
+                // Edited again, the signal's Active box too, which is left current (as a click leaves it).
                 Find<Control>(main, "tb_projectDescription").Text = "Plant room";
-                TypeInCell(grid, text, "Corridor lamp");
-                grid.CurrentCell = cells.First(c => c is DataGridViewCheckBoxCell);
+                TickCell(grid, active, true);
                 Messages.Clear();
                 Call(main, "b_connect_Click", null, EventArgs.Empty);
                 WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
