@@ -75,6 +75,7 @@ namespace QuameTix
             this.cb_autoASCIIString.AutoSize = true;
             this.cb_autoASCIIString.Name = "cb_autoASCIIString";
             this.cb_autoASCIIString.Text = "Automatic ASCII strings";
+            this.cb_autoASCIIString.Visible = false;
 
             this.flp_tools.AutoSize = true;
             this.flp_tools.Dock = DockStyle.Fill;

@@ -641,6 +641,7 @@ namespace QuameTix.Projects
             bacObject.ExternalID = (short)index;
             bacObject.BacInstance = JalvirixBACnet.GetNextBACInstance(-1, bacObject.TypeIndex, mInternal.BacObjects);
             bacObject.ObjectID = JalvirixBACnet.GetObjectID(bacObject.TypeIndex, bacObject.BacInstance);
+            bacObject.Prefix = JalvirixBACnet.GetStringFromBacType(bacObject.TypeIndex) + "_" + bacObject.BacInstance.ToString() + "_";
             mInternal.BacObjects.Add(bacObject);
             mInternal.ObjectsCount++;
             LonObject lonObject = new LonObject(source.mExternal._lonObjects[sourceIndex]);

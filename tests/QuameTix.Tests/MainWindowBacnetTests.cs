@@ -434,5 +434,26 @@ namespace QuameTix.Tests
                 Assert.Empty(FormDriver.Messages);
             });
         }
+
+        /// <summary>
+        /// Automatic BACnet names ticked, unticked and ticked again: the name shows its prefix once.
+        /// </summary>
+        [Fact]
+        public void AutomaticBacnetNamesTickedAgainShowThePrefixOnce()
+        {
+            WithMainWindow(main =>
+            {
+                Call(main, "ForceCreateNewProject", EditionTemplate("BACnet-ModbusMaster"));
+                DataGridView grid = SignalsTab(main);
+                Find<Button>(main, "b_insertRow").PerformClick();
+                CheckBox auto = Find<CheckBox>(main, "cb_autoBacName");
+                foreach (bool tick in new[] { true, false, true })
+                {
+                    auto.Checked = tick;
+                    Application.DoEvents();
+                }
+                Assert.Equal("AI_0_New Object_0", Cell(grid, 0, "Name").Value);
+            });
+        }
     }
 }

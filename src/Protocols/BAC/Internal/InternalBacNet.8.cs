@@ -471,7 +471,8 @@ namespace QuameTix.Protocols.BAC.Internal
 
         /// <summary>
         /// Renews the type and instance prefix of every object for automatic naming; when automatic
-        /// naming is turned off, the prefix becomes part of each name.
+        /// naming is turned off, the prefix becomes part of each name, and comes off it again when
+        /// automatic naming is turned on.
         /// </summary>
         internal void UpdateBacName(bool autoName)
         {
@@ -481,6 +482,10 @@ namespace QuameTix.Protocols.BAC.Internal
                 if (!autoName && !string.IsNullOrEmpty(tempObject.Prefix) && !tempObject.Name.StartsWith(tempObject.Prefix))
                 {
                     tempObject.Name = tempObject.Prefix + tempObject.Name;
+                }
+                else if (autoName && !string.IsNullOrEmpty(tempObject.Prefix) && tempObject.Name.StartsWith(tempObject.Prefix))
+                {
+                    tempObject.Name = tempObject.Name.Substring(tempObject.Prefix.Length);
                 }
                 tempObject.Prefix = GetPrefixFromObject(tempObject);
                 BacObjects[i] = tempObject;
