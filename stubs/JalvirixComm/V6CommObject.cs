@@ -422,8 +422,10 @@ namespace JalvirixComm
                     session.Pending.RemoveRange(0, count);
                     int before = session.ReceptionPosition / BLOCK_SIZE;
                     session.ReceptionPosition += count;
-                    if (session.ReceptionPosition / BLOCK_SIZE != before || session.ReceptionPosition == session.ReceptionData.Length)
-                        IncrementReceiveData?.Invoke(session.ReceptionPosition + ";" + session.ReceptionData.Length, EventArgs.Empty);
+                    // One event for each block that this read completes, the last, shorter block included.
+                    int after = session.ReceptionPosition == session.ReceptionData.Length ? (session.ReceptionPosition + BLOCK_SIZE - 1) / BLOCK_SIZE : session.ReceptionPosition / BLOCK_SIZE;
+                    for (int block = before + 1; block <= after; block++)
+                        IncrementReceiveData?.Invoke(Math.Min(block * BLOCK_SIZE, session.ReceptionData.Length) + ";" + session.ReceptionData.Length, EventArgs.Empty);
                     if (session.ReceptionPosition == session.ReceptionData.Length)
                     {
                         byte[] data = session.ReceptionData;

@@ -176,6 +176,22 @@ namespace QuameTix.Tests
             });
         }
 
+        [Fact]
+        public void ModbusMasterDeviceDeletedLeavesTheTree()
+        {
+            WithMainWindow(main =>
+            {
+                NewProject(main, "BACnet-ModbusMaster");
+                var master = (frmExternalMBM)Tab(main, "p_configExternal");
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
+                Find<NumericUpDown>(master, "nb_RTUdevToAdd").Value = 2;
+                Click(master, "b_addRTUDevice");
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0].Nodes[0];
+                Click(master, "b_deviceDelete");
+                Assert.Equal(new[] { "Device2 (2)" }, master.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+        }
+
         /// <summary>
         /// A file dialog answered as a user does: the path typed as the file name, then its
         /// accept button.

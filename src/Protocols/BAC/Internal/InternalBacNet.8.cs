@@ -569,7 +569,12 @@ namespace QuameTix.Protocols.BAC.Internal
         /// </summary>
         internal string CreateInternalAskValueLine(int objConfigID)
         {
-            string text = EnabledBacObjects.Find(x => x.ConfigID == objConfigID).ObjectID.ToString("X").PadLeft(8, '0');
+            int index = EnabledBacObjects.FindIndex(x => x.ConfigID == objConfigID);
+            if (index == -1)
+            {
+                return "";
+            }
+            string text = EnabledBacObjects[index].ObjectID.ToString("X").PadLeft(8, '0');
             return "0" + GetPrefix() + ":" + text + "?";
         }
 

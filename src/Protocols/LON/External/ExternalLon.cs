@@ -413,7 +413,12 @@ namespace QuameTix.Protocols.LON.External
 
         internal string CreateExternalAskValueLine(int objConfigID)
         {
-            return "1" + _myPrefix + ":" + _enabledLonObjects.FindIndex(x => x.configID == objConfigID).ToString("X").PadLeft(8, '0') + "?";
+            int index = _enabledLonObjects.FindIndex(x => x.configID == objConfigID);
+            if (index == -1)
+            {
+                return "";
+            }
+            return "1" + _myPrefix + ":" + index.ToString("X").PadLeft(8, '0') + "?";
         }
 
         internal string CreateExternalUpdateValueLine(string value, int objConfigID)

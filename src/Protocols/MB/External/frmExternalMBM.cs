@@ -682,7 +682,7 @@ namespace QuameTix.Protocols.MB.External
             // The list is updated before the tree node is removed. This way the Index renumbering
             // in RemoveSlave already matches the positions the tree will show.
             RemoveSlave(device);
-            tv_devices.Nodes.Remove(tv_devices.SelectedNode);
+            tv_devices.SelectedNode.Remove();
 
             RemoveDevice(device, new MyEventArgs(true));
 
@@ -736,7 +736,7 @@ namespace QuameTix.Protocols.MB.External
                 }
                 index = device.NodeIndex;
                 RemoveSlave(device);
-                tv_devices.Nodes.Remove(devicesToRemove[i]);
+                devicesToRemove[i].Remove();
 
                 if (i == devicesToRemove.Count - 1)
                 {

@@ -378,7 +378,12 @@ namespace QuameTix.Protocols.PRT.External
 
         internal string CreateExternalAskValueLine(int objConfigID)
         {
-            return "1" + _myPrefix + ":" + _enabledPrtObjects.FindIndex(x => x.configID == objConfigID).ToString("X").PadLeft(8, '0') + "?";
+            int index = _enabledPrtObjects.FindIndex(x => x.configID == objConfigID);
+            if (index == -1)
+            {
+                return "";
+            }
+            return "1" + _myPrefix + ":" + index.ToString("X").PadLeft(8, '0') + "?";
         }
 
         /// <summary>
