@@ -33,6 +33,18 @@ namespace QuameTix.Tests
             return form;
         }
 
+        /// <summary>New BACnet-DALI project with one ECG, and Modbus slave chosen as its extra protocol on the general page.</summary>
+        private static void NewProjectWithExtraModbus(frmMain main)
+        {
+            NewProjectWithEcg(main);
+            Dialogs.Enqueue(form =>
+            {
+                Find<ComboBox>(form, "cb_extraType").SelectedIndex = 1;
+                Find<Button>(form, "b_save").PerformClick();
+            });
+            Call(main, "b_internalExtra_Click", null, EventArgs.Empty);
+        }
+
         /// <summary>The gateway stand-in with its devices, running the pair's application (SCY-1DALI), which the main window checks on connecting.</summary>
         private static Gateway StartDaliGateway()
         {
@@ -140,13 +152,7 @@ namespace QuameTix.Tests
         {
             WithMainWindow(main =>
             {
-                NewProjectWithEcg(main);
-                Dialogs.Enqueue(form =>
-                {
-                    Find<ComboBox>(form, "cb_extraType").SelectedIndex = 1;
-                    Find<Button>(form, "b_save").PerformClick();
-                });
-                Call(main, "b_internalExtra_Click", null, EventArgs.Empty);
+                NewProjectWithExtraModbus(main);
                 var rows = new List<int>();
                 for (int i = 0; i < 2; i++)
                     Dialogs.Enqueue(form => { rows.Add(Find<DataGridView>(form, "dgv_summary").Rows.Count); form.Close(); });
@@ -167,13 +173,7 @@ namespace QuameTix.Tests
         {
             WithMainWindow(main =>
             {
-                NewProjectWithEcg(main);
-                Dialogs.Enqueue(form =>
-                {
-                    Find<ComboBox>(form, "cb_extraType").SelectedIndex = 1;
-                    Find<Button>(form, "b_save").PerformClick();
-                });
-                Call(main, "b_internalExtra_Click", null, EventArgs.Empty);
+                NewProjectWithExtraModbus(main);
                 string[] summary = null;
                 Dialogs.Enqueue(form => { summary = Find<DataGridView>(form, "dgv_summary").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray(); form.Close(); });
                 Call(main, "b_internalExtraSummary_Click", null, EventArgs.Empty);
