@@ -974,7 +974,12 @@ namespace QuameTix.Protocols.MBUS.External
 
         internal string CreateExternalAskValueLine(int objConfigID)
         {
-            return "1" + _myPrefix + ":" + GetDiagnosticId(GetSortedObject(objConfigID)).ToString("X").PadLeft(8, '0') + "?";
+            MbusObject mbusObject = GetSortedObject(objConfigID);
+            if (mbusObject == null)
+            {
+                return "";
+            }
+            return "1" + _myPrefix + ":" + GetDiagnosticId(mbusObject).ToString("X").PadLeft(8, '0') + "?";
         }
 
         internal string CreateExternalUpdateValueLine(string value, int objConfigID)
