@@ -530,7 +530,7 @@ namespace QuameTix
             // size leaves the grid unchanged.
             if (dgv_signals.Font.Size == 9)
             {
-                dgv_signals.Font = new Font("Segoe UI", 8);
+                dgv_signals.Font = dgv_signals.DefaultCellStyle.Font = new Font("Segoe UI", 8);
                 foreach(DataGridViewRow r in dgv_signals.Rows)
                 {
                     r.Height = 18;
@@ -539,7 +539,7 @@ namespace QuameTix
             else
                 if (dgv_signals.Font.Size == 8)
             {
-                dgv_signals.Font = new Font("Segoe UI", 9);
+                dgv_signals.Font = dgv_signals.DefaultCellStyle.Font = new Font("Segoe UI", 9);
                 foreach (DataGridViewRow r in dgv_signals.Rows)
                 {
                     r.Height = 22;

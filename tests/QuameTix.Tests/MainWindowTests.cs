@@ -249,13 +249,14 @@ namespace QuameTix.Tests
                         for (Control c = control; c != main; c = c.Parent)
                             Assert.True(c.Parent.ClientRectangle.Contains(c.Bounds), control.Name + " outside " + c.Parent.Name);
                 }
-                // The signals grid fills its panel, and Font size switches it 9 -> 8 -> 9.
+                // The signals grid fills its panel, and Font size switches it and its cells 9 -> 8 -> 9.
                 var grid = Field<DataGridView>(main, "dgv_signals");
                 Assert.Equal(Field<Control>(main, "p_signals").ClientRectangle, grid.Bounds);
                 foreach (float size in new[] { 8f, 9f })
                 {
                     Call(Field<Control>(main, "b_signalsFontSize"), "OnClick", EventArgs.Empty);
                     Assert.Equal(size, grid.Font.Size);
+                    Assert.Equal(size, grid.Rows[0].Cells[0].InheritedStyle.Font.Size);
                 }
             });
         }
