@@ -45,6 +45,8 @@ namespace QuameTix
                 cellStyle, advancedBorderStyle, paintParts & ~(DataGridViewPaintParts.ContentForeground | DataGridViewPaintParts.ContentBackground));
 
             if ((paintParts & DataGridViewPaintParts.ContentForeground) == 0) return;
+            // A clicked box shows its edited state before the edit is committed (Mono passes the committed value).
+            if (EditingCellValueChanged) formattedValue = EditingCellFormattedValue;
             bool isChecked = formattedValue is CheckState state ? state == CheckState.Checked : Convert.ToBoolean(formattedValue ?? false);
             ControlPaint.DrawCheckBox(graphics, GetBoxBounds(cellBounds), (isChecked ? ButtonState.Checked : ButtonState.Normal) | ButtonState.Flat);
 
