@@ -65,15 +65,15 @@ namespace QuameTix
             {
                 // Clones are added because a DataGridViewColumn can belong to only one grid at a
                 // time. Adding the project's own column objects would tie them to this form.
-                dgv_summary.Columns.Add((DataGridViewColumn)col.Clone());
+                dgv_summary.Columns.Add(CloneColumn(col));
             }
             foreach (var col in listExternal)
             {
-                dgv_summary.Columns.Add((DataGridViewColumn)col.Clone());
+                dgv_summary.Columns.Add(CloneColumn(col));
             }
             foreach (var col in listExtra)
             {
-                dgv_summary.Columns.Add((DataGridViewColumn)col.Clone());
+                dgv_summary.Columns.Add(CloneColumn(col));
             }
 
             // Columns sit in index order internal, then external, then extra. The three checkbox
@@ -88,6 +88,17 @@ namespace QuameTix
                 else { col.Visible = false; }
                 col.HeaderCell.Style.Alignment = DataGridViewContentAlignment.BottomLeft;
             }
+        }
+
+        /// <summary>
+        /// A copy of a column of the signals grid with its own header cell. Mono's Clone shares the
+        /// header cell with the original, which would then belong to this form's grid.
+        /// </summary>
+        private static DataGridViewColumn CloneColumn(DataGridViewColumn col)
+        {
+            DataGridViewColumn clone = (DataGridViewColumn)col.Clone();
+            clone.HeaderCell = new DataGridViewColumnHeaderCell { Value = col.HeaderText };
+            return clone;
         }
 
         private void b_cancel_Click(object sender, EventArgs e)

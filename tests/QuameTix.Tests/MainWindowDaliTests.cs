@@ -185,6 +185,26 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
+        /// The summary, of the general page and of the extra tab, leaves the signals grid its own
+        /// header cells: after it closes, each of them still belongs to the grid.
+        /// </summary>
+        [Fact]
+        public void ExtraProtocolSummaryLeavesTheSignalsGridItsHeaderCells()
+        {
+            WithMainWindow(main =>
+            {
+                NewProjectWithExtraModbus(main);
+                for (int i = 0; i < 2; i++)
+                    Dialogs.Enqueue(form => form.Close());
+                Call(main, "b_internalExtraSummary_Click", null, EventArgs.Empty);
+                Call(Find<Panel>(main, "p_configExtra").Controls[0], "b_summary_Click", null, EventArgs.Empty);
+                DataGridView signals = Field<DataGridView>(main, "dgv_signals");
+                Assert.Empty(Messages);
+                Assert.All(signals.Columns.Cast<DataGridViewColumn>(), c => Assert.Same(signals, c.HeaderCell.DataGridView));
+            });
+        }
+
+        /// <summary>
         /// Over the main window's connection: the unaddressed ECG scanned gets a new short address
         /// (frmChgAddress), is linked to the project's ECG, which is renamed (frmChgName).
         /// </summary>
