@@ -184,11 +184,18 @@ namespace QuameTix.Tests
                 NewProject(main, "BACnet-ModbusMaster");
                 var master = (frmExternalMBM)Tab(main, "p_configExternal");
                 master.tv_devices.SelectedNode = master.tv_devices.Nodes[0];
-                Find<NumericUpDown>(master, "nb_RTUdevToAdd").Value = 2;
+                Find<NumericUpDown>(master, "nb_RTUdevToAdd").Value = 3;
                 Click(master, "b_addRTUDevice");
                 master.tv_devices.SelectedNode = master.tv_devices.Nodes[0].Nodes[0];
                 Click(master, "b_deviceDelete");
-                Assert.Equal(new[] { "Device2 (2)" }, master.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "Device2 (2)", "Device3 (3)" }, master.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                // The last device: the page shown is that of the node then selected, the serial line.
+                master.tv_devices.SelectedNode = master.tv_devices.Nodes[0].Nodes[1];
+                Click(master, "b_deviceDelete");
+                Assert.Same(master.tv_devices.Nodes[0], master.tv_devices.SelectedNode);
+                Assert.True(Find<Control>(master, "p_rtuConfig").Visible);
+                Assert.False(Find<Control>(master, "p_slaveInfo").Visible);
             });
         }
 

@@ -423,6 +423,7 @@ namespace QuameTix.Protocols.FJ
             int treeNodeIdx = this.GetUnitTreeNodeIdx(refrigerantNodeIdx, unit);
             int tag = (int)this.tv_airUnits.Nodes[refrigerantNodeIdx].Nodes[treeNodeIdx].Tag;
             this.tv_airUnits.Nodes[refrigerantNodeIdx].Nodes.RemoveAt(treeNodeIdx);
+            this.tv_airUnits.SelectedNode = this.tv_airUnits.SelectedNode ?? this.tv_airUnits.Nodes[refrigerantNodeIdx];
             // A refrigerant group with no units left is removed as well.
             if (this.tv_airUnits.Nodes[refrigerantNodeIdx].Nodes.Count == 0)
                 this.tv_airUnits.Nodes.RemoveAt(refrigerantNodeIdx);

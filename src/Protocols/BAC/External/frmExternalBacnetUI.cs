@@ -801,6 +801,7 @@ namespace QuameTix.Protocols.BAC.External
                     RemoveDevice(deletedDevice, new MyEventArgs(true));
                 }
             }
+            tv_devices.SelectedNode = tv_devices.SelectedNode ?? tv_devices.Nodes[NODE_DEVICES];
 
         }
 

@@ -624,6 +624,7 @@ namespace QuameTix.Protocols.DALI.External
 
                 //Basic update UI.
                 tv_devices.SelectedNodes.Clear();               
+                tv_devices.SelectedNode = tv_devices.SelectedNode ?? tv_devices.Nodes[portIndex].Nodes[1].Nodes[sensorIndex];
             }
         }
                 

@@ -683,6 +683,7 @@ namespace QuameTix.Protocols.MB.External
             // in RemoveSlave already matches the positions the tree will show.
             RemoveSlave(device);
             tv_devices.SelectedNode.Remove();
+            tv_devices.SelectedNode = tv_devices.SelectedNode ?? tv_devices.Nodes[device.NodeIndex];
 
             RemoveDevice(device, new MyEventArgs(true));
 
@@ -749,6 +750,7 @@ namespace QuameTix.Protocols.MB.External
             }
 
             tv_devices.SelectedNodes.Clear();
+            tv_devices.SelectedNode = tv_devices.SelectedNode ?? tv_devices.Nodes[index];
             // index holds the NodeIndex of the last removed device, which is the same as the tree
             // position of its parent. If that parent is now empty, the view falls back to the
             // serial panel.
@@ -846,6 +848,7 @@ namespace QuameTix.Protocols.MB.External
                 }
             }
             tv_devices.Nodes.Remove(tv_devices.SelectedNode);
+            tv_devices.SelectedNode = tv_devices.SelectedNode ?? tv_devices.Nodes[oldIndex];
             DeleteTCPNode(oldIndex, new EventArgs());
         }
 

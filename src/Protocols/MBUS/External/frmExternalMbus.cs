@@ -733,6 +733,7 @@ namespace QuameTix.Protocols.MBUS.External
             if (tv_devices.Nodes[0].Nodes.Count == 0)
             {
                 p_device.Visible = false;
+                tv_devices.SelectedNode = tv_devices.Nodes[0];
             }                
             else
             {                
