@@ -35,9 +35,13 @@ namespace QuameTix
         /// </summary>
         public bool SpaceBarPressed { get; private set; }
 
+        /// <summary>
+        /// The selected nodes, each listed once: a node that a caller adds after selecting it in code
+        /// (which has listed it already) is not listed twice.
+        /// </summary>
         public List<TreeNode> SelectedNodes
         {
-            get { return _selectedNodes; }
+            get { return _selectedNodes = _selectedNodes.Distinct().ToList(); }
             set { _selectedNodes = value ?? new List<TreeNode>(); }
         }
 
