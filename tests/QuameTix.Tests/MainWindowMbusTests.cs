@@ -138,30 +138,5 @@ namespace QuameTix.Tests
                 }
             }
         }
-
-        [Fact]
-        public void MetersDeletedOneAfterAnotherLeaveTheTreeTheMetersAndThePageInStep()
-        {
-            WithMainWindow(main =>
-            {
-                Call(main, "ForceCreateNewProject", EditionTemplate("BACnet-MBus"));
-                Panel holder = Find<Panel>(main, "p_configExternal");
-                foreach (TabPage tab in new[] { Find<TabPage>(main, "tp_configTab"), (TabPage)holder.Parent })
-                    ((TabControl)tab.Parent).SelectedTab = tab;
-                var meters = (frmExternalMbus)holder.Controls[0];
-                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0];
-                Find<NumericUpDown>(meters, "nb_devToAdd").Value = 4;
-                Find<Button>(meters, "b_addDevice").PerformClick();
-
-                // The last meter, then twice the meter whose page the delete leaves shown.
-                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0].Nodes[3];
-                for (int i = 0; i < 3; i++)
-                    Find<Button>(meters, "b_deviceDelete").PerformClick();
-                var mbus = (ExternalMbus)Field<GalneVan>(main, "mProject").mExternal;
-                Assert.Equal(new[] { "Device 2" }, meters.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Equal(new[] { "Device 2" }, mbus._mbusDevices.Select(d => d.Name));
-                Assert.Equal("Device 2", Find<Control>(meters, "tb_deviceName").Text);
-            });
-        }
     }
 }

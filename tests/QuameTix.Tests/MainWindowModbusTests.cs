@@ -381,6 +381,27 @@ namespace QuameTix.Tests
             });
         }
 
+        [Fact]
+        public void MetersDeletedOneAfterAnotherLeaveTheTreeTheMetersAndThePageInStep()
+        {
+            WithMainWindow(main =>
+            {
+                var mbus = (ExternalMbus)NewProject(main, "BACnet-MBus").mExternal;
+                var meters = (frmExternalMbus)Tab(main, "p_configExternal");
+                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0];
+                Find<NumericUpDown>(meters, "nb_devToAdd").Value = 4;
+                Click(meters, "b_addDevice");
+
+                // The last meter, then twice the meter whose page the delete leaves shown.
+                meters.tv_devices.SelectedNode = meters.tv_devices.Nodes[0].Nodes[3];
+                for (int i = 0; i < 3; i++)
+                    Click(meters, "b_deviceDelete");
+                Assert.Equal(new[] { "Device 2" }, meters.tv_devices.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "Device 2" }, mbus._mbusDevices.Select(d => d.Name));
+                Assert.Equal("Device 2", Find<Control>(meters, "tb_deviceName").Text);
+            });
+        }
+
         /// <summary>What a field does when the focus leaves it.</summary>
         private static void Leave(Control control)
         {
