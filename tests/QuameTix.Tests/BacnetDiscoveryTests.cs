@@ -97,6 +97,38 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void AnObjectUntickedInTheObjectsListIsLeftOutOfTheProject()
+        {
+            var established = new ManualResetEventSlim();
+            _comm.ConnectionStablished += (s, e) => established.Set();
+            Assert.Equal(ConnectionError.OK, _comm.ConnectIPTCP(IPAddress.Loopback.ToString(), _gateway.Port, "", out _));
+            Assert.True(established.Wait(5000));
+
+            using (var form = new frmDiscoverBacnet(_comm, Internal_Protocol.KNX, new List<BACnetDevice>(), "1BC"))
+            {
+                form.Show();
+                var devices = Find<DataGridView>(form, "dgv_bacDevices");
+                WaitFor(() => devices.Rows.Count == 1);
+                var discover = Find<Button>(form, "b_discoverAll");
+                discover.PerformClick();
+                WaitFor(() => discover.Text.StartsWith("Stop"));
+                WaitFor(() => discover.Text.StartsWith("Discover") && !FormDriver.ThreadRunning(form, DiscoveryThreads));
+                devices.Rows[0].Selected = true;
+
+                // As a click on the box of "Pump Command" does, the edit then ended by a click on another cell.
+                var objects = Find<DataGridView>(form, "dgv_bacObjects");
+                objects.CurrentCell = objects[0, 2];
+                Assert.True(objects.IsCurrentCellInEditMode || objects.BeginEdit(false));
+                ((IDataGridViewEditingCell)objects.CurrentCell).EditingCellFormattedValue = false;
+                objects.CurrentCell = objects[1, 0];
+                Assert.False((bool)objects[0, 2].Value);
+                Find<Button>(form, "b_save").PerformClick();
+
+                Assert.Equal(new[] { "Room Temperature", "Fan Speed" }, form.DiscoveredObjects.Select(o => o.Description));
+            }
+        }
+
+        [Fact]
         public void ADiscoveryCancelledWhileItRunsEndsItsThreadsBeforeTheWindowCloses()
         {
             var established = new ManualResetEventSlim();

@@ -354,6 +354,7 @@ namespace QuameTix.Protocols.BAC.External
             this.dgv_bacObjects.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
             this.tt_discoverBACnet.SetToolTip(this.dgv_bacObjects, resources.GetString("dgv_bacObjects.ToolTip"));
             this.dgv_bacObjects.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgv_bacObjects_CellMouseDown);
+            this.dgv_bacObjects.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_bacObjects_CellValidated);
             this.dgv_bacObjects.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_bacObjects_CurrentCellDirtyStateChanged);
             // 
             // Column2

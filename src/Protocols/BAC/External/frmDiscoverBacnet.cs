@@ -1327,6 +1327,19 @@ namespace QuameTix.Protocols.BAC.External
             }
         }
 
+        private void dgv_bacObjects_CellValidated(object sender, DataGridViewCellEventArgs e)
+        {
+            if (DeviceUtils.IsANonHeaderLinkCell(e) && (e.ColumnIndex == COL_OBJ_CHECK))
+            {
+                // Mono's DataGridView raises no CurrentCellDirtyStateChanged, and validates a cell
+                // before it commits its edit: a box that the user ticked or unticked (its edited value
+                // not yet its value) reaches the selected device's object here.
+                DataGridViewCell cell = dgv_bacObjects[e.ColumnIndex, e.RowIndex];
+                if (!cell.EditedFormattedValue.Equals(cell.Value))
+                    SaveObjectInformation(dgv_bacDevices.SelectedRows[0].Index, e.RowIndex, Convert.ToBoolean(cell.EditedFormattedValue));
+            }
+        }
+
         /// <summary>
         /// SaveObjectInformation: Save changes in enabled mode
         /// </summary>
