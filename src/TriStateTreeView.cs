@@ -147,6 +147,13 @@ namespace QuameTix
         {
             if (e.Button == MouseButtons.Left && HitTest(e.Location).Location == TreeViewHitTestLocations.StateImage)
                 ToggleChecked(e.Node);
+            else if (e.Button == MouseButtons.Left && e.Node == SelectedNode && (ModifierKeys & (Keys.Control | Keys.Shift)) == Keys.None)
+            {
+                // A click on the node already selected raises no AfterSelect: it becomes the selection here.
+                _selectedNodes = new List<TreeNode> { e.Node };
+                _selectionAnchor = e.Node;
+                HighlightSelection();
+            }
             base.OnNodeMouseClick(e);
         }
 

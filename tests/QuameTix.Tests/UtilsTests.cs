@@ -53,6 +53,14 @@ namespace QuameTix.Tests
                 b1.Checked = false;   // a change made outside SetChecked spreads too
                 Assert.Equal(TriStateTreeView.CheckState.Unchecked, tree.GetChecked(b));
                 Assert.Equal(TriStateTreeView.CheckState.Unchecked, tree.GetChecked(root));
+
+                root.Expand();
+                tree.SelectedNode = a;
+                tree.SelectedNodes.Clear();   // as a delete leaves it
+                var click = new MouseEventArgs(MouseButtons.Left, 1, a.Bounds.X + 2, a.Bounds.Y + 2, 0);
+                FormDriver.Call(tree, "OnMouseDown", click);
+                FormDriver.Call(tree, "OnMouseUp", click);
+                Assert.Equal(new[] { a }, tree.SelectedNodes);   // a click on the selected node selects it again
             }
         }
 
