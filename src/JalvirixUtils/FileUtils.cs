@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -79,8 +80,15 @@ namespace QuameTix.JalvirixUtils
             return description + " (*." + extension + ")|*." + extension;
         }
 
+        /// <summary>
+        /// Called from another thread (a project received from a gateway), the dialog is shown on
+        /// the main window's thread.
+        /// </summary>
         public static string SaveFileDialog(string initialDirectory, string filter, string title, string fileName = "", bool overwritePrompt = false)
         {
+            Form main = Program.GetMainForm();
+            if (main != null && main.InvokeRequired)
+                return (string)main.Invoke(new Func<string>(() => SaveFileDialog(initialDirectory, filter, title, fileName, overwritePrompt)));
             using (SaveFileDialog dialog = new SaveFileDialog())
             {
                 dialog.InitialDirectory = initialDirectory;

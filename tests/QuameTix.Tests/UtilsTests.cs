@@ -230,5 +230,34 @@ namespace QuameTix.Tests
                 Assert.Contains(parts[3], System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.DayNames);
             }
         }
+
+        [Fact]
+        public void SaveDialogAskedFromAnotherThreadIsShownOnTheMainWindowsThread()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Received.dimaps");
+            using (var main = new Form())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                main.Show();
+                bool? onMainThread = null;
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.GetType().Name == "DialogForm");
+                    if (dialog != null && onMainThread == null)
+                    {
+                        onMainThread = !dialog.InvokeRequired;
+                        MainWindowGatewayTests.ChooseFile(dialog, path);
+                    }
+                };
+                timer.Start();
+                string chosen = null;
+                // As a gateway's reader thread asks for it once a project has been received.
+                var reader = new System.Threading.Thread(() => chosen = FileUtils.SaveFileDialog("", "", "Save file", "new_project", true)) { IsBackground = true };
+                reader.Start();
+                FormDriver.WaitFor(() => !reader.IsAlive);
+                Assert.True(onMainThread);
+                Assert.Equal(path, chosen);
+            }
+        }
     }
 }
