@@ -54,13 +54,29 @@ namespace QuameTix.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
-        [Fact]
-        public void DevicesAndTheirObjectsAreDiscoveredThroughTheGateway()
+        /// <summary>Connects to the stand-in over TCP, as the main window's Connect does.</summary>
+        private void Connect()
         {
             var established = new ManualResetEventSlim();
             _comm.ConnectionStablished += (s, e) => established.Set();
             Assert.Equal(ConnectionError.OK, _comm.ConnectIPTCP(IPAddress.Loopback.ToString(), _gateway.Port, "", out _));
             Assert.True(established.Wait(5000));
+        }
+
+        /// <summary>Discovers the objects of every device listed, as Discover all does, until its threads end.</summary>
+        private static void DiscoverAll(Control form)
+        {
+            var discover = Find<Button>(form, "b_discoverAll");
+            discover.PerformClick();
+            WaitFor(() => discover.Text.StartsWith("Stop"));
+            // The discovery threads call into the window: it stays open until they have ended.
+            WaitFor(() => discover.Text.StartsWith("Discover") && !FormDriver.ThreadRunning(form, DiscoveryThreads));
+        }
+
+        [Fact]
+        public void DevicesAndTheirObjectsAreDiscoveredThroughTheGateway()
+        {
+            Connect();
 
             var existing = JalvirixBACnet.CreateDefaultDevice(null);
             existing.Index = 0;
@@ -72,11 +88,7 @@ namespace QuameTix.Tests
                 WaitFor(() => devices.Rows.Count == 1);
                 Assert.Equal("192.168.0.10:47808", devices.Rows[0].Cells[1].Value);
 
-                var discover = Find<Button>(form, "b_discoverAll");
-                discover.PerformClick();
-                WaitFor(() => discover.Text.StartsWith("Stop"));
-                // The discovery threads call into the window: it stays open until they have ended.
-                WaitFor(() => discover.Text.StartsWith("Discover") && !FormDriver.ThreadRunning(form, DiscoveryThreads));
+                DiscoverAll(form);
                 Assert.Equal("4", devices.Rows[0].Cells[7].Value.ToString());
                 Find<RadioButton>(form, "rb_saveAdd").Checked = true;
                 var save = Find<Button>(form, "b_save");
@@ -99,20 +111,14 @@ namespace QuameTix.Tests
         [Fact]
         public void AnObjectUntickedInTheObjectsListIsLeftOutOfTheProject()
         {
-            var established = new ManualResetEventSlim();
-            _comm.ConnectionStablished += (s, e) => established.Set();
-            Assert.Equal(ConnectionError.OK, _comm.ConnectIPTCP(IPAddress.Loopback.ToString(), _gateway.Port, "", out _));
-            Assert.True(established.Wait(5000));
+            Connect();
 
             using (var form = new frmDiscoverBacnet(_comm, Internal_Protocol.KNX, new List<BACnetDevice>(), "1BC"))
             {
                 form.Show();
                 var devices = Find<DataGridView>(form, "dgv_bacDevices");
                 WaitFor(() => devices.Rows.Count == 1);
-                var discover = Find<Button>(form, "b_discoverAll");
-                discover.PerformClick();
-                WaitFor(() => discover.Text.StartsWith("Stop"));
-                WaitFor(() => discover.Text.StartsWith("Discover") && !FormDriver.ThreadRunning(form, DiscoveryThreads));
+                DiscoverAll(form);
                 devices.Rows[0].Selected = true;
 
                 // As a click on the box of "Pump Command" does, the edit then ended by a click on another cell.
@@ -131,10 +137,7 @@ namespace QuameTix.Tests
         [Fact]
         public void ADiscoveryCancelledWhileItRunsEndsItsThreadsBeforeTheWindowCloses()
         {
-            var established = new ManualResetEventSlim();
-            _comm.ConnectionStablished += (s, e) => established.Set();
-            Assert.Equal(ConnectionError.OK, _comm.ConnectIPTCP(IPAddress.Loopback.ToString(), _gateway.Port, "", out _));
-            Assert.True(established.Wait(5000));
+            Connect();
 
             using (var form = new frmDiscoverBacnet(_comm, Internal_Protocol.KNX, new List<BACnetDevice>(), "1BC"))
             {
@@ -156,10 +159,7 @@ namespace QuameTix.Tests
         [Fact]
         public void DiscoveredDevicesBecomeTheSignalsOfAKnxBacnetProject()
         {
-            var established = new ManualResetEventSlim();
-            _comm.ConnectionStablished += (s, e) => established.Set();
-            Assert.Equal(ConnectionError.OK, _comm.ConnectIPTCP(IPAddress.Loopback.ToString(), _gateway.Port, "", out _));
-            Assert.True(established.Wait(5000));
+            Connect();
 
             var project = new GalneVanKnxBacnet(Internal_Protocol.KNX, External_Protocol.BACNET, true);
             var bac = (ExternalBacNet)project.GetExternalProtocol();
