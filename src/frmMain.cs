@@ -414,6 +414,15 @@ namespace QuameTix
         }
 
         /// <summary>
+        /// Closing checks only the field being edited, as on Windows (Validate): Mono's close validates
+        /// every child, hidden pages and the start page included, and cancels on the first it refuses.
+        /// </summary>
+        public override bool ValidateChildren()
+        {
+            return Validate(true);
+        }
+
+        /// <summary>
         /// Returns false to keep the form open. The steps run in order: ask about a running
         /// transfer, save the project, disconnect, then store the layout. Saving comes before
         /// disconnecting so a cancelled save leaves the connection untouched.

@@ -227,6 +227,21 @@ namespace QuameTix.Tests
                 Assert.Equal(grid.Rows.Count, project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string error) ? rows.Count : -1);
             });
         }
+
+        /// <summary>A field on a hidden page (the BBMD's 0.0.0.0) does not keep the window from closing.</summary>
+        [Fact]
+        public void MainWindowClosesWithANewProjectNotSaved()
+        {
+            WithMainWindow(main =>
+            {
+                Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
+                Find<Control>(main, "tb_configName").Text = "Plant";
+                Answers[Properties.Resources.message_projectSave + "?"] = DialogResult.No;
+                main.Close();
+                Assert.Equal(new[] { Properties.Resources.message_projectSave + "?" }, Messages);
+                Assert.True(main.IsDisposed);
+            });
+        }
     
 
         [Fact]
