@@ -414,12 +414,21 @@ namespace QuameTix
         }
 
         /// <summary>
-        /// Closing checks only the field being edited, as on Windows (Validate): Mono's close validates
-        /// every child, hidden pages and the start page included, and cancels on the first it refuses.
+        /// Closing validates only the field being edited, as Windows does: Mono's close validates every
+        /// child, hidden pages and the start page included, and cancels on the first it refuses (its
+        /// Validate, which would check the field alone, does nothing). The field is checked by Mono's
+        /// own single-control validation, from the focused control up through the controls that hold it.
         /// </summary>
         public override bool ValidateChildren()
         {
-            return Validate(true);
+            Control field = ActiveControl;
+            while (field is ContainerControl inner && inner.ActiveControl != null)
+                field = inner.ActiveControl;
+            MethodInfo validate = typeof(ContainerControl).GetMethod("ValidateControl", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (; field != null && field != this && validate != null; field = field.Parent)
+                if (field.CausesValidation && !(bool)validate.Invoke(this, new object[] { field }))
+                    return false;
+            return true;
         }
 
         /// <summary>

@@ -228,17 +228,33 @@ namespace QuameTix.Tests
             });
         }
 
-        /// <summary>A field on a hidden page (the BBMD's 0.0.0.0) does not keep the window from closing.</summary>
+        /// <summary>
+        /// Closing checks only the field being edited: a field on a hidden page (the BBMD's 0.0.0.0)
+        /// does not keep the window from closing; the edited field refuses an invalid value and
+        /// keeps the window open.
+        /// </summary>
         [Fact]
-        public void MainWindowClosesWithANewProjectNotSaved()
+        public void ClosingTheMainWindowChecksOnlyTheFieldBeingEdited()
         {
             WithMainWindow(main =>
             {
                 Call(main, "ForceCreateNewProject", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "BACnet-DALI.tmpl"));
-                Find<Control>(main, "tb_configName").Text = "Plant";
-                Answers[Properties.Resources.message_projectSave + "?"] = DialogResult.No;
+                var ip = Find<Control>(main, "tb_configIP");
+                for (Control c = ip; c != null; c = c.Parent)
+                    if (c is TabPage page)
+                        ((TabControl)page.Parent).SelectedTab = page;
+                ip.Select();
+                ip.Text = "999.1.1.1";
+                string save = Properties.Resources.message_projectSave + "?";
+                Answers[save] = DialogResult.No;
                 main.Close();
-                Assert.Equal(new[] { Properties.Resources.message_projectSave + "?" }, Messages);
+                Assert.Equal(new[] { Properties.Resources.message_ipNOK, save }, Messages);
+                Assert.False(main.IsDisposed);
+
+                Messages.Clear();
+                ip.Text = "192.168.1.50";
+                main.Close();
+                Assert.Equal(new[] { save }, Messages);
                 Assert.True(main.IsDisposed);
             });
         }
