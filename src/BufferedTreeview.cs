@@ -11,7 +11,7 @@ namespace QuameTix
 	{
 		//http://stackoverflow.com/questions/195883/treeview-scrollbars-on-vista-can-go-haywire-when-adding-nodes-dynamically
 
-		const int TVM_SETEXTENDEDSTYLE = 0x1112;
+		const int TVM_SETEXTENDEDSTYLE = 0x112C;
 		/// <summary>
 		/// The extended style must be set through the native message; TreeView.DoubleBuffered does
 		/// not enable the control's own buffering.
