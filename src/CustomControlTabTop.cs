@@ -154,8 +154,11 @@ namespace QuameTix
                 {
                     // When tabs 1 and 2 report the same rectangle, painting stops here, before the
                     // bitmap is copied to the screen.
-                    if (this.GetTabRect(1).Location == this.GetTabRect(2).Location)
+                    if (this.TabCount > 2 && this.GetTabRect(1).Location == this.GetTabRect(2).Location)
                     {
+                        g.Dispose();
+                        bmp.Dispose();
+                        this.ResumeLayout();
                         return;
                     }
 
