@@ -93,13 +93,13 @@ namespace QuameTix.Forms.Controls.DatePicker
             // set current date in picker
             popup.CurrentDate = System.DateTime.Now;
             // A zero field keeps today's value. Year, then month, then day replace today's parts
-            // one at a time. For example, on 31 January a Month of 2 gives 31 February, and the
-            // constructor throws.
+            // one at a time. Today's day is kept within the new month, so on 31 January a Month
+            // of 2 gives the last day of February.
             if (popup.Year != 0) {
-                popup.CurrentDate = new System.DateTime(popup.Year, popup.CurrentDate.Month, popup.CurrentDate.Day);
+                popup.CurrentDate = new System.DateTime(popup.Year, popup.CurrentDate.Month, Math.Min(popup.CurrentDate.Day, System.DateTime.DaysInMonth(popup.Year, popup.CurrentDate.Month)));
             }
             if (popup.Month != 0) {
-                popup.CurrentDate = new System.DateTime(popup.CurrentDate.Year, popup.Month, popup.CurrentDate.Day);
+                popup.CurrentDate = new System.DateTime(popup.CurrentDate.Year, popup.Month, Math.Min(popup.CurrentDate.Day, System.DateTime.DaysInMonth(popup.CurrentDate.Year, popup.Month)));
             }
             if (popup.Day != 0) {
                 popup.CurrentDate = new System.DateTime(popup.CurrentDate.Year, popup.CurrentDate.Month, popup.Day);
@@ -120,8 +120,9 @@ namespace QuameTix.Forms.Controls.DatePicker
             int day, month, year;
 
 
-            // Keyword fields ("*", "Last Day", "Odd", "Even") fall back to today. An impossible
-            // date, such as day 31 in month 4, makes the constructor throw.
+            // Keyword fields ("*", "Last Day", "Odd", "Even") fall back to today, with a fallback
+            // day kept within the month. An impossible date, such as day 31 in month 4, makes the
+            // constructor throw.
             if (!int.TryParse(parts[0], out day)) {
                 day = System.DateTime.Now.Day;
             }
@@ -132,6 +133,11 @@ namespace QuameTix.Forms.Controls.DatePicker
 
             if (!int.TryParse(parts[2], out year)) {
                 year = System.DateTime.Now.Year;
+            }
+
+            int parsedDay;
+            if (!int.TryParse(parts[0], out parsedDay)) {
+                day = Math.Min(day, System.DateTime.DaysInMonth(year, month));
             }
 
             return new System.DateTime(year, month, day);
