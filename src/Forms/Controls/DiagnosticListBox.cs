@@ -86,7 +86,7 @@ namespace QuameTix.Forms.Controls
 
             // Dropping the top row shifts every index down by one, so TopIndex is saved and put
             // back to keep the scroll position steady.
-            if (Items.Count >= MAX_LINES)
+            if (Items.Count >= MAX_LINES && !(filter.enabled && filter.filterType == TextFilterType.FILTER))
             {
                 int topIndex = TopIndex;
                 Items.RemoveAt(0);
@@ -108,9 +108,10 @@ namespace QuameTix.Forms.Controls
                     if (matchLines.Count > 0)
                     {
                         //If oversize the MAX_LINES, we delete the first line
-                        if (filteredMessages.Count > MAX_LINES)
+                        if (filteredMessages.Count >= MAX_LINES)
                         {
                             filteredMessages.RemoveAt(0);
+                            Items.RemoveAt(0);
                         }
 
                         //Add match lines at the end
@@ -129,9 +130,10 @@ namespace QuameTix.Forms.Controls
                     if (matchLines.Count > 0)
                     {
                         //If oversize the MAX_LINES, we delete the first line
-                        if (filteredMessages.Count > MAX_LINES)
+                        if (filteredMessages.Count >= MAX_LINES)
                         {
                             filteredMessages.RemoveAt(0);
+                            Items.RemoveAt(0);
                         }
 
                         //Add match lines at the end
@@ -423,10 +425,14 @@ namespace QuameTix.Forms.Controls
             //Clear the filter list
             filteredMessages = new List<MessageItem>();
 
-            // HIGHLIGHT mode leaves Items untouched. It only clears filteredMessages, because
+            // HIGHLIGHT mode shows the full log in Items and clears filteredMessages, because
             // highlighting happens while drawing.
             if (!filter.enabled || filter.filterType == TextFilterType.HIGHLIGHT)
+            {
+                Items.Clear();
+                Items.AddRange(logMessages.ToArray());
                 return;
+            }
 
             if (logMessages == null)
                 logMessages = new List<MessageItem>();
