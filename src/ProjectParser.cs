@@ -227,7 +227,10 @@ namespace QuameTix
             {
                 _internalCols = JalvirixXML.ParseXMLColumns(columns[0].ChildNodes[0]);
                 _externalCols = JalvirixXML.ParseXMLColumns(columns[0].ChildNodes[1]);
-                _extraCols = JalvirixXML.ParseXMLColumns(columns[0].ChildNodes[2]);
+                if (columns[0].ChildNodes.Count > 2)
+                {
+                    _extraCols = JalvirixXML.ParseXMLColumns(columns[0].ChildNodes[2]);
+                }
             }
         }
         /// <summary>
