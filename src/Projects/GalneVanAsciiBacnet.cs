@@ -1077,12 +1077,12 @@ namespace QuameTix.Projects
         {
             try
             {
-                // Strips one trailing CR or LF. If another is then found, 2 characters are cut, so
-                // "x\r\n" becomes "x" by removing "\n" and then... an extra character.
+                // Strips one trailing CR or LF. If another is then found, it is stripped too, so
+                // "x\r\n" becomes "x".
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
                     line = line.Substring(0, line.Length - 1);
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
-                    line = line.Substring(0, line.Length - 2);
+                    line = line.Substring(0, line.Length - 1);
 
                 // Check if it's an internal or external line
                 if (line.StartsWith("0"))
