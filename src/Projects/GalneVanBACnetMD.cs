@@ -775,7 +775,7 @@ namespace QuameTix.Projects
                 // entries also differ in Prefix.
                 if (this.mInternal.AutoBacName)
                 {
-                    var enabledObjects2 = enabledObjects.GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
+                    var enabledObjects2 = activeObjects.GroupBy(s => s.Name).Where(grp => grp.Count() > 1).SelectMany(grp => grp).GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
                     if (enabledObjects2.Count() > 0)
                     {
                         firstError = enabledObjects2.ElementAt(0).ConfigID;
@@ -1251,7 +1251,7 @@ namespace QuameTix.Projects
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
                     line = line.Substring(0, line.Length - 1);
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
-                    line = line.Substring(0, line.Length - 2);
+                    line = line.Substring(0, line.Length - 1);
                 // Lines starting with "0" belong to the BACnet side. Any other line is handed to
                 // the MD side.
                 if (line.StartsWith("0"))
