@@ -1754,7 +1754,7 @@ namespace QuameTix.Projects
             {
                 if (mInternal.AutoBacName)
                 {
-                    var duplicatesPrefix = duplicates.GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
+                    var duplicatesPrefix = objects.GroupBy(s => s.Name).Where(grp => grp.Count() > 1).SelectMany(grp => grp).GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
                     if (duplicatesPrefix.Any())
                     {
                         firstError = duplicatesPrefix.ElementAt(0).ConfigID;
@@ -2119,7 +2119,7 @@ namespace QuameTix.Projects
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
                     line = line.Substring(0, line.Length - 1);
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
-                    line = line.Substring(0, line.Length - 2);
+                    line = line.Substring(0, line.Length - 1);
 
                 if (line.StartsWith("0"))
                 {
