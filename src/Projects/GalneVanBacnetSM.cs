@@ -1021,7 +1021,7 @@ namespace QuameTix.Projects
                 if (mInternal.AutoBacName == true)
                 {
                     // auto names assigned are checked if duplicated
-                    var dupObjPrefix = dupObj.GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
+                    var dupObjPrefix = rentObj.GroupBy(s => s.Name).Where(grp => grp.Count() > 1).SelectMany(grp => grp).GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
                     if (dupObjPrefix.Any())
                     {
                         // at this level every object in dupObjPrefix are duplicated
@@ -1257,13 +1257,11 @@ namespace QuameTix.Projects
         {
             try
             {
-                // Strips up to two trailing line-end characters. When the second one remains,
-                // Substring(Length - 2) removes two more characters from a line that has already
-                // lost one.
+                // Strips up to two trailing line-end characters, one at a time.
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
                     line = line.Substring(0, line.Length - 1);
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
-                    line = line.Substring(0, line.Length - 2);
+                    line = line.Substring(0, line.Length - 1);
 
                 // A line starting with "0" is routed to the BACnet parser; any other line goes to
                 // the SM parser. On an exception, id and value are both set to -1.
@@ -2188,12 +2186,12 @@ namespace QuameTix.Projects
 
             if (unit.type == SmUnitType.IU)
             {
-                CreateSMBacNetObject(unit, SIG_BAC_SM_WINDFREE_S, -1, position++, BacnetType.BI, true, -1, 1, false, false); //IU WindFree Status
-                CreateSMBacNetObject(unit, SIG_BAC_SM_WINDFREE_C, -1, position++, BacnetType.BO, true, -1, 1, false, false); //IU WindFree Command
-                CreateSMBacNetObject(unit, SIG_BAC_SM_AIRCLEAN_S, -1, position++, BacnetType.BI, true, -1, 1, false, false); //IU Air Clean Status
-                CreateSMBacNetObject(unit, SIG_BAC_SM_AIRCLEAN_C, -1, position++, BacnetType.BO, true, -1, 1, false, false); //IU Air Clean Command
-                CreateSMBacNetObject(unit, SIG_BAC_SM_360CST_S, -1, position++, BacnetType.MI, true, -1, 1, false, false); //IU 360 CST Air Flow Status
-                CreateSMBacNetObject(unit, SIG_BAC_SM_360CST_C, -1, position++, BacnetType.MO, true, -1, 1, false, false); //IU 360 CST Air Flow Command
+                CreateSMBacNetObject(unit, SIG_BAC_SM_WINDFREE_S, -1, position++, BacnetType.BI, true, -1, 2, false, false); //IU WindFree Status
+                CreateSMBacNetObject(unit, SIG_BAC_SM_WINDFREE_C, -1, position++, BacnetType.BO, true, -1, 2, false, false); //IU WindFree Command
+                CreateSMBacNetObject(unit, SIG_BAC_SM_AIRCLEAN_S, -1, position++, BacnetType.BI, true, -1, 2, false, false); //IU Air Clean Status
+                CreateSMBacNetObject(unit, SIG_BAC_SM_AIRCLEAN_C, -1, position++, BacnetType.BO, true, -1, 2, false, false); //IU Air Clean Command
+                CreateSMBacNetObject(unit, SIG_BAC_SM_360CST_S, -1, position++, BacnetType.MI, true, -1, 8, false, false); //IU 360 CST Air Flow Status
+                CreateSMBacNetObject(unit, SIG_BAC_SM_360CST_C, -1, position++, BacnetType.MO, true, -1, 8, false, false); //IU 360 CST Air Flow Command
             }
 
             // The SM list is filled in the same order as the BACnet list above. Each SM object
@@ -3716,7 +3714,7 @@ namespace QuameTix.Projects
         {
             // State table indexes must match the stateIndex values given at object creation:
             // multistate 0 mode, 1 fan, 2 unit type, 3 and 4 hot water mode, 5 vent mode, 6 vent
-            // fan, 7 comm status.
+            // fan, 7 comm status, 8 360 CST air flow.
             mInternal.MultiStateValues.Clear();
             mInternal.BinaryStateValues.Clear();
 
@@ -3741,6 +3739,9 @@ namespace QuameTix.Projects
 					"/-/DTUP/-/-", "/-/DTUP/-/EXST", "/-/DTUP/RDY/-", "/-/DTUP/RDY/EXST",
 					"/TPOK/-/-/-", "/TPOK/-/-/EXST", "/TPOK/-/RDY/-", "/TPOK/-/RDY/EXST",
 					"/TPOK/DTUP/-/-", "/TPOK/DTUP/-/EXST", "/TPOK/DTUP/RDY/-", "/TPOK/DTUP/RDY/EXST" }, ""));
+
+            mInternal.MultiStateValues.Add(JalvirixBACnet.CreateMxStateText(
+                    8, 4, new string[] { "Spot", "Mid", "Wide", "Swing" }, ""));
 
             // Binary table indexes must match the stateIndex values used at creation: 2 On/Off, 3
             // swing, 4 filter, 5 filter reset, 6 RC restriction, 7 buzzer.
