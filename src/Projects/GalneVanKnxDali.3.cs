@@ -172,7 +172,7 @@ namespace QuameTix.Projects
                 newport.EcgList = portsListUpdated[i].EcgList.ToList();
                 newport.GroupList = portsListUpdated[i].GroupList.ToList();
                 mExternal._portsList[i] = newport;
-                InitializeECGs(mExternal._portsList[i].EcgList, new MyEventArgs(i));
+                InitializeGroups(mExternal._portsList[i].GroupList, new MyEventArgs(i));
                 InitializeECGs(mExternal._portsList[i].EcgList, new MyEventArgs(i));
                 InitializeInputDevices(mExternal._portsList[i].InputDeviceList, new MyEventArgs(i));
             }
