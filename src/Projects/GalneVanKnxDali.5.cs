@@ -126,8 +126,8 @@ namespace QuameTix.Projects
             mExternal.CreateDaliObject(i++, portIndex, -1, -1, -1, -1, -1, false, true, false, 135, SIG_KNX_DALI_BDCAST_CLEARREMOVE_SCENE, eType, DaliReadType.NONE);
             // The parameter number comes from the position in this sequence, not from the signal
             // constant. Reordering these lines changes which number goes with which signal.
-            mExternal.CreateDaliObject(i++, portIndex, -1, -1, -1, -1, -1, false, true, false, 136, SIG_KNX_DALI_BDCAST_SET_FADERATE, eType, DaliReadType.NONE);
-            mExternal.CreateDaliObject(i++, portIndex, -1, -1, -1, -1, -1, false, true, false, 137, SIG_KNX_DALI_BDCAST_SET_FADETIME, eType, DaliReadType.NONE);
+            mExternal.CreateDaliObject(i++, portIndex, -1, -1, -1, -1, -1, false, true, false, 136, SIG_KNX_DALI_BDCAST_SET_FADETIME, eType, DaliReadType.NONE);
+            mExternal.CreateDaliObject(i++, portIndex, -1, -1, -1, -1, -1, false, true, false, 137, SIG_KNX_DALI_BDCAST_SET_FADERATE, eType, DaliReadType.NONE);
             mExternal.CreateDaliObject(i++, portIndex, -1, -1, -1, -1, -1, false, true, false, 138, SIG_KNX_DALI_BDCAST_SET_MINLVL, eType, DaliReadType.NONE);
             mExternal.CreateDaliObject(i++, portIndex, -1, -1, -1, -1, -1, false, true, false, 139, SIG_KNX_DALI_BDCAST_SET_MAXLVL, eType, DaliReadType.NONE);
             mExternal.CreateDaliObject(i++, portIndex, -1, -1, -1, -1, -1, false, true, false, 140, SIG_KNX_DALI_BDCAST_SET_POWERON_LVL, eType, DaliReadType.NONE);
