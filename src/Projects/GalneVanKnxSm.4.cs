@@ -871,7 +871,7 @@ namespace QuameTix.Projects
                 mExternal.CreateSMObject(smAddr++, smAddr, unit.idx, false, true, false, SIG_KNX_SM_IU_S_FANSPEED_MID, SIG_KNX_SM_IU_C_WINDFREE, -1, -1, false);
                 mExternal.CreateSMObject(smAddr++, smAddr, unit.idx, false, true, true, SIG_KNX_SM_IU_S_FANSPEED_MID, SIG_KNX_SM_IU_S_WINDFREE, -1, -1, false);
                 mExternal.CreateSMObject(smAddr++, smAddr, unit.idx, false, true, false, 32, SIG_KNX_SM_IU_C_AIRCLEAN, -1, -1, false);
-                mExternal.CreateSMObject(smAddr++, smAddr, unit.idx, false, true, true, 32, SIG_KNX_SM_IU_C_AIRCLEAN, -1, -1, false);
+                mExternal.CreateSMObject(smAddr++, smAddr, unit.idx, false, true, true, 32, SIG_KNX_SM_IU_S_AIRCLEAN, -1, -1, false);
                 mExternal.CreateSMObject(smAddr++, smAddr, unit.idx, false, true, false, SIG_KNX_SM_IU_C_FANSPEED_HIGH, SIG_KNX_SM_IU_C_360CST, -1, -1, false);
                 mExternal.CreateSMObject(smAddr++, smAddr, unit.idx, false, true, true, SIG_KNX_SM_IU_C_FANSPEED_HIGH, SIG_KNX_SM_IU_S_360CST, -1, -1, false);
             }
