@@ -97,7 +97,7 @@ namespace QuameTix.Projects
 
             mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 3, 5); //Setpoint IU
             if (fanSpeedConfig.AutoEnabled)
-                mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 5, 6); //Fan speed Auto
+                mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 4, 6); //Fan speed Auto
             mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 4, 7); //Fan speed control
             mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 5, 8); //Vane position Swing
             mExternal.CreateSMObject(currentIndex, currentIndex++, -1, true, true, false, 6, 9); //Vane position control
