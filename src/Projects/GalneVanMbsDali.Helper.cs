@@ -307,6 +307,11 @@ namespace QuameTix.Projects
                         // DecrementConversionId must run right after each RemoveAt to keep the
                         // stored ConversionIndex values pointing at the same conversions.
                         mOperations.RemoveAt((int)op.ConversionIndex);
+                        for (int i = (int)op.ConversionIndex; i < mOperations.Count; i++)
+                        {
+                            if (mOperations[i] is Conversion shifted)
+                                shifted.Index = i;
+                        }
                         DecrementConversionId(op.ConversionIndex);
                     }
                 }
