@@ -968,7 +968,7 @@ namespace QuameTix.Projects
                 /*(B) When using EOL as both `\r\n` <CR> <LF>: */
                 if (line.EndsWith("\n") || line.EndsWith("\r"))
                 {
-                    line = line.Substring(0, line.Length - 2);
+                    line = line.Substring(0, line.Length - 1);
                 }
 
                 // A line beginning with "0" is treated as an internal (MBS) change of value. Any
@@ -1866,7 +1866,7 @@ namespace QuameTix.Projects
             }
             // These 21 calls must match GLOBAL_SIGNALS_COUNT, because the IDs were shifted by that
             // amount before this method was called.
-            CreateSMMBSObject(-1, -1, SIG_MBS_SM_GLOBAL_ON, i++, 16, 0, 255, 2, true, true, 4, false);
+            CreateSMMBSObject(-1, -1, SIG_MBS_SM_GLOBAL_ON, i++, 16, 0, 255, 2, true, true, 1, false);
             CreateSMMBSObject(-1, -1, SIG_MBS_SM_GLOBAL_OFF, i++, 16, 0, 255, 2, true, true, 0, false);
             CreateSMMBSObject(-1, -1, SIG_MBS_SM_GLOBAL_MODE_AUTO, i++, 16, 0, 255, 2, true, true, 0, false);
             CreateSMMBSObject(-1, -1, SIG_MBS_SM_GLOBAL_MODE_HEAT, i++, 16, 0, 255, 2, true, true, 1, false);
@@ -2352,7 +2352,7 @@ namespace QuameTix.Projects
                 }
                 else
                 {
-                    CreateOUSignals(ouIndexes[i], 8);
+                    CreateOUSignals(ouIndexes[i], GLOBAL_SIGNALS_COUNT);
                 }
             }
         }
