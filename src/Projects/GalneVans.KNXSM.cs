@@ -526,9 +526,11 @@ namespace QuameTix.Projects
                     knxObjTemp.ListeningGAList = _userKNXObjects[i].ListeningGAList;
                     knxObjTemp.Ri = _userKNXObjects[i].Ri;
                     knxObjTemp.U = _userKNXObjects[i].U;
-                    // W and R flags are not restored here, so they stay as the rebuild set them,
-                    // while U, T and Ri keep the user's values.
+                    // W and R flags are restored as well, so U, T, Ri, W and R keep the user's
+                    // values.
                     knxObjTemp.T = _userKNXObjects[i].T;
+                    knxObjTemp.W = _userKNXObjects[i].W;
+                    knxObjTemp.R = _userKNXObjects[i].R;
 
                     // The slot is replaced, not edited in place, so any reference taken to the
                     // previous object at this index no longer points into the list.
