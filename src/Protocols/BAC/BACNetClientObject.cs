@@ -58,9 +58,8 @@ namespace QuameTix.Protocols.BAC
         public BACNetClientObject(XmlNode objectNode)
         {
             ConfigID = Convert.ToInt16(objectNode.SelectSingleNode("idxConfig").InnerText);
-            // Parsed as Int16, so values outside the short range throw OverflowException even
-            // though the property is int.
-            ExternalID = Convert.ToInt16(objectNode.SelectSingleNode("idxExternal").InnerText);
+            // Parsed as Int32 to match the int property.
+            ExternalID = Convert.ToInt32(objectNode.SelectSingleNode("idxExternal").InnerText);
             FilterIDs = JalvirixConversion.ParseConversionIDs(objectNode.SelectSingleNode("IdxFilters").InnerText);
             OperationIDs = JalvirixConversion.ParseConversionIDs(objectNode.SelectSingleNode("IdxOperations").InnerText);
 
