@@ -9,7 +9,7 @@ namespace QuameTix.Protocols.BAC
         public string description;
         public BACUnits CopyTo()
         {
-            var units = new BACUnits();
+            var units = new BACUnits(this);
             return units;
         }
 
