@@ -230,16 +230,17 @@ namespace QuameTix.Protocols.BAC
                 return;
             }
 
-            // The copy starts at offset + 22, so the first byte of auxArray is the length byte
-            // itself. The address bytes follow it.
+            // The address bytes start at offset + 23, right after the length byte.
             auxArray = new byte[recipientAdressLenght];
-            Buffer.BlockCopy(rawContent, offset + 22, auxArray, 0, recipientAdressLenght);
+            Buffer.BlockCopy(rawContent, offset + 23, auxArray, 0, recipientAdressLenght);
             
             if (RecipientType == BacRecipientType.ADDRESS_MSTP)
             {
                 RecipientType = BacRecipientType.ADDRESS_MSTP;
-                // This needs at least 4 bytes in auxArray, or BitConverter throws.
-                RecipientAddressMSTP = BitConverter.ToInt32(auxArray, 0);
+                // Up to 4 address bytes are read; shorter addresses are padded with zeros.
+                byte[] mstpBytes = new byte[4];
+                Buffer.BlockCopy(auxArray, 0, mstpBytes, 0, Math.Min(4, auxArray.Length));
+                RecipientAddressMSTP = BitConverter.ToInt32(mstpBytes, 0);
                 RecipientAddressIP = "192.168.1.1";
                 RecipientAddressPort = 80;
                 RecipientOtherAddress = new byte[] { 255 };
@@ -282,13 +283,12 @@ namespace QuameTix.Protocols.BAC
             xNode.AppendChild(xElem);
             
             xElem = xDoc.CreateElement("FromTime");
-            // This uses the current culture, while the reader parses with the invariant culture.
-            // They agree only where the current culture writes the same separators.
-            xElem.InnerText = FromTime.ToString("dd/MM/yyyy HH:mm:ss");
+            // This uses the invariant culture, the same one the reader parses with.
+            xElem.InnerText = FromTime.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             xNode.AppendChild(xElem);
             
             xElem = xDoc.CreateElement("ToTime");
-            xElem.InnerText = ToTime.ToString("dd/MM/yyyy HH:mm:ss");
+            xElem.InnerText = ToTime.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             xNode.AppendChild(xElem);
             
             xElem = xDoc.CreateElement("RecipientID");
@@ -367,7 +367,7 @@ namespace QuameTix.Protocols.BAC
         {
             try
             {
-                return Convert.ToInt32(auxArray.Skip(4));
+                return (auxArray[4] << 8) | auxArray[5];
             }
             catch
             {
