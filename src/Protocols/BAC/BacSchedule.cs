@@ -150,8 +150,8 @@ namespace QuameTix.Protocols.BAC
         }
 
         /// <summary>
-        /// Gives a schedule built without XML non-null dates, events and week schedule. ObjIds is
-        /// not set here.
+        /// Gives a schedule built without XML non-null dates, events, week schedule and object
+        /// ID list.
         /// </summary>
         private void InitializeArrays()
         {
@@ -159,6 +159,7 @@ namespace QuameTix.Protocols.BAC
             EffectiveFrom = new BacnetDateEntry();
             EffectiveTo = new BacnetDateEntry();
             ExceptionEventList = new List<BacExceptionEvent>();
+            ObjIds = new List<int>();
         }
         /// <summary>
         /// Element order and names must match what the XML constructor reads. ObjectID and
