@@ -117,8 +117,8 @@ namespace QuameTix.Protocols.BAC.External
         /// <summary>
         /// Handles every frame from the gateway. One frame may carry several CR+LF separated lines,
         /// and each line is tested against every active dialog in turn. One line can therefore
-        /// advance several states: a single CMD:OK completes both a pending IP scan and a pending
-        /// MSTP scan start.
+        /// advance several states, except that a CMD:OK or CMD:ERR taken by a pending IP scan start
+        /// is not also applied to a pending MSTP scan start.
         /// </summary>
         private void DataReceived(object s, EventArgs e)
         {
@@ -129,15 +129,18 @@ namespace QuameTix.Protocols.BAC.External
                 // logged and the remaining lines of the frame are still processed.
                 try
                 {
+                    bool ipStartReply = false;
                     // scan has been started
                     if (_startingScan && line.Contains(_prefix + ":CMD:OK"))
                     {
                         _isScanning = true;
                         _startingScan = false;
+                        ipStartReply = true;
                     }
                     else if (_startingScan && line.Contains(_prefix + ":CMD:ERR"))
                     {
                         _startingScan = false;
+                        ipStartReply = true;
                         _isScanning = false;
                         ScanFailed(line, e);
                     }
@@ -163,12 +166,12 @@ namespace QuameTix.Protocols.BAC.External
 
                     // MSTP scan control
 
-                    if (_startingScanMSTP && line.Contains(_prefix + ":CMD:OK"))
+                    if (_startingScanMSTP && !ipStartReply && line.Contains(_prefix + ":CMD:OK"))
                     {
                         _isScanningMSTP = true;
                         _startingScanMSTP = false;
                     }
-                    else if (_startingScanMSTP && line.Contains(_prefix + ":CMD:ERR"))
+                    else if (_startingScanMSTP && !ipStartReply && line.Contains(_prefix + ":CMD:ERR"))
                     {
                         _startingScanMSTP = false;
                         _isScanningMSTP = false;
@@ -196,7 +199,7 @@ namespace QuameTix.Protocols.BAC.External
                     // A DISCOVER:DEVINST line can satisfy both a property question and a running
                     // discovery. GetPropertyValue only keeps the value when device, object and
                     // property all match the question asked.
-                    if (askingProperty && line.Contains(@"CMD:DISCOVER:DEVINST"))
+                    if (askingProperty && propertyValue == "" && line.Contains(@"CMD:DISCOVER:DEVINST"))
                     {
                         propertyValue = "";
                         string value;
@@ -340,8 +343,8 @@ namespace QuameTix.Protocols.BAC.External
 
                     _startingScan = true;
 
-                    // The optional MSTP slave scan is sent right after BUSSCAN. Its OK is matched
-                    // by the same DataReceived pass.
+                    // The optional MSTP slave scan is sent right after BUSSCAN. Its OK or ERR is
+                    // matched on the reply line after the BUSSCAN one.
                     if (config.IpScanMSTPSlaves)
                     {
                         _mComm.SendString(_prefix + @":CMD:MSTPBUSSCAN," + config.IpSlavesStartMAC
