@@ -43,8 +43,7 @@ namespace QuameTix.Protocols.BAC.External
                 // type, the last one wins.
                 for (var line = 9; line <= range.RowCount(); line++)
                 {
-                    int inttype;
-                    if (Int32.TryParse((range.Cell(line, 4).Value).ToString(), out inttype) && inttype == (int)BacnetType.BACNET_OBJECT_TYPE_BACNET_DEVICE)
+                    if (GetTypeFromEDECell((range.Cell(line, 4).Value).ToString()) == BacnetType.BACNET_OBJECT_TYPE_BACNET_DEVICE)
                     {
                         _bacnetDevice.RecipientInstance = Convert.ToInt32(range.Row(line).Cell(2).Value);
                         _bacnetDevice.Name = (range.Row(line).Cell(1).Value).ToString();
