@@ -485,7 +485,7 @@ namespace QuameTix.Protocols.BAC.External
                     // Looks for a virtual object whose remapped DeviceIndex equals the device's
                     // Index and takes its ExternalID as the device error ID. -1 means none, and
                     // then CreateDevicesXBLNode leaves tag 3 out.
-                    int tempIndex = _enabledBacObjects.FindIndex(x => (x.DeviceIndex ==  newDev.Index && x.IsVirtual));
+                    int tempIndex = _enabledBacObjects.FindIndex(x => (x.DeviceIndex == _enabledBacDevices.Count - 1 && x.IsVirtual));
                     if(tempIndex != -1)
                     {
                         newDev.ErrExternalID = _enabledBacObjects[tempIndex].ExternalID;
@@ -515,7 +515,7 @@ namespace QuameTix.Protocols.BAC.External
 
 
                
-                    int tempIndex = _enabledBacObjects.FindIndex(x => (x.DeviceIndex == newDev.Index && x.IsVirtual));
+                    int tempIndex = _enabledBacObjects.FindIndex(x => (x.DeviceIndex == _enabledBacDevices.Count - 1 && x.IsVirtual));
                     if (tempIndex != -1)
                     {
                         newDev.ErrExternalID = _enabledBacObjects[tempIndex].ExternalID;
@@ -631,8 +631,10 @@ namespace QuameTix.Protocols.BAC.External
                         this.maxInfoFrames = Convert.ToInt16(item.rawContent[0]);
                         break;
                     case 3:
+                        this.macAddress = Convert.ToInt32(item.rawContent[0]);
                         break;
                     case 4:
+                        this.baudRate = Convert.ToInt16(item.rawContent[0]);
                         break;
                 }
             }
