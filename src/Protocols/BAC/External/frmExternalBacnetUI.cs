@@ -858,7 +858,7 @@ namespace QuameTix.Protocols.BAC.External
                     _devices[selectedIndex] = device;
 
                     // AVOID MULTIPLE UPDATES
-                    if (updateNodeCounter == selectedNode.Parent.Nodes.Count - 1)
+                    if (selectedNode.Parent.Nodes.Cast<TreeNode>().Skip(selectedNode.Index + 1).All(x => x.Checked == selectedNode.Checked))
                         modify(_devices[selectedIndex], new MyEventArgs(selectedIndex, true));
                     else
                         modify(_devices[selectedIndex], new MyEventArgs(selectedIndex, false));
