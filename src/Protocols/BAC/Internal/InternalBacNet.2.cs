@@ -432,7 +432,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 {
                     case 0: // single date
                         // The year is stored as a one-byte offset from 1900, so 2024 becomes 124.
-                        Buffer.BlockCopy(BitConverter.GetBytes(ce.SingleDate.Year - 1900), 0, nodeConfig, 1 + offset, 1); //-1900 to follow old technical definition
+                        Buffer.BlockCopy(BitConverter.GetBytes(ce.SingleDate.Year == Constants.BYTE_ARRAY_MAX_VALUE ? ce.SingleDate.Year : ce.SingleDate.Year - 1900), 0, nodeConfig, 1 + offset, 1); //-1900 to follow old technical definition
                         Buffer.BlockCopy(BitConverter.GetBytes(ce.SingleDate.Month), 0, nodeConfig, 2 + offset, 1);
                         Buffer.BlockCopy(BitConverter.GetBytes(ce.SingleDate.Day), 0, nodeConfig, 3 + offset, 1);
                         Buffer.BlockCopy(BitConverter.GetBytes(ce.SingleDate.WeekDay), 0, nodeConfig, 4 + offset, 1);
