@@ -398,6 +398,8 @@ namespace QuameTix.Protocols.BAC.Internal
                     // nothing here stops the count from passing MAX_TIMEVALUES.
                     currentItemOffset += 2;
                 }
+                else
+                    currentItemOffset++;
             }
             // Every unused slot is filled with the empty marker in all 7 bytes. That keeps the day
             // block at its fixed size of MAX_TIMEVALUES * 7 bytes, whatever the number of entries.
