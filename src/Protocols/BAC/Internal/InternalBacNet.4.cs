@@ -20,7 +20,7 @@ namespace QuameTix.Protocols.BAC.Internal
         private List<BacTimeValue> MountTimeValueListFromXBLItems(List<BacShortTimeValue> xblTimeValueList)
         {
             List<BacTimeValue> timeValues = new List<BacTimeValue>();
-            for (int j = xblTimeValueList.Count - 1; j >= xblTimeValueList.Count && j > 0; j--)
+            for (int j = xblTimeValueList.Count - 1; j > 0; j--)
             {
                 if ((j != 0 && xblTimeValueList[j].StartHour < xblTimeValueList[j - 1].StartHour) ||
                     (j != 0 && xblTimeValueList[j].StartHour == xblTimeValueList[j - 1].StartHour && xblTimeValueList[j].StartMinute <= xblTimeValueList[j - 1].StartMinute))
