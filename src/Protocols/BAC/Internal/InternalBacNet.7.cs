@@ -139,7 +139,7 @@ namespace QuameTix.Protocols.BAC.Internal
                     // returns without opening the dialog.
                     if (((DataGridViewCell)item).ColumnIndex != this.COL_NC)
                         return;
-                    selectedRows.Add(BacObjects[((DataGridViewCell)item).RowIndex]);
+                    selectedRows.Add(BacObjects[Convert.ToInt32(((DataGridView)c.Parent.Parent).Rows[((DataGridViewCell)item).RowIndex].Cells[0].Value.ToString()) - 1]);
                 }
                 foreach (BACNetSrvObject item in selectedRows)
                 {
