@@ -1563,7 +1563,7 @@ namespace QuameTix.Protocols.BAC.Internal
                     {
                         return;
                     }
-                    list.Add(_bacObjects[item.RowIndex]);
+                    list.Add(_bacObjects[Convert.ToInt32(((DataGridView)button1.Parent.Parent).Rows[item.RowIndex].Cells[0].Value.ToString()) - 1]);
                 }
                 foreach (BACNetSrvObject selectedObject in list)
                 {
@@ -1780,7 +1780,7 @@ namespace QuameTix.Protocols.BAC.Internal
             {
                 return "-";
             }
-            return cov.ToString();
+            return cov.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private object ParseRDFromString(float rd)
@@ -1789,7 +1789,7 @@ namespace QuameTix.Protocols.BAC.Internal
             {
                 return "-";
             }
-            return rd.ToString();
+            return rd.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private string ParseNumOfstatesFromString(int numstates)
