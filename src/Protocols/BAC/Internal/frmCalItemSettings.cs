@@ -269,14 +269,14 @@ namespace QuameTix.Protocols.BAC.Internal
 
         /// <summary>
         /// Checks a sorted copy so the list shown keeps its own order. Sorting is by StartHour
-        /// only, and OrderBy is stable, so entries in the same hour stay in list order. Each entry
+        /// then StartMinute, and OrderBy is stable, so entries at the same minute stay in list order. Each entry
         /// must not end before it starts, and must finish no later than the next one starts;
         /// seconds are ignored. An empty list passes.
         /// </summary>
         private bool CheckTimeValues()
         {
             List<BacTimeValue> sortedTVs = new List<BacTimeValue>(_timeValues.ToList());
-            sortedTVs = sortedTVs.OrderBy(x => x.StartHour).ToList();
+            sortedTVs = sortedTVs.OrderBy(x => x.StartHour).ThenBy(x => x.StartMinute).ToList();
             for (int i = 0; i < sortedTVs.Count; i++)
             {
                 if (!CheckItemParameters(sortedTVs[i].StartHour, sortedTVs[i].StartMinute, sortedTVs[i].FinishHour, sortedTVs[i].FinishMinute))
@@ -584,9 +584,8 @@ namespace QuameTix.Protocols.BAC.Internal
                 value.FinishMinute = 59;
                 value.FinishSecond = 59;
             }
-            // Parsed from the displayed text with invariant culture, so a '.' decimal separator is
-            // expected.
-            value.Value = Convert.ToSingle(nb_value.Text, System.Globalization.CultureInfo.InvariantCulture);
+            // Taken from the control's numeric value, so the display culture does not matter.
+            value.Value = (float)nb_value.Value;
             _timeValues[selectedTV] = value;
         }
 
@@ -647,7 +646,7 @@ namespace QuameTix.Protocols.BAC.Internal
                         e.Cancel = true;
                     };
                     break;
-                case 3:
+                case 2: // MULTISTATE
                     if (nb_value.Value == 0)
                     {
                         MetroFramework.MetroMessageBox.Show(this, Resources.message_numericValue, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
