@@ -485,7 +485,7 @@ namespace QuameTix.Protocols.BAC.Internal
             SaveCurrentCalendar(currentSelectedCalendar);
 
             if (needSaveEntry)
-                LoadCalEntryInformation(lb_calEntries.SelectedIndex);
+                SaveCurrentEntry(currentSelectedEntry);
 
             needSaveEntry = false;
 
