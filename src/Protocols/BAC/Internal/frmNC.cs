@@ -1141,7 +1141,7 @@ namespace QuameTix.Protocols.BAC.Internal
         /// </summary>
         private void ControlTextChanged(object sender, EventArgs e)
         {
-            // Wired to tb_NCName, tb_ackRequired, nb_priority2, nb_priority3 and nb_destPort.
+            // Wired to tb_NCName, tb_ackRequired, nb_priority1, nb_priority2 and nb_priority3.
             needSaveNC = true;
         }
 
@@ -1354,7 +1354,7 @@ namespace QuameTix.Protocols.BAC.Internal
 
             if (needSaveDest)
             {
-                LoadDestinationConfiguration(lb_destContained.SelectedIndex);
+                SaveCurrentDestSelection(currentSelectedDest);
             }
             needSaveDest = false;
             LoadNCConfiguration(this.lb_ncList.SelectedIndex);
@@ -1392,6 +1392,9 @@ namespace QuameTix.Protocols.BAC.Internal
             }
 
             this.lb_destContained.SelectedIndex = this.currentSelectedDest;
+
+            if (needSaveNC)
+                SaveCurrentNCSelection(currentSelectedNC);
 
             LoadNCConfiguration(this.lb_ncList.SelectedIndex);
 
@@ -1497,6 +1500,7 @@ namespace QuameTix.Protocols.BAC.Internal
             String s = new string(binAckType);
 
             this.tb_ackRequired.Text = Convert.ToInt32(s, 2).ToString();
+            SetACKContextMenuElements(Convert.ToInt32(s, 2));
         }
         /// <summary>
         /// Monday 128 down to Sunday 2. The text change sets needSaveDest.
@@ -1547,6 +1551,7 @@ namespace QuameTix.Protocols.BAC.Internal
             String s = new string(binAckType);
 
             this.tb_destValidDays.Text = Convert.ToInt32(s, 2).ToString();
+            SetValidDaysContextMenuElements(Convert.ToInt32(s, 2));
         }
         /// <summary>
         /// Off-normal 128, fault 64, normal 32. The text change sets needSaveDest.
@@ -2233,7 +2238,7 @@ namespace QuameTix.Protocols.BAC.Internal
             this.nb_destPort.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             this.nb_destPort.Name = "nb_destPort";
             this.tt_nc.SetToolTip(this.nb_destPort, resources.GetString("nb_destPort.ToolTip"));
-            this.nb_destPort.ValueChanged += new System.EventHandler(this.ControlTextChanged);
+            this.nb_destPort.ValueChanged += new System.EventHandler(this.TextChangedDestination);
             // 
             // cb_transNormal
             // 
@@ -2759,6 +2764,7 @@ namespace QuameTix.Protocols.BAC.Internal
             this.nb_priority1.Maximum = new decimal(new int[] { 255, 0, 0, 0 });
             this.nb_priority1.Name = "nb_priority1";
             this.tt_nc.SetToolTip(this.nb_priority1, resources.GetString("nb_priority1.ToolTip"));
+            this.nb_priority1.ValueChanged += new System.EventHandler(this.ControlTextChanged);
             // 
             // lprior3
             // 
