@@ -308,7 +308,7 @@ namespace QuameTix.Protocols.BAC.Internal
         {
             // With no class selected, only the index is reset. All other settings keep their
             // previous values.
-            if (cb_emptyNC.Checked)
+            if (cb_emptyNC.Checked || cb_nc.SelectedIndex < 0)
             {
                 _modifyObject.NcConfig.NotificationIndex = -1;
             }
