@@ -389,8 +389,9 @@ namespace QuameTix.Protocols.BAC.Internal
             // Saves the slot that was selected before the change, using the index remembered
             // earlier, because SelectedIndex already points at the new item here.
             if (needSaveTV) { SaveTimeValue(currentSelectedTV); }
-            // A value of -1 here, as after the list is cleared, makes the next LoadTimeValueInfo
-            // call index out of range.
+            // A value of -1 here, as after the list is cleared, means no slot is selected, so
+            // nothing is loaded and the remembered index is kept.
+            if (lb_timeValues.SelectedIndex == -1) { return; }
             currentSelectedTV = lb_timeValues.SelectedIndex;
 
             LoadTimeValueInfo(lb_timeValues.SelectedIndex);
@@ -442,9 +443,9 @@ namespace QuameTix.Protocols.BAC.Internal
                 tv.FinishMinute = 59;
                 tv.FinishSecond = 59;
             }
-            // Reads the control's text rather than its Value, parsed with the invariant culture,
+            // Reads the control's text rather than its Value, parsed with the current culture,
             // so the stored value is whatever the box shows at that moment.
-            tv.Value = Convert.ToSingle(nb_value.Text, System.Globalization.CultureInfo.InvariantCulture);
+            tv.Value = Convert.ToSingle(nb_value.Text, System.Globalization.CultureInfo.CurrentCulture);
 
             // Replaces the slot at this index with a fresh object built from the editors; the
             // index must still match the list, so this has to run before any removal or reload
