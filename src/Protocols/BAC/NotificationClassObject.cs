@@ -23,8 +23,8 @@ namespace QuameTix.Protocols.BAC
         public NotificationClassObject() { }
 
         /// <summary>
-        /// Copy constructor. The destinations are copied one by one, but Priority keeps the same
-        /// array as the source, so UpdateFromXBL on either object changes both priority sets.
+        /// Copy constructor. The destinations are copied one by one, and Priority gets its own
+        /// array, so UpdateFromXBL on either object changes only that object's priority set.
         /// </summary>
         public NotificationClassObject(NotificationClassObject baseObject)
         {
@@ -38,7 +38,7 @@ namespace QuameTix.Protocols.BAC
             this.ConfigID = baseObject.ConfigID;
             this.Name = baseObject.Name;
             this.ObjectId = baseObject.ObjectId;
-            this.Priority = baseObject.Priority;
+            this.Priority = baseObject.Priority == null ? null : (int[])baseObject.Priority.Clone();
             this.TypeIndex = baseObject.TypeIndex;
         }
 
