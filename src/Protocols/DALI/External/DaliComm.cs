@@ -144,6 +144,7 @@ namespace QuameTix.Protocols.DALI.External
         /// </summary>
         public DaliComm(V6CommObject mComm, DaliPortType port)
         {
+            _mComm = mComm;
             _port = JalvirixDali.GetPortTypeString(port);
             _identifyTimer = new Timer();
         }
