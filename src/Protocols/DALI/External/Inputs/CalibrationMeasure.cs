@@ -78,12 +78,11 @@ namespace QuameTix.Protocols.DALI.External.Inputs
 
         /// <summary>
         /// Inverse of GetLimitedRaw: a value entered at the limited resolution is scaled back up
-        /// (100 becomes 400 for shift 2). Only scales when the current Raw is not -1, so the first
-        /// entry after an empty reading is stored unscaled.
+        /// (100 becomes 400 for shift 2). The -1 sentinel is never scaled.
         /// </summary>
         internal void SetNonLimitedRaw(decimal value, int max_res, int res, bool isLimited)
         {
-            if (this.Raw != -1 && isLimited && res > max_res)
+            if (value != -1 && isLimited && res > max_res)
             {
                 int shift = res - max_res;
 
