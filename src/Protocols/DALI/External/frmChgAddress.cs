@@ -52,9 +52,9 @@ namespace QuameTix.Protocols.DALI.External
                 newAddress = (int)nb_shortAddress.Value;
             }
 
-            // Any scanned device already holding the chosen value, 255 included, blocks saving and
+            // Any scanned device already holding the chosen value, 255 excepted, blocks saving and
             // leaves the dialog open.
-            if (_scannedDevices.FindIndex(x => x.ShortAddress == newAddress) != -1)
+            if (newAddress != 255 && _scannedDevices.FindIndex(x => x.ShortAddress == newAddress) != -1)
             {
                 MetroMessageBox.Show(Application.OpenForms[0], "Short Address already in use", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
