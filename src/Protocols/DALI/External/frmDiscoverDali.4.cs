@@ -20,8 +20,7 @@ namespace QuameTix.Protocols.DALI.External
 	{
 		private void LinkMultipleInstancesSelection()
 		{
-			// This is the total instance count before anything is linked. The Yes branch below
-			// reads configuration from this table row to the last row.
+			// This is the total instance count before anything is linked.
 			int newIndex = GetInstancesCount(_portList[_selectedPort].InputDeviceList);
 			List<DaliScannedInstance> _selectedInstances = new List<DaliScannedInstance>();
 
@@ -68,14 +67,14 @@ namespace QuameTix.Protocols.DALI.External
 				case DialogResult.Yes:
 					EnableAllForScanning(false, true, true);
 					_isSetGetConfig = true;
-					// Configuration is requested row by row from newIndex onward. Only the last
-					// row passes true to PerformGetInstConfig.
-					for (int i = newIndex; i < dgv_inputDevList.Rows.Count; i++)
+					// Configuration is requested for each newly linked instance. Only the last
+					// one passes true to PerformGetInstConfig.
+					for (int i = 0; i < _selectedInstances.Count; i++)
 					{
-						DataGridViewRow row = dgv_inputDevList.Rows[i];
-						int ShortAddress = Convert.ToInt32(row.Cells[1].Value);
-						int InstanceNumber = Convert.ToInt32(row.Cells[2].Value);
-						if (i == dgv_inputDevList.Rows.Count - 1)
+						// PerformGetInstConfig takes the input device's and the instance's list indexes.
+						int ShortAddress = _portList[_selectedPort].InputDeviceList.FindIndex(x => x.ShortAddress == _selectedInstances[i].ShortAddress);
+						int InstanceNumber = _portList[_selectedPort].InputDeviceList[ShortAddress].Instances.FindLastIndex(x => x.InstanceNumber == _selectedInstances[i].InstanceNumber);
+						if (i == _selectedInstances.Count - 1)
 						{
 							PerformGetInstConfig(ShortAddress, InstanceNumber, true);
 						}
