@@ -327,7 +327,12 @@ namespace QuameTix.Protocols.DALI.External
                     // Set Whole device light first
                     _isSetSAInst = true;
                     revertAddressWink = true;
-                    PerformSetInstanceAddress(idxArray, saToWink);
+                    if (PerformSetInstanceAddress(idxArray, saToWink) == false)
+                    {
+                        _isSetSAInst = false;
+                        EnableAllForScanning(true, true, true);
+                        return;
+                    }
                 }
                 else
                 {
