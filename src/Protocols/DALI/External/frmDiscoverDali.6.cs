@@ -226,9 +226,11 @@ namespace QuameTix.Protocols.DALI.External
             if (e.ColumnIndex != 0)
                 return;
 
-            // While a reply is pending, the edit is accepted without validation or any request.
+            // While a reply is pending, an edit in progress is not accepted and no request is sent.
             if (_daliComm.IsWaitingInfo())
             {
+                if (dgv_scanList.IsCurrentCellInEditMode)
+                    e.Cancel = true;
                 return;
             }
 
@@ -295,10 +297,10 @@ namespace QuameTix.Protocols.DALI.External
                 return;
 
             int row = e.Row.Index;
-            if (_portList[_selectedPort].EcgList.Count <= row)
+            if (dgv_inputDevList.Rows.Count <= row)
                 return;
 
-            if (dgv_ecgList.SelectedRows.Count == 1)
+            if (dgv_inputDevList.SelectedRows.Count == 1)
             {
                 SetControlProperties(b_linkInstance, true, true);
             }
