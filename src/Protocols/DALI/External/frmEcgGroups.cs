@@ -132,11 +132,11 @@ namespace QuameTix.Protocols.DALI.External
             selectedGroups.Clear();
 
             // Only AddGroupToPanel fills p_groups, in _groups order, so every control is a check
-            // box and i is its position in _groups. The position i is stored, not group.Index.
+            // box and i is its position in _groups. The group.Index is stored, not the position i.
             for (int i = 0; i < p_groups.Controls.Count; i++)
             {
                 if (((MetroCheckBox)p_groups.Controls[i]).Checked)
-                    selectedGroups.Add(i);
+                    selectedGroups.Add(_groups[i].Index);
             }
 
         }
