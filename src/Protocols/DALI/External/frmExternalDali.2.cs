@@ -732,7 +732,7 @@ namespace QuameTix.Protocols.DALI.External
         /// <summary>
         /// Shows the settings panel for the selected gear type. The combo index is cast straight to
         /// DaliTypeEcg, so the item order must match the enum. For FLUORESCENT, p_fluorescent is
-        /// left as it was.
+        /// shown.
         /// </summary>
         private void cb_ecgType_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -746,6 +746,7 @@ namespace QuameTix.Protocols.DALI.External
                 case DaliTypeEcg.FLUORESCENT:
                     p_emergLights.Visible = false;
                     p_ledModules.Visible = false;
+                    p_fluorescent.Visible = true;
                     break;
                 case DaliTypeEcg.LED:
                     p_emergLights.Visible = false;
