@@ -325,7 +325,7 @@ namespace QuameTix.Protocols.DALI.External
                 {
                     // A category node has no grandparent, so it is skipped if it is part of a
                     // mixed selection.
-                    if (sel.Parent.Parent != null)
+                    if (sel.Parent != null && sel.Parent.Parent != null)
                     {
                         int portIndex = sel.Parent.Parent.Index;
                         int ecgIndex = sel.Index;
@@ -472,7 +472,7 @@ namespace QuameTix.Protocols.DALI.External
 
             //Verify all succeed.
             if (selNodes.Any(x => x.Level != 2 ) ||
-                selNodes.Select(x => x.Parent.Index).Distinct().ToList().Count>1)
+                selNodes.Select(x => x.Parent).Distinct().ToList().Count>1)
             {
                 return;
             }
@@ -531,7 +531,7 @@ namespace QuameTix.Protocols.DALI.External
 
                 //Verify all succeed.
                 if (selNodes.Any(x => x.Level != 2) ||
-                    selNodes.Select(x => x.Parent.Index).Distinct().ToList().Count > 1)
+                    selNodes.Select(x => x.Parent).Distinct().ToList().Count > 1)
                 {
                     return;
                 }
@@ -591,7 +591,7 @@ namespace QuameTix.Protocols.DALI.External
 
                 //Verify all succeed.
                 if (selNodes.Any(x => x.Level != 3) ||
-                    selNodes.Select(x => x.Parent.Index).Distinct().ToList().Count > 1)
+                    selNodes.Select(x => x.Parent).Distinct().ToList().Count > 1)
                 {
                     return;
                 }
