@@ -282,6 +282,14 @@ namespace QuameTix.Protocols.DALI.External
             FillChart();
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // Null in the read-only variant, which never subscribes.
+            if (_daliComm != null)
+                _daliComm.InputValueFinish -= InputValueFinish;
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
