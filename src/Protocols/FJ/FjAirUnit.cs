@@ -28,7 +28,7 @@ namespace QuameTix.Protocols.FJ
         public List<FJAirUnitParam> extraParameters;
 
         /// <summary>
-        /// masterID is not copied here or in CopyTo, so a copy starts with masterID 0.
+        /// masterID is copied here and in CopyTo, so a copy keeps its link to the master unit.
         /// </summary>
         private void CopyFrom(FjAirUnit baseObject)
         {
@@ -42,6 +42,7 @@ namespace QuameTix.Protocols.FJ
             POWER_MONITOR = baseObject.POWER_MONITOR;
 
             isMaster = baseObject.isMaster;
+            masterID = baseObject.masterID;
             isManual = baseObject.isManual;
             // extraParameters is shared, not duplicated, so changing the list through a copy also
             // changes it in the source.
@@ -60,6 +61,7 @@ namespace QuameTix.Protocols.FJ
                 description = description,
                 POWER_MONITOR = POWER_MONITOR,
                 isMaster = isMaster,
+                masterID = masterID,
                 isManual = isManual,
                 extraParameters = extraParameters,
             };
