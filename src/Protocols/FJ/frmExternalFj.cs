@@ -252,9 +252,20 @@ namespace QuameTix.Protocols.FJ
             int tag = (int)this.tv_airUnits.SelectedNode.Tag;
             if (this.tb_unitDescription.Text == this._airUnits[tag].description)
                 return;
+            int oldRefrigID = this._airUnits[tag].refrigID;
             this.SaveThisDevice(tag);
             this.ModifyUnit((object)this._airUnits[tag], new MyEventArgs(tag, true));
-            this.UpdateUnitTreeView(tag, this._airUnits[tag].refrigID);
+            if (this._airUnits[tag].refrigID == oldRefrigID)
+            {
+                this.UpdateUnitTreeView(tag, oldRefrigID);
+                return;
+            }
+            this.autoCheckNode = true;
+            this.DrawUnitsTreeView();
+            this.autoCheckNode = false;
+            this.tv_airUnits.ExpandAll();
+            int refNode = this.GetRefNodeIndex(this._airUnits[tag].refrigID);
+            this.tv_airUnits.SelectedNode = this.tv_airUnits.Nodes[refNode].Nodes[this.GetUnitTreeNodeIdx(refNode, this._airUnits[tag])];
         }
 
         private void frmExternalFJ_Load(object sender, EventArgs e)
@@ -566,9 +577,15 @@ namespace QuameTix.Protocols.FJ
                             {
                                 int unitIndex = this._airUnits.FindIndex((Predicate<FjAirUnit>)(x => x.refrigID == newUnit.refrigID && x.unitID == newUnit.unitID && x.isIndoor == newUnit.isIndoor));
                                 if (unitIndex == -1)
+                                {
+                                    newUnit.idx = this._airUnits.Count;
                                     this._airUnits.Add(newUnit);
+                                }
                                 else
+                                {
+                                    newUnit.idx = unitIndex;
                                     this._airUnits[unitIndex] = newUnit;
+                                }
                             }
                             this.InitializeUnits((object)this._airUnits, new EventArgs());
                             this.DrawUnitsTreeView();
