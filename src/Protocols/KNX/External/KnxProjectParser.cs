@@ -346,7 +346,10 @@ namespace QuameTix.Protocols.KNX.External
                         }
 
                         // Send Address
-                        sendingName = GetSpecificNode(comObjectProjectNode, "Send").Attributes["GroupAddressRefId"].Value;
+                        XmlNode sendNode = GetSpecificNode(comObjectProjectNode, "Send");
+                        if (sendNode != null) {
+                            sendingName = sendNode.Attributes["GroupAddressRefId"].Value;
+                        }
 
                         // List of Listening Addresses
                         List<XmlNode> ListeningAddressesNodes = GetSpecificNodeList(comObjectProjectNode, "Receive");
