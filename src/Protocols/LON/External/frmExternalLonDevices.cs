@@ -222,9 +222,9 @@ namespace QuameTix.Protocols.LON.External
 				updateNodeCounter++;
 				// Counts check changes on devices that were not clicked directly; the parent
 				// branch below resets it. The event flagged true goes out when the count reaches
-				// one less than the sibling count, so with 4 devices it is the third counted
+				// the sibling count, so with 4 devices it is the fourth counted
 				// change.
-				if (updateNodeCounter == e.Node.Parent.Nodes.Count - 1)
+				if (updateNodeCounter == e.Node.Parent.Nodes.Count)
 				{
 					LonDevice tempDevice = new LonDevice(this._devicesList[e.Node.Index]);
 					tempDevice.enabled = this.tv_devices.GetChecked(e.Node) == TriStateTreeView.CheckState.Checked;
