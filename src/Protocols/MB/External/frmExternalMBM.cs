@@ -581,10 +581,10 @@ namespace QuameTix.Protocols.MB.External
                     mbmDev = new MbmDevice(rtuDevicesList[e.Node.Index]);
                     mbmDev.Enabled = (tv_devices.GetChecked(e.Node) == TriStateTreeView.CheckState.Checked);
                     rtuDevicesList[e.Node.Index] = mbmDev;
-                    // The flag is true only when the counter reaches Count - 1. Example: with 4
-                    // children, the third cascaded event gets true and the rest get false. This
+                    // The flag is true only when the counter reaches Count. Example: with 4
+                    // children, the fourth cascaded event gets true and the rest get false. This
                     // relies on the parent's own event resetting the counter first.
-                    if ((updateNodeCounter == (e.Node.Parent.Nodes.Count - 1)))
+                    if ((updateNodeCounter == e.Node.Parent.Nodes.Count))
                     {
                         ModifyDevice(mbmDev, new MyEventArgs(true));
                     }
@@ -598,7 +598,7 @@ namespace QuameTix.Protocols.MB.External
                     mbmDev = new MbmDevice(tcpNodes[index - 1].ContainedDevices[e.Node.Index]);
                     mbmDev.Enabled = tv_devices.GetChecked(e.Node) == TriStateTreeView.CheckState.Checked;
                     tcpNodes[index - 1].ContainedDevices[e.Node.Index] = mbmDev;
-                    if ((updateNodeCounter == (e.Node.Parent.Nodes.Count - 1)))
+                    if ((updateNodeCounter == e.Node.Parent.Nodes.Count))
                     {
                         ModifyDevice(mbmDev, new MyEventArgs(true));
                     }
@@ -1191,13 +1191,13 @@ namespace QuameTix.Protocols.MB.External
                 switch (_internalProtocol)
                 {
                     case Internal_Protocol.BACNET:
-                         temp = new frmMbmTemplates(new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.BACNET);
+                         temp = new frmMbmTemplates(new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.BACNET);
                         break;
                     case Internal_Protocol.KNX:
-                        temp = new frmMbmTemplates(new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.KNX);
+                        temp = new frmMbmTemplates(new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.KNX);
                         break;
                     default:
-                        temp = new frmMbmTemplates(new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.BACNET);
+                        temp = new frmMbmTemplates(new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.BACNET);
                         break;
                 }
                 temp.ShowDialog();
