@@ -77,6 +77,7 @@ namespace QuameTix.Protocols.MBUS.External
             //Configure form communication
             _mComm.NewCommMessage += new System.EventHandler(InfoReceived);
             _mComm.ConnectionLoss += new System.EventHandler(CommLossConnection);
+            this.FormClosed += new FormClosedEventHandler(DetachCommHandlers);
 
             // This is created here, not in the constructor, and scans reuse it by clearing it.
             _scannedMeters = new List<MbusScannedMeter>();
@@ -92,6 +93,12 @@ namespace QuameTix.Protocols.MBUS.External
             // The flag is reset after change tracking is attached, so values set while the form
             // loads do not count as user changes.
             formModified = false;
+        }
+
+        private void DetachCommHandlers(object sender, FormClosedEventArgs e)
+        {
+            _mComm.NewCommMessage -= new System.EventHandler(InfoReceived);
+            _mComm.ConnectionLoss -= new System.EventHandler(CommLossConnection);
         }
 
         bool _enableResetSubCode = true;
@@ -535,6 +542,7 @@ namespace QuameTix.Protocols.MBUS.External
         private void StopScanning()
         {
             isScanning = false;
+            startScan = false;
             _mComm.SendString("1MU:CMD:STOPBUSSCAN", true);
             ArrangeControls(false);
         }
@@ -542,6 +550,7 @@ namespace QuameTix.Protocols.MBUS.External
         private void StopDiscovering()
         {
             isDiscovering = false;
+            startDiscover = false;
             _mComm.SendString("1MU:CMD:STOPDISCOVER", true);
             ArrangeControls(false);
         }
