@@ -189,9 +189,9 @@ namespace QuameTix.Protocols.MBUS
                             MetroMessageBox.Show((IWin32Window)Application.OpenForms[0], Resources.message_mbus_invalidFloat, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return "";
                         }
-                        // The float is formatted with the current culture, so the decimal
-                        // separator may be a comma.
-                        returnValue = regID + "=" + aux2 + ";";
+                        // The float is formatted with the invariant culture, so the decimal
+                        // separator is always a dot.
+                        returnValue = regID + "=" + aux2.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
                         break;
                 }
 
