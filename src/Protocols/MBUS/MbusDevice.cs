@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml;
+using System.Globalization;
 
 namespace QuameTix.Protocols.MBUS
 {
@@ -267,7 +268,8 @@ namespace QuameTix.Protocols.MBUS
             }
 
             // 50 - FDC content
-            uint fdcTelegramContent = Convert.ToUInt32(dev.Identifier, 16);
+            uint fdcTelegramContent;
+            uint.TryParse(dev.Identifier, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out fdcTelegramContent);
             if (fdcTelegramContent > 0)
             {
                 byte[] actualValue = BitConverter.GetBytes(XBLParser.ReverseBytes(fdcTelegramContent));
