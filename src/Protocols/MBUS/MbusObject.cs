@@ -90,9 +90,9 @@ namespace QuameTix.Protocols.MBUS
             newElement.AppendChild(element);
 
 
-            // idxExternal is written from ConfigID, not ExternalID.
+            // idxExternal is written from ExternalID.
             element = xDoc.CreateElement("idxExternal");
-            element.InnerText = ConfigID.ToString();
+            element.InnerText = ExternalID.ToString();
             newElement.AppendChild(element);
 
 
