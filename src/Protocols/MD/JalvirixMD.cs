@@ -96,14 +96,14 @@ namespace QuameTix.Protocols.MD
                                 break;
                             encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + intValue.ToString();
                             break;
-                        // The global setpoint accepts 17 to 88. The per-unit setpoint accepts only
-                        // 17 to 30.
+                        // The global setpoint accepts 17 to 88. The per-unit setpoint accepts the
+                        // same range, covering both Celsius and Fahrenheit values.
                         case SIG_ALL_SETPOINT: //This range reported on OneTouch is 17-88, but values > 30 give errors.
                             if (!TypeUtils.CheckFloat(value, out floatValue, 17, 88))
                                 break;
-                            // float.ToString follows the current culture, so the decimal separator
-                            // of a fractional setpoint depends on the machine's locale.
-                            encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + floatValue.ToString();
+                            // The value is written with the invariant culture, so the decimal
+                            // separator of a fractional setpoint is always a dot.
+                            encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + floatValue.ToString(CultureInfo.InvariantCulture);
                             break;
                         case SIG_ALL_FANSPEED:     //0 - Auto 1 - Stop 3 - Low 4 - Medium 5 - High
                             if (!TypeUtils.CheckInteger(value, out intValue, 0, 5))
@@ -141,8 +141,8 @@ namespace QuameTix.Protocols.MD
                             break;
 
                         case SIG_IU_SETPOINT:
-                            if (TypeUtils.CheckFloat(value, out floatValue, 17, 30))
-                                encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + floatValue.ToString();
+                            if (TypeUtils.CheckFloat(value, out floatValue, 17, 88))
+                                encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + floatValue.ToString(CultureInfo.InvariantCulture);
                             break;
 
                         case SIG_IU_FANSPEED:
@@ -163,7 +163,7 @@ namespace QuameTix.Protocols.MD
                             // modes. It spans the Celsius low and the Fahrenheit high given in
                             // GetSignalAllowedValues.
                             if (TypeUtils.CheckFloat(value, out floatValue, -20, 212))
-                                encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + floatValue.ToString();
+                                encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + floatValue.ToString(CultureInfo.InvariantCulture);
                             break;
 
                         case SIG_IU_COMP_CURR:
@@ -180,7 +180,7 @@ namespace QuameTix.Protocols.MD
                             // Fractional capacity such as 12.5 passes here, matching the 0.1
                             // resolution described for this signal.
                             if (TypeUtils.CheckFloat(value, out floatValue, 0, 25.5f))
-                                encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + floatValue.ToString();
+                                encodedloggerTxt = JalvirixMD.ConstructMDExternalID(mdObject, sortedIUIndex, false).ToString("X").PadLeft(8, '0') + "=" + floatValue.ToString(CultureInfo.InvariantCulture);
                             break;
 
                         case SIG_IU_OUT_OILBACK:
@@ -312,7 +312,7 @@ namespace QuameTix.Protocols.MD
                         {
                             case MdTemperatureMode.CELSIUS:
                                 // These texts are display-only. The global and per-unit setpoint
-                                // text differs from the 17-88 and 17-30 checks in
+                                // text differs from the 17-88 checks in
                                 // CreateSignalViewerLineNoPrefix.
                                 return "16 °C to 32 °C, resolution 1.0";
 
