@@ -47,8 +47,8 @@ namespace QuameTix.Protocols.MD
         #endregion Properties
 
         /// <summary>
-        /// Copy constructor. OperationIDs and FilterIDs share the same list instances with
-        /// baseObject, so editing one object's lists changes the other's.
+        /// Copy constructor. OperationIDs and FilterIDs get their own list instances holding the
+        /// same entries as baseObject's lists.
         /// </summary>
         public MdObject(MdObject baseObject)
         {
@@ -57,8 +57,8 @@ namespace QuameTix.Protocols.MD
             this.ExternalID = baseObject.ExternalID;
             this.ConfigID = baseObject.ConfigID;
             this.UseLinkTable = baseObject.UseLinkTable;
-            this.OperationIDs = baseObject.OperationIDs;
-            this.FilterIDs = baseObject.FilterIDs;
+            this.OperationIDs = baseObject.OperationIDs == null ? null : new List<ConversionId>(baseObject.OperationIDs);
+            this.FilterIDs = baseObject.FilterIDs == null ? null : new List<ConversionId>(baseObject.FilterIDs);
             this.ConversionID = baseObject.ConversionID;
             this.IsVirtual = baseObject.IsVirtual;
             this.IsFixed = baseObject.IsFixed;
