@@ -25,7 +25,7 @@ namespace QuameTix.Protocols.MD
         public MdUnitType Type { get; set; }
 
         /// <summary>
-        /// CcAddress is not copied, so the copy starts with a null CcAddress.
+        /// Copies every setting of the base unit, including CcAddress.
         /// </summary>
         public MdUnit(MdUnit baseObject)
         {
@@ -34,6 +34,7 @@ namespace QuameTix.Protocols.MD
             IUAddress = baseObject.IUAddress;
             Description = baseObject.Description;
             IsMaster = baseObject.IsMaster;
+            CcAddress = baseObject.CcAddress;
             Type = baseObject.Type;
         }
 
