@@ -46,8 +46,8 @@ namespace QuameTix.Protocols.MD
 
         /// <summary>
         /// maxUnits caps how many units may be ticked for saving. lineIdx is the bus line that gets
-        /// scanned. The dialog attaches to mComm's events here; they are detached only when the
-        /// dialog is closed with Save or Cancel.
+        /// scanned. The dialog attaches to mComm's events here; they are detached when the
+        /// dialog closes.
         /// </summary>
         public frmDiscoverMD(V6CommObject mComm, int maxUnits, int lineIdx)
         {
@@ -63,6 +63,11 @@ namespace QuameTix.Protocols.MD
             JalvirixAnalytics.TrackScreen(Name);
             _mComm.NewCommMessage += DataReceived;
             _mComm.ConnectionLoss += CommLossConnection;
+            FormClosed += (s, e) =>
+            {
+                _mComm.NewCommMessage -= DataReceived;
+                _mComm.ConnectionLoss -= CommLossConnection;
+            };
             savingUnitMutex = new Mutex();
             CommonUtils.EventsChangedOnForm(this, InputControls_OnChange);
             formModified = false;
@@ -268,7 +273,7 @@ namespace QuameTix.Protocols.MD
             if (SaveChanges())
             {
                 // Detaches from the shared comm object so that a closed dialog no longer receives
-                // gateway messages. The ConnectionLoss handler stays attached.
+                // gateway messages. The ConnectionLoss handler is detached when the form closes.
                 _mComm.NewCommMessage -= DataReceived;
                 // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
                 while (scanningTimeout != null && !scanningTimeout.Join(20)) Application.DoEvents();
@@ -369,7 +374,12 @@ namespace QuameTix.Protocols.MD
         private void WaitConnection_IU()
         {
             Thread.Sleep(500);
-            if (!isScanning_IU) { StopScanning_IU(); }
+            if (!isScanning_IU)
+            {
+                try { StopScanning_IU(); }
+                catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
+            }
         }
 
         private void CommLossConnection(object sender, EventArgs e)
@@ -405,6 +415,7 @@ namespace QuameTix.Protocols.MD
         private void StopScanning_IU()
         {
             isScanning_IU = false;
+            startScan_IU = false;
             _mComm.SendString("1MD:CMD:STOPBUSSCAN", true);
             ArrangeControls(false);
             // Empty call marshalled to the UI thread. It blocks the caller until the UI thread has
