@@ -299,8 +299,12 @@ namespace QuameTix.Protocols.MD
                 if (cellToCompare != -1)
                 {
                     // The selection is recorded only when every selected cell is in one column. A
-                    // mixed-column selection leaves the field as it was.
+                    // mixed-column selection clears the field.
                     selected = dgv_units.SelectedCells;
+                }
+                else
+                {
+                    selected = null;
                 }
             }
             else
