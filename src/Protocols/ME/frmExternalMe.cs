@@ -217,9 +217,9 @@ namespace QuameTix.Protocols.ME
                             updateNodeCounter = updateNodeCounter + 1;
                             // During a cascade from a controller node, each group change arrives
                             // here neither clicked nor by space bar. The final argument is true
-                            // only when the counter reaches the child count minus one: with 4
-                            // groups, the third cascaded change sends true and the others false.
-                            if (updateNodeCounter == e.Node.Parent.Nodes.Count - 1)
+                            // only when the counter reaches the child count: with 4 groups, the
+                            // fourth cascaded change sends true and the others false.
+                            if (updateNodeCounter == e.Node.Parent.Nodes.Count)
                             {
                                 updateEvent(_controllers[selectedController], new MyEventArgs(selectedController, selectedGroup, true));
                             }
