@@ -66,6 +66,11 @@ namespace QuameTix.Protocols.PA
 
 			_mComm.NewCommMessage += DataReceived;
 			_mComm.ConnectionLoss += CommLossConnection;
+			this.FormClosed += (s, e) =>
+			{
+				_mComm.NewCommMessage -= DataReceived;
+				_mComm.ConnectionLoss -= CommLossConnection;
+			};
 
 			savingUnitMutex = new Mutex();
 
@@ -331,7 +336,7 @@ namespace QuameTix.Protocols.PA
 			if (SaveChanges())
 			{
 				// Unsubscribed before closing so replies arriving after the dialog is gone are not
-				// delivered to it. ConnectionLoss remains subscribed.
+				// delivered to it. ConnectionLoss is removed when the form closes.
 				_mComm.NewCommMessage -= DataReceived;
 
 				saveChanges = true;
@@ -353,6 +358,16 @@ namespace QuameTix.Protocols.PA
 				if (MetroMessageBox.Show(this, Properties.Resources.message_questionStopScan, string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
 					StopScanning_IU();
+				}
+
+				return;
+			}
+
+			if (isScanning_OU)
+			{
+				if (MetroMessageBox.Show(this, Properties.Resources.message_questionStopScan, string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+				{
+					StopScanning_OU();
 				}
 
 				return;
@@ -451,7 +466,15 @@ namespace QuameTix.Protocols.PA
 			Thread.Sleep(500);
 			if (!isScanning_IU)
 			{
-				StopScanning_IU();
+				startScan_IU = false;
+				try
+				{
+					StopScanning_IU();
+				}
+				catch (InvalidOperationException)
+				{
+					// The form was closed before the watcher ran; the stop command has been sent.
+				}
 			}
 		}
 
@@ -460,9 +483,17 @@ namespace QuameTix.Protocols.PA
 			Thread.Sleep(500);
 			if (!isScanning_OU)
 			{
-				// The outdoor watcher stops through the indoor stop routine, which sends the same
-				// stop command and restores the same controls but leaves isScanning_OU unchanged.
-				StopScanning_IU();
+				// The outdoor watcher stops through the outdoor stop routine and clears the pending
+				// start so a later OK reply does not start the outdoor scan state.
+				startScan_OU = false;
+				try
+				{
+					StopScanning_OU();
+				}
+				catch (InvalidOperationException)
+				{
+					// The form was closed before the watcher ran; the stop command has been sent.
+				}
 			}
 		}
 
