@@ -50,7 +50,7 @@ namespace QuameTix.Protocols.PRT
         #region VARIOS
         private XmlNode CreateISO15745Profile(XmlDocument xmlFile)
         {
-            // Child elements are created without a namespace, so they are not in this default
+            // Child elements are created without a namespace and are then moved into this default
             // namespace.
             string ns = "http://www.profibus.com/GSDML/2003/11/DeviceProfile";
             var xmlMainNode = xmlFile.CreateElement("ISO15745Profile", ns);
@@ -61,11 +61,28 @@ namespace QuameTix.Protocols.PRT
             // folder sits beside it.
             xmlMainNode.SetAttribute("xsi:schemaLocation", "http://www.profibus.com/GSDML/2003/11/DeviceProfile ..\\xsd\\GSDML-DeviceProfile-V2.32.xsd");
 
-            xmlMainNode.AppendChild(CreateProfileHeader(xmlFile));
+            xmlMainNode.AppendChild(InNamespace(xmlFile, CreateProfileHeader(xmlFile), ns));
 
-            xmlMainNode.AppendChild(CreateProfileBody(xmlFile));
+            xmlMainNode.AppendChild(InNamespace(xmlFile, CreateProfileBody(xmlFile), ns));
 
             return xmlMainNode;
+        }
+
+        private static XmlNode InNamespace(XmlDocument xmlFile, XmlNode node, string ns)
+        {
+            var source = node as XmlElement;
+            if (source == null)
+                return node;
+            var element = xmlFile.CreateElement(source.LocalName, ns);
+            foreach (XmlAttribute attribute in source.Attributes)
+                element.SetAttribute(attribute.Name, attribute.Value);
+            while (source.HasChildNodes)
+            {
+                var child = source.FirstChild;
+                source.RemoveChild(child);
+                element.AppendChild(InNamespace(xmlFile, child, ns));
+            }
+            return element;
         }
 
         private XmlNode CreateProfileHeader(XmlDocument xmlFile)
