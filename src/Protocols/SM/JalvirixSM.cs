@@ -282,6 +282,27 @@ namespace QuameTix.Protocols.SM
                                 result = addrText + "=" + val_i.ToString();
                             break;
 
+                        case SIGNAL_HEAT_MODEON:
+                            if (TypeUtils.CheckInteger(value, out val_i, 0, 100))
+                                result = addrText + "=" + val_i.ToString();
+                            break;
+
+                        case SIGNAL_COOL_MODEON:
+                            if (TypeUtils.CheckInteger(value, out val_i, 0, 100))
+                                result = addrText + "=" + val_i.ToString();
+                            break;
+
+                        case SIGNAL_REF_TEMP:
+                            if (temperatureMode == SMTemperatureMode.CELSIUS) {
+                                if (TypeUtils.CheckFloat(value, out val_f, 0, 99))
+                                    result = addrText + "=" + val_f.ToString();
+                            }
+                            else {
+                                if (TypeUtils.CheckFloat(value, out val_f, 32.00f, 210.20f))
+                                    result = addrText + "=" + val_f.ToString();
+                            }
+                            break;
+
                         case SIGNAL_360CST_AF_DIR:
                             if (TypeUtils.CheckInteger(value, out val_i, 0, 3))
                                 result = addrText + "=" + val_i.ToString();
