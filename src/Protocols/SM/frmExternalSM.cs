@@ -227,7 +227,10 @@ namespace QuameTix.Protocols.SM
 				if (JalvirixSM.GetTypeFromText(dgv_units.Rows[e.RowIndex].Cells[1].Value.ToString()) == SmUnitType.EHS)
 				{
 					dgv_units.Rows[e.RowIndex].Cells[4].ReadOnly = false;
-					dgv_units.Rows[e.RowIndex].Cells[4].Value = JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.DISABLED);
+					if (object.Equals(dgv_units.Rows[e.RowIndex].Cells[4].Value, JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.NA)))
+					{
+						dgv_units.Rows[e.RowIndex].Cells[4].Value = JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.DISABLED);
+					}
 				}
 				else
 				{
@@ -303,7 +306,7 @@ namespace QuameTix.Protocols.SM
 				{
 					obj = dgv_units.CurrentCell.EditedFormattedValue;
 				}
-				else if (selected[0].ColumnIndex == 2 || selected[0].ColumnIndex == 3)
+				else if (selected[0].ColumnIndex == 2 || selected[0].ColumnIndex == 3 || selected[0].ColumnIndex == 4 || selected[0].ColumnIndex == 5)
 				{
 					obj = dgv_units.CurrentCell.EditedFormattedValue;
 				}
@@ -334,7 +337,7 @@ namespace QuameTix.Protocols.SM
 
 		/// <summary>
 		/// Keeps the selection only when every selected cell is in the same column; a mixed
-		/// selection leaves the previous value of selected.
+		/// selection clears selected.
 		/// </summary>
 		private void dgv_units_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
 		{
@@ -352,6 +355,10 @@ namespace QuameTix.Protocols.SM
 				if (num != -1)
 				{
 					selected = dgv_units.SelectedCells;
+				}
+				else
+				{
+					selected = null;
 				}
 			}
 			else
@@ -534,7 +541,7 @@ namespace QuameTix.Protocols.SM
 						// slot's index. When no slot is free, further units are dropped.
 						foreach (SMUnit _scannedUnit in frmDiscoverSM._scannedUnits)
 						{
-							if (_units.FindIndex((SMUnit x) => x.indoorUnit == _scannedUnit.indoorUnit && x.outdoorUnit == _scannedUnit.outdoorUnit && x.type == _scannedUnit.type) != -1)
+							if (_units.FindIndex((SMUnit x) => x.enabled && x.indoorUnit == _scannedUnit.indoorUnit && x.outdoorUnit == _scannedUnit.outdoorUnit && x.type == _scannedUnit.type) != -1)
 							{
 								continue;
 							}
