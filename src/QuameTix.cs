@@ -28,11 +28,11 @@ namespace QuameTix
         protected override void Initialize(ToolStrip toolStrip)
         {
             base.Initialize(toolStrip);
-            // The foreach cast requires every top-level item to be a ToolStripMenuItem; any other
-            // item type throws InvalidCastException.
-            foreach (ToolStripMenuItem item in toolStrip.Items)
+            // Only top-level ToolStripMenuItems are sized; any other item type is skipped.
+            foreach (ToolStripItem topItem in toolStrip.Items)
             {
-                if (item.HasDropDownItems)
+                ToolStripMenuItem item = topItem as ToolStripMenuItem;
+                if (item != null && item.HasDropDownItems)
                 {
                     float a = 0f;
                     float num2 = 0f;
