@@ -113,10 +113,11 @@ namespace QuameTix
             //Then we check that the generated addresses are valid
             for (int i = 1; i < _selectedObjects; i++)
             {
-                // Each offset from 1 to objectsCount - 1 is added to the start and must still fit
-                // a ushort (0..65535). For example, start 65534 with 3 objects gives 65535 and
-                // then 65536, which TryParse rejects. With 0 or 1 objects the loop does not run.
-                uint aux = (uint)(startAddress + i);
+                // Each offset i * increment, for i from 1 to objectsCount - 1, is added to the start
+                // and must still fit a ushort (0..65535). For example, start 65534 with 3 objects and
+                // increment 1 gives 65535 and then 65536, which TryParse rejects. With 0 or 1
+                // objects the loop does not run.
+                uint aux = (uint)(startAddress + i * (int)nb_increment.Value);
                 ushort check;
 
                 if (!ushort.TryParse(aux.ToString(), out check))
