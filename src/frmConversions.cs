@@ -499,17 +499,32 @@ namespace QuameTix
                         // Convert.ToInt32 first rounds a fractional param to the nearest integer.
                         tb_logicOR.Text = Convert.ToString(Convert.ToInt32(conversion.Param1), 2);
                     }
+                    else
+                    {
+                        cb_logicOR.Checked = false;
+                        tb_logicOR.Text = string.Empty;
+                    }
 
                     if (conversion.Param2 != 0)
                     {
                         cb_logicAND.Checked = true;
                         tb_logicAND.Text = Convert.ToString(Convert.ToInt32(conversion.Param2), 2);
                     }
+                    else
+                    {
+                        cb_logicAND.Checked = false;
+                        tb_logicAND.Text = string.Empty;
+                    }
 
                     if (conversion.Param3 != 0)
                     {
                         cb_logicXOR.Checked = true;
                         tb_logicXOR.Text = Convert.ToString(Convert.ToInt32(conversion.Param3), 2);
+                    }
+                    else
+                    {
+                        cb_logicXOR.Checked = false;
+                        tb_logicXOR.Text = string.Empty;
                     }
 
                     break;
@@ -617,6 +632,7 @@ namespace QuameTix
             SaveCurrentFilterSelection(selectedFilterIndex);
             LoadFilterData(lb_filters.SelectedIndex);
             selectedFilterIndex = lb_filters.SelectedIndex;
+            var currentFilterIndex = selectedFilterIndex;
 
             lb_filters.Items.Clear();
 
@@ -627,7 +643,7 @@ namespace QuameTix
                 lb_filters.Items.Add(filter.Description);
             }
 
-            lb_filters.SelectedIndex = selectedFilterIndex;
+            lb_filters.SelectedIndex = currentFilterIndex;
 
             needSaveFilters = true;
         }
@@ -738,9 +754,9 @@ namespace QuameTix
                     // Masks are parsed as base-2 text, so "101" gives 5. Digits other than 0 and 1
                     // throw FormatException. Sixteen digits with the first one set read as
                     // negative: "1000000000000000" gives -32768.
-                    tmpConversion.Param1 = Convert.ToInt16(tb_logicOR.Text, 2);
-                    tmpConversion.Param2 = Convert.ToInt16(tb_logicAND.Text, 2);
-                    tmpConversion.Param3 = Convert.ToInt16(tb_logicXOR.Text, 2);
+                    tmpConversion.Param1 = tb_logicOR.Text.Length > 0 ? Convert.ToInt16(tb_logicOR.Text, 2) : 0;
+                    tmpConversion.Param2 = tb_logicAND.Text.Length > 0 ? Convert.ToInt16(tb_logicAND.Text, 2) : 0;
+                    tmpConversion.Param3 = tb_logicXOR.Text.Length > 0 ? Convert.ToInt16(tb_logicXOR.Text, 2) : 0;
                     break;
             }
 
@@ -752,6 +768,7 @@ namespace QuameTix
             SaveCurrentOperationSelection(selectedOperationIndex);
             LoadOperationData(lb_operations.SelectedIndex);
             selectedOperationIndex = lb_operations.SelectedIndex;
+            var currentOperationIndex = selectedOperationIndex;
 
             lb_operations.Items.Clear();
             foreach (var conversion in _operationList)
@@ -759,7 +776,7 @@ namespace QuameTix
                 lb_operations.Items.Add(conversion.Description);
             }
 
-            lb_operations.SelectedIndex = selectedOperationIndex;
+            lb_operations.SelectedIndex = currentOperationIndex;
 
             needSaveOperations = true;
         }
