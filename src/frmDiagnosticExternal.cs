@@ -82,6 +82,7 @@ namespace QuameTix
                     // Any exception, including a failing Invoke, is logged and the loop keeps
                     // going; only stopThreadPaintBox ends it.
                     JalvirixLog.WriteError(ex);
+                    Thread.Sleep(PAINTTHREAD_TOUT);
                 }
             }
             paintThreadRunning = false;
