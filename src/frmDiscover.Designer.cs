@@ -16,6 +16,7 @@ namespace QuameTix
 
         private V6CommObject _mComm;
         private List<DiscoveredDevice> _discoveredDevices;
+        private readonly object _devicesLock = new object();
 
         #endregion Private fields
 
@@ -362,9 +363,12 @@ namespace QuameTix
                     DeviceUtils.ExtractRelevantInformation(ref discovered, deviceInfo);
 
                     //Check for device repetted info (device status sometimes before INFO command)
-                    if (!DeviceUtils.DeviceAlreadyDiscovered(discovered, _discoveredDevices))
+                    lock (_devicesLock)
                     {
-                        _discoveredDevices.Add(discovered);
+                        if (!DeviceUtils.DeviceAlreadyDiscovered(discovered, _discoveredDevices))
+                        {
+                            _discoveredDevices.Add(discovered);
+                        }
                     }
 
                     deviceInfo = "";
@@ -660,7 +664,10 @@ namespace QuameTix
             Cursor.Current = Cursors.WaitCursor;
             Application.DoEvents();
 
-            _discoveredDevices = new List<DiscoveredDevice>();
+            lock (_devicesLock)
+            {
+                _discoveredDevices = new List<DiscoveredDevice>();
+            }
             if (_mComm.Connected)
             {
                 _mComm.Disconnect();
@@ -670,14 +677,17 @@ namespace QuameTix
 
             //Wait until Discovery is finished
             System.Threading.Thread.Sleep(500);
-            _discoveredDevices = _discoveredDevices.OrderBy(x => x.gatewayName).ToList();
-
-            lb_devices.Items.Clear();
-
-            _discoveredDevices = _discoveredDevices.OrderBy(x => x.gatewayName).ToList();
-            foreach (DiscoveredDevice d in _discoveredDevices)
+            lock (_devicesLock)
             {
-                lb_devices.Items.Add(d.gatewayName);
+                _discoveredDevices = _discoveredDevices.OrderBy(x => x.gatewayName).ToList();
+
+                lb_devices.Items.Clear();
+
+                _discoveredDevices = _discoveredDevices.OrderBy(x => x.gatewayName).ToList();
+                foreach (DiscoveredDevice d in _discoveredDevices)
+                {
+                    lb_devices.Items.Add(d.gatewayName);
+                }
             }
 
             _mComm.StopDiscover();
