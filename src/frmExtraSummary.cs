@@ -204,7 +204,7 @@ namespace QuameTix
                 int externalCols = _mProject.GetExternalColumnHeaders().Count;
                 int extraCols = _mProject.GetExtraColumnHeaders().Count;
 
-                int firstVisibleInt = GetFirstColumnVisible(3, internalCols);
+                int firstVisibleInt = GetFirstColumnVisible(0, internalCols);
 
                 if (firstVisibleInt != -1)
                 {
