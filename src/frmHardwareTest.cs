@@ -200,9 +200,10 @@ namespace QuameTix
             else
             {
                 HwTest theTest = _hwTest.AllTests[testIndex];
-                // Rows are added in the same order as _existingTests, so a row index doubles as an
-                // index into this list. ParseTestResult and the Go button rely on that match.
+                // Each row carries its test in Tag, so ParseTestResult and the Go button find the
+                // test from the row even after the grid is sorted.
                 _existingTests.Add(theTest);
+                row.Tag = theTest;
 
                 // Rendering components 
 
@@ -239,6 +240,12 @@ namespace QuameTix
             if (line == "")
                 return;
 
+            if (this.InvokeRequired)
+            {
+                Invoke(new Action<string>(ParseTestResult), new object[] { line });
+                return;
+            }
+
             string part1 = line.Split((new Char[] { ':' }))[0];
 
             // Set the test, result and message
@@ -253,9 +260,11 @@ namespace QuameTix
 
                 if (testIndex != -1)
                 {
-                    // Valid only while grid rows and _existingTests share order; this writes to
-                    // the grid directly, so it has to run on the UI thread.
-                    DataGridViewRow currentRow = this.dgv_tests.Rows[testIndex];
+                    // The row is found through its Tag; this writes to the grid directly, so it
+                    // has to run on the UI thread.
+                    DataGridViewRow currentRow = null;
+                    foreach (DataGridViewRow r in this.dgv_tests.Rows)
+                        if (((HwTest)r.Tag).code == testCode) currentRow = r;
 
                     DataGridViewProgressCell cellProgress = (DataGridViewProgressCell)currentRow.Cells[2];
 
@@ -345,9 +354,8 @@ namespace QuameTix
 
                 cellProgress.ProgressBarStyle = ProgressBarStyle.Marquee;
 
-                // Row index maps straight to _existingTests because both were filled in the same
-                // order.
-                var test = _existingTests[testIndex];
+                // The row's Tag holds its test, so sorting the grid does not change the mapping.
+                var test = (HwTest)dgv.Rows[testIndex].Tag;
 
                 _mComm.SendString("HWTEST:" + test.code + ":START", true);
             }
