@@ -432,6 +432,8 @@ namespace QuameTix
 				if (!String.IsNullOrEmpty(tmpPath)) {
 					saveProjectPath = tmpPath;
 				} else {
+					SetSendReceiveButtonsConnected(_mComm.Connected);
+					p_status.Visible = false;
 					return;
 				}
 			}
@@ -634,14 +636,14 @@ namespace QuameTix
 				return;
 			}
 
-			// isLoading is set before the row count check, so a count of 0 returns with the flag
-			// still set.
-			UpdateSignalsStart();
-			isLoading = true;
-
 			if (n_rowsAdd.Value <= 0) {
 				return;
 			}
+
+			// isLoading is set after the row count check, so a count of 0 returns without setting
+			// the flag.
+			UpdateSignalsStart();
+			isLoading = true;
 
 			// check if rows are selected
 			if (dgv_signals.SelectedCells.Count > 0) {
