@@ -389,7 +389,8 @@ namespace QuameTix
                 {
                     // The project reports how many grid positions the row actually shifts. Each
                     // shift below swaps it with one neighbour.
-                    moveBounds = mProject.ModifyObjectsPosition(selectedRows[i].Index, move);
+                    int rowIdx = selectedRows[i].Index;
+                    moveBounds = mProject.ModifyObjectsPosition(rowIdx, move);
 
                     if (move == SignalsMove.MOVE_DOWN)
                     {
@@ -399,20 +400,20 @@ namespace QuameTix
                             // [4, 3] with firstRow = 4. When i = 0, row 5 is reinserted at 4, so
                             // the old row 4 ends up at 5. When i = 1, the row now at 4 is
                             // reinserted at 3, so the old row 3 ends up at 4.
-                            dr = dgv_signals.Rows[firstRow + 1 - i + j];
-                            mProject.ModifyMoveRow(dgv_signals.Rows[firstRow - i + j], dr);
+                            dr = dgv_signals.Rows[rowIdx + 1 + j];
+                            mProject.ModifyMoveRow(dgv_signals.Rows[rowIdx + j], dr);
                             dgv_signals.Rows.Remove(dr);
-                            dgv_signals.Rows.Insert(firstRow - i + j, dr);
+                            dgv_signals.Rows.Insert(rowIdx + j, dr);
                         }
                     }
                     else
                     {
                         for (int j = 0; j < moveBounds; j++)
                         {
-                            dr = dgv_signals.Rows[firstRow - 1 + i - j];
-                            mProject.ModifyMoveRow(dgv_signals.Rows[firstRow + i - j], dr);
+                            dr = dgv_signals.Rows[rowIdx - 1 - j];
+                            mProject.ModifyMoveRow(dgv_signals.Rows[rowIdx - j], dr);
                             dgv_signals.Rows.Remove(dr);
-                            dgv_signals.Rows.Insert(firstRow + i - j, dr);
+                            dgv_signals.Rows.Insert(rowIdx - j, dr);
                         }
                     }
                 }
@@ -430,12 +431,9 @@ namespace QuameTix
                 //Restoring selected rows
                 for (int i = 0; i < selectedRows.Count; i++)
                 {
-                    // Selection is reapplied at the shifted positions. In the example above, this
-                    // gives firstRow - i + 1, which selects rows 5 and 4.
-                    if (move == SignalsMove.MOVE_DOWN)
-                        dgv_signals.Rows[firstRow - i + moveBounds].Selected = true;
-                    else
-                        dgv_signals.Rows[firstRow + i - moveBounds].Selected = true;
+                    // The moved rows themselves are selected again, wherever they now are. In the
+                    // example above, this selects rows 5 and 4.
+                    selectedRows[i].Selected = true;
                 }
 
                 UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, true);
