@@ -76,9 +76,9 @@ namespace QuameTix
                 // An invalid row is painted red and the project objects are not updated from it.
                 if (!isOk || localDataRowEdit == null)
                 {
-                    // This indexes the grid by targetRowIndex, the project index, not by
-                    // ce.RowIndex. The two match only when no rows are hidden.
-                    foreach (DataGridViewCell cell in dgv_signals.Rows[targetRowIndex].Cells)
+                    // This indexes the grid by ce.RowIndex, the grid position, so hidden rows do
+                    // not shift which row is painted.
+                    foreach (DataGridViewCell cell in dgv_signals.Rows[ce.RowIndex].Cells)
                         cell.Style.BackColor = Color.FromArgb(255, 163, 110); //Red color
                     UpdateNeedSaveStatus(ct_mainControlTab.SelectedTab, true);                    
                 }
@@ -290,14 +290,6 @@ namespace QuameTix
             }
 
             ApplyChangesToSelectedRows(this.dgv_signals.SelectedCells, editingControlNewColumnValue);
-
-
-            string message;
-            // This repeats the post-actions already run inside ApplyChangesToSelectedRows, so the
-            // message can be shown twice. It casts fl_specific_controls.Controls[0] without the
-            // null check used there.
-            if (dgv_signals.SelectedCells.Count>0 && mProject.RowModificationPostActions(out message, (Signals_Tab_Utils)fl_specific_controls.Controls[0]))
-                MetroMessageBox.Show(Application.OpenForms[0], message, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             Cursor.Current = Cursors.Default;
             Application.DoEvents();
@@ -641,10 +633,6 @@ namespace QuameTix
                     string editingControlNewColumnValue = mProject.GetButtonValue(dgv_signals.Rows[e.RowIndex].Cells[e.ColumnIndex].Value, e.ColumnIndex);
 
                     ApplyChangesToSelectedRows(dgv_signals.SelectedCells, editingControlNewColumnValue);
-
-                    string message;
-                    if (mProject.RowModificationPostActions(out message, (Signals_Tab_Utils)fl_specific_controls.Controls[0]))
-                        MetroMessageBox.Show(Application.OpenForms[0], message, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
 
             }
