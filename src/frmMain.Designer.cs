@@ -396,7 +396,7 @@ namespace QuameTix
             this.tb_projectName.Lines = new string[0];
             this.tb_projectName.MaxLength = 32767;
             this.tb_projectName.Name = "tb_projectName";
-            this.tb_projectName.PasswordChar = '*';
+            this.tb_projectName.PasswordChar = '\0';
             this.tb_projectName.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.tb_projectName.SelectedText = "";
             this.tb_projectName.SelectionLength = 0;
