@@ -125,6 +125,12 @@ namespace QuameTix
             
             this._mComm = mComm;
             InitializeComponent();                                    
+            this.FormClosed += (o, ev) =>
+            {
+                this._mComm.CompleteReceivedNOK -= CompleteReceivedNOK;
+                this._mComm.CompleteReceivedOK -= CompleteReceivedOK;
+                this._mComm.IncrementReceiveData -= UpdateReceptionProgressBar;
+            };
             
             JalvirixAnalytics.TrackScreen(this.Name);
         }
@@ -211,7 +217,7 @@ namespace QuameTix
             File.WriteAllBytes(tmpProjectPath, projectBin);
             File.WriteAllBytes(tmpXBLPath, xblBin);
 
-            System.IO.Compression.ZipArchive zip;
+            System.IO.Compression.ZipArchive zip = null;
             try
             {
                 zip = System.IO.Compression.ZipFile.OpenRead(tmpProjectPath);
@@ -232,6 +238,11 @@ namespace QuameTix
                 {
                     MetroMessageBox.Show(this.TopLevelControl, Properties.Resources.error_uncompressProject, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }));
+
+                if (zip != null)
+                {
+                    zip.Dispose();
+                }
 
                 if (File.Exists(tmpProjectPath))
                 {
@@ -338,7 +349,7 @@ namespace QuameTix
 
             IncrementProgressBar(pb_scan);
 
-            int percent = (pos * 100) / totalBytesRec;
+            int percent = totalBytesRec > 0 ? (pos * 100) / totalBytesRec : 0;
             SetTextInLabel(l_percentScan, percent.ToString() + " %", l_percentScan.Font, l_percentScan.ForeColor);
         }
 
