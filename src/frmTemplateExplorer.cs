@@ -140,6 +140,7 @@ namespace QuameTix {
     /// </summary>
     private DataGridViewRow CreateTemplateRow(TemplateResult tmpItem) {
       return new DataGridViewRow {
+        Tag = tmpItem,
         Cells = { new DataGridViewTextBoxCell { Value = tmpItem.manufacturer.name },
                   new DataGridViewTextBoxCell { Value = tmpItem.model.name + "-" + tmpItem.model.version },
                   new DataGridViewTextBoxCell { Value = tmpItem.version }}};
@@ -167,9 +168,10 @@ namespace QuameTix {
 
         //Save the template file
         string path = System.IO.Path.Combine(System.IO.Path.GetTempPath());
-        // Row indices match _allTemplatesList indices because rows are added in list order and
-        // filtering only hides them.
-        SaveTemplateFile(_allTemplatesList[dgv_templates.SelectedRows[0].Index], ref path);
+        // Each row carries its template in Tag, so sorting the grid keeps the choice.
+        if (!SaveTemplateFile((TemplateResult)dgv_templates.SelectedRows[0].Tag, ref path)) {
+          return;
+        }
         FilePath = path;
 
         this.DialogResult = DialogResult.OK;
@@ -194,22 +196,23 @@ namespace QuameTix {
         actualManufId = _allManufctList[manufacturerIndex].id;
       }
 
-      // Rows are hidden rather than removed so that row i stays tied to _allTemplatesList[i]. The
-      // grid must already hold one row per template.
-      for (int i = 0; i < _allTemplatesList.Count; i++) {
-        if (actualManufId == -1 || _allTemplatesList[i].manufacturer.id == actualManufId) {
+      // Rows are hidden rather than removed; each row's template is taken from its Tag, so a
+      // sorted grid is filtered right.
+      foreach (DataGridViewRow row in dgv_templates.Rows) {
+        TemplateResult template = (TemplateResult)row.Tag;
+        if (actualManufId == -1 || template.manufacturer.id == actualManufId) {
           // The match is a case-insensitive substring on model name or model version, and an empty
           // text matches every row.
-          if (_allTemplatesList[i].model.name.ToUpper().Contains(modelString.ToUpper()) ||
-              _allTemplatesList[i].model.version.ToUpper().Contains(modelString.ToUpper())) {
-            dgv_templates.Rows[i].Visible = true;
+          if (template.model.name.ToUpper().Contains(modelString.ToUpper()) ||
+              template.model.version.ToUpper().Contains(modelString.ToUpper())) {
+            row.Visible = true;
           }
           else {
-            dgv_templates.Rows[i].Visible = false;
+            row.Visible = false;
           }
         }
         else {
-          dgv_templates.Rows[i].Visible = false;
+          row.Visible = false;
         }
       }
     }
@@ -224,7 +227,7 @@ namespace QuameTix {
       if (dgv_templates.SelectedRows.Count > 0 && dgv_templates.SelectedRows[0].Visible) {
         // An empty path makes SaveTemplateFile ask the user for a location.
         string path = "";
-        SaveTemplateFile(_allTemplatesList[dgv_templates.SelectedRows[0].Index], ref path);
+        SaveTemplateFile((TemplateResult)dgv_templates.SelectedRows[0].Tag, ref path);
       }
 
     }
@@ -286,7 +289,7 @@ namespace QuameTix {
       try {
         updateWindow.ShowDialog();
 
-        if (this.DialogResult == DialogResult.OK) {
+        if (updateWindow.DialogResult == DialogResult.OK) {
           return true;
         }
         else {
