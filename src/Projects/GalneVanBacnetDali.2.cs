@@ -671,7 +671,7 @@ namespace QuameTix.Projects
                 // only a repeat within that grouping is reported.
                 if (this.mInternal.AutoBacName)
                 {
-                    IEnumerable<BACNetSrvObject> duplicateNamesAndPrefix = duplicateNames.GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
+                    IEnumerable<BACNetSrvObject> duplicateNamesAndPrefix = activeObjects.GroupBy(s => s.Name).Where(grp => grp.Count() > 1).SelectMany(grp => grp).GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
 
                     if (duplicateNamesAndPrefix.Any())
                     {
