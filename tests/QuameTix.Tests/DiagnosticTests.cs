@@ -42,6 +42,21 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void HighlightAfterFilterShowsEveryLineAgain()
+        {
+            using (var list = new DiagnosticListBox())
+            {
+                list.AddNewItemToListBox(Tuple.Create("1FV:CMD:OK", MessageCategory.MSG_RX), true);
+                list.AddNewItemToListBox(Tuple.Create("INFO?", MessageCategory.MSG_TX), true);
+                ConfigureFilter(list, "cmd:ok", false);
+                Assert.Equal(new[] { "1FV:CMD:OK" }, Lines(list));
+
+                ConfigureFilter(list, "cmd:ok", false, "Highlight them");
+                Assert.Equal(new[] { "1FV:CMD:OK", "INFO?" }, Lines(list));
+            }
+        }
+
+        [Fact]
         public void ConsoleLinesGoToTheLogFileWithTheirDirection()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
@@ -264,7 +279,7 @@ namespace QuameTix.Tests
         }
 
         /// <summary>Opens the list's filter dialog from its context menu and fills it in.</summary>
-        private static void ConfigureFilter(DiagnosticListBox list, string text, bool regex)
+        private static void ConfigureFilter(DiagnosticListBox list, string text, bool regex, string mode = "Show only them")
         {
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
@@ -277,7 +292,7 @@ namespace QuameTix.Tests
                     var controls = dialog.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).ToList();
                     controls.OfType<TextBox>().Single().Text = text;
                     controls.OfType<CheckBox>().Single().Checked = true;
-                    controls.OfType<RadioButton>().Single(r => r.Text == "Show only them").Checked = true;
+                    controls.OfType<RadioButton>().Single(r => r.Text == mode).Checked = true;
                     controls.OfType<RadioButton>().Single(r => r.Text == (regex ? "Regular expression" : "Plain text")).Checked = true;
                     controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
                 };
