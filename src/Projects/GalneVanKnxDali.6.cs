@@ -369,6 +369,8 @@ namespace QuameTix.Projects
                     tmpKnxObj.Ri = _userKNXObjects[i].Ri;
                     tmpKnxObj.U = _userKNXObjects[i].U;
                     tmpKnxObj.T = _userKNXObjects[i].T;
+                    tmpKnxObj.W = _userKNXObjects[i].W;
+                    tmpKnxObj.R = _userKNXObjects[i].R;
 
                     mInternal._knxObjects[tmpIdxObj] = tmpKnxObj;
                 }
