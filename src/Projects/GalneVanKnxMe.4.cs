@@ -190,6 +190,8 @@ namespace QuameTix.Projects
                     knxObjTemp.Ri = _userKNXObjects[i].Ri;
                     knxObjTemp.U = _userKNXObjects[i].U;
                     knxObjTemp.T = _userKNXObjects[i].T;
+                    knxObjTemp.W = _userKNXObjects[i].W;
+                    knxObjTemp.R = _userKNXObjects[i].R;
                     mInternal._knxObjects[idxNew] = knxObjTemp;
                 }
             }
