@@ -881,7 +881,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 auxBacnetObject.LutIndex = Convert.ToInt32(bacNetObject.SelectSingleNode("LUT").InnerText);
                 auxBacnetObject.MapIndex = Convert.ToInt32(bacNetObject.SelectSingleNode("MAP").InnerText);
                 auxBacnetObject.ConfigID = Convert.ToInt16(bacNetObject.SelectSingleNode("idxConfig").InnerText);
-                auxBacnetObject.ExternalID = Convert.ToInt16(bacNetObject.SelectSingleNode("idxExternal").InnerText);
+                auxBacnetObject.ExternalID = Convert.ToInt32(bacNetObject.SelectSingleNode("idxExternal").InnerText);
                 auxBacnetObject.Prefix = GetPrefixFromObject(auxBacnetObject);
 
                 // To control empty LUTs
