@@ -666,6 +666,11 @@ namespace QuameTix.Projects
                     foreach (ConversionId id in o.OperationIDs)
                     {
                         mOperations.RemoveAt(id.ConversionIndex);
+                        for (int i = id.ConversionIndex; i < mOperations.Count; i++)
+                        {
+                            if (mOperations[i] is Conversion shifted)
+                                shifted.Index = i;
+                        }
                         DecrementConversionId(id.ConversionIndex);
                     }
                 }
