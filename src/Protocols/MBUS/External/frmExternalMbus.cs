@@ -649,10 +649,9 @@ namespace QuameTix.Protocols.MBUS.External
                 if (!autoCheckNode)
                 {
                     updateNodeCounter++;
-                    // The counter counts device-node checks since the Devices node reset it. Only
-                    // when it reaches the number of device nodes minus one is true passed. With 4
-                    // devices, the third counted check sends true.
-                    if (updateNodeCounter == e.Node.Parent.Nodes.Count - 1)//Last node
+                    // True is passed only for the last device node that the check changes: no
+                    // later device node is still to change.
+                    if (e.Node.Parent.Nodes.Cast<TreeNode>().Skip(e.Node.Index + 1).All(x => x.Checked == e.Node.Checked))//Last node
                     {
                         MbusDevice tag = new MbusDevice(_devicesList[e.Node.Index]);
                         tag.Enabled = (tv_devices.GetChecked(e.Node) == TriStateTreeView.CheckState.Checked) ? true : false;
