@@ -233,6 +233,59 @@ namespace QuameTix.Tests
             Assert.Equal(new TimeSpan(23, 59, 59), backDest.ToTime.TimeOfDay);
         }
 
+        [Fact]
+        public void NotificationClassRecipientIsReadBackUnderACultureWritingDatesWithDashes()
+        {
+            var previous = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("nl-NL");
+            try
+            {
+                var nc = new NotificationClassObject()
+                {
+                    ConfigID = 0,
+                    Name = "Alarms",
+                    TypeIndex = BacnetType.NC,
+                    BacInstance = 1,
+                    Priority = new[] { 100, 110, 120 },
+                    BacDestinationArray = new List<BacNetDestination>()
+                };
+                nc.BacDestinationArray.Add(JalvirixBACnet.CreateDefaultBACDestination(nc.BacDestinationArray));
+
+                var back = new NotificationClassObject(RoundTrip(nc.ToXml));
+                Assert.Equal(new TimeSpan(23, 59, 59), Assert.Single(back.BacDestinationArray).ToTime.TimeOfDay);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = previous;
+            }
+        }
+
+        [Theory]
+        [InlineData(false, new[] { false, false, true })]
+        [InlineData(true, new[] { false, true })]
+        public void CheckingTheDevicesNodeAsksForTheRefreshWithTheLastDeviceItChanges(bool secondEnabled, bool[] refreshes)
+        {
+            var devices = new List<BACnetDevice>();
+            for (int i = 0; i < 3; i++)
+            {
+                BACnetDevice device = JalvirixBACnet.CreateDefaultDevice(devices);
+                device.Index = i;
+                device.Enabled = secondEnabled && i == 1;
+                devices.Add(device);
+            }
+            using (var form = new frmExternalBacnet())
+            {
+                form.InitializeUnitsArray(devices);
+                form.FillDevicesTreeView();
+                var sent = new List<bool>();
+                form.ModifyDeviceUpdate += (s, e) => sent.Add((bool)e.Args[1]);
+
+                form.tv_devices.ToggleChecked(form.tv_devices.Nodes[0]);
+
+                Assert.Equal(refreshes, sent);
+            }
+        }
+
         #region Client
 
         /// <summary>Answers the next open-file dialog with file.</summary>
