@@ -243,6 +243,14 @@ namespace QuameTix.Tests
             Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
         }
 
+        [Fact]
+        public void MbsSmProjectsBroadcastOnSendsOne()
+        {
+            GalneVanMbsSm project = SmProjectWithEnabledUnits(new GalneVanMbsSm(Internal_Protocol.MBS, External_Protocol.SM, true), 1);
+            MbsObject on = project.mInternal.MbsObjects.Single(x => x.configID == 0);
+            Assert.Equal(1f, project.mOperations[on.operationIDs.Single().ConversionIndex].Param1);
+        }
+
         #endregion
 
         #region MD
