@@ -578,6 +578,36 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void NotificationClassKeepsTheFirstPriorityTypedAndAnObjectSavedWithNoClassPickedHasNone()
+        {
+            var bac = Server();
+            WithDialog<frmNC>(bac.ManageNotificationClass, f =>
+            {
+                Click(f, "b_addNC");
+                Click(f, "b_addNC");
+                Click(f, "b_addDestListItem");
+                var classes = Find<ListBox>(f, "lb_ncList");
+                classes.SelectedIndex = 0;
+                Find<NumericUpDown>(f, "nb_priority1").Value = 7;
+                classes.SelectedIndex = 1;
+                Click(f, "b_save");
+            });
+            Assert.Equal(new[] { 7, 140, 140 }, SavedAndReadBack(bac).NcList[0].Priority);
+
+            using (var form = new frmNCSelection(bac.BacObjects[2], bac.NcList))
+            {
+                WithDialog<frmNCSelection>(() => form.ShowDialog(), f =>
+                {
+                    Find<CheckBox>(f, "cb_emptyNC").Checked = false;
+                    Find<ComboBox>(f, "cb_nc").SelectedIndex = -1;
+                    Click(f, "b_save");
+                });
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(-1, form.ModifiedObject.NcConfig.NotificationIndex);
+            }
+        }
+
+        [Fact]
         public void TrendLogsAreEditedSavedAndReadBack()
         {
             var bac = Server();
