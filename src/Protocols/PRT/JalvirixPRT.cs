@@ -119,7 +119,7 @@ namespace QuameTix.Protocols.PRT
                         MetroMessageBox.Show(Application.OpenForms[0], "Invalid value for this dataType", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return "";
                     }
-                    returnedString = regID + "=" + resultFloat.ToString() + ";";
+                    returnedString = regID + "=" + resultFloat.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
                 break;
                 case AbDataType.ABP_UINT16:
                     ushort resultInt;
