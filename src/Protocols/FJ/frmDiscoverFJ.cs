@@ -665,6 +665,7 @@ namespace QuameTix.Protocols.FJ
         private void StopScanning()
         {
             isScanning = false;
+            startingScan = false;
 
             // isScanning is cleared before the stop command, so lines arriving afterwards are no
             // longer treated as scan data.
