@@ -461,6 +461,7 @@ namespace QuameTix.Protocols.ME
         private void StopScanning()
         {
             isScanning = false;
+            startScan = false;
             _mComm.SendString("1ME:CMD:STOPBUSSCAN", true);
             ArrangeControls(false);
 
