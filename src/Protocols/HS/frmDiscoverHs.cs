@@ -401,6 +401,7 @@ namespace QuameTix.Protocols.HS
 		private void StopScanning()
 		{
 			isScanning = false;
+			startScan = false;
 			// STOPBUSSCAN is sent even when the scan never started, as happens after a timeout.
 			_mComm.SendString("1" + JalvirixHs.GetHSHIPrefix(_isHitachi) + ":CMD:STOPBUSSCAN", true);
 			ArrangeControls(false);
