@@ -231,6 +231,23 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void AMeasureValueIsWrittenToTheGatewayWithADotInAnyCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var bus = new ExternalMbus(null, false);
+                bus._enabledMbusObjects.Add(new MbusObject { ConfigID = 3, Code = MbusCode.MEASURE });
+                Assert.Equal("1MU:00000000=2.5;", bus.CreateExternalUpdateValueLine("2,5", 3));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void TheStatusSignalsHaveFixedIdsOnTheGateway()
         {
             Assert.Equal(0x8000, JalvirixMbus.GetExternalIdx(MbusCode.COMM_ERR, -1));
