@@ -311,6 +311,32 @@ namespace QuameTix.Tests
             Assert.True(read.CheckMDParams(out _));
         }
 
+        [Fact]
+        public void MdUnitEditedInTheFormKeepsItsCcAddressInTheProject()
+        {
+            ExternalMD external = new ExternalMD(false);
+            MdLine line = new MdLine() { Index = 0, Enabled = true, EnabledUnitList = new List<MdUnit>() };
+            line.UnitsList.Add(new MdUnit() { Index = 0, Enabled = true, IUAddress = 0, Description = "", Type = MdUnitType.WALL_MOUNTED, CcAddress = "3" });
+            external._linesList.Add(line);
+            external._linesCount = 1;
+            using (frmExternalMD form = (frmExternalMD)external.GetMyForm())
+            {
+                form.ModifyUnit += (s, e) => external._linesList[(int)e.Args[0]].UnitsList[(int)e.Args[1]] = (MdUnit)s;
+                form.AddRemoveUnit += (s, e) => { };
+                form.StopUpdate += (s, e) => { };
+                form.Show();
+                external.LoadFormOptions(form, null);
+                form.FillUnitsTable(0);
+                Find<DataGridView>(form, "dgv_units").Rows[0].Cells[3].Value = "Office";
+                form.GetType().GetMethod("dgv_units_CellValidated", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { null, new DataGridViewCellEventArgs(3, 0) });
+            }
+
+            ExternalMD read = new ExternalMD(false);
+            read.ParseProtocolXML(SaveNode((n, d) => external.GetXMLProtocol(n, d)));
+            Assert.Equal("Office 3", read._linesList[0].UnitsList[0].Description + " " + read._linesList[0].UnitsList[0].CcAddress);
+        }
+
         #endregion
         #region ME
 
