@@ -137,6 +137,31 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void FjUnitMovedToANewRefrigerantSystemIsShownUnderThatSystem()
+        {
+            GalneVanMbsFj project = new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
+            frmExternalFj page = (frmExternalFj)OpenExternalPage(project);
+            Driving(() => Click(page, "b_addUnit_Click"), dialog =>
+            {
+                Find<NumericUpDown>(dialog, "nb_refID").Value = 2;
+                Find<TextBox>(dialog, "tb_description").Text = "Hall";
+                Find<Button>(dialog, "b_accept").PerformClick();
+                return true;
+            });
+
+            page.tv_airUnits.SelectedNode = page.tv_airUnits.Nodes[0].Nodes[0];
+            page.GetType().GetMethod("tv_airUnits_AfterSelect", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, null });
+            Find<Control>(page, "tb_refID").Text = "4";
+            Find<Control>(page, "tb_unitDescription").Text = "Lobby";
+            page.GetType().GetMethod("tb_unitDescription_Validated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
+
+            Assert.Equal(new[] { "Ref. System 4" }, page.tv_airUnits.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal("IU_Lobby *", page.tv_airUnits.SelectedNode.Text);
+            Assert.Equal(4, ((ExternalFJ)project.mExternal)._airUnits.Single().refrigID);
+            page.Dispose();
+        }
+
+        [Fact]
         public void FjUnitsEditedInTheSettingsPageMakeTheSignalsAndAreSavedInTheProjectFile()
         {
             GalneVanMbsFj project = new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
