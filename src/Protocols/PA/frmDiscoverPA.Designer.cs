@@ -341,12 +341,14 @@ namespace QuameTix.Protocols.PA
 			this.dataGridViewTextBoxColumn3.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
 			resources.ApplyResources(this.dataGridViewTextBoxColumn3, "dataGridViewTextBoxColumn3");
 			this.dataGridViewTextBoxColumn3.Name = "dataGridViewTextBoxColumn3";
+			this.dataGridViewTextBoxColumn3.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			this.dataGridViewTextBoxColumn3.ReadOnly = true;
 			// 
 			// Column1
 			// 
 			resources.ApplyResources(this.Column1, "Column1");
 			this.Column1.Name = "Column1";
+			this.Column1.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			this.Column1.ReadOnly = true;
 			// 
 			// dataGridViewTextBoxColumn4
@@ -354,18 +356,21 @@ namespace QuameTix.Protocols.PA
 			this.dataGridViewTextBoxColumn4.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
 			resources.ApplyResources(this.dataGridViewTextBoxColumn4, "dataGridViewTextBoxColumn4");
 			this.dataGridViewTextBoxColumn4.Name = "dataGridViewTextBoxColumn4";
+			this.dataGridViewTextBoxColumn4.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			this.dataGridViewTextBoxColumn4.ReadOnly = true;
 			// 
 			// Column2
 			// 
 			resources.ApplyResources(this.Column2, "Column2");
 			this.Column2.Name = "Column2";
+			this.Column2.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			this.Column2.ReadOnly = true;
 			// 
 			// Column3
 			// 
 			resources.ApplyResources(this.Column3, "Column3");
 			this.Column3.Name = "Column3";
+			this.Column3.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			this.Column3.ReadOnly = true;
 			// 
 			// panel3
