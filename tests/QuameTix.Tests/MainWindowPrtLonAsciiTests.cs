@@ -146,8 +146,9 @@ namespace QuameTix.Tests
             var file = new XmlDocument();
             file.Load(gsd);
             File.Delete(gsd);
-            Assert.Equal("Float32", ((XmlElement)file.SelectSingleNode("//IOData/Output/DataItem")).GetAttribute("DataType"));
-            Assert.Equal("New Object_1", ((XmlElement)file.SelectSingleNode("//IOData/Input/DataItem/BitDataItem")).GetAttribute("TextId"));
+            XmlNamespaceManager ns = PrtLonAsciiTests.GsdNamespace(file);
+            Assert.Equal("Float32", ((XmlElement)file.SelectSingleNode("//g:IOData/g:Output/g:DataItem", ns)).GetAttribute("DataType"));
+            Assert.Equal("New Object_1", ((XmlElement)file.SelectSingleNode("//g:IOData/g:Input/g:DataItem/g:BitDataItem", ns)).GetAttribute("TextId"));
         }
 
         [Fact]

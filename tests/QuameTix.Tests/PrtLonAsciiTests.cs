@@ -111,8 +111,9 @@ namespace QuameTix.Tests
             }
             XmlDocument gsd = new XmlDocument();
             gsd.Load(path);
-            Assert.Equal("Float32", ((XmlElement)gsd.SelectSingleNode("//IOData/Output/DataItem")).GetAttribute("DataType"));
-            Assert.Equal(project.mInternal.BacObjects[1].Name, ((XmlElement)gsd.SelectSingleNode("//IOData/Input/DataItem/BitDataItem")).GetAttribute("TextId"));
+            XmlNamespaceManager ns = GsdNamespace(gsd);
+            Assert.Equal("Float32", ((XmlElement)gsd.SelectSingleNode("//g:IOData/g:Output/g:DataItem", ns)).GetAttribute("DataType"));
+            Assert.Equal(project.mInternal.BacObjects[1].Name, ((XmlElement)gsd.SelectSingleNode("//g:IOData/g:Input/g:DataItem/g:BitDataItem", ns)).GetAttribute("TextId"));
 
             GalneVanBacnetPrt read = ReadBack(project);
             Assert.Equal(PrtOffsetMode.ALIGNMENT_32, read.mExternal.offsetMode);
@@ -298,11 +299,22 @@ namespace QuameTix.Tests
 
             XmlDocument gsd = new XmlDocument();
             gsd.Load(path);
-            XmlNodeList inputs = gsd.SelectNodes("//IOData/Input/DataItem");
+            XmlNamespaceManager ns = GsdNamespace(gsd);
+            XmlNodeList inputs = gsd.SelectNodes("//g:IOData/g:Input/g:DataItem", ns);
             Assert.Equal(new[] { "Unsigned8", "OctetString", "Float32" }, inputs.Cast<XmlElement>().Select(x => x.GetAttribute("DataType")));
             Assert.Equal("Signal0", ((XmlElement)inputs[0].FirstChild).GetAttribute("TextId"));
-            Assert.Equal("Unsigned16", ((XmlElement)gsd.SelectSingleNode("//IOData/Output/DataItem")).GetAttribute("DataType"));
+            Assert.Equal("Unsigned16", ((XmlElement)gsd.SelectSingleNode("//g:IOData/g:Output/g:DataItem", ns)).GetAttribute("DataType"));
             Assert.Equal(GsdError.NO_ERROR, error);
+        }
+
+        /// <summary>
+        /// Every element of the GSD file is in the device profile namespace, here with the prefix g.
+        /// </summary>
+        internal static XmlNamespaceManager GsdNamespace(XmlDocument gsd)
+        {
+            XmlNamespaceManager ns = new XmlNamespaceManager(gsd.NameTable);
+            ns.AddNamespace("g", "http://www.profibus.com/GSDML/2003/11/DeviceProfile");
+            return ns;
         }
 
         [Theory]
