@@ -144,6 +144,36 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void SmHeatModeOnCommandIsSentWithItsValue()
+        {
+            ExternalSM external = new ExternalSM(false);
+            external._unitList[3].enabled = true;
+            external.CreateSMObject(0, 0, 3, false, true, false, JalvirixSM.SIGNAL_HEAT_MODEON, 40);
+            external._enabledSMObjects = external._smObjects.ToList();
+
+            Assert.Equal("1SM:0000401D=50", external.CreateExternalUpdateValueLine("50", 0));
+        }
+
+        [Fact]
+        public void SmSensorOfAnEhsUnitStaysWhenItsTypeCellIsLeftUnchanged()
+        {
+            ExternalSM external = new ExternalSM(false);
+            external._unitList[0].enabled = true;
+            external._unitList[0].type = SmUnitType.EHS;
+            external._unitList[0].tempSensor = SmTempSensor.ENABLED;
+            using (frmExternalSM form = (frmExternalSM)external.GetMyForm())
+            {
+                form.ModifyUnit += (s, e) => external._unitList[((SMUnit)s).idx] = (SMUnit)s;
+                form.Show();
+                external.LoadFormOptions(form, null);
+                form.GetType().GetMethod("dgv_units_CellValidated", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { form.dgv_units, new DataGridViewCellEventArgs(1, 0) });
+            }
+
+            Assert.Equal(SmTempSensor.ENABLED, external._unitList[0].tempSensor);
+        }
+
+        [Fact]
         public void SmUnitTableRulesCheckLicenseAndAddressPairs()
         {
             ExternalSM external = new ExternalSM(false);
@@ -396,6 +426,25 @@ namespace QuameTix.Tests
             Assert.DoesNotContain(read._g50List[0].groups, g => g.enabled);
             Assert.Equal("4 1 True", read._meObjects[0].groupID + " " + read._meObjects[0].g50ID + " " + read._meObjects[0].isStatus);
             Assert.True(read.IsEnabledDevice(read._meObjects[0]));
+        }
+
+        [Fact]
+        public void MeControllerCheckedInTheFormSendsTheFinalUpdateWithItsLastGroup()
+        {
+            ExternalME external = new ExternalME(false);
+            List<bool> finals = new List<bool>();
+            using (frmExternalMe form = (frmExternalMe)external.GetMyForm())
+            {
+                form.StopUpdate += (s, e) => { };
+                form.EnableGroup += (s, e) => finals.Add((bool)((MyEventArgs)e).Args[2]);
+                form.Show();
+                external.LoadFormOptions(form, null);
+                form.tv_g50.Nodes[0].Checked = true;
+                Assert.Equal(form.tv_g50.Nodes[0].Nodes.Count, finals.Count);
+            }
+
+            Assert.True(finals.Last());
+            Assert.Single(finals, true);
         }
 
         [Fact]
