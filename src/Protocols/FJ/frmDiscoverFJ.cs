@@ -45,6 +45,11 @@ namespace QuameTix.Protocols.FJ
 
             _mComm.NewCommMessage += new EventHandler(InfoReceived);
             _mComm.ConnectionLoss += new EventHandler(CommLossConnection);
+            this.FormClosed += (s, e) =>
+            {
+                _mComm.NewCommMessage -= new EventHandler(InfoReceived);
+                _mComm.ConnectionLoss -= new EventHandler(CommLossConnection);
+            };
 
             _discoveredUnits = new List<ScannedVrfDevice>();
 
@@ -315,7 +320,14 @@ namespace QuameTix.Protocols.FJ
             Thread.Sleep(500);
             if (!isScanning)
             {
-                StopScanning();
+                try
+                {
+                    StopScanning();
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form was closed before the watcher ran; the stop command has been sent.
+                }
             }
         }
 
