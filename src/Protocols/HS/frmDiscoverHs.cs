@@ -45,6 +45,11 @@ namespace QuameTix.Protocols.HS
 			// controls exist.
 			_mComm.NewCommMessage += InfoReceived;
 			_mComm.ConnectionLoss += CommLossConnection;
+			this.FormClosed += (s, e) =>
+			{
+				_mComm.NewCommMessage -= InfoReceived;
+				_mComm.ConnectionLoss -= CommLossConnection;
+			};
 			CommonUtils.EventsChangedOnForm(this, InputControls_OnChange);
 
 			// Initialize all save status flags
@@ -367,7 +372,14 @@ namespace QuameTix.Protocols.HS
 			Thread.Sleep(500);
 			if (!isScanning)
 			{
-				StopScanning();
+				try
+				{
+					StopScanning();
+				}
+				catch (InvalidOperationException)
+				{
+					// The form was closed before the watcher ran; the stop command has been sent.
+				}
 			}
 		}
 
