@@ -51,6 +51,11 @@ namespace QuameTix.Protocols.ME
             // InfoReceived is unsubscribed only in b_cancel_Click.
             _mComm.NewCommMessage += InfoReceived;
             _mComm.ConnectionLoss += CommLossConnection;
+            this.FormClosed += (s, e) =>
+            {
+                _mComm.NewCommMessage -= InfoReceived;
+                _mComm.ConnectionLoss -= CommLossConnection;
+            };
             _scannedGroups = new List<ScannedGroup>();
             _controller = controller;
 
@@ -435,7 +440,14 @@ namespace QuameTix.Protocols.ME
             {
                 // This is called from the timeout thread. ArrangeControls goes through
                 // SetControlProperties, which marshals onto the UI thread.
-                StopScanning();
+                try
+                {
+                    StopScanning();
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form was closed before the watcher ran; the stop command has been sent.
+                }
             }
         }
 
