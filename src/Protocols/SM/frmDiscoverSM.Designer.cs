@@ -50,6 +50,11 @@ namespace QuameTix.Protocols.SM
 
             _mComm.NewCommMessage += InfoReceived;
             _mComm.ConnectionLoss += CommLossConnection;
+            this.FormClosed += (s, e) =>
+            {
+                _mComm.NewCommMessage -= InfoReceived;
+                _mComm.ConnectionLoss -= CommLossConnection;
+            };
 
             // Asssign this function as the new form onChange event (even in child controls)
             CommonUtils.EventsChangedOnForm(this, InputControls_OnChange);
@@ -400,7 +405,14 @@ namespace QuameTix.Protocols.SM
             Thread.Sleep(500);
             if (!isScanning)
             {
-                StopScanning();
+                try
+                {
+                    StopScanning();
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form was closed before the watcher ran; the stop command has been sent.
+                }
             }
         }
 
