@@ -114,6 +114,7 @@ namespace QuameTix
                 catch (Exception e)
                 {
                     JalvirixLog.WriteError(e);
+                    Thread.Sleep(PAINTTHREAD_TOUT);
                 }
             }
             paintThreadRunning = false;
