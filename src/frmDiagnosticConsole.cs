@@ -229,6 +229,7 @@ namespace QuameTix
                 catch (Exception ex)
                 {
                     JalvirixLog.WriteError(ex);
+                    Thread.Sleep(PAINTTHREAD_TOUT);
                 }
             }
             paintThreadRunning = false;
