@@ -138,6 +138,28 @@ namespace QuameTix.Tests
             Assert.Single(operations);
             Assert.NotEqual(ConversionType.FILTER, operations[0].Type);
         }
+
+        [Fact]
+        public void ConversionsWindowSavesALogicalOperationWithOnlySomeMasks()
+        {
+            var operations = new List<Conversion>
+            {
+                new Conversion { Type = ConversionType.LOGICAL, Description = "Masked", Param1 = 5 },
+                new Conversion { Type = ConversionType.LOGICAL, Description = "Unmasked" }
+            };
+            using (var form = new frmConversions(new List<Conversion>(), operations))
+            {
+                form.Show();
+                Find<ListBox>(form, "lb_operations").SelectedIndex = 1;
+                Find<CheckBox>(form, "cb_logicAND").Checked = true;
+                Find<Control>(form, "tb_logicAND").Text = "11";
+                Find<Button>(form, "b_save").PerformClick();
+            }
+            Assert.Equal(5, operations[0].Param1);
+            Assert.Equal(0, operations[1].Param1);
+            Assert.Equal(3, operations[1].Param2);
+            Assert.Equal(0, operations[1].Param3);
+        }
     
         [Fact]
         public void UsbSettingsWindowSavesTheEditedSettingsAndShowsVerboseOnlyInSupportModes()
