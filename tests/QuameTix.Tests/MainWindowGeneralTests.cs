@@ -186,6 +186,29 @@ namespace QuameTix.Tests
         }
 
         /// <summary>
+        /// Two rows apart (Ctrl+click) moved down each swap with the row below them, in the grid
+        /// and in the saved project, and stay selected.
+        /// </summary>
+        [Fact]
+        public void SignalsRowsApartAreMovedDownTogether()
+        {
+            WithMainWindow(main =>
+            {
+                AddDeviceAndRows(main, 4);
+                var grid = Find<DataGridView>(main, "dgv_signals");
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                grid.Rows[3].Selected = true;
+                Click(main, "b_moveDown");
+                var moved = new[] { "Comm Error Device1", "New Object_2", "New Object_1", "New Object_4", "New Object_3" };
+                Assert.Equal(moved, Names(main));
+                Assert.Equal(new[] { 2, 4 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i));
+                Assert.Equal(moved, Save(main).SelectNodes("//BACnetObject/BACName").Cast<XmlNode>().Select(n => n.InnerText));
+                Assert.Empty(Messages);
+            });
+        }
+
+        /// <summary>
         /// The BACnet instances numbered with the grid's tool (from 100, by 5), and then the
         /// automatic names ticked, show in the grid at once, in each kind of BACnet server pair.
         /// </summary>
