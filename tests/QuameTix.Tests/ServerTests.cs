@@ -130,6 +130,25 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void TemplateExplorerSortedByModelFiltersAndOpensTheChosenOne()
+        {
+            using (var explorer = new frmTemplateExplorer(Internal_Protocol.BACNET, External_Protocol.MBM))
+            {
+                Answering(explorer.Show);
+                var grid = (DataGridView)Find(explorer, "dgv_templates");
+                grid.Sort(grid.Columns[1], System.ComponentModel.ListSortDirection.Ascending);
+                explorer.cb_manufacturers.SelectedIndex = 2;
+                Assert.Equal(new[] { "ND-5-1" }, VisibleModels(grid));
+
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().Single(r => r.Visible).Selected = true;
+                ((Button)Find(explorer, "b_save")).PerformClick();
+                Assert.Equal(DialogResult.OK, explorer.DialogResult);
+                Assert.Equal(File.ReadAllText(Path.Combine(Folder, "files", "nordic_nd5.bacmbm")), File.ReadAllText(explorer.FilePath));
+            }
+        }
+
+        [Fact]
         public void NewsBlocksShowTheItemsOfTheFeed()
         {
             List<RssNews> news = RssNews.ReadFeed(JalvirixOem.RSSFeed);
