@@ -189,6 +189,24 @@ namespace QuameTix.Tests
             }
         }
 
+        [Fact]
+        public void HardwareTestSortedByDescriptionShowsEachResultOnItsTest()
+        {
+            ConnectGateway();
+            using (var form = new frmHardwareTest(_comm, Internal_Protocol.BACNET, External_Protocol.KNX))
+            {
+                form.Show();
+                form.dgv_tests.Sort(form.dgv_tests.Columns[1], System.ComponentModel.ListSortDirection.Ascending);
+                var rows = form.dgv_tests.Rows.Cast<DataGridViewRow>().ToList();
+                Assert.Equal(new[] { "Ethernet port", "Front panel LEDs", "KNX bus port", "Real time clock" }, rows.Select(r => (string)r.Cells[1].Value));
+
+                ((Button)Find(form, "b_testStart")).PerformClick();
+                WaitFor(() => rows.All(r => r.Cells[2].Value is string));
+                Assert.Equal(new[] { "OK", "OK", "OK", "ERR" }, rows.Select(r => (string)r.Cells[2].Value));
+                Assert.Equal("Clock battery low", rows[3].Cells[3].Value);
+            }
+        }
+
         private void ConnectGateway()
         {
             _gateway = new Gateway(0, Path.Combine(Folder, "devices.txt"), "");
