@@ -489,10 +489,9 @@ namespace QuameTix.Protocols.DALI.External
                                 // When the check was not clicked, it came from a cascade off the
                                 // "ECG" parent, and updateDevCounter counts the children it has
                                 // reached. Only the last child passes true in MyEventArgs. For
-                                // example, with 5 children the fourth reached gives 4 == 5 - 1 and
-                                // passes true, while the first three pass false. The fifth call
-                                // gets false, because the counter runs on to 5.
-                                if (updateDevCounter == selectedNode.Parent.Nodes.Count - 1)
+                                // example, with 5 children the fifth reached gives 5 == 5 and
+                                // passes true, while the first four pass false.
+                                if (updateDevCounter == selectedNode.Parent.Nodes.Count)
                                 {
                                     handlerECG(_portList[portIndex].EcgList[ecgIndex], new MyEventArgs(portIndex, ecgIndex, true));
                                 }
