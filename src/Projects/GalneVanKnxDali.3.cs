@@ -53,6 +53,11 @@ namespace QuameTix.Projects
                     foreach (var conv in aux.OperationIDs)
                     {
                         mOperations.RemoveAt(conv.ConversionIndex);
+                        for (int i = conv.ConversionIndex; i < mOperations.Count; i++)
+                        {
+                            if (mOperations[i] is Conversion shifted)
+                                shifted.Index = i;
+                        }
                         // Removing entry N moves every later conversion down one slot, so
                         // references above N on both sides are lowered to match.
                         DecrementConversionId(conv.ConversionIndex);
@@ -271,6 +276,11 @@ namespace QuameTix.Projects
                     foreach (var conv in obj.OperationIDs)
                     {
                         mOperations.RemoveAt(conv.ConversionIndex);
+                        for (int i = conv.ConversionIndex; i < mOperations.Count; i++)
+                        {
+                            if (mOperations[i] is Conversion shifted)
+                                shifted.Index = i;
+                        }
                         DecrementConversionId(conv.ConversionIndex);
                     }
                 }
