@@ -97,6 +97,11 @@ namespace QuameTix.Projects
                         // DecrementConversionId keeps the stored conversion indexes pointing at
                         // the same entries.
                         this.mOperations.RemoveAt((int)opID.ConversionIndex);
+                        for (int i = (int)opID.ConversionIndex; i < this.mOperations.Count; i++)
+                        {
+                            if (this.mOperations[i] is Conversion shifted)
+                                shifted.Index = i;
+                        }
                         this.DecrementConversionId(opID.ConversionIndex);
                     }
                 }
