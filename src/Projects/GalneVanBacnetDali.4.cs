@@ -73,6 +73,11 @@ namespace QuameTix.Projects
                     foreach (ConversionId id in o.OperationIDs)
                     {
                         mOperations.RemoveAt((int)id.ConversionIndex);
+                        for (int i = (int)id.ConversionIndex; i < mOperations.Count; i++)
+                        {
+                            if (mOperations[i] is Conversion shifted)
+                                shifted.Index = i;
+                        }
                         DecrementConversionId(id.ConversionIndex);
                     }
                 }
