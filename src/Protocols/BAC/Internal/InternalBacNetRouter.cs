@@ -2194,8 +2194,10 @@ namespace QuameTix.Protocols.BAC.Internal
                         break;
 
                     case 3:
+                        macAddress = Convert.ToInt32(item.rawContent[0]);
                         break;
                     case 4:
+                        baudRate = Convert.ToInt16(item.rawContent[0]);
                         break;
                 }
             }
