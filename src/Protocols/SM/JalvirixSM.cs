@@ -98,11 +98,11 @@ namespace QuameTix.Protocols.SM
                                 // 60.8 °F and 30 °C to 86 °F. Changing a range means updating both
                                 // branches together.
                                 if (TypeUtils.CheckFloat(value, out val_f, 16, 30))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             else {
                                 if (TypeUtils.CheckFloat(value, out val_f, 60.80f, 86.00f))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             break;
 
@@ -120,11 +120,11 @@ namespace QuameTix.Protocols.SM
                             if (temperatureMode == SMTemperatureMode.CELSIUS) {
                                 // The room temperature range is -41…100 °C, which is -41.8…212 °F.
                                 if (TypeUtils.CheckFloat(value, out val_f, -41, 100))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             else {
                                 if (TypeUtils.CheckFloat(value, out val_f, -41.80f, 212.00f))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
 
                             break;
@@ -132,22 +132,22 @@ namespace QuameTix.Protocols.SM
                         case SIGNAL_DISCH_SETPOINT_COOL:
                             if (temperatureMode == SMTemperatureMode.CELSIUS) {
                                 if (TypeUtils.CheckFloat(value, out val_f, 8, 25))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             else {
                                 if (TypeUtils.CheckFloat(value, out val_f, 46.40f, 77.00f))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             break;
 
                         case SIGNAL_DISCH_SETPOINT_HEAT:
                             if (temperatureMode == SMTemperatureMode.CELSIUS) {
                                 if (TypeUtils.CheckFloat(value, out val_f, 18, 43))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             else {
                                 if (TypeUtils.CheckFloat(value, out val_f, 64.40f, 109.40f))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
 
                             break;
@@ -156,7 +156,7 @@ namespace QuameTix.Protocols.SM
                             // These current and average temperature readings are checked against
                             // one fixed range whatever the temperature mode is.
                             if (TypeUtils.CheckFloat(value, out val_f, 0, 100))
-                                result = addrText + "=" + val_f.ToString();
+                                result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             break;
 
                         case SIGNAL_UNIT_ERRORCODE:
@@ -224,47 +224,47 @@ namespace QuameTix.Protocols.SM
                                 // Hot-water setpoint: 30…75 °C matches 86…167 °F, since 30 × 1.8 +
                                 // 32 = 86.
                                 if (TypeUtils.CheckFloat(value, out val_f, 30, 75))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             else
                             {
                                 if (TypeUtils.CheckFloat(value, out val_f, 86, 167))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
 
                             break;
 
                         case SIGNAL_HOTWATER_CURRTEMP:
                             if (TypeUtils.CheckFloat(value, out val_f, 1, 100))
-                                result = addrText + "=" + val_f.ToString();
+                                result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             break;
 
                         case SIGNAL_WATERIN_TEMP:
                             if (TypeUtils.CheckFloat(value, out val_f, 1, 100))
-                                result = addrText + "=" + val_f.ToString();
+                                result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             break;
 
                         case SIGNAL_WATEROUT_TEMP:
                             if (TypeUtils.CheckFloat(value, out val_f, 1, 100))
-                                result = addrText + "=" + val_f.ToString();
+                                result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             break;
 
                         case SIGNAL_WATEROUT_SETTEMP:
                             if (temperatureMode == SMTemperatureMode.CELSIUS) {
                                 // Water-out setpoint: -10…80 °C matches 14…176 °F.
                                 if (TypeUtils.CheckFloat(value, out val_f, -10, 80))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             else {
                                 if (TypeUtils.CheckFloat(value, out val_f, 14.00f, 176.00f))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
 
                             break;
 
                         case SIGNAL_WATEROUT_AVGTEMP:
                             if (TypeUtils.CheckFloat(value, out val_f, 0, 100))
-                                result = addrText + "=" + val_f.ToString();
+                                result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             break;
 
                         case SIGNAL_VENT_ONOFF:
@@ -295,11 +295,11 @@ namespace QuameTix.Protocols.SM
                         case SIGNAL_REF_TEMP:
                             if (temperatureMode == SMTemperatureMode.CELSIUS) {
                                 if (TypeUtils.CheckFloat(value, out val_f, 0, 99))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             else {
                                 if (TypeUtils.CheckFloat(value, out val_f, 32.00f, 210.20f))
-                                    result = addrText + "=" + val_f.ToString();
+                                    result = addrText + "=" + val_f.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             }
                             break;
 
