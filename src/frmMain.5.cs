@@ -574,13 +574,19 @@ namespace QuameTix
 
             // Discovery answers are collected into _discoveredDevices for a fixed 500 ms window.
             // They are then sorted by gateway name.
-            _discoveredDevices.Clear();
+            lock (_discoveredDevices)
+            {
+                _discoveredDevices.Clear();
+            }
             _mComm.Discover("23");
 
             Thread.Sleep(500);
 
             _mComm.StopDiscover();
-            _discoveredDevices = _discoveredDevices.OrderBy(x => x.gatewayName).ToList();
+            lock (_discoveredDevices)
+            {
+                _discoveredDevices = _discoveredDevices.OrderBy(x => x.gatewayName).ToList();
+            }
 
             //Write the discovered devices
             if (!StopDiscover)
