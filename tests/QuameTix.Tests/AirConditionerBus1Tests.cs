@@ -155,6 +155,26 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void SmSetpointIsSentWithADotInACommaCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                ExternalSM external = new ExternalSM(false);
+                external._unitList[3].enabled = true;
+                external.CreateSMObject(0, 0, 3, false, true, false, JalvirixSM.SIGNAL_SETTEMP, 2);
+                external._enabledSMObjects = external._smObjects.ToList();
+
+                Assert.Equal("1SM:00004002=21.5", external.CreateExternalUpdateValueLine("21,5", 0));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void SmSensorOfAnEhsUnitStaysWhenItsTypeCellIsLeftUnchanged()
         {
             ExternalSM external = new ExternalSM(false);
