@@ -14,10 +14,10 @@ namespace QuameTix
     public class ExcelParser
     {
         private XLWorkbook _workBook;
-        private GalneVan _project;
+        private Project _project;
         private IXLRange _range;
         public XLWorkbook WorkBook { get { return _workBook; } }
-        public GalneVan mProject
+        public Project mProject
         {
             get
             {
@@ -26,7 +26,7 @@ namespace QuameTix
         }
         public event EventHandler IncrementImportData;
 
-        public ExcelParser(string filename, GalneVan project)
+        public ExcelParser(string filename, Project project)
         {
             _workBook = new XLWorkbook(filename);
             _project = project;

@@ -19,9 +19,9 @@ namespace QuameTix
         private string _fileName;
         private DataGridView _signals;
 
-        private GalneVan _project;
+        private Project _project;
 
-        public JalvirixExcel(string fileName, DataGridView signals, GalneVan project)
+        public JalvirixExcel(string fileName, DataGridView signals, Project project)
         {
             _fileName = fileName;
             _signals = signals;

@@ -384,7 +384,7 @@ namespace QuameTix
             return tmpFileCopied;
         }
 
-        internal static XmlElement GetConversionsNode(XmlDocument xDoc, GalneVan project)
+        internal static XmlElement GetConversionsNode(XmlDocument xDoc, Project project)
         {
             XmlElement conversions = xDoc.CreateElement("Conversions");
 
@@ -422,7 +422,7 @@ namespace QuameTix
             return conversions;
         }
 
-        internal static XmlElement GetRemappingsNode(XmlDocument xDoc, GalneVan project)
+        internal static XmlElement GetRemappingsNode(XmlDocument xDoc, Project project)
         {
             XmlElement remappings = xDoc.CreateElement("RemapLUTs");
 

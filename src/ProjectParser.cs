@@ -11,7 +11,7 @@ namespace QuameTix
     {
         #region Attributes
 
-        private GalneVan _project = null;
+        private Project _project = null;
         private string _internalName;
         private string _externalName;
         private List<XmlColumn> _internalCols;
@@ -24,7 +24,7 @@ namespace QuameTix
         /// <summary>
         /// Project
         /// </summary>
-        public GalneVan Project
+        public Project Project
         {
             get { return _project; }
         }
@@ -446,7 +446,7 @@ namespace QuameTix
         }
         #endregion
         /// <summary>
-        /// Parse GalneVan
+        /// Parse Project
         /// </summary>
         /// <param name="filename">Filename</param>
         /// <param name="error">Project error. If load is OK, this parameter will Project_Error.OK.</param>
@@ -540,9 +540,9 @@ namespace QuameTix
         /// Maps the protocol display names to a concrete project type. The names must match
         /// exactly, including case; an unmatched pair returns null.
         /// </summary>
-        private GalneVan GetProject(string intName, string extName, bool initializeForm = true)
+        private Project GetProject(string intName, string extName, bool initializeForm = true)
         {
-            GalneVan project = null;
+            Project project = null;
 
 
             switch (intName)
@@ -551,47 +551,47 @@ namespace QuameTix
                     switch (extName)
                     {
                         case "KNX":
-                            project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, initializeForm);
+                            project = new ProjectBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, initializeForm);
                             break;
                         case "Modbus Master":
-                            project = new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, initializeForm);
+                            project = new ProjectBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, initializeForm);
                             break;
                         case "M-Bus":
-                            project = new GalneVanBacnetMbus(Internal_Protocol.BACNET, External_Protocol.MBUS, initializeForm);
+                            project = new ProjectBacnetMbus(Internal_Protocol.BACNET, External_Protocol.MBUS, initializeForm);
                             break;
                         // Hisense and Hitachi share one project class. The External_Protocol value
                         // passed in is what tells them apart.
                         case "Fujitsu VRF":
-                            project = new GalneVanBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, initializeForm);
+                            project = new ProjectBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, initializeForm);
                             break;
                         case "Samsung NASA":
-                            project = new GalneVanBacnetSm(Internal_Protocol.BACNET, External_Protocol.SM, initializeForm);
+                            project = new ProjectBacnetSm(Internal_Protocol.BACNET, External_Protocol.SM, initializeForm);
                             break;
                         case "DALI":
-                            project = new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, initializeForm);
+                            project = new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, initializeForm);
                             break;
                         case "Hisense":
-                            project = new GalneVanBacnetHs(Internal_Protocol.BACNET, External_Protocol.HISENSE, initializeForm);
+                            project = new ProjectBacnetHs(Internal_Protocol.BACNET, External_Protocol.HISENSE, initializeForm);
                             break;
                         case "Hitachi":
-                            project = new GalneVanBacnetHs(Internal_Protocol.BACNET, External_Protocol.HITACHI, initializeForm);
+                            project = new ProjectBacnetHs(Internal_Protocol.BACNET, External_Protocol.HITACHI, initializeForm);
                             break;
                         case "PROFINET":
-                            project = new GalneVanBacnetPrt(Internal_Protocol.BACNET, External_Protocol.PROFINET, initializeForm);
+                            project = new ProjectBacnetPrt(Internal_Protocol.BACNET, External_Protocol.PROFINET, initializeForm);
                             break;
                         case "LON":
-                            project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, initializeForm);
+                            project = new ProjectBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, initializeForm);
                             break;
                         case "Panasonic":
-                            project = new GalneVanBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, initializeForm);
+                            project = new ProjectBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, initializeForm);
                             break;
                         // A BACnet Server paired with "BACnet Router" builds a router project,
                         // with BACNETROUTER as the internal protocol instead of BACNET.
                         case "BACnet Router":
-                            project = new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, initializeForm);
+                            project = new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, initializeForm);
                             break;
                         case "Midea":
-                            project = new GalneVanBACnetMD(Internal_Protocol.BACNET, External_Protocol.MD, initializeForm);
+                            project = new ProjectBACnetMD(Internal_Protocol.BACNET, External_Protocol.MD, initializeForm);
                             break;
                     }
                     break;
@@ -599,36 +599,36 @@ namespace QuameTix
                     switch (extName)
                     {
                         case "Modbus Master":
-                            project = new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, initializeForm);
+                            project = new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, initializeForm);
                             break;
                         // For HVAC makers on the KNX side the internal protocol is KNX_HVAC rather
                         // than KNX, even though the file names it just "KNX".
                         case "Mitsubishi Electric":
-                            project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, initializeForm);
+                            project = new ProjectKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, initializeForm);
                             break;
                         case "Samsung NASA":
-                            project = new GalneVanKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, initializeForm);
+                            project = new ProjectKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, initializeForm);
                             break;
                         case "Hisense":
-                            project = new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, initializeForm);
+                            project = new ProjectKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, initializeForm);
                             break;
                         case "Hitachi":
-                            project = new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HITACHI, initializeForm);
+                            project = new ProjectKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HITACHI, initializeForm);
                             break;
                         case "BACnet Client":
-                            project = new GalneVanKnxBacnet(Internal_Protocol.KNX, External_Protocol.BACNET, initializeForm);
+                            project = new ProjectKnxBacnet(Internal_Protocol.KNX, External_Protocol.BACNET, initializeForm);
                             break;
                         case "M-Bus":
-                            project = new GalneVanKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, initializeForm);
+                            project = new ProjectKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, initializeForm);
                             break;
                         case "DALI":
-                            project = new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, initializeForm);
+                            project = new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, initializeForm);
                             break;
                         case "Fujitsu VRF":
-                            project = new GalneVanKnxFj(Internal_Protocol.KNX_HVAC, External_Protocol.FUJITSU, initializeForm);
+                            project = new ProjectKnxFj(Internal_Protocol.KNX_HVAC, External_Protocol.FUJITSU, initializeForm);
                             break;
                         case "Panasonic":
-                            project = new GalneVanKnxPA(Internal_Protocol.KNX_HVAC, External_Protocol.PA, initializeForm);
+                            project = new ProjectKnxPA(Internal_Protocol.KNX_HVAC, External_Protocol.PA, initializeForm);
                             break;
                     }
                     break;
@@ -636,37 +636,37 @@ namespace QuameTix
                     switch (extName)
                     {
                         case "KNX":
-                            project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, initializeForm);
+                            project = new ProjectMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, initializeForm);
                             break;
                         case "Mitsubishi Electric":
-                            project = new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, initializeForm);
+                            project = new ProjectMbsMe(Internal_Protocol.MBS, External_Protocol.ME, initializeForm);
                             break;
                         case "M-Bus":
-                            project = new GalneVanMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, initializeForm);
+                            project = new ProjectMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, initializeForm);
                             break;
                         case "DALI":
-                            project = new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, initializeForm);
+                            project = new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, initializeForm);
                             break;
                         case "Samsung NASA":
-                            project = new GalneVanMbsSm(Internal_Protocol.MBS, External_Protocol.SM, initializeForm);
+                            project = new ProjectMbsSm(Internal_Protocol.MBS, External_Protocol.SM, initializeForm);
                             break;
                         case "Hisense":
-                            project = new GalneVanMbsHs(Internal_Protocol.MBS, External_Protocol.HISENSE, initializeForm);
+                            project = new ProjectMbsHs(Internal_Protocol.MBS, External_Protocol.HISENSE, initializeForm);
                             break;
                         case "Hitachi":
-                            project = new GalneVanMbsHs(Internal_Protocol.MBS, External_Protocol.HITACHI, initializeForm);
+                            project = new ProjectMbsHs(Internal_Protocol.MBS, External_Protocol.HITACHI, initializeForm);
                             break;
                         case "BACnet Client":
-                            project = new GalneVanMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, initializeForm);
+                            project = new ProjectMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, initializeForm);
                             break;
                         case "Modbus Router":
-                            project = new GalneVanMBSRouter(Internal_Protocol.MBS, External_Protocol.MBSROUTER, initializeForm);
+                            project = new ProjectMBSRouter(Internal_Protocol.MBS, External_Protocol.MBSROUTER, initializeForm);
                             break;
                         case "Panasonic":
-                            project = new GalneVanMBSPA(Internal_Protocol.MBS, External_Protocol.PA, initializeForm);
+                            project = new ProjectMBSPA(Internal_Protocol.MBS, External_Protocol.PA, initializeForm);
                             break;
                         case "Fujitsu VRF":
-                            project = new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, initializeForm);
+                            project = new ProjectMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, initializeForm);
                             break;
                     }
                     break;
@@ -674,19 +674,19 @@ namespace QuameTix
                     switch (extName)
                     {
                         case "BACnet Client":
-                            project = new GalneVanAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, initializeForm);
+                            project = new ProjectAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, initializeForm);
                             break;
                         case "KNX":
                             // This project type takes only initializeForm, so its protocol pair is
                             // not passed here.
-                            project = new GalneVanAsciiKnx(initializeForm);
+                            project = new ProjectAsciiKnx(initializeForm);
                             break;
                     }
                     break;
                 // For "BACnet Router" as internal protocol the external name is ignored, so any
                 // external value gives a router project.
                 case "BACnet Router":
-                    project = new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, initializeForm);
+                    project = new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, initializeForm);
                     break;
             }
             return project;
@@ -696,7 +696,7 @@ namespace QuameTix
         /// matches, so reading Item1 then throws NullReferenceException. A matching entry of
         /// another type throws InvalidCastException on the cast to T.
         /// </summary>
-        private T GetProject<T>(string intName, string extName, bool initializeForm = true) where T : GalneVan
+        private T GetProject<T>(string intName, string extName, bool initializeForm = true) where T : Project
         {
             var protocols = new KeyValuePair<string, string>(intName, extName);
 
@@ -713,82 +713,82 @@ namespace QuameTix
         /// external display name and enum. GetProject&lt;T&gt; matches only on the two names, Item2
         /// and Item4.
         /// </summary>
-        private List<Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>> projectsAndProtocolsMapping(bool initializeForm = true)
+        private List<Tuple<Project, string, Internal_Protocol, string, External_Protocol>> projectsAndProtocolsMapping(bool initializeForm = true)
         {
-            var _projectProtocolMapping = new List<Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>>
+            var _projectProtocolMapping = new List<Tuple<Project, string, Internal_Protocol, string, External_Protocol>>
             {
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "KNX", External_Protocol.KNX),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, initializeForm), "BACnet Server", Internal_Protocol.BACNET,"Modbus Master", External_Protocol.MBM),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetMbus(Internal_Protocol.BACNET, External_Protocol.MBUS, initializeForm), "BACnet Server",Internal_Protocol.BACNET,  "M-Bus", External_Protocol.MBUS),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, initializeForm), "BACnet Server",Internal_Protocol.BACNET, "Fujitsu VRF", External_Protocol.FUJITSU),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetSm(Internal_Protocol.BACNET, External_Protocol.SM, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "Samsung NASA", External_Protocol.SM),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "DALI", External_Protocol.DALI),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetHs(Internal_Protocol.BACNET, External_Protocol.HISENSE, initializeForm), "BACnet Server",Internal_Protocol.BACNET,  "Hisense", External_Protocol.HISENSE),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetHs(Internal_Protocol.BACNET, External_Protocol.HITACHI, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "Hitachi", External_Protocol.HITACHI),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetPrt(Internal_Protocol.BACNET, External_Protocol.PROFINET, initializeForm), "BACnet Server",Internal_Protocol.BACNET, "PROFINET", External_Protocol.PROFINET),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "LON", External_Protocol.LON),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "Panasonic", External_Protocol.PA),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBACnetMD(Internal_Protocol.BACNET, External_Protocol.MD, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "Midea", External_Protocol.MD),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, initializeForm), "KNX",Internal_Protocol.KNX,  "Modbus Master", External_Protocol.MBM),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, initializeForm), "KNX",Internal_Protocol.KNX_HVAC,  "Mitsubishi Electric", External_Protocol.ME),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, initializeForm), "KNX",Internal_Protocol.KNX_HVAC, "Samsung NASA", External_Protocol.SM),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, initializeForm), "KNX",Internal_Protocol.KNX_HVAC, "Hisense", External_Protocol.HISENSE),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HITACHI, initializeForm), "KNX",Internal_Protocol.KNX_HVAC, "Hitachi", External_Protocol.HITACHI),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxBacnet(Internal_Protocol.KNX, External_Protocol.BACNET, initializeForm), "KNX",Internal_Protocol.KNX, "BACnet Client", External_Protocol.BACNET),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, initializeForm), "KNX",Internal_Protocol.KNX,  "M-Bus", External_Protocol.MBUS),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, initializeForm), "KNX",Internal_Protocol.KNX,  "DALI", External_Protocol.DALI),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxFj(Internal_Protocol.KNX_HVAC, External_Protocol.FUJITSU, initializeForm), "KNX",Internal_Protocol.KNX_HVAC,  "Fujitsu VRF", External_Protocol.FUJITSU),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanKnxPA(Internal_Protocol.KNX_HVAC, External_Protocol.PA, initializeForm), "KNX",Internal_Protocol.KNX,  "Panasonic", External_Protocol.PA),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, initializeForm), "Modbus Slave",Internal_Protocol.MBS, "KNX", External_Protocol.KNX),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"Mitsubishi Electric", External_Protocol.ME),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"M-Bus", External_Protocol.MBUS),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"DALI", External_Protocol.DALI),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMbsSm(Internal_Protocol.MBS, External_Protocol.SM, initializeForm), "Modbus Slave", Internal_Protocol.MBS, "Samsung NASA", External_Protocol.SM),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMbsHs(Internal_Protocol.MBS, External_Protocol.HISENSE, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"Hisense", External_Protocol.HISENSE),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMbsHs(Internal_Protocol.MBS, External_Protocol.HITACHI, initializeForm), "Modbus Slave",Internal_Protocol.MBS, "Hitachi", External_Protocol.HITACHI),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, initializeForm), "Modbus Slave",Internal_Protocol.MBS,  "BACnet Client", External_Protocol.BACNET),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMBSPA(Internal_Protocol.MBS, External_Protocol.PA, initializeForm), "Modbus Slave",Internal_Protocol.MBS, "Panasonic", External_Protocol.PA),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"Fujitsu VRF", External_Protocol.FUJITSU),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, initializeForm), "ASCII", Internal_Protocol.ASCII,"BACnet Client", External_Protocol.BACNET),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanAsciiKnx(initializeForm), "ASCII",Internal_Protocol.ASCII, "KNX", External_Protocol.KNX),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, initializeForm), "BACnet Router",Internal_Protocol.BACNETROUTER, "Dummy", External_Protocol.DUMMY),
-                new Tuple<GalneVan, string, Internal_Protocol, string, External_Protocol>(
-                    new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, initializeForm), "BACnet Server",Internal_Protocol.BACNETROUTER, "BACnet Router", External_Protocol.DUMMY),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "KNX", External_Protocol.KNX),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, initializeForm), "BACnet Server", Internal_Protocol.BACNET,"Modbus Master", External_Protocol.MBM),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetMbus(Internal_Protocol.BACNET, External_Protocol.MBUS, initializeForm), "BACnet Server",Internal_Protocol.BACNET,  "M-Bus", External_Protocol.MBUS),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, initializeForm), "BACnet Server",Internal_Protocol.BACNET, "Fujitsu VRF", External_Protocol.FUJITSU),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetSm(Internal_Protocol.BACNET, External_Protocol.SM, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "Samsung NASA", External_Protocol.SM),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "DALI", External_Protocol.DALI),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetHs(Internal_Protocol.BACNET, External_Protocol.HISENSE, initializeForm), "BACnet Server",Internal_Protocol.BACNET,  "Hisense", External_Protocol.HISENSE),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetHs(Internal_Protocol.BACNET, External_Protocol.HITACHI, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "Hitachi", External_Protocol.HITACHI),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetPrt(Internal_Protocol.BACNET, External_Protocol.PROFINET, initializeForm), "BACnet Server",Internal_Protocol.BACNET, "PROFINET", External_Protocol.PROFINET),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "LON", External_Protocol.LON),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "Panasonic", External_Protocol.PA),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBACnetMD(Internal_Protocol.BACNET, External_Protocol.MD, initializeForm), "BACnet Server", Internal_Protocol.BACNET, "Midea", External_Protocol.MD),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, initializeForm), "KNX",Internal_Protocol.KNX,  "Modbus Master", External_Protocol.MBM),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, initializeForm), "KNX",Internal_Protocol.KNX_HVAC,  "Mitsubishi Electric", External_Protocol.ME),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, initializeForm), "KNX",Internal_Protocol.KNX_HVAC, "Samsung NASA", External_Protocol.SM),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, initializeForm), "KNX",Internal_Protocol.KNX_HVAC, "Hisense", External_Protocol.HISENSE),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HITACHI, initializeForm), "KNX",Internal_Protocol.KNX_HVAC, "Hitachi", External_Protocol.HITACHI),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxBacnet(Internal_Protocol.KNX, External_Protocol.BACNET, initializeForm), "KNX",Internal_Protocol.KNX, "BACnet Client", External_Protocol.BACNET),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, initializeForm), "KNX",Internal_Protocol.KNX,  "M-Bus", External_Protocol.MBUS),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, initializeForm), "KNX",Internal_Protocol.KNX,  "DALI", External_Protocol.DALI),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxFj(Internal_Protocol.KNX_HVAC, External_Protocol.FUJITSU, initializeForm), "KNX",Internal_Protocol.KNX_HVAC,  "Fujitsu VRF", External_Protocol.FUJITSU),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectKnxPA(Internal_Protocol.KNX_HVAC, External_Protocol.PA, initializeForm), "KNX",Internal_Protocol.KNX,  "Panasonic", External_Protocol.PA),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, initializeForm), "Modbus Slave",Internal_Protocol.MBS, "KNX", External_Protocol.KNX),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMbsMe(Internal_Protocol.MBS, External_Protocol.ME, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"Mitsubishi Electric", External_Protocol.ME),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"M-Bus", External_Protocol.MBUS),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"DALI", External_Protocol.DALI),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMbsSm(Internal_Protocol.MBS, External_Protocol.SM, initializeForm), "Modbus Slave", Internal_Protocol.MBS, "Samsung NASA", External_Protocol.SM),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMbsHs(Internal_Protocol.MBS, External_Protocol.HISENSE, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"Hisense", External_Protocol.HISENSE),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMbsHs(Internal_Protocol.MBS, External_Protocol.HITACHI, initializeForm), "Modbus Slave",Internal_Protocol.MBS, "Hitachi", External_Protocol.HITACHI),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, initializeForm), "Modbus Slave",Internal_Protocol.MBS,  "BACnet Client", External_Protocol.BACNET),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMBSPA(Internal_Protocol.MBS, External_Protocol.PA, initializeForm), "Modbus Slave",Internal_Protocol.MBS, "Panasonic", External_Protocol.PA),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, initializeForm), "Modbus Slave", Internal_Protocol.MBS,"Fujitsu VRF", External_Protocol.FUJITSU),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, initializeForm), "ASCII", Internal_Protocol.ASCII,"BACnet Client", External_Protocol.BACNET),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectAsciiKnx(initializeForm), "ASCII",Internal_Protocol.ASCII, "KNX", External_Protocol.KNX),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, initializeForm), "BACnet Router",Internal_Protocol.BACNETROUTER, "Dummy", External_Protocol.DUMMY),
+                new Tuple<Project, string, Internal_Protocol, string, External_Protocol>(
+                    new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, initializeForm), "BACnet Server",Internal_Protocol.BACNETROUTER, "BACnet Router", External_Protocol.DUMMY),
             };
             // Built fresh each call, so instances are never shared between lookups.
             return _projectProtocolMapping;
@@ -798,7 +798,7 @@ namespace QuameTix
         /// Exceptions from a project constructor are logged and reported as INVALID_PROJECT with a
         /// null result. An unknown pair also returns null, but with error left as OK.
         /// </summary>
-        public GalneVan InitializeDefaultproject(string _internalName, string _externalName, out Project_Error error, bool initializeForm = true)
+        public Project InitializeDefaultproject(string _internalName, string _externalName, out Project_Error error, bool initializeForm = true)
         {
             error = Project_Error.OK;
             try
@@ -901,7 +901,7 @@ namespace QuameTix
         /// <summary>
         /// Same as the overload below, but it writes to the given project instead of _project.
         /// </summary>
-        private void ParseConnectionValuesFromXML(XmlNode xmlNode, GalneVan project)
+        private void ParseConnectionValuesFromXML(XmlNode xmlNode, Project project)
         {
             project.ConnectionPort = xmlNode.Attributes["Port"].Value;
             project.ConnectionPwd = xmlNode.Attributes["Pwd"].Value;

@@ -9,7 +9,7 @@ namespace QuameTix
     /// </summary>
     public class ProjectParserV4
     {
-        public GalneVan mProject;
+        public Project mProject;
 
         public bool InitializeProjectV4(V4Project v4Proj, out Project_Error_V4 error, bool initializeForm = true)
         {

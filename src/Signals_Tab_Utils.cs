@@ -8,7 +8,7 @@ namespace QuameTix
     /// Tools shown above the signals grid: automatic BACnet names, numbering of BACnet instances,
     /// of registers and addresses, of KNX group addresses and of ASCII strings of the selected
     /// signals. The project of the open pair shows the tools it supports
-    /// (GalneVan.GetSpecificSignalsHandlers) and handles the events they raise; the numbering
+    /// (Project.GetSpecificSignalsHandlers) and handles the events they raise; the numbering
     /// events carry the selected cells of the grid as their first argument.
     /// </summary>
     public class Signals_Tab_Utils : UserControl

@@ -45,7 +45,7 @@ namespace QuameTix
         /// </summary>
         private static readonly Regex ChangeOfValueLine = new Regex(@"^(\d\w+):[0-9A-Fa-f]+=");
 
-        private readonly GalneVan _mProject;
+        private readonly Project _mProject;
         private readonly V6CommObject _mComm;
         /// <summary>
         /// Values received and not painted yet: configuration id, value column, value. Filled by the
@@ -78,7 +78,7 @@ namespace QuameTix
         private System.ComponentModel.IContainer components;
         #endregion
 
-        public frmDiagnosticSignals(GalneVan mProject, V6CommObject mComm)
+        public frmDiagnosticSignals(Project mProject, V6CommObject mComm)
         {
             _mProject = mProject;
             _mComm = mComm;

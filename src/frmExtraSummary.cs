@@ -13,8 +13,8 @@ namespace QuameTix
 {
     public partial class frmExtraSummary : MetroFramework.Forms.MetroForm
     {
-        GalneVan _mProject;
-        public frmExtraSummary(GalneVan project)
+        Project _mProject;
+        public frmExtraSummary(Project project)
         {
             // The owner is the main form, so this window stays above it and closes with it.
             Owner = (Form)Program.GetMainForm(null);

@@ -22,7 +22,7 @@ namespace QuameTix
     /// </summary>
     public class frmImport : MetroForm
     {
-        private readonly GalneVan _project;
+        private readonly Project _project;
         private readonly DataGridView _signals;
         private readonly string _internalPrefix;
         private readonly string _externalPrefix;
@@ -53,7 +53,7 @@ namespace QuameTix
         private Label l_file;
         private Label l_result;
 
-        public frmImport(DataGridView signals, string internalPrefix, string externalPrefix, GalneVan project)
+        public frmImport(DataGridView signals, string internalPrefix, string externalPrefix, Project project)
         {
             Owner = Program.GetMainForm();
             _signals = signals;

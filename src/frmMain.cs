@@ -822,7 +822,7 @@ namespace QuameTix
         private const int MAX_ZIPLENGHT = 1048576;
         private const int RECENT_PROJECTS = 5;
 
-        private GalneVan mProject;
+        private Project mProject;
         private JalvirixConfig mConfig;
         private JalvirixCommLog mLog;
         private JalvirixServer mServer;
@@ -1018,7 +1018,7 @@ namespace QuameTix
 
         /// <summary>
         /// Writes the open project to saveProjectPath: the values of the main window's fields go
-        /// into the project, then the project file (GalneVan.GetXMLProject) is written.
+        /// into the project, then the project file (Project.GetXMLProject) is written.
         /// </summary>
         private bool SaveConfiguration()
         {
@@ -1484,7 +1484,7 @@ namespace QuameTix
         }
 
         /// <summary>
-        /// Draws the line between the row groups of the pair (GalneVan.IncludeTableBorder).
+        /// Draws the line between the row groups of the pair (Project.IncludeTableBorder).
         /// </summary>
         private void dgv_signals_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {

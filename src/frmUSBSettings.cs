@@ -17,7 +17,7 @@ namespace QuameTix
         /// </summary>
         private bool formModified;
         static string PROJECT_EXTENSION = JalvirixOem.ProjectExtension;
-        private GalneVan _mProject;
+        private Project _mProject;
         #endregion
 
         #region Properties
@@ -42,7 +42,7 @@ namespace QuameTix
         private AppMode _appMode;
 
         #endregion
-        public frmUSBSettings(UsbConfig usb, string saveProjectPath, string saveFileName, GalneVan proj, AppMode appMode)
+        public frmUSBSettings(UsbConfig usb, string saveProjectPath, string saveFileName, Project proj, AppMode appMode)
         {
             // Owner is set before InitializeComponent, so the dialog is tied to the main form from
             // the start.

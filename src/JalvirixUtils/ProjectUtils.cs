@@ -32,7 +32,7 @@ namespace QuameTix.JalvirixUtils
         /// padded with zeros; then the internal and the external protocol (one byte each) and the
         /// length of the zip (four bytes, big-endian). 362 bytes in all.
         /// </summary>
-        public static byte[] GenerateProjectZIPHeader(GalneVan project, byte[] zippedProject)
+        public static byte[] GenerateProjectZIPHeader(Project project, byte[] zippedProject)
         {
             List<byte> header = new List<byte>(HEADER_LENGTH);
             header.AddRange(XBLParser.ConvertStringToByteArrayFixLen(project.ProjectName, NAME_LENGTH - 1, NAME_LENGTH));

@@ -216,7 +216,7 @@ namespace QuameTix.Tests
         /// <summary>
         /// Saves the project in its file and reads it back the way the project parser does.
         /// </summary>
-        private static T ReadBack<T>(GalneVan project, string internalName, string externalName, T read) where T : GalneVan
+        private static T ReadBack<T>(Project project, string internalName, string externalName, T read) where T : Project
         {
             XmlDocument file = project.GetXMLProject(internalName, externalName, null, null, null);
             XmlNode ibox = file.SelectSingleNode("/Project/IBOX");
@@ -233,7 +233,7 @@ namespace QuameTix.Tests
         /// A new project as the program opens it from its template, with the units checked in its
         /// SM tab.
         /// </summary>
-        private static T SmProjectWithEnabledUnits<T>(T project, params int[] units) where T : GalneVan
+        private static T SmProjectWithEnabledUnits<T>(T project, params int[] units) where T : Project
         {
             project.UpdateSignalsGridView += (s, e) => { };
             project.UpdateNeedSave += (s, e) => { };
@@ -256,7 +256,7 @@ namespace QuameTix.Tests
         [Fact]
         public void KnxSmProjectMakesTheSignalsOfAnEnabledUnitAndSavesThem()
         {
-            GalneVanKnxSm project = SmProjectWithEnabledUnits(new GalneVanKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, true), 1);
+            ProjectKnxSm project = SmProjectWithEnabledUnits(new ProjectKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, true), 1);
             int count = project.mExternal._smObjects.Count;
             Assert.Equal(count, project.mInternal._knxObjects.Count);
             Assert.Contains(project.mExternal._smObjects, x => x.unitID == 1);
@@ -265,7 +265,7 @@ namespace QuameTix.Tests
             Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
             Assert.Equal(count, rows.Count);
 
-            GalneVanKnxSm read = ReadBack(project, "KNX", "Samsung NASA", new GalneVanKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, false));
+            ProjectKnxSm read = ReadBack(project, "KNX", "Samsung NASA", new ProjectKnxSm(Internal_Protocol.KNX_HVAC, External_Protocol.SM, false));
             Assert.True(read.mExternal._unitList[1].enabled);
             Assert.Equal(count, read.mExternal._smObjects.Count);
             Assert.Equal(project.mInternal._knxObjects.Select(x => x.SendingGA.AddressString), read.mInternal._knxObjects.Select(x => x.SendingGA.AddressString));
@@ -277,14 +277,14 @@ namespace QuameTix.Tests
         [Fact]
         public void MbsSmProjectMakesTheSignalsOfAnEnabledUnitAndSavesThem()
         {
-            GalneVanMbsSm project = SmProjectWithEnabledUnits(new GalneVanMbsSm(Internal_Protocol.MBS, External_Protocol.SM, true), 1);
+            ProjectMbsSm project = SmProjectWithEnabledUnits(new ProjectMbsSm(Internal_Protocol.MBS, External_Protocol.SM, true), 1);
             int count = project.mExternal._smObjects.Count;
             Assert.Equal(count, project.mInternal.MbsObjects.Count);
             Assert.Contains(project.mExternal._smObjects, x => x.unitID == 1);
             Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
             Assert.Equal(count, rows.Count);
 
-            GalneVanMbsSm read = ReadBack(project, "Modbus Slave", "Samsung NASA", new GalneVanMbsSm(Internal_Protocol.MBS, External_Protocol.SM, false));
+            ProjectMbsSm read = ReadBack(project, "Modbus Slave", "Samsung NASA", new ProjectMbsSm(Internal_Protocol.MBS, External_Protocol.SM, false));
             Assert.True(read.mExternal._unitList[1].enabled);
             Assert.Equal(count, read.mExternal._smObjects.Count);
             Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
@@ -296,7 +296,7 @@ namespace QuameTix.Tests
         [Fact]
         public void MbsSmProjectsBroadcastOnSendsOne()
         {
-            GalneVanMbsSm project = SmProjectWithEnabledUnits(new GalneVanMbsSm(Internal_Protocol.MBS, External_Protocol.SM, true), 1);
+            ProjectMbsSm project = SmProjectWithEnabledUnits(new ProjectMbsSm(Internal_Protocol.MBS, External_Protocol.SM, true), 1);
             MbsObject on = project.mInternal.MbsObjects.Single(x => x.configID == 0);
             Assert.Equal(1f, project.mOperations[on.operationIDs.Single().ConversionIndex].Param1);
         }
@@ -490,7 +490,7 @@ namespace QuameTix.Tests
         [Fact]
         public void KnxMeProjectMakesTheSignalsOfAnEnabledGroupAndSavesThem()
         {
-            GalneVanKnxMe project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, true);
+            ProjectKnxMe project = new ProjectKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, true);
             project.UpdateSignalsGridView += (s, e) => { };
             project.UpdateNeedSave += (s, e) => { };
             project.StopUpdateSignalsGridView += (s, e) => { };
@@ -514,7 +514,7 @@ namespace QuameTix.Tests
             Assert.Equal("3/0/1", project.mInternal._knxObjects[13].SendingGA.AddressString);
 
             XmlDocument file = project.GetXMLProject("KNX", "Mitsubishi Electric", null, null, null);
-            GalneVanKnxMe read = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            ProjectKnxMe read = new ProjectKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
             read.ParseInternalProtocol(file.SelectSingleNode("//InternalProtocol"));
             read.ParseExternalProtocol(file.SelectSingleNode("//ExternalProtocol"));
             Assert.True(read.mExternal._g50List[0].groups[2].enabled);
@@ -526,7 +526,7 @@ namespace QuameTix.Tests
         [Fact]
         public void MbsMeProjectMakesTheRegistersOfAnEnabledGroupAndSavesThem()
         {
-            GalneVanMbsMe project = new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, true);
+            ProjectMbsMe project = new ProjectMbsMe(Internal_Protocol.MBS, External_Protocol.ME, true);
             project.UpdateSignalsGridView += (s, e) => { };
             project.UpdateNeedSave += (s, e) => { };
             project.StopUpdateSignalsGridView += (s, e) => { };
@@ -541,17 +541,17 @@ namespace QuameTix.Tests
 
             int count = project.mExternal._meObjects.Count;
             Assert.Equal(count, project.mInternal.MbsObjects.Count);
-            Assert.Equal(GalneVanMbsMe.CONTROLLER_BLOCK, project.mExternal._meObjects.Count(x => x.groupID == -1));
+            Assert.Equal(ProjectMbsMe.CONTROLLER_BLOCK, project.mExternal._meObjects.Count(x => x.groupID == -1));
             Assert.All(project.mExternal._meObjects, x => Assert.Equal(1, x.g50ID));
             Assert.Equal(Enumerable.Range(0, count), project.mExternal._meObjects.Select(x => x.configID));
             // Controller 2 owns registers 10-19, its group 3 the block after those of the 50 groups of controller 1.
             Assert.Equal(10, project.mInternal.MbsObjects[0].address);
-            Assert.Equal(GalneVanMbsMe.GROUPS_START + 52 * GalneVanMbsMe.GROUP_BLOCK, project.mInternal.MbsObjects[GalneVanMbsMe.CONTROLLER_BLOCK].address);
-            Assert.StartsWith("C2 G3 On/Off", project.mInternal.MbsObjects[GalneVanMbsMe.CONTROLLER_BLOCK].description);
+            Assert.Equal(ProjectMbsMe.GROUPS_START + 52 * ProjectMbsMe.GROUP_BLOCK, project.mInternal.MbsObjects[ProjectMbsMe.CONTROLLER_BLOCK].address);
+            Assert.StartsWith("C2 G3 On/Off", project.mInternal.MbsObjects[ProjectMbsMe.CONTROLLER_BLOCK].description);
             Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
             Assert.Equal(count, rows.Count);
 
-            GalneVanMbsMe read = ReadBack(project, "Modbus Slave", "Mitsubishi Electric", new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, false));
+            ProjectMbsMe read = ReadBack(project, "Modbus Slave", "Mitsubishi Electric", new ProjectMbsMe(Internal_Protocol.MBS, External_Protocol.ME, false));
             Assert.True(read.mExternal._g50List[1].groups[2].enabled);
             Assert.Equal(count, read.mExternal._meObjects.Count);
             Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
@@ -559,13 +559,13 @@ namespace QuameTix.Tests
             Assert.True(read.CheckProject(ref firstError, false, out _, out message), message);
             Assert.NotNull(JalvirixXBL.GenerateXBLFile(read));
             // Each register points at the gateway address of its ME signal: controller 2, group 3, signal 0.
-            Assert.Equal((1 << 12) | (2 << 6), read.mInternal.EnabledMbsObjects.First(x => x.address == GalneVanMbsMe.GROUPS_START + 52 * GalneVanMbsMe.GROUP_BLOCK).externalID);
+            Assert.Equal((1 << 12) | (2 << 6), read.mInternal.EnabledMbsObjects.First(x => x.address == ProjectMbsMe.GROUPS_START + 52 * ProjectMbsMe.GROUP_BLOCK).externalID);
         }
 
         [Fact]
         public void MeGroupEnabledAheadOfAnotherTakesItsPlaceInBothSignalLists()
         {
-            GalneVanKnxMe project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, true);
+            ProjectKnxMe project = new ProjectKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, true);
             project.UpdateSignalsGridView += (s, e) => { };
             project.UpdateNeedSave += (s, e) => { };
             project.StopUpdateSignalsGridView += (s, e) => { };
@@ -585,9 +585,9 @@ namespace QuameTix.Tests
             Assert.Equal(new[] { -1, 2, 5 }, project.mExternal._meObjects.Select(x => x.groupID).Distinct());
         }
 
-        private static GalneVanMbsMe MbsMeProject()
+        private static ProjectMbsMe MbsMeProject()
         {
-            GalneVanMbsMe project = new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, true);
+            ProjectMbsMe project = new ProjectMbsMe(Internal_Protocol.MBS, External_Protocol.ME, true);
             project.UpdateSignalsGridView += (s, e) => { };
             project.UpdateThisSignalGridView += (s, e) => { };
             project.UpdateNeedSave += (s, e) => { };
@@ -598,7 +598,7 @@ namespace QuameTix.Tests
         [Fact]
         public void MbsMeRegistersFollowTheGroupTypeAndGoWithTheLastGroup()
         {
-            GalneVanMbsMe project = MbsMeProject();
+            ProjectMbsMe project = MbsMeProject();
             MeController controller = project.mExternal._g50List[0];
             controller.compatibility = CompatibilityMode.OLD_MODEL;
             controller.groups[0] = new MeGroup { idx = 0, enabled = true, type = MEGroupType.LC, fanSpeed = 3, description = "" };
@@ -608,20 +608,20 @@ namespace QuameTix.Tests
             project.RecreateSignals(new Version("0.0.0.0"));
 
             Func<int, IEnumerable<int>> registersOf = group => project.mExternal._meObjects.Where(x => x.groupID == group).Select(x => x.signalSpecIndex);
-            Assert.Contains(GalneVanMbsMe.SIG_MBS_ME_FANSPEED, registersOf(0));
-            Assert.DoesNotContain(GalneVanMbsMe.SIG_MBS_ME_SETPOINT, registersOf(0));
-            Assert.DoesNotContain(GalneVanMbsMe.SIG_MBS_ME_VANEPOS, registersOf(0));
-            Assert.Contains(GalneVanMbsMe.SIG_MBS_ME_SPOINT_UPPER, registersOf(1));
-            Assert.Contains(GalneVanMbsMe.SIG_MBS_ME_SETPOINT, registersOf(1));
-            Assert.DoesNotContain(GalneVanMbsMe.SIG_MBS_ME_FANSPEED, registersOf(1));
-            Assert.Equal(MbsReadWrite.READ, project.mInternal.MbsObjects[project.mExternal._meObjects.FindIndex(x => x.groupID == 1 && x.signalSpecIndex == GalneVanMbsMe.SIG_MBS_ME_AMBTEMP)].readWrite);
+            Assert.Contains(ProjectMbsMe.SIG_MBS_ME_FANSPEED, registersOf(0));
+            Assert.DoesNotContain(ProjectMbsMe.SIG_MBS_ME_SETPOINT, registersOf(0));
+            Assert.DoesNotContain(ProjectMbsMe.SIG_MBS_ME_VANEPOS, registersOf(0));
+            Assert.Contains(ProjectMbsMe.SIG_MBS_ME_SPOINT_UPPER, registersOf(1));
+            Assert.Contains(ProjectMbsMe.SIG_MBS_ME_SETPOINT, registersOf(1));
+            Assert.DoesNotContain(ProjectMbsMe.SIG_MBS_ME_FANSPEED, registersOf(1));
+            Assert.Equal(MbsReadWrite.READ, project.mInternal.MbsObjects[project.mExternal._meObjects.FindIndex(x => x.groupID == 1 && x.signalSpecIndex == ProjectMbsMe.SIG_MBS_ME_AMBTEMP)].readWrite);
 
             using (frmExternalMe form = (frmExternalMe)project.LoadExternalForm())
             {
                 form.Show();
                 project.LoadExternalConfigOptions(form);
                 form.tv_g50.Nodes[0].Nodes[0].Checked = false;
-                Assert.Equal(GalneVanMbsMe.CONTROLLER_BLOCK, project.mExternal._meObjects.Count(x => x.groupID == -1));
+                Assert.Equal(ProjectMbsMe.CONTROLLER_BLOCK, project.mExternal._meObjects.Count(x => x.groupID == -1));
                 form.tv_g50.Nodes[0].Nodes[1].Checked = false;
             }
             Assert.Empty(project.mExternal._meObjects);
@@ -631,14 +631,14 @@ namespace QuameTix.Tests
         [Fact]
         public void MbsMeAddressSetByTheUserStaysInCustomModeOnly()
         {
-            GalneVanMbsMe project = MbsMeProject();
+            ProjectMbsMe project = MbsMeProject();
             MeController controller = project.mExternal._g50List[0];
             controller.groups[0] = new MeGroup { idx = 0, enabled = true, type = MEGroupType.IU, fanSpeed = 4, description = "" };
             project.RecreateSignals(new Version("0.0.0.0"));
-            MethodInfo addressModeChanged = typeof(GalneVanMbsMe).GetMethod("AddressModeChanged", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo addressModeChanged = typeof(ProjectMbsMe).GetMethod("AddressModeChanged", BindingFlags.NonPublic | BindingFlags.Instance);
             addressModeChanged.Invoke(project, new object[] { MBSAddressMode.CUSTOM, EventArgs.Empty });
 
-            int row = GalneVanMbsMe.CONTROLLER_BLOCK;
+            int row = ProjectMbsMe.CONTROLLER_BLOCK;
             Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out _));
             Assert.False(rows[row].Cells[project.mInternal.COL_ADDRESS].ReadOnly);
             rows[row].Cells[project.mInternal.COL_ADDRESS].Value = "4000";
@@ -647,7 +647,7 @@ namespace QuameTix.Tests
             Assert.Equal(4000, project.mInternal.MbsObjects[row].address);
 
             addressModeChanged.Invoke(project, new object[] { MBSAddressMode.FIXED, EventArgs.Empty });
-            Assert.Equal(GalneVanMbsMe.GROUPS_START, project.mInternal.MbsObjects[row].address);
+            Assert.Equal(ProjectMbsMe.GROUPS_START, project.mInternal.MbsObjects[row].address);
         }
         #endregion
     }

@@ -68,7 +68,7 @@ namespace QuameTix.Tests
         /// <summary>
         /// A project as the main window has it: its events answered and its bus page open.
         /// </summary>
-        private static Form OpenExternalPage(GalneVan project, V6CommObject comm = null)
+        private static Form OpenExternalPage(Project project, V6CommObject comm = null)
         {
             project.UpdateSignalsGridView += (s, e) => { };
             project.UpdateThisSignalGridView += (s, e) => { };
@@ -85,7 +85,7 @@ namespace QuameTix.Tests
         /// <summary>
         /// The project file written and read back into a new project, as opening it does.
         /// </summary>
-        private static T SaveAndRead<T>(T project, string internalName, string externalName, Func<T> create) where T : GalneVan
+        private static T SaveAndRead<T>(T project, string internalName, string externalName, Func<T> create) where T : Project
         {
             XmlDocument file = project.GetXMLProject(internalName, externalName, null, null, null);
             T read = create();
@@ -102,7 +102,7 @@ namespace QuameTix.Tests
             Gateway gateway = StartGateway(out V6CommObject comm);
             try
             {
-                GalneVanBacnetFj project = new GalneVanBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, false);
+                ProjectBacnetFj project = new ProjectBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, false);
                 frmExternalFj page = (frmExternalFj)OpenExternalPage(project, comm);
                 bool started = false;
                 Driving(() => Click(page, "b_discoverUnits_Click"), dialog =>
@@ -139,7 +139,7 @@ namespace QuameTix.Tests
         [Fact]
         public void FjUnitMovedToANewRefrigerantSystemIsShownUnderThatSystem()
         {
-            GalneVanMbsFj project = new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
+            ProjectMbsFj project = new ProjectMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
             frmExternalFj page = (frmExternalFj)OpenExternalPage(project);
             Driving(() => Click(page, "b_addUnit_Click"), dialog =>
             {
@@ -164,7 +164,7 @@ namespace QuameTix.Tests
         [Fact]
         public void FjUnitsEditedInTheSettingsPageMakeTheSignalsAndAreSavedInTheProjectFile()
         {
-            GalneVanMbsFj project = new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
+            ProjectMbsFj project = new ProjectMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
             ExternalFJ bus = (ExternalFJ)project.mExternal;
             frmExternalFj page = (frmExternalFj)OpenExternalPage(project);
             Driving(() =>
@@ -214,7 +214,7 @@ namespace QuameTix.Tests
             Assert.Equal(7, project.mInternal.MbsObjects.Count);
             Assert.Equal("IU_Lobby Setpoint (ºF)", project.mInternal.MbsObjects[3].description);
 
-            GalneVanMbsFj read = SaveAndRead(project, "Modbus Slave", "Fujitsu VRF", () => new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false));
+            ProjectMbsFj read = SaveAndRead(project, "Modbus Slave", "Fujitsu VRF", () => new ProjectMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false));
             ExternalFJ readBus = (ExternalFJ)read.mExternal;
             FjAirUnit unit = readBus._airUnits.Single();
             Assert.Equal("2 5 True Lobby True", unit.refrigID + " " + unit.unitID + " " + unit.isIndoor + " " + unit.description + " " + unit.isManual);
@@ -233,7 +233,7 @@ namespace QuameTix.Tests
             Gateway gateway = StartGateway(out V6CommObject comm);
             try
             {
-                GalneVanKnxHs project = new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, false);
+                ProjectKnxHs project = new ProjectKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, false);
                 frmExternalHs page = (frmExternalHs)OpenExternalPage(project, comm);
                 bool started = false;
                 Driving(() => Click(page, "b_discoverUnits_Click"), dialog =>
@@ -263,7 +263,7 @@ namespace QuameTix.Tests
                 Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out _));
                 Assert.Equal("Unit 2 01/02", rows[7].Cells[project.mInternal.columnsCount + 1].Value + " " + rows[7].Cells[project.mInternal.columnsCount + 2].Value);
 
-                GalneVanKnxHs read = SaveAndRead(project, "KNX", "Hisense", () => new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, false));
+                ProjectKnxHs read = SaveAndRead(project, "KNX", "Hisense", () => new ProjectKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HISENSE, false));
                 Assert.Equal(2, ((ExternalHs)read.mExternal)._unitList.Count(u => u.enabled));
                 Assert.Equal(project.mInternal._knxObjects.Select(x => x.Description), read.mInternal._knxObjects.Select(x => x.Description));
                 Assert.Equal(14, read.mExternal._objects.Count);
@@ -309,7 +309,7 @@ namespace QuameTix.Tests
             Gateway gateway = StartGateway(out V6CommObject comm);
             try
             {
-                GalneVanBACnetPA project = new GalneVanBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, false);
+                ProjectBACnetPA project = new ProjectBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, false);
                 frmExternalPA page = (frmExternalPA)OpenExternalPage(project, comm);
                 page.nb_line.Value = 1;
                 bool started = false;
@@ -341,7 +341,7 @@ namespace QuameTix.Tests
                 Assert.Equal(11, rows.Count);
                 Assert.Equal("1-02/03", rows[10].Cells[project.mInternal.columnsCount + 2].Value);
 
-                GalneVanBACnetPA read = SaveAndRead(project, "BACnet Server", "Panasonic", () => new GalneVanBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, false));
+                ProjectBACnetPA read = SaveAndRead(project, "BACnet Server", "Panasonic", () => new ProjectBACnetPA(Internal_Protocol.BACNET, External_Protocol.PA, false));
                 Assert.Equal(ExternalPA.MAX_UNITS, ((ExternalPA)read.mExternal)._unitList.Count);
                 Assert.Equal(PAUnitType.ERV, ((ExternalPA)read.mExternal)._unitList[1].type);
                 Assert.Equal(project.mInternal.BacObjects.Select(x => x.ObjectID), read.mInternal.BacObjects.Select(x => x.ObjectID));
@@ -406,17 +406,17 @@ namespace QuameTix.Tests
         [Fact]
         public void HisenseAndHitachiProjectsAreToldApartByTheirExternalProtocol()
         {
-            GalneVanBacnetHs hisense = new GalneVanBacnetHs(Internal_Protocol.BACNET, External_Protocol.HISENSE, false);
-            GalneVanMbsHs hitachi = new GalneVanMbsHs(Internal_Protocol.MBS, External_Protocol.HITACHI, false);
+            ProjectBacnetHs hisense = new ProjectBacnetHs(Internal_Protocol.BACNET, External_Protocol.HISENSE, false);
+            ProjectMbsHs hitachi = new ProjectMbsHs(Internal_Protocol.MBS, External_Protocol.HITACHI, false);
             Assert.Equal("HS_AC_BAC HS Hisense", hisense.CompatibilityID + " " + hisense.GetExternalPrefix() + " " + hisense.GetExternalTabName());
             Assert.Equal("HI_AC_MBS HI Hitachi", hitachi.CompatibilityID + " " + hitachi.GetExternalPrefix() + " " + hitachi.GetExternalTabName());
-            Assert.Equal(CompId.HI_AC_KNX, new GalneVanKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HITACHI, false).CompatibilityID);
+            Assert.Equal(CompId.HI_AC_KNX, new ProjectKnxHs(Internal_Protocol.KNX_HVAC, External_Protocol.HITACHI, false).CompatibilityID);
         }
 
         [Fact]
         public void RegisterAddressesSetByTheUserStayWhenTheSignalsOfTheirUnitAreMadeAgain()
         {
-            GalneVanMbsHs project = new GalneVanMbsHs(Internal_Protocol.MBS, External_Protocol.HISENSE, false);
+            ProjectMbsHs project = new ProjectMbsHs(Internal_Protocol.MBS, External_Protocol.HISENSE, false);
             ((ExternalHs)project.mExternal)._unitList[0].enabled = true;
             frmExternalHs page = (frmExternalHs)OpenExternalPage(project);
             project.CreateUnitSignals(0);
@@ -438,7 +438,7 @@ namespace QuameTix.Tests
         [Fact]
         public void TheConfigurationPairsEachEnabledRegisterWithTheSignalOfItsUnit()
         {
-            GalneVanMbsFj project = new GalneVanMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
+            ProjectMbsFj project = new ProjectMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);
             ExternalFJ bus = (ExternalFJ)project.mExternal;
             bus._airUnits.Add(new FjAirUnit() { idx = 0, enabled = false, isIndoor = true, description = "A" });
             bus._airUnits.Add(new FjAirUnit() { idx = 1, enabled = true, isIndoor = true, unitID = 1, description = "B" });

@@ -161,7 +161,7 @@ namespace QuameTix.Tests
         {
             Connect();
 
-            var project = new GalneVanKnxBacnet(Internal_Protocol.KNX, External_Protocol.BACNET, true);
+            var project = new ProjectKnxBacnet(Internal_Protocol.KNX, External_Protocol.BACNET, true);
             var bac = (ExternalBacNet)project.GetExternalProtocol();
             // As a project file sets them.
             bac.maxMasters = 127;

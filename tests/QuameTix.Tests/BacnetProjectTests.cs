@@ -35,7 +35,7 @@ namespace QuameTix.Tests
             owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
         }
 
-        private static T Listened<T>(T project) where T : GalneVan
+        private static T Listened<T>(T project) where T : Project
         {
             project.UpdateNeedSave += (s, e) => { };
             project.UpdateSignalsGridView += (s, e) => { };
@@ -44,7 +44,7 @@ namespace QuameTix.Tests
         }
 
         /// <summary>Saves the project in its file and reads both protocols back into a new project of its class.</summary>
-        private static T ReadBack<T>(T project, string internalName, string externalName) where T : GalneVan
+        private static T ReadBack<T>(T project, string internalName, string externalName) where T : Project
         {
             XmlDocument file = project.GetXMLProject(internalName, externalName, null, null, null);
             T read = (T)Activator.CreateInstance(typeof(T), Internal_Protocol.BACNET, project._externalProtocol, false);
@@ -82,9 +82,9 @@ namespace QuameTix.Tests
 
         #region BACnet-DALI
 
-        private static GalneVanBacnetDali DaliProject()
+        private static ProjectBacnetDali DaliProject()
         {
-            GalneVanBacnetDali project = Listened(new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, true));
+            ProjectBacnetDali project = Listened(new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, true));
             project.StopUpdateSignalsGridView += (s, e) => { };
             XmlDocument template = new XmlDocument();
             template.LoadXml(DALI_TEMPLATE);
@@ -96,7 +96,7 @@ namespace QuameTix.Tests
         [Fact]
         public void BacnetDaliProjectMakesObjectsForItsGroupsAndEachEcgAddedAndSavesThem()
         {
-            GalneVanBacnetDali project = DaliProject();
+            ProjectBacnetDali project = DaliProject();
             InternalBacNet bac = Field<InternalBacNet>(project, "mInternal");
             ExternalDali dali = Field<ExternalDali>(project, "mExternal");
             Assert.Contains(dali._dlObjects, x => x.Type == DaliSignalType.GROUP && x.GroupIndex == 0);
@@ -119,7 +119,7 @@ namespace QuameTix.Tests
             Assert.Equal(Enumerable.Range(0, bac.BacObjects.Count), bac.BacObjects.Select(x => (int)x.ConfigID));
             Assert.Equal(Enumerable.Range(0, bac.BacObjects.Count), dali._dlObjects.Select(x => x.ConfigID));
 
-            GalneVanBacnetDali read = ReadBack(project, "BACnet Server", "DALI");
+            ProjectBacnetDali read = ReadBack(project, "BACnet Server", "DALI");
             Assert.Equal(Objects(bac), Objects(Field<InternalBacNet>(read, "mInternal")));
             ExternalDali readDali = Field<ExternalDali>(read, "mExternal");
             Assert.Equal(dali._dlObjects.Select(x => x.Type + "/" + x.EcgIndex + "/" + x.GroupIndex + "/" + x.SignalIndex),
@@ -132,9 +132,9 @@ namespace QuameTix.Tests
         #region BACnet-MD
 
         /// <summary>A BACnet-MD project whose line, as its template holds it, has two units, none enabled yet.</summary>
-        private static GalneVanBACnetMD MdProject()
+        private static ProjectBACnetMD MdProject()
         {
-            GalneVanBACnetMD project = Listened(new GalneVanBACnetMD(Internal_Protocol.BACNET, External_Protocol.MD, true));
+            ProjectBACnetMD project = Listened(new ProjectBACnetMD(Internal_Protocol.BACNET, External_Protocol.MD, true));
             MdLine line = new MdLine() { Index = 0, Enabled = true, EnabledUnitList = new List<MdUnit>() };
             line.UnitsList.Add(new MdUnit() { Index = 0, IUAddress = 0, Description = "", Type = MdUnitType.WALL_MOUNTED });
             line.UnitsList.Add(new MdUnit() { Index = 1, IUAddress = 1, Description = "", Type = MdUnitType.CASSETE_4WAY });
@@ -145,7 +145,7 @@ namespace QuameTix.Tests
         }
 
         /// <summary>Checks or unchecks the units in the MD tab's unit table.</summary>
-        private static void SetMdUnits(GalneVanBACnetMD project, bool enabled, params int[] units)
+        private static void SetMdUnits(ProjectBACnetMD project, bool enabled, params int[] units)
         {
             using (frmExternalMD form = (frmExternalMD)project.LoadExternalForm())
             {
@@ -164,7 +164,7 @@ namespace QuameTix.Tests
         [Fact]
         public void BacnetMdProjectMakesTheObjectsOfAnEnabledUnitAndSavesThem()
         {
-            GalneVanBACnetMD project = MdProject();
+            ProjectBACnetMD project = MdProject();
             int general = project.mInternal.BacObjects.Count;
             SetMdUnits(project, true, 1);
 
@@ -177,7 +177,7 @@ namespace QuameTix.Tests
             Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
             Assert.Equal(project.mInternal.BacObjects.Count, rows.Count);
 
-            GalneVanBACnetMD read = ReadBack(project, "BACnet Server", "Midea");
+            ProjectBACnetMD read = ReadBack(project, "BACnet Server", "Midea");
             Assert.True(read.mExternal._linesList[0].UnitsList[1].Enabled);
             Assert.Equal(Objects(project.mInternal), Objects(read.mInternal));
             Assert.Equal(project.mExternal._mdObjects.Count, read.mExternal._mdObjects.Count);
@@ -188,7 +188,7 @@ namespace QuameTix.Tests
         [Fact]
         public void MdUnitUncheckedLosesOnlyItsObjectsAndFixedModeGivesBackTheUnitInstances()
         {
-            GalneVanBACnetMD project = MdProject();
+            ProjectBACnetMD project = MdProject();
             SetMdUnits(project, true, 0, 1);
             List<string> unit0 = project.mInternal.BacObjects.Where((x, i) => project.mExternal._mdObjects[i].UnitIndex == 0).Select(x => x.TypeIndex + ":" + x.BacInstance).ToList();
             int customRow = project.mExternal._mdObjects.FindIndex(x => x.UnitIndex == 1);
@@ -214,9 +214,9 @@ namespace QuameTix.Tests
         #region BACnet-SM
 
         /// <summary>A new BACnet-SM project with the units checked in its SM tab.</summary>
-        private static GalneVanBacnetSm SmProject(params int[] units)
+        private static ProjectBacnetSm SmProject(params int[] units)
         {
-            GalneVanBacnetSm project = Listened(new GalneVanBacnetSm(Internal_Protocol.BACNET, External_Protocol.SM, true));
+            ProjectBacnetSm project = Listened(new ProjectBacnetSm(Internal_Protocol.BACNET, External_Protocol.SM, true));
             if (project.NeedRecreateSignals(new Version("0.0.0.0")))
                 project.RecreateSignals(new Version("0.0.0.0"));
             using (frmExternalSM form = (frmExternalSM)project.LoadExternalForm())
@@ -236,7 +236,7 @@ namespace QuameTix.Tests
         public void BacnetSmProjectMakesTheObjectsOfAnEnabledUnitAndSavesThem()
         {
             int general = SmProject().mInternal.BacObjects.Count;
-            GalneVanBacnetSm project = SmProject(1);
+            ProjectBacnetSm project = SmProject(1);
             Assert.Contains(project.mExternal._smObjects, x => x.unitID == 1);
             Assert.DoesNotContain(project.mExternal._smObjects, x => x.unitID == 0);
             Assert.True(project.mInternal.BacObjects.Count > general);
@@ -245,7 +245,7 @@ namespace QuameTix.Tests
             Assert.True(project.PopulateSignalsGridView(out List<DataGridViewRow> rows, out string message), message);
             Assert.Equal(project.mInternal.BacObjects.Count, rows.Count);
 
-            GalneVanBacnetSm read = ReadBack(project, "BACnet Server", "Samsung NASA");
+            ProjectBacnetSm read = ReadBack(project, "BACnet Server", "Samsung NASA");
             Assert.True(read.mExternal._unitList[1].enabled);
             Assert.Equal(Objects(project.mInternal), Objects(read.mInternal));
             Assert.Equal(project.mExternal._smObjects.Count, read.mExternal._smObjects.Count);
@@ -260,7 +260,7 @@ namespace QuameTix.Tests
         [Fact]
         public void ObjectsInformationCountsTheServerObjectsByTypeFromTheBacnetTab()
         {
-            GalneVanBacnetSm project = SmProject(1);
+            ProjectBacnetSm project = SmProject(1);
             InternalBacNet bac = project.mInternal;
             bac.MaxMasters = 127;
             bac.MaxInfoFrames = 1;
@@ -286,13 +286,13 @@ namespace QuameTix.Tests
         [Fact]
         public void ObjectsInformationOpensFromTheBacnetTabOfTheAirConditionerAndRouterProjects()
         {
-            GalneVanBacnetFj fj = new GalneVanBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, true);
+            ProjectBacnetFj fj = new ProjectBacnetFj(Internal_Protocol.BACNET, External_Protocol.FUJITSU, true);
             fj.mInternal.DeviceInstance = 1234;
             fj.mInternal.MaxMasters = 127;
             fj.mInternal.MaxInfoFrames = 1;
-            GalneVanBacNetRouter router = new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, true);
+            ProjectBacNetRouter router = new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, true);
             ((InternalBacNetRouter)router.GetInternalProtocol()).devInstance = 4321;
-            foreach (GalneVan project in new GalneVan[] { fj, router })
+            foreach (Project project in new Project[] { fj, router })
             {
                 string device = null;
                 using (Form tab = project.LoadInternalForm())

@@ -24,7 +24,7 @@ namespace QuameTix.Tests
             form.GetType().GetMethod("control_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { control, EventArgs.Empty });
         }
 
-        private static InternalBacNetRouter RouterOf(GalneVanBacNetRouter project)
+        private static InternalBacNetRouter RouterOf(ProjectBacNetRouter project)
         {
             return (InternalBacNetRouter)project.GetInternalProtocol();
         }
@@ -32,7 +32,7 @@ namespace QuameTix.Tests
         [Fact]
         public void RouterBroadcastTableIsEditedSavedAndSentToTheGateway()
         {
-            var project = new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, true);
+            var project = new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, true);
             bool needSave = false;
             project.UpdateNeedSave += (s, e) => needSave = true;
             using (Form form = project.LoadInternalForm())
@@ -56,7 +56,7 @@ namespace QuameTix.Tests
             XmlElement node = xDoc.CreateElement("InternalProtocol");
             xDoc.AppendChild(node);
             project.GetInternalXMLNode(ref node, xDoc);
-            var opened = new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, false);
+            var opened = new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, false);
             opened.ParseInternalProtocol(node);
             InternalBacNetRouter router = RouterOf(opened);
             Assert.True(router.isBBMD);
@@ -65,7 +65,7 @@ namespace QuameTix.Tests
 
             // Sent in the gateway configuration and taken back from it.
             Assert.True(opened.CreateInternalXBLNode(out XblNode xbl, out string error), error);
-            var received = new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, false);
+            var received = new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, false);
             received.UpdateProjectParametersFromXBL(new List<XblElement> { null, null, XBLParser.parse(XBLParser.Serialize(xbl)).Single() });
             List<BacBDTObject> table = RouterOf(received)._BDTTable;
             Assert.Equal(new[] { "192.168.1.30:47808/255.255.255.255", "10.0.0.1:47809/255.255.255.0" }, table.Select(b => b.Ip + ":" + b.Port + "/" + b.Mask));
@@ -75,7 +75,7 @@ namespace QuameTix.Tests
         [Fact]
         public void RouterNeedsDistinctNetworkNumbersAndNoDhcpAsBbmd()
         {
-            var project = new GalneVanBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, false);
+            var project = new ProjectBacNetRouter(Internal_Protocol.BACNETROUTER, External_Protocol.DUMMY, false);
             int first = 0;
             Assert.True(project.CheckProject(ref first, false, out _, out _));
             RouterOf(project).mstpNetNumber = RouterOf(project).ipNetNumber;

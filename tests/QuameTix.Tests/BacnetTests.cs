@@ -318,7 +318,7 @@ namespace QuameTix.Tests
                 new object[] { "PC", 1001, "Pump Command", 4, 2 });
             try
             {
-                var project = new GalneVanMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, true);
+                var project = new ProjectMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, true);
                 var bac = (ExternalBacNet)project.GetExternalProtocol();
                 // As a project file sets them.
                 bac.maxMasters = 127;
@@ -352,7 +352,7 @@ namespace QuameTix.Tests
                 XmlElement externalNode = xDoc.CreateElement("ExternalProtocol");
                 project.GetInternalXMLNode(ref internalNode, xDoc);
                 project.GetExternalXMLNode(ref externalNode, xDoc);
-                var opened = new GalneVanMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, false);
+                var opened = new ProjectMbsBacnet(Internal_Protocol.MBS, External_Protocol.BACNET, false);
                 opened.ParseInternalProtocol(internalNode);
                 opened.ParseExternalProtocol(externalNode);
                 Assert.Equal(3, ((InternalMbs)opened.GetInternalProtocol()).MbsObjects.Count);

@@ -179,10 +179,10 @@ namespace QuameTix.Tests
         {
             var file = new XmlDocument();
             file.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "Modbus-DALI.tmpl"));
-            var project = new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false);
+            var project = new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false);
             project.ParseInternalProtocol(file.SelectSingleNode("/Project/InternalProtocol"));
             project.ParseExternalProtocol(file.SelectSingleNode("/Project/ExternalProtocol"));
-            var dali = (ExternalDali)typeof(GalneVanMbsDali).GetField("mExternal", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(project);
+            var dali = (ExternalDali)typeof(ProjectMbsDali).GetField("mExternal", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(project);
             List<DaliEcg> ecgs = dali._portsList[0].EcgList;
             ecgs.Add(JalvirixDali.CreateDefaultECG(ecgs, 3));
             ecgs.Add(JalvirixDali.CreateDefaultECG(ecgs, 4));

@@ -121,7 +121,7 @@ namespace QuameTix.Tests
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(PROTOCOL_XML);
-            GalneVan project = new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false);
+            Project project = new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false);
             project.ParseExternalProtocol(doc.DocumentElement);
             ExternalDali external = Field<ExternalDali>(project, "mExternal");
             using (frmExternalDali form = (frmExternalDali)project.LoadExternalForm())
@@ -393,13 +393,13 @@ namespace QuameTix.Tests
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(PROTOCOL_XML);
-            GalneVan[] projects =
+            Project[] projects =
             {
-                new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
-                new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
-                new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
+                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
             };
-            foreach (GalneVan project in projects)
+            foreach (Project project in projects)
             {
                 project.UpdateNeedSave += (s, e) => { };
                 project.UpdateSignalsGridView += (s, e) => { };
@@ -417,7 +417,7 @@ namespace QuameTix.Tests
                 Assert.Contains(signals, x => x.EcgIndex == 1 && x.PortIndex == 0 && x.SignalIndex == 142);
 
                 XmlDocument saved = project.GetXMLProject("", "DALI", null, null, null);
-                GalneVan reopened = (GalneVan)Activator.CreateInstance(project.GetType(), project._internalProtocol, External_Protocol.DALI, false);
+                Project reopened = (Project)Activator.CreateInstance(project.GetType(), project._internalProtocol, External_Protocol.DALI, false);
                 reopened.ParseExternalProtocol(saved.SelectSingleNode("Project/ExternalProtocol"));
                 ExternalDali reread = Field<ExternalDali>(reopened, "mExternal");
                 Assert.Equal(signals.Select(x => x.SignalIndex + "/" + x.Type + "/" + x.EcgIndex), reread._dlObjects.Select(x => x.SignalIndex + "/" + x.Type + "/" + x.EcgIndex));
@@ -430,13 +430,13 @@ namespace QuameTix.Tests
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(PROTOCOL_XML);
-            GalneVan[] projects =
+            Project[] projects =
             {
-                new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
-                new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
-                new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
+                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
             };
-            foreach (GalneVan project in projects)
+            foreach (Project project in projects)
             {
                 project.UpdateNeedSave += (s, e) => { };
                 project.UpdateSignalsGridView += (s, e) => { };
@@ -467,7 +467,7 @@ namespace QuameTix.Tests
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(PROTOCOL_XML);
-            GalneVanKnxDali project = new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false);
+            ProjectKnxDali project = new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false);
             project.UpdateNeedSave += (s, e) => { };
             project.UpdateSignalsGridView += (s, e) => { };
             project.StopUpdateSignalsGridView += (s, e) => { };
@@ -497,13 +497,13 @@ namespace QuameTix.Tests
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(PROTOCOL_XML);
-            GalneVan[] projects =
+            Project[] projects =
             {
-                new GalneVanKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
-                new GalneVanMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
-                new GalneVanBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
+                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
             };
-            foreach (GalneVan project in projects)
+            foreach (Project project in projects)
             {
                 project.UpdateNeedSave += (s, e) => { };
                 project.UpdateSignalsGridView += (s, e) => { };

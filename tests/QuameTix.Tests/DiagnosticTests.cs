@@ -126,7 +126,7 @@ namespace QuameTix.Tests
         [Fact]
         public void ADoubleClickOnAKnxValueAsksTheKnxSideOfAModbusMasterProject()
         {
-            GalneVanKnxMbm project = new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
+            ProjectKnxMbm project = new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
             using (var form = (QuameTix.Protocols.MB.External.frmExternalMBM)project.LoadExternalForm())
             {
                 project.LoadExternalConfigOptions(form);
@@ -254,9 +254,9 @@ namespace QuameTix.Tests
         }
 
         /// <summary>A Modbus slave to KNX project of two signals, the first one active.</summary>
-        private static GalneVanMBSKNX SignalsProject()
+        private static ProjectMBSKNX SignalsProject()
         {
-            GalneVanMBSKNX project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+            ProjectMBSKNX project = new ProjectMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
             project.UpdateSignalsGridView += (s, e) => { };
             project.CreateNewRow();
             project.CreateNewRow();

@@ -211,7 +211,7 @@ namespace QuameTix.Tests
         [Fact]
         public void ModbusKnxProjectEditsSavesAndSendsItsKnxSignals()
         {
-            GalneVanMBSKNX project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+            ProjectMBSKNX project = new ProjectMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
             project.UpdateSignalsGridView += (s, e) => { };
             project.CreateNewRow();
             project.CreateNewRow();
@@ -235,7 +235,7 @@ namespace QuameTix.Tests
             XmlElement externalNode = xDoc.CreateElement("External");
             project.GetInternalXMLNode(ref internalNode, xDoc);
             project.GetExternalXMLNode(ref externalNode, xDoc);
-            GalneVanMBSKNX read = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+            ProjectMBSKNX read = new ProjectMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
             read.ParseInternalProtocol(internalNode);
             read.ParseExternalProtocol(externalNode);
             KnxComObject knxObject = read.mExternal._knxObjects[1];
@@ -254,7 +254,7 @@ namespace QuameTix.Tests
         [Fact]
         public void BacnetKnxProjectEditsSavesAndSendsItsSignals()
         {
-            GalneVanBacNetKnx project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+            ProjectBacNetKnx project = new ProjectBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
             project.mInternal.BbmdIP = "0.0.0.0"; // as a project file sets it
             project.UpdateSignalsGridView += (s, e) => { };
             project.CreateNewRow();
@@ -276,7 +276,7 @@ namespace QuameTix.Tests
             Assert.Equal(1, project.GetActiveSignals());
 
             XmlDocument file = project.GetXMLProject("BACnet Server", "KNX", null, null, null);
-            GalneVanBacNetKnx read = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+            ProjectBacNetKnx read = new ProjectBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
             read.ParseInternalProtocol(file.SelectSingleNode("//InternalProtocol"));
             read.ParseExternalProtocol(file.SelectSingleNode("//ExternalProtocol"));
             Assert.Equal(BacnetType.BV, read.mInternal.BacObjects[1].TypeIndex);
@@ -299,7 +299,7 @@ namespace QuameTix.Tests
         [Fact]
         public void BacnetKnxCheckStopsAtTheFirstSignalWithoutGroupAddress()
         {
-            GalneVanBacNetKnx project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+            ProjectBacNetKnx project = new ProjectBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
             project.UpdateSignalsGridView += (s, e) => { };
             List<DataGridViewRow> rows;
             string message;
@@ -328,7 +328,7 @@ namespace QuameTix.Tests
         [Fact]
         public void BacnetKnxLicenceLimitsTheObjectsOfTheProject()
         {
-            GalneVanBacNetKnx project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+            ProjectBacNetKnx project = new ProjectBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
             project.SetManualLicense(1, null);
             Assert.Equal(100, project.GetMaxSignals());
             project.SetManualLicense(0, "250");
@@ -348,7 +348,7 @@ namespace QuameTix.Tests
                 grid.Columns.AddRange(EsfProjectParser.CreateImportColumns(false).ToArray());
                 grid.Rows.AddRange(rows.ToArray());
                 grid.Rows[1].Cells[EsfProjectParser.IMPORT_COL_SELECT].Value = false;
-                GalneVanMBSKNX project = new GalneVanMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
+                ProjectMBSKNX project = new ProjectMBSKNX(Internal_Protocol.MBS, External_Protocol.KNX, false);
                 project.UpdateSignalsGridView += (s, e) => { };
                 project.PopulateProjectFromKNXDataGridView(grid, 0, true, false, true, false, "-", true);
 
@@ -375,7 +375,7 @@ namespace QuameTix.Tests
             {
                 grid.Columns.AddRange(EsfProjectParser.CreateImportColumns(true).ToArray());
                 grid.Rows.AddRange(parser.ExtractRowsFromKNXProj("BS", 3).ToArray());
-                GalneVanBacNetKnx project = new GalneVanBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
+                ProjectBacNetKnx project = new ProjectBacNetKnx(Internal_Protocol.BACNET, External_Protocol.KNX, false);
                 project.UpdateSignalsGridView += (s, e) => { };
                 project.PopulateProjectFromKNXDataGridView(grid, 0, false, false, true, true, " ", false);
 
@@ -396,7 +396,7 @@ namespace QuameTix.Tests
         [Fact]
         public void AsciiStringsFollowTheirKnxObjectsAndAreSentInStringOrder()
         {
-            GalneVanAsciiKnx project = new GalneVanAsciiKnx(false);
+            ProjectAsciiKnx project = new ProjectAsciiKnx(false);
             project.CreateNewRow();
             project.CreateNewRow();
             List<DataGridViewRow> rows;
@@ -432,7 +432,7 @@ namespace QuameTix.Tests
         public void ImportedDptGivesTheRegisterThatHoldsIt(string dpt, int lenBits, DataFormat format)
         {
             int actualLenBits, actualFormat;
-            GalneVanMBSKNX.GetRegisterFromDPT(dpt, out actualLenBits, out actualFormat);
+            ProjectMBSKNX.GetRegisterFromDPT(dpt, out actualLenBits, out actualFormat);
             Assert.Equal(lenBits, actualLenBits);
             Assert.Equal((int)format, actualFormat);
         }
@@ -452,7 +452,7 @@ namespace QuameTix.Tests
         [Fact]
         public void HvacSettingsEditedOnTheKnxPageAreSavedInTheProject()
         {
-            GalneVanKnxMe project = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            ProjectKnxMe project = new ProjectKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
             project.UpdateSignalsGridView += (s, e) => { };
             project.UpdateThisSignalGridView += (s, e) => { };
             project.UpdateNeedSave += (s, e) => { };
@@ -472,7 +472,7 @@ namespace QuameTix.Tests
             XmlDocument xDoc = new XmlDocument();
             XmlElement node = xDoc.CreateElement("InternalProtocol");
             project.GetInternalXMLNode(ref node, xDoc);
-            GalneVanKnxMe read = new GalneVanKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
+            ProjectKnxMe read = new ProjectKnxMe(Internal_Protocol.KNX_HVAC, External_Protocol.ME, false);
             read.ParseInternalProtocol(node);
             Assert.Equal(Base_Dpt_Hvac.DPT_5X, read.mInternal.operatingModeConfig.OpmodeDpt);
             Assert.True(read.mInternal.operatingModeConfig.BitStatusEnabled);

@@ -95,7 +95,7 @@ namespace QuameTix.Tests
                     Assert.Empty(Messages);
 
                     // The gateway stand-in runs the application of the project's pair.
-                    string app = "appName=" + Field<GalneVan>(main, "mProject").CompatibilityID.ToString().Replace('_', '-') + ";";
+                    string app = "appName=" + Field<Project>(main, "mProject").CompatibilityID.ToString().Replace('_', '-') + ";";
                     File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX;", app));
                     Stand = gateway = new Gateway(0, devices, "");
                     gateway.Start();
@@ -185,7 +185,7 @@ namespace QuameTix.Tests
         /// Saves the project from the main window and reads the file into a new project of the
         /// pair, as the parser does.
         /// </summary>
-        private static T SavedAndRead<T>(frmMain main, T read) where T : GalneVan
+        private static T SavedAndRead<T>(frmMain main, T read) where T : Project
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
             main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
@@ -203,13 +203,13 @@ namespace QuameTix.Tests
         {
             WithNewProject("BACnet-Samsung", (main, page) =>
             {
-                GalneVanBacnetSm project = Assert.IsType<GalneVanBacnetSm>(Field<GalneVan>(main, "mProject"));
+                ProjectBacnetSm project = Assert.IsType<ProjectBacnetSm>(Field<Project>(main, "mProject"));
                 Discover(page, "b_discoverUnits_Click", "b_scanStart_Click", "dgv_units", 2);
                 Assert.Equal(new[] { 0, 1 }, project.mExternal._unitList.Where(u => u.enabled).Select(u => u.idx));
                 Assert.Equal(project.mInternal.BacObjects.Count, Signals(main).Count);
                 ((frmExternalSM)page).cb_temperatureMode.SelectedIndex = 1;
 
-                GalneVanBacnetSm read = SavedAndRead(main, new GalneVanBacnetSm(Internal_Protocol.BACNET, External_Protocol.SM, false));
+                ProjectBacnetSm read = SavedAndRead(main, new ProjectBacnetSm(Internal_Protocol.BACNET, External_Protocol.SM, false));
                 Assert.Equal(SMTemperatureMode.FAHRENHEIT, read.mExternal.temperatureMode);
                 Assert.Equal("EHS 1/4", read.mExternal._unitList[1].type + " " + read.mExternal._unitList[1].outdoorUnit + "/" + read.mExternal._unitList[1].indoorUnit);
                 Assert.Equal(project.mInternal.BacObjects.Count, read.mInternal.BacObjects.Count);
@@ -221,14 +221,14 @@ namespace QuameTix.Tests
         {
             WithNewProject("BACnet-Midea", (main, page) =>
             {
-                GalneVanBACnetMD project = Assert.IsType<GalneVanBACnetMD>(Field<GalneVan>(main, "mProject"));
+                ProjectBACnetMD project = Assert.IsType<ProjectBACnetMD>(Field<Project>(main, "mProject"));
                 Assert.Equal(64, Find<DataGridView>(page, "dgv_units").RowCount);
                 Discover(page, "b_discoverUnits_Click", "b_scanStart_Click", "dgv_units", 2);
                 Assert.Equal(new[] { "WALL_MOUNTED 3", "CASSETE_4WAY 10" }, project.mExternal._linesList[0].UnitsList.Where(u => u.Enabled).Select(u => u.Type + " " + u.IUAddress));
                 Assert.True(project.mInternal.BacObjects.Count > 0);
                 Assert.Equal(project.mInternal.BacObjects.Count, Signals(main).Count);
 
-                GalneVanBACnetMD read = SavedAndRead(main, new GalneVanBACnetMD(Internal_Protocol.BACNET, External_Protocol.MD, false));
+                ProjectBACnetMD read = SavedAndRead(main, new ProjectBACnetMD(Internal_Protocol.BACNET, External_Protocol.MD, false));
                 Assert.Equal(new[] { 3, 10 }, read.mExternal._linesList[0].UnitsList.Where(u => u.Enabled).Select(u => u.IUAddress));
                 Assert.Equal(project.mInternal.BacObjects.Count, read.mInternal.BacObjects.Count);
             });
@@ -259,7 +259,7 @@ namespace QuameTix.Tests
         {
             WithNewProject("Modbus-Mitsubishi", (main, page) =>
             {
-                GalneVanMbsMe project = Assert.IsType<GalneVanMbsMe>(Field<GalneVan>(main, "mProject"));
+                ProjectMbsMe project = Assert.IsType<ProjectMbsMe>(Field<Project>(main, "mProject"));
                 TreeView controllers = Find<TreeView>(page, "tv_g50");
                 controllers.SelectedNode = controllers.Nodes[0];
                 Discover(page, "b_scanGroups_Click", "b_scanStart_Click", "dgv_groups", 2);
@@ -267,7 +267,7 @@ namespace QuameTix.Tests
                 Assert.Contains(project.mExternal._meObjects, x => x.groupID == 1);
                 Assert.Equal(project.mInternal.MbsObjects.Count, Signals(main).Count);
 
-                GalneVanMbsMe read = SavedAndRead(main, new GalneVanMbsMe(Internal_Protocol.MBS, External_Protocol.ME, false));
+                ProjectMbsMe read = SavedAndRead(main, new ProjectMbsMe(Internal_Protocol.MBS, External_Protocol.ME, false));
                 Assert.Equal(new[] { 0, 1 }, read.mExternal._g50List[0].groups.Where(g => g.enabled).Select(g => g.idx));
                 Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
             });
@@ -302,14 +302,14 @@ namespace QuameTix.Tests
         {
             WithNewProject("KNX-Fujitsu", (main, page) =>
             {
-                GalneVanKnxFj project = Assert.IsType<GalneVanKnxFj>(Field<GalneVan>(main, "mProject"));
+                ProjectKnxFj project = Assert.IsType<ProjectKnxFj>(Field<Project>(main, "mProject"));
                 Discover(page, "b_discoverUnits_Click", "b_scan_Click", "dgv_airUnits", 2);
                 ExternalFJ bus = (ExternalFJ)project.mExternal;
                 Assert.Equal(new[] { "0 0 False", "0 1 True" }, bus._airUnits.Select(u => u.refrigID + " " + u.unitID + " " + u.isIndoor));
                 Assert.True(project.mInternal._knxObjects.Count > 0);
                 Assert.Equal(project.mInternal._knxObjects.Count, Signals(main).Count);
 
-                GalneVanKnxFj read = SavedAndRead(main, new GalneVanKnxFj(Internal_Protocol.KNX_HVAC, External_Protocol.FUJITSU, false));
+                ProjectKnxFj read = SavedAndRead(main, new ProjectKnxFj(Internal_Protocol.KNX_HVAC, External_Protocol.FUJITSU, false));
                 Assert.Equal(2, ((ExternalFJ)read.mExternal)._airUnits.Count);
                 Assert.Equal(project.mInternal._knxObjects.Select(x => x.Description), read.mInternal._knxObjects.Select(x => x.Description));
             });
@@ -320,14 +320,14 @@ namespace QuameTix.Tests
         {
             WithNewProject("BACnet-Hitachi", (main, page) =>
             {
-                GalneVanBacnetHs project = Assert.IsType<GalneVanBacnetHs>(Field<GalneVan>(main, "mProject"));
+                ProjectBacnetHs project = Assert.IsType<ProjectBacnetHs>(Field<Project>(main, "mProject"));
                 Discover(page, "b_discoverUnits_Click", "b_scanStart_Click", "dgv_units", 1);
                 ExternalHs bus = (ExternalHs)project.mExternal;
                 Assert.Equal(new[] { "1/4" }, bus._unitList.Where(u => u.enabled).Select(u => u.outdoorUnit + "/" + u.indoorUnit));
                 Assert.True(project.mInternal.BacObjects.Count > 0);
                 Assert.Equal(project.mInternal.BacObjects.Count, Signals(main).Count);
 
-                GalneVanBacnetHs read = SavedAndRead(main, new GalneVanBacnetHs(Internal_Protocol.BACNET, External_Protocol.HITACHI, false));
+                ProjectBacnetHs read = SavedAndRead(main, new ProjectBacnetHs(Internal_Protocol.BACNET, External_Protocol.HITACHI, false));
                 Assert.Equal(new[] { "1/4" }, ((ExternalHs)read.mExternal)._unitList.Where(u => u.enabled).Select(u => u.outdoorUnit + "/" + u.indoorUnit));
                 Assert.Equal(project.mInternal.BacObjects.Select(x => x.Name), read.mInternal.BacObjects.Select(x => x.Name));
             });
@@ -338,7 +338,7 @@ namespace QuameTix.Tests
         {
             WithNewProject("Modbus-Panasonic", (main, page) =>
             {
-                GalneVanMBSPA project = Assert.IsType<GalneVanMBSPA>(Field<GalneVan>(main, "mProject"));
+                ProjectMBSPA project = Assert.IsType<ProjectMBSPA>(Field<Project>(main, "mProject"));
                 ((frmExternalPA)page).nb_line.Value = 1;
                 Discover(page, "b_discoverUnits_Click", "b_scanStart_Click", "dgv_units", 2);
                 ExternalPA bus = (ExternalPA)project.mExternal;
@@ -346,7 +346,7 @@ namespace QuameTix.Tests
                 Assert.True(project.mInternal.MbsObjects.Count > 0);
                 Assert.Equal(project.mInternal.MbsObjects.Count, Signals(main).Count);
 
-                GalneVanMBSPA read = SavedAndRead(main, new GalneVanMBSPA(Internal_Protocol.MBS, External_Protocol.PA, false));
+                ProjectMBSPA read = SavedAndRead(main, new ProjectMBSPA(Internal_Protocol.MBS, External_Protocol.PA, false));
                 Assert.Equal(PAUnitType.ERV, ((ExternalPA)read.mExternal)._unitList[1].type);
                 Assert.Equal(project.mInternal.MbsObjects.Select(x => x.address), read.mInternal.MbsObjects.Select(x => x.address));
             });

@@ -84,7 +84,7 @@ namespace QuameTix.Tests
             Call(main, "LoadProjectOnInit", path, false);
             File.Delete(path);
             Assert.Empty(Messages);
-            return Field<ExternalDali>(Field<GalneVan>(main, "mProject"), "mExternal")._portsList[0];
+            return Field<ExternalDali>(Field<Project>(main, "mProject"), "mExternal")._portsList[0];
         }
 
         [Fact]
@@ -412,7 +412,7 @@ namespace QuameTix.Tests
                     Call(main, "DisconnectFromDevice");
                     var light = SaveAndReopen(main).InputDeviceList[0].Instances[0];
                     Assert.Equal(new[] { "306:512", "178:256" }, light.LightConfig.Calibration.Measures.Take(2).Select(x => x.Lux + ":" + x.Raw));
-                    GalneVan project = Field<GalneVan>(main, "mProject");
+                    Project project = Field<Project>(main, "mProject");
                     DaliObject signal = Field<ExternalDali>(project, "mExternal")._dlObjects.Single(x => x.Type == DaliSignalType.INSTANCE && x.OperationIDs.Count > 0);
                     Conversion line = project.mOperations[signal.OperationIDs[0].ConversionIndex];
                     Assert.Equal(0.5, line.Param2, 3);

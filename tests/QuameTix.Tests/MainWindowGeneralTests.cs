@@ -21,13 +21,13 @@ namespace QuameTix.Tests
     /// </summary>
     public class MainWindowGeneralTests
     {
-        private static GalneVan NewProject(frmMain main, string template)
+        private static Project NewProject(frmMain main, string template)
         {
             Call(main, "ForceCreateNewProject", EditionTemplate(template));
             Application.DoEvents();
             Assert.Empty(Messages);
             Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
-            return Field<GalneVan>(main, "mProject");
+            return Field<Project>(main, "mProject");
         }
 
         private static void Select(frmMain main, params string[] pages)
@@ -526,7 +526,7 @@ namespace QuameTix.Tests
                 "1\t0\t0-Comm Error\t-\tBus error\t3-BI\t1\t0\t95",
                 "2\t1\t6-Measure\t2\tEnergy\t0-AI\t2\t0\t19-kWh" }, main =>
             {
-                Assert.IsType<GalneVanBacnetMbus>(Field<GalneVan>(main, "mProject"));
+                Assert.IsType<ProjectBacnetMbus>(Field<Project>(main, "mProject"));
                 Assert.Equal(new[] { "Bus error", "Energy" }, Names(main));
 
                 Dialogs.Enqueue(ChooseFile(path));
@@ -563,7 +563,7 @@ namespace QuameTix.Tests
                 "1\t1\t0-AI\tFlow temperature\tFLOW\t3",
                 "2\t1\t3-BI\tPump running\tPUMP\t4" }, main =>
             {
-                Assert.IsType<GalneVanAsciiBacnet>(Field<GalneVan>(main, "mProject"));
+                Assert.IsType<ProjectAsciiBacnet>(Field<Project>(main, "mProject"));
                 int description = Column(main, "Description");
                 Assert.Equal(new[] { "Flow temperature", "Pump running" }, Find<DataGridView>(main, "dgv_signals").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[description].Value));
                 XmlDocument project = Save(main);

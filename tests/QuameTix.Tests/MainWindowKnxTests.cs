@@ -27,13 +27,13 @@ namespace QuameTix.Tests
         /// New project of the pair's template, as the wizard's Next button opens it (the wizard looks
         /// beside the entry assembly, which a test host does not have).
         /// </summary>
-        private static GalneVan NewProject(frmMain main, string template)
+        private static Project NewProject(frmMain main, string template)
         {
             Call(main, "ForceCreateNewProject", EditionTemplate(template));
             Application.DoEvents();
             Assert.Empty(Messages);
             Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
-            return Field<GalneVan>(main, "mProject");
+            return Field<Project>(main, "mProject");
         }
 
         private static void Select(frmMain main, params string[] pages)

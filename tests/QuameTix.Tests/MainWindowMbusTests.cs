@@ -102,7 +102,7 @@ namespace QuameTix.Tests
                     Application.DoEvents();
                     Call(main, "ForceCreateNewProject", EditionTemplate("KNX-MBus"));
                     Assert.Empty(Messages);
-                    GalneVanKnxMbus project = Assert.IsType<GalneVanKnxMbus>(Field<GalneVan>(main, "mProject"));
+                    ProjectKnxMbus project = Assert.IsType<ProjectKnxMbus>(Field<Project>(main, "mProject"));
 
                     // The gateway stand-in runs the application of the project's pair.
                     string app = "appName=" + project.CompatibilityID.ToString().Replace('_', '-') + ";";

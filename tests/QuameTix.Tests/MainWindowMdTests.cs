@@ -61,7 +61,7 @@ namespace QuameTix.Tests
         {
             WithNewProject("BACnet-Midea", main =>
             {
-                GalneVanBACnetMD project = Assert.IsType<GalneVanBACnetMD>(Field<GalneVan>(main, "mProject"));
+                ProjectBACnetMD project = Assert.IsType<ProjectBACnetMD>(Field<Project>(main, "mProject"));
                 // The page selects its only line on loading, which shows the line's unit table and
                 // its discovery button.
                 Assert.True(Find<Panel>(MdTab(main), "p_line").Visible);
@@ -91,7 +91,7 @@ namespace QuameTix.Tests
                 Assert.Empty(Messages);
                 units = MdTab(main).dgv_units;
                 Assert.Equal(new object[] { true, "7", "Office" }, new[] { 0, 1, 3 }.Select(c => units[c, 2].Value));
-                Assert.Equal(project.mInternal.BacObjects.Count, ((GalneVanBACnetMD)Field<GalneVan>(main, "mProject")).mInternal.BacObjects.Count);
+                Assert.Equal(project.mInternal.BacObjects.Count, ((ProjectBACnetMD)Field<Project>(main, "mProject")).mInternal.BacObjects.Count);
             });
         }
     }

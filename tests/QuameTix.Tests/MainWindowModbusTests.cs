@@ -28,7 +28,7 @@ namespace QuameTix.Tests
         /// which in a test is the test host, so the folder is given here: the pair's template,
         /// stamped with this edition's code).
         /// </summary>
-        private static GalneVan NewProject(frmMain main, string template)
+        private static Project NewProject(frmMain main, string template)
         {
             string folder = Path.GetDirectoryName(EditionTemplate(template));
             string file;
@@ -45,7 +45,7 @@ namespace QuameTix.Tests
             Application.DoEvents();
             Assert.Empty(Messages);
             Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
-            return Field<GalneVan>(main, "mProject");
+            return Field<Project>(main, "mProject");
         }
 
         /// <summary>The tab pages named chosen in turn, as a user clicks them.</summary>

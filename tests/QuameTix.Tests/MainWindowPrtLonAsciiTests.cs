@@ -22,12 +22,12 @@ namespace QuameTix.Tests
         /// template file beside the program, named after the chosen row, here stamped with this
         /// edition's code).
         /// </summary>
-        private static GalneVan NewProject(frmMain main, string template)
+        private static Project NewProject(frmMain main, string template)
         {
             Call(main, "ForceCreateNewProject", EditionTemplate(template));
             Application.DoEvents();
             Assert.Empty(Messages);
-            return Field<GalneVan>(main, "mProject");
+            return Field<Project>(main, "mProject");
         }
 
         /// <summary>The form shown in a tab of the main window, that tab brought to the front.</summary>
@@ -120,7 +120,7 @@ namespace QuameTix.Tests
             string gsd = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             WithMainWindow(main =>
             {
-                GalneVanBacnetPrt project = Assert.IsType<GalneVanBacnetPrt>(NewProject(main, "BACnet-PROFINET"));
+                ProjectBacnetPrt project = Assert.IsType<ProjectBacnetPrt>(NewProject(main, "BACnet-PROFINET"));
                 AddRows(main, 2);
                 int external = project.mInternal.GetInternalCols().Count;
                 EditCell(main, 0, 1, true);
@@ -156,7 +156,7 @@ namespace QuameTix.Tests
         {
             WithMainWindow(main =>
             {
-                GalneVanBacnetLon project = Assert.IsType<GalneVanBacnetLon>(NewProject(main, "BACnet-LON"));
+                ProjectBacnetLon project = Assert.IsType<ProjectBacnetLon>(NewProject(main, "BACnet-LON"));
                 frmExternalLon page = (frmExternalLon)Tab(main, "p_configExternal");
                 Find<NumericUpDown>(page, "nb_devToAdd").Value = 1;
                 Find<Button>(page, "b_addDevice").PerformClick();
@@ -189,8 +189,8 @@ namespace QuameTix.Tests
         /// The ASCII server tab and the ASCII strings of the grid, as both ASCII pairs take them.
         /// </summary>
         [Theory]
-        [InlineData("ASCII-BACnet", typeof(GalneVanAsciiBacnet))]
-        [InlineData("ASCII-KNX", typeof(GalneVanAsciiKnx))]
+        [InlineData("ASCII-BACnet", typeof(ProjectAsciiBacnet))]
+        [InlineData("ASCII-KNX", typeof(ProjectAsciiKnx))]
         public void AsciiServerSettingsAndStringsEditedInTheMainWindowAreSaved(string template, Type projectClass)
         {
             WithMainWindow(main =>

@@ -25,12 +25,12 @@ namespace QuameTix.Tests
         /// </summary>
         private static string NewProjectFile(string name)
         {
-            GalneVan project = new ProjectParser().InitializeDefaultproject("BACnet Server", "Modbus Master", out Project_Error error);
+            Project project = new ProjectParser().InitializeDefaultproject("BACnet Server", "Modbus Master", out Project_Error error);
             project.ProjectName = name;
             project.OemCodes.Clear();
             // The BACnet MS/TP settings that a template carries.
-            ((GalneVanBacnetMbm)project).mInternal.MaxMasters = 127;
-            ((GalneVanBacnetMbm)project).mInternal.MaxInfoFrames = 1;
+            ((ProjectBacnetMbm)project).mInternal.MaxMasters = 127;
+            ((ProjectBacnetMbm)project).mInternal.MaxInfoFrames = 1;
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + JalvirixOem.ProjectExtension);
             project.GetXMLProject("BACnet Server", "Modbus Master", null, null, null).Save(path);
             return path;
@@ -57,7 +57,7 @@ namespace QuameTix.Tests
             {
                 Call(main, "LoadProjectOnInit", path, false);
                 Assert.Empty(Messages);
-                GalneVan project = Field<GalneVan>(main, "mProject");
+                Project project = Field<Project>(main, "mProject");
                 Assert.NotNull(project);
                 Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
                 Assert.True(Find<DataGridView>(main, "dgv_signals").Columns.Count > 0);
@@ -240,8 +240,8 @@ namespace QuameTix.Tests
             {
                 Call(main, "ForceCreateNewProject", template);
                 Assert.Empty(Messages);
-                GalneVan project = Field<GalneVan>(main, "mProject");
-                Assert.IsType<GalneVanBacnetDali>(project);
+                Project project = Field<Project>(main, "mProject");
+                Assert.IsType<ProjectBacnetDali>(project);
                 Assert.Equal(CompId.SCY_1DALI, project.CompatibilityID);
                 Assert.Null(Field<string>(main, "saveProjectPath"));
                 var grid = Find<DataGridView>(main, "dgv_signals");
@@ -376,7 +376,7 @@ namespace QuameTix.Tests
                 Call(main, "link_ImportUSB_LinkClicked", null, null);
                 Assert.Equal(new[] { Properties.Resources.message_downloadOKAsk, Properties.Resources.message_replaceProject }, Messages);
                 Assert.True(Find<Control>(main, "ct_mainControlTab").Visible);
-                Assert.IsType<GalneVanBacnetDali>(Field<GalneVan>(main, "mProject"));
+                Assert.IsType<ProjectBacnetDali>(Field<Project>(main, "mProject"));
                 Assert.Equal("Boiler room", Find<Control>(main, "tb_projectDescription").Text);
             });
             Directory.Delete(folder, true);

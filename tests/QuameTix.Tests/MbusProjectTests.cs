@@ -95,7 +95,7 @@ namespace QuameTix.Tests
         /// A project as the main window holds it: its events handled, its M-Bus window shown with
         /// the project's settings.
         /// </summary>
-        private frmExternalMbus OpenMeters(GalneVan project)
+        private frmExternalMbus OpenMeters(Project project)
         {
             int saves = 0;
             project.UpdateSignalsGridView += (s, e) => { };
@@ -113,20 +113,20 @@ namespace QuameTix.Tests
             return form;
         }
 
-        private static XmlDocument Save(GalneVan project)
+        private static XmlDocument Save(Project project)
         {
             return project.GetXMLProject(project._internalProtocol.ToString(), "M-Bus", null, null, null);
         }
 
-        private static T ReadBack<T>(XmlDocument file) where T : GalneVan
+        private static T ReadBack<T>(XmlDocument file) where T : Project
         {
-            T project = (T)Activator.CreateInstance(typeof(T), typeof(T) == typeof(GalneVanMbsMbus) ? Internal_Protocol.MBS : Internal_Protocol.KNX, External_Protocol.MBUS, false);
+            T project = (T)Activator.CreateInstance(typeof(T), typeof(T) == typeof(ProjectMbsMbus) ? Internal_Protocol.MBS : Internal_Protocol.KNX, External_Protocol.MBUS, false);
             project.ParseInternalProtocol(file.SelectSingleNode("Project/InternalProtocol"));
             project.ParseExternalProtocol(file.SelectSingleNode("Project/ExternalProtocol"));
             return project;
         }
 
-        private static ExternalMbus Meters(GalneVan project)
+        private static ExternalMbus Meters(Project project)
         {
             return (ExternalMbus)project.mExternal;
         }
@@ -134,7 +134,7 @@ namespace QuameTix.Tests
         [Fact]
         public void MetersAddedAndEditedInTheirWindowAreSavedWithTheirSignals()
         {
-            var project = new GalneVanKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
+            var project = new ProjectKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
             var form = OpenMeters(project);
             form.tv_devices.SelectedNode = form.tv_devices.Nodes[0];
             Find<NumericUpDown>(form, "nb_devToAdd").Value = 2;
@@ -163,7 +163,7 @@ namespace QuameTix.Tests
             row.Cells[QuameTix.Protocols.KNX.Internal.InternalKnx._COL_DESCRIPTION].Value = "Water volume";
             project.UpdateObjectsFromRowInfo(row, 6);
 
-            var read = ReadBack<GalneVanKnxMbus>(Save(project));
+            var read = ReadBack<ProjectKnxMbus>(Save(project));
             var readMeters = Meters(read);
             Assert.Equal(new[] { "Device 0", "Water" }, readMeters._mbusDevices.Select(d => d.Name));
             Assert.False(readMeters._mbusDevices[1].IsPrimary);
@@ -182,7 +182,7 @@ namespace QuameTix.Tests
             Assert.Equal(ConnectionError.OK, _comm.ConnectIPTCP(IPAddress.Loopback.ToString(), _gateway.Port, "", out _));
             WaitFor(() => _comm.Connected);
 
-            var project = new GalneVanKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
+            var project = new ProjectKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
             var form = OpenMeters(project);
             project.InitializeExternalComms(_comm, form);
 
@@ -218,7 +218,7 @@ namespace QuameTix.Tests
             Conversion operation = project.mOperations[meters._mbusObjects[6].OperationIDs.Single().ConversionIndex];
             Assert.Equal(-3f, operation.Param1);
 
-            var read = ReadBack<GalneVanKnxMbus>(Save(project));
+            var read = ReadBack<ProjectKnxMbus>(Save(project));
             Assert.Equal(9, Meters(read)._mbusObjects.Count);
             Assert.Equal(1, Meters(read)._mbusDevices[1].Index);
         }
@@ -226,7 +226,7 @@ namespace QuameTix.Tests
         [Fact]
         public void TheBusTimeoutsEditedFromTheMetersWindowAreSavedInTheProject()
         {
-            var project = new GalneVanMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, true);
+            var project = new ProjectMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, true);
             var form = OpenMeters(project);
             Find<CheckBox>(form, "cb_advancedConfig").Checked = true;
             WhenShown<frmAdvTimeouts>(timeouts =>
@@ -238,7 +238,7 @@ namespace QuameTix.Tests
             });
             Click(form, "b_advParams");
 
-            var read = Meters(ReadBack<GalneVanMbsMbus>(Save(project)));
+            var read = Meters(ReadBack<ProjectMbsMbus>(Save(project)));
             Assert.Equal(1800, read.timeoutsUD1[3]);
             Assert.Equal(1500, read.timeoutsNKE[3]);
             Assert.Equal(30, read.timeInterFrame);
@@ -247,7 +247,7 @@ namespace QuameTix.Tests
         [Fact]
         public void AMeterExportedAsATemplateIsAddedAgainWithItsSignalsAndConversions()
         {
-            var project = new GalneVanKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
+            var project = new ProjectKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
             var form = OpenMeters(project);
             form.tv_devices.SelectedNode = form.tv_devices.Nodes[0];
             Click(form, "b_addDevice");
@@ -267,7 +267,7 @@ namespace QuameTix.Tests
             Assert.True(new MbusTemplate().GenerateTemplate(project, meters._mbusDevices[0], project.mInternal._knxObjects, meters._mbusObjects, project.mFilters, project.mOperations, file));
 
             // The template is added from the meters window as a third meter.
-            var target = new GalneVanKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
+            var target = new ProjectKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
             target.mOperations.Add(new Conversion { Type = Enums.ConversionType.ARITH, Param1 = -2, Param2 = 1 });
             var targetForm = OpenMeters(target);
             targetForm.tv_devices.SelectedNode = targetForm.tv_devices.Nodes[0];
@@ -300,7 +300,7 @@ namespace QuameTix.Tests
         [Fact]
         public void TheGatewayConfigurationLinksEachSignalToItsMeterAndTheBusSettingsComeBack()
         {
-            var project = new GalneVanMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, false);
+            var project = new ProjectMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, false);
             project.UpdateSignalsGridView += (s, e) => { };
             project.UpdateNeedSave += (s, e) => { };
             var meters = Meters(project);
@@ -308,8 +308,8 @@ namespace QuameTix.Tests
             meters.timePolling = 60;
             meters._mbusDevices.Add(new MbusDevice { Index = 0, Name = "A", Enabled = false, IsPrimary = true, Address = 1, Identifier = "0", Manufacturer = "ABC" });
             meters._mbusDevices.Add(new MbusDevice { Index = 1, Name = "B", Enabled = true, IsPrimary = true, Address = 2, Identifier = "0", Manufacturer = "ABC" });
-            typeof(GalneVanMbsMbus).GetMethod("CreateVirtualErrorSignals", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(project, new object[] { 0 });
-            typeof(GalneVanMbsMbus).GetMethod("CreateVirtualErrorSignals", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(project, new object[] { 1 });
+            typeof(ProjectMbsMbus).GetMethod("CreateVirtualErrorSignals", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(project, new object[] { 0 });
+            typeof(ProjectMbsMbus).GetMethod("CreateVirtualErrorSignals", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(project, new object[] { 1 });
             project.CreateNewRow();
             project.CreateNewRow();
             meters._mbusObjects[6].DeviceIndex = 0;
@@ -329,7 +329,7 @@ namespace QuameTix.Tests
 
             XblNode node;
             Assert.True(project.CreateExternalXBLNode(out node, out _));
-            var received = Meters(new GalneVanMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, false));
+            var received = Meters(new ProjectMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, false));
             received.UpdateMBUSParametersFromXBL((XblNode)XBLParser.parse(XBLParser.Serialize(node))[0]);
             Assert.Equal(new[] { 9600, 60 }, new[] { received.baudrate, received.timePolling });
         }
@@ -337,7 +337,7 @@ namespace QuameTix.Tests
         [Fact]
         public void DeletingAMeterDeletesItsStatusSignalsAndMovesTheLaterMetersSignals()
         {
-            var project = new GalneVanKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
+            var project = new ProjectKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true);
             var form = OpenMeters(project);
             form.tv_devices.SelectedNode = form.tv_devices.Nodes[0];
             Find<NumericUpDown>(form, "nb_devToAdd").Value = 3;

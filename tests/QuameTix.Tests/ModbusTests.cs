@@ -25,20 +25,20 @@ namespace QuameTix.Tests
         /// The project written as the program writes its file: internal and external protocol
         /// sections under the Project root.
         /// </summary>
-        private static XmlDocument SaveProject(GalneVan project)
+        private static XmlDocument SaveProject(Project project)
         {
             return project.GetXMLProject(project.GetInternalTabName(), project.GetExternalTabName(), null, null, null);
         }
 
-        private static void LoadProject(GalneVan project, XmlDocument xDoc)
+        private static void LoadProject(Project project, XmlDocument xDoc)
         {
             project.ParseInternalProtocol(xDoc.SelectSingleNode("Project/InternalProtocol"));
             project.ParseExternalProtocol(xDoc.SelectSingleNode("Project/ExternalProtocol"));
         }
 
-        private static GalneVanMBSRouter NewRouterProject()
+        private static ProjectMBSRouter NewRouterProject()
         {
-            GalneVanMBSRouter project = new GalneVanMBSRouter(Internal_Protocol.MBS, External_Protocol.MBSROUTER, false);
+            ProjectMBSRouter project = new ProjectMBSRouter(Internal_Protocol.MBS, External_Protocol.MBSROUTER, false);
             Assert.True(project.NeedRecreateSignals(project.HeaderVersion));
             project.RecreateSignals(project.HeaderVersion);
             return project;
@@ -47,7 +47,7 @@ namespace QuameTix.Tests
         [Fact]
         public void SlaveRegisterMapAndRouterSettingsReadBackFromTheProjectFile()
         {
-            GalneVanMBSRouter project = NewRouterProject();
+            ProjectMBSRouter project = NewRouterProject();
             InternalMbs slave = Field<InternalMbs>(project, "mInternal");
             ExternalMBSRouter router = Field<ExternalMBSRouter>(project, "mExternal");
             Assert.Equal(8, slave.MbsObjects.Count);
@@ -58,7 +58,7 @@ namespace QuameTix.Tests
             router.tcpPort = 1502;
             router.baudRate = 19200;
 
-            GalneVanMBSRouter readBack = new GalneVanMBSRouter(Internal_Protocol.MBS, External_Protocol.MBSROUTER, false);
+            ProjectMBSRouter readBack = new ProjectMBSRouter(Internal_Protocol.MBS, External_Protocol.MBSROUTER, false);
             LoadProject(readBack, SaveProject(project));
 
             InternalMbs readSlave = Field<InternalMbs>(readBack, "mInternal");
@@ -79,7 +79,7 @@ namespace QuameTix.Tests
         [Fact]
         public void RouterCountersArePairedWithTheirRegistersInTheGatewayConfiguration()
         {
-            GalneVanMBSRouter project = NewRouterProject();
+            ProjectMBSRouter project = NewRouterProject();
             InternalMbs slave = Field<InternalMbs>(project, "mInternal");
             ExternalMBSRouter router = Field<ExternalMBSRouter>(project, "mExternal");
             slave.MbsObjects[0].address = 20;
@@ -103,7 +103,7 @@ namespace QuameTix.Tests
         [Fact]
         public void RouterAndSlaveMayNotShareTheirTcpPort()
         {
-            GalneVanMBSRouter project = NewRouterProject();
+            ProjectMBSRouter project = NewRouterProject();
             int firstError = -1;
             Assert.True(project.CheckProject(ref firstError, false, out ErrorCheckProject error, out string message), message);
             Field<ExternalMBSRouter>(project, "mExternal").tcpPort = Field<InternalMbs>(project, "mInternal").TcpPort;
@@ -192,7 +192,7 @@ namespace QuameTix.Tests
         [Fact]
         public void RouterSettingsFormShowsTheProjectsSettingsAndTakesItsEdits()
         {
-            GalneVanMBSRouter project = NewRouterProject();
+            ProjectMBSRouter project = NewRouterProject();
             ExternalMBSRouter router = Field<ExternalMBSRouter>(project, "mExternal");
             router.timeInterFrame = 25;
             bool needSave = false;
@@ -335,9 +335,9 @@ namespace QuameTix.Tests
         /// A KNX to Modbus master project with the devices given added on the serial line through
         /// its external form, as a user adds them.
         /// </summary>
-        private static GalneVanKnxMbm NewMasterProject(int devices, out frmExternalMBM form)
+        private static ProjectKnxMbm NewMasterProject(int devices, out frmExternalMBM form)
         {
-            GalneVanKnxMbm project = new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
+            ProjectKnxMbm project = new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
             form = (frmExternalMBM)project.LoadExternalForm();
             project.LoadExternalConfigOptions(form);
             form.tv_devices.SelectedNode = form.tv_devices.Nodes[0];
@@ -350,7 +350,7 @@ namespace QuameTix.Tests
         [Fact]
         public void MasterDevicesAndRegistersAddedOnTheFormReadBackFromTheProjectFile()
         {
-            GalneVanKnxMbm project = NewMasterProject(2, out frmExternalMBM form);
+            ProjectKnxMbm project = NewMasterProject(2, out frmExternalMBM form);
             using (form)
             {
                 Assert.Equal(new[] { "Device1", "Device2" }, project.mExternal._rtuDevices.Select(x => x.Name));
@@ -367,7 +367,7 @@ namespace QuameTix.Tests
             row.Cells[project.mInternal.columnsCount + project.mExternal.COL_DEVICE].Value = "RTU: Device2";
             project.UpdateObjectsFromRowInfo(row, 2);
 
-            GalneVanKnxMbm readBack = new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
+            ProjectKnxMbm readBack = new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
             LoadProject(readBack, SaveProject(project));
             Assert.Equal(2, readBack.mExternal._rtuDevices.Count);
             Assert.Equal(3, readBack.mExternal._mbmObjects.Count);
@@ -379,7 +379,7 @@ namespace QuameTix.Tests
         [Fact]
         public void RemovingADeviceOnTheFormDeletesItsSignals()
         {
-            GalneVanKnxMbm project = NewMasterProject(2, out frmExternalMBM form);
+            ProjectKnxMbm project = NewMasterProject(2, out frmExternalMBM form);
             using (form)
             {
                 project.CreateNewRow();
@@ -397,7 +397,7 @@ namespace QuameTix.Tests
         [Fact]
         public void DeviceTemplateAddsTheDeviceWithItsEnabledSignals()
         {
-            GalneVanKnxMbm source = NewMasterProject(1, out frmExternalMBM form);
+            ProjectKnxMbm source = NewMasterProject(1, out frmExternalMBM form);
             form.Dispose();
             source.CreateNewRow();
             source.CreateNewRow();
@@ -405,9 +405,9 @@ namespace QuameTix.Tests
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "mbm-template-test.knxmbm");
             Assert.True(ModbusTemplate.Save(path, source.CreateTemplateProject(source.mExternal._rtuDevices[0]), Internal_Protocol.KNX));
 
-            GalneVanKnxMbm project = NewMasterProject(1, out form);
+            ProjectKnxMbm project = NewMasterProject(1, out form);
             form.Dispose();
-            using (frmMbmTemplates templates = new frmMbmTemplates(new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false), project.mExternal._rtuDevices, Internal_Protocol.KNX))
+            using (frmMbmTemplates templates = new frmMbmTemplates(new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false), project.mExternal._rtuDevices, Internal_Protocol.KNX))
             {
                 templates.Show();
                 Invoke(templates, "LoadTemplate", path);
@@ -434,7 +434,7 @@ namespace QuameTix.Tests
         [Fact]
         public void BacnetObjectsAndTheirRegistersArePairedInTheGatewayConfiguration()
         {
-            GalneVanBacnetMbm project = new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, false);
+            ProjectBacnetMbm project = new ProjectBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, false);
             MbmDevice device = new MbmDevice() { Index = 0, Name = "Boiler", SlaveIndex = 3, Enabled = true };
             project.mExternal.AddDevice(device);
             project.CreateDeviceErrorSignal(device);

@@ -23,7 +23,7 @@ namespace QuameTix.Tests
         /// <summary>
         /// The signals grid of the main window: the project's columns and rows.
         /// </summary>
-        private static DataGridView Grid(GalneVan project)
+        private static DataGridView Grid(Project project)
         {
             DataGridView grid = new DataGridView();
             grid.Columns.AddRange(project.GetInternalColumnHeaders().Concat(project.GetExternalColumnHeaders()).Concat(project.GetSpecificColumnHeaders())
@@ -36,7 +36,7 @@ namespace QuameTix.Tests
         /// <summary>
         /// A cell edited as the main window takes it: the row is checked, then saved.
         /// </summary>
-        private static void Edit(GalneVan project, DataGridView grid, int row, int column, object value)
+        private static void Edit(Project project, DataGridView grid, int row, int column, object value)
         {
             bool isCorrect = true;
             grid.Rows[row].Cells[column].Value = value;
@@ -45,7 +45,7 @@ namespace QuameTix.Tests
             project.UpdateObjectsFromRowInfo(grid.Rows[row], row);
         }
 
-        private static T ReadBack<T>(T project) where T : GalneVan
+        private static T ReadBack<T>(T project) where T : Project
         {
             XmlDocument file = project.GetXMLProject(project.GetInternalTabName(), project.GetExternalTabName(), null, null, null);
             T read = (T)Activator.CreateInstance(typeof(T), project._internalProtocol, project._externalProtocol, false);
@@ -87,7 +87,7 @@ namespace QuameTix.Tests
         [Fact]
         public void ProfinetSignalsMakeTheGsdFileAndAreSavedInTheProject()
         {
-            GalneVanBacnetPrt project = new GalneVanBacnetPrt(Internal_Protocol.BACNET, External_Protocol.PROFINET, false);
+            ProjectBacnetPrt project = new ProjectBacnetPrt(Internal_Protocol.BACNET, External_Protocol.PROFINET, false);
             project.CreateNewRow();
             project.CreateNewRow();
             DataGridView grid = Grid(project);
@@ -115,7 +115,7 @@ namespace QuameTix.Tests
             Assert.Equal("Float32", ((XmlElement)gsd.SelectSingleNode("//g:IOData/g:Output/g:DataItem", ns)).GetAttribute("DataType"));
             Assert.Equal(project.mInternal.BacObjects[1].Name, ((XmlElement)gsd.SelectSingleNode("//g:IOData/g:Input/g:DataItem/g:BitDataItem", ns)).GetAttribute("TextId"));
 
-            GalneVanBacnetPrt read = ReadBack(project);
+            ProjectBacnetPrt read = ReadBack(project);
             Assert.Equal(PrtOffsetMode.ALIGNMENT_32, read.mExternal.offsetMode);
             Assert.Equal(new[] { AbDataType.ABP_FLOAT, AbDataType.ABP_BIT1 }, read.mExternal._prtObjects.Select(x => x.dataType).ToArray());
             Assert.Equal(new[] { PrtDirection.OUTPUT, PrtDirection.INPUT }, read.mExternal._prtObjects.Select(x => x.direction).ToArray());
@@ -137,7 +137,7 @@ namespace QuameTix.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
-        private static frmExternalLon LonPage(GalneVanBacnetLon project)
+        private static frmExternalLon LonPage(ProjectBacnetLon project)
         {
             frmExternalLon form = (frmExternalLon)project.LoadExternalForm();
             form.TopLevel = true;
@@ -149,7 +149,7 @@ namespace QuameTix.Tests
         [Fact]
         public void LonDevicesEditedOnTheLonPageAreSavedInTheProject()
         {
-            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            ProjectBacnetLon project = new ProjectBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
             using (frmExternalLon form = LonPage(project))
             {
                 Find<NumericUpDown>(form, "nb_devToAdd").Value = 2;
@@ -161,7 +161,7 @@ namespace QuameTix.Tests
                 Raise(form.nb_pollPeriod, "OnValidated");
             }
 
-            GalneVanBacnetLon read = ReadBack(project);
+            ProjectBacnetLon read = ReadBack(project);
             Assert.Equal(new[] { "LON_Device_0", "Boiler" }, read.mExternal._lonDevices.Select(x => x.name));
             Assert.Equal(30, read.mExternal.pollPeriod);
             Assert.Equal(new[] { 0, 1 }, read.mExternal._lonObjects.Where(x => x.isVirtual).Select(x => x.deviceIndex));
@@ -171,7 +171,7 @@ namespace QuameTix.Tests
         [Fact]
         public void XifFileImportAddsTheDeviceWithItsVariables()
         {
-            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            ProjectBacnetLon project = new ProjectBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
             using (frmExternalLon form = LonPage(project))
             {
                 bool loaded = false;
@@ -201,7 +201,7 @@ namespace QuameTix.Tests
         [Fact]
         public void AsciiServerSettingsAndSignalsAreSavedInTheProject()
         {
-            GalneVanAsciiBacnet project = new GalneVanAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, false);
+            ProjectAsciiBacnet project = new ProjectAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, false);
             project.UpdateNeedSave += (s, e) => { };
             using (frmInternalAscii form = (frmInternalAscii)project.LoadInternalForm())
             {
@@ -221,7 +221,7 @@ namespace QuameTix.Tests
             DataGridView grid = Grid(project);
             Edit(project, grid, 1, InternalAscii._COL_ASCIISTRING, "TEMP1");
 
-            GalneVanAsciiBacnet read = ReadBack(project);
+            ProjectAsciiBacnet read = ReadBack(project);
             InternalAscii ascii = (InternalAscii)read.GetInternalProtocol();
             Assert.Equal(2, ascii.media);
             Assert.Equal(2, ascii.parity);
@@ -233,7 +233,7 @@ namespace QuameTix.Tests
         [Fact]
         public void AsciiSignalsGoToTheGatewaySortedByStringAndLinkedToTheirBacnetObjects()
         {
-            GalneVanAsciiBacnet project = new GalneVanAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, false);
+            ProjectAsciiBacnet project = new ProjectAsciiBacnet(Internal_Protocol.ASCII, External_Protocol.BACNET, false);
             InternalAscii ascii = (InternalAscii)project.GetInternalProtocol();
             ExternalBacNet bac = (ExternalBacNet)project.GetExternalProtocol();
             bac._bacDevices.Add(JalvirixBACnet.CreateDefaultDevice(bac._bacDevices));
@@ -259,7 +259,7 @@ namespace QuameTix.Tests
         [Fact]
         public void LonGatewayTablesHoldTheSignalsOfEnabledDevicesLinkedToTheirBacnetRows()
         {
-            GalneVanBacnetLon project = new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
+            ProjectBacnetLon project = new ProjectBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, false);
             List<LonObject> variables = JalvirixLon.ReadXifVariables(Path.Combine("TestData", "Thermostat.xif"));
             project.AddDeviceWithVariables(JalvirixLon.CreateDefaultDevice(0), variables);
             LonDevice disabled = JalvirixLon.CreateDefaultDevice(1);

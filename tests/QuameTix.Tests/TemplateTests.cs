@@ -24,24 +24,24 @@ namespace QuameTix.Tests
         /// <summary>The project class each shipped template opens into.</summary>
         private static readonly Dictionary<string, Type> ProjectOfTemplate = new Dictionary<string, Type>
         {
-            { "ASCII-BACnet", typeof(GalneVanAsciiBacnet) }, { "ASCII-KNX", typeof(GalneVanAsciiKnx) },
-            { "BACnet-DALI", typeof(GalneVanBacnetDali) }, { "BACnet-Fujitsu", typeof(GalneVanBacnetFj) },
-            { "BACnet-Hisense", typeof(GalneVanBacnetHs) }, { "BACnet-Hitachi", typeof(GalneVanBacnetHs) },
-            { "BACnet-KNX", typeof(GalneVanBacNetKnx) }, { "BACnet-LON", typeof(GalneVanBacnetLon) },
-            { "BACnet-MBus", typeof(GalneVanBacnetMbus) }, { "BACnet-Midea", typeof(GalneVanBACnetMD) },
-            { "BACnet-ModbusMaster", typeof(GalneVanBacnetMbm) }, { "BACnet-PROFINET", typeof(GalneVanBacnetPrt) },
-            { "BACnet-Panasonic", typeof(GalneVanBACnetPA) }, { "BACnet-Router", typeof(GalneVanBacNetRouter) },
-            { "BACnet-Samsung", typeof(GalneVanBacnetSm) }, { "KNX-BACnet", typeof(GalneVanKnxBacnet) },
-            { "KNX-DALI", typeof(GalneVanKnxDali) }, { "KNX-Fujitsu", typeof(GalneVanKnxFj) },
-            { "KNX-Hisense", typeof(GalneVanKnxHs) }, { "KNX-Hitachi", typeof(GalneVanKnxHs) },
-            { "KNX-MBus", typeof(GalneVanKnxMbus) }, { "KNX-Mitsubishi", typeof(GalneVanKnxMe) },
-            { "KNX-ModbusMaster", typeof(GalneVanKnxMbm) }, { "KNX-Panasonic", typeof(GalneVanKnxPA) },
-            { "KNX-Samsung", typeof(GalneVanKnxSm) }, { "Modbus-BACnet", typeof(GalneVanMbsBacnet) },
-            { "Modbus-DALI", typeof(GalneVanMbsDali) }, { "Modbus-Fujitsu", typeof(GalneVanMbsFj) },
-            { "Modbus-Hisense", typeof(GalneVanMbsHs) }, { "Modbus-Hitachi", typeof(GalneVanMbsHs) },
-            { "Modbus-KNX", typeof(GalneVanMBSKNX) }, { "Modbus-MBus", typeof(GalneVanMbsMbus) },
-            { "Modbus-Mitsubishi", typeof(GalneVanMbsMe) }, { "Modbus-Panasonic", typeof(GalneVanMBSPA) },
-            { "Modbus-Router", typeof(GalneVanMBSRouter) }, { "Modbus-Samsung", typeof(GalneVanMbsSm) },
+            { "ASCII-BACnet", typeof(ProjectAsciiBacnet) }, { "ASCII-KNX", typeof(ProjectAsciiKnx) },
+            { "BACnet-DALI", typeof(ProjectBacnetDali) }, { "BACnet-Fujitsu", typeof(ProjectBacnetFj) },
+            { "BACnet-Hisense", typeof(ProjectBacnetHs) }, { "BACnet-Hitachi", typeof(ProjectBacnetHs) },
+            { "BACnet-KNX", typeof(ProjectBacNetKnx) }, { "BACnet-LON", typeof(ProjectBacnetLon) },
+            { "BACnet-MBus", typeof(ProjectBacnetMbus) }, { "BACnet-Midea", typeof(ProjectBACnetMD) },
+            { "BACnet-ModbusMaster", typeof(ProjectBacnetMbm) }, { "BACnet-PROFINET", typeof(ProjectBacnetPrt) },
+            { "BACnet-Panasonic", typeof(ProjectBACnetPA) }, { "BACnet-Router", typeof(ProjectBacNetRouter) },
+            { "BACnet-Samsung", typeof(ProjectBacnetSm) }, { "KNX-BACnet", typeof(ProjectKnxBacnet) },
+            { "KNX-DALI", typeof(ProjectKnxDali) }, { "KNX-Fujitsu", typeof(ProjectKnxFj) },
+            { "KNX-Hisense", typeof(ProjectKnxHs) }, { "KNX-Hitachi", typeof(ProjectKnxHs) },
+            { "KNX-MBus", typeof(ProjectKnxMbus) }, { "KNX-Mitsubishi", typeof(ProjectKnxMe) },
+            { "KNX-ModbusMaster", typeof(ProjectKnxMbm) }, { "KNX-Panasonic", typeof(ProjectKnxPA) },
+            { "KNX-Samsung", typeof(ProjectKnxSm) }, { "Modbus-BACnet", typeof(ProjectMbsBacnet) },
+            { "Modbus-DALI", typeof(ProjectMbsDali) }, { "Modbus-Fujitsu", typeof(ProjectMbsFj) },
+            { "Modbus-Hisense", typeof(ProjectMbsHs) }, { "Modbus-Hitachi", typeof(ProjectMbsHs) },
+            { "Modbus-KNX", typeof(ProjectMBSKNX) }, { "Modbus-MBus", typeof(ProjectMbsMbus) },
+            { "Modbus-Mitsubishi", typeof(ProjectMbsMe) }, { "Modbus-Panasonic", typeof(ProjectMBSPA) },
+            { "Modbus-Router", typeof(ProjectMBSRouter) }, { "Modbus-Samsung", typeof(ProjectMbsSm) },
         };
 
         private static object Call(object owner, string name, params object[] args)
@@ -100,7 +100,7 @@ namespace QuameTix.Tests
             {
                 FormDriver.Call(main, "LoadProjectOnInit", Path.Combine(Shipped, "KNX-DALI.tmpl"), false);
                 Assert.Equal(new[] { "This project cannot be opened with this program." }, FormDriver.Messages);
-                Assert.Null(FormDriver.Field<GalneVan>(main, "mProject"));
+                Assert.Null(FormDriver.Field<Project>(main, "mProject"));
             });
         }
 
@@ -115,7 +115,7 @@ namespace QuameTix.Tests
                 string file = Edition.Contains(name) ? Path.Combine(Shipped, name + ".tmpl") : FormDriver.EditionTemplate(name);
                 ProjectParser parser = new ProjectParser();
                 Assert.True(parser.InitializeProject(file, out Project_Error error, false), name + ": " + error);
-                GalneVan project = parser.Project;
+                Project project = parser.Project;
                 Assert.IsType(ProjectOfTemplate[name], project);
                 Assert.Equal(((int)project.CompatibilityID).ToString(), project.HeaderCompatibilityID);
                 project.UpdateNeedSave += (s, e) => { };
@@ -223,7 +223,7 @@ namespace QuameTix.Tests
 
             // Files of older versions spell two protocols otherwise.
             Assert.True(Open(p => p.SetAttribute("ExternalProtocol", "ModBus Master"), out error, out parser));
-            Assert.IsType<GalneVanKnxMbm>(parser.Project);
+            Assert.IsType<ProjectKnxMbm>(parser.Project);
             Assert.Equal("Modbus Master", parser.ExternalName);
         }
     }

@@ -27,7 +27,7 @@ namespace QuameTix.Protocols.MBUS
         private const string ROOT = "MbusTemplate";
         private const int MAX_BACNET_NAME = 64;
 
-        private GalneVan _project;
+        private Project _project;
         private List<MbusObject> _mbusObjects;
         private List<string> _names;
 
@@ -78,7 +78,7 @@ namespace QuameTix.Protocols.MBUS
         /// Writes the template of a meter of a BACnet project to filePath (asked for when empty);
         /// false when nothing was written.
         /// </summary>
-        public bool GenerateTemplate(GalneVan project, MbusDevice device, List<BACNetSrvObject> bacObjects, List<MbusObject> mbusObjects,
+        public bool GenerateTemplate(Project project, MbusDevice device, List<BACNetSrvObject> bacObjects, List<MbusObject> mbusObjects,
             List<Conversion> filters, List<Conversion> operations, List<BinaryStatesConfigObject> binaryStates,
             List<MultiStatesConfigObject> multiStates, List<BACnetMAPState> mapTables, string filePath = null)
         {
@@ -101,7 +101,7 @@ namespace QuameTix.Protocols.MBUS
                 internalObjects[i].OperationIDs = newOperationIds[i];
             }
 
-            GalneVan templateProject = CreateTemplateProject(project, device, meterObjects, newFilterIds.Skip(internalObjects.Count).ToList(), newOperationIds.Skip(internalObjects.Count).ToList());
+            Project templateProject = CreateTemplateProject(project, device, meterObjects, newFilterIds.Skip(internalObjects.Count).ToList(), newOperationIds.Skip(internalObjects.Count).ToList());
             InternalBacNet bacnet = (InternalBacNet)templateProject.mInternal;
             bacnet.BacObjects = internalObjects;
             bacnet.ObjectsCount = internalObjects.Count;
@@ -114,7 +114,7 @@ namespace QuameTix.Protocols.MBUS
         /// <summary>
         /// Writes the template of a meter of a KNX project.
         /// </summary>
-        public bool GenerateTemplate(GalneVan project, MbusDevice device, List<KnxComObject> knxObjects, List<MbusObject> mbusObjects,
+        public bool GenerateTemplate(Project project, MbusDevice device, List<KnxComObject> knxObjects, List<MbusObject> mbusObjects,
             List<Conversion> filters, List<Conversion> operations, string filePath = null)
         {
             List<MbusObject> meterObjects = GetMeterObjects(device, mbusObjects);
@@ -136,7 +136,7 @@ namespace QuameTix.Protocols.MBUS
                 internalObjects[i].OperationIDs = newOperationIds[i];
             }
 
-            GalneVan templateProject = CreateTemplateProject(project, device, meterObjects, newFilterIds.Skip(internalObjects.Count).ToList(), newOperationIds.Skip(internalObjects.Count).ToList());
+            Project templateProject = CreateTemplateProject(project, device, meterObjects, newFilterIds.Skip(internalObjects.Count).ToList(), newOperationIds.Skip(internalObjects.Count).ToList());
             InternalKnx knx = (InternalKnx)templateProject.mInternal;
             knx._knxObjects = internalObjects;
             knx.objectsCount = internalObjects.Count;
@@ -146,7 +146,7 @@ namespace QuameTix.Protocols.MBUS
         /// <summary>
         /// Writes the template of a meter of a Modbus slave project.
         /// </summary>
-        public bool GenerateTemplate(GalneVan project, MbusDevice device, List<MbsObject> mbsObjects, List<MbusObject> mbusObjects,
+        public bool GenerateTemplate(Project project, MbusDevice device, List<MbsObject> mbsObjects, List<MbusObject> mbusObjects,
             List<Conversion> filters, List<Conversion> operations, string filePath = null)
         {
             List<MbusObject> meterObjects = GetMeterObjects(device, mbusObjects);
@@ -168,7 +168,7 @@ namespace QuameTix.Protocols.MBUS
                 internalObjects[i].operationIDs = newOperationIds[i];
             }
 
-            GalneVan templateProject = CreateTemplateProject(project, device, meterObjects, newFilterIds.Skip(internalObjects.Count).ToList(), newOperationIds.Skip(internalObjects.Count).ToList());
+            Project templateProject = CreateTemplateProject(project, device, meterObjects, newFilterIds.Skip(internalObjects.Count).ToList(), newOperationIds.Skip(internalObjects.Count).ToList());
             InternalMbs mbs = (InternalMbs)templateProject.mInternal;
             mbs.MbsObjects = internalObjects;
             mbs.ObjectsCount = internalObjects.Count;
@@ -218,9 +218,9 @@ namespace QuameTix.Protocols.MBUS
         /// A project of the same pair, made without forms, holding the meter (as the first) and its
         /// signals numbered from 0.
         /// </summary>
-        private static GalneVan CreateTemplateProject(GalneVan project, MbusDevice device, List<MbusObject> meterObjects, List<List<ConversionId>> filterIds, List<List<ConversionId>> operationIds)
+        private static Project CreateTemplateProject(Project project, MbusDevice device, List<MbusObject> meterObjects, List<List<ConversionId>> filterIds, List<List<ConversionId>> operationIds)
         {
-            GalneVan templateProject = (GalneVan)Activator.CreateInstance(project.GetType(), project._internalProtocol, project._externalProtocol, false);
+            Project templateProject = (Project)Activator.CreateInstance(project.GetType(), project._internalProtocol, project._externalProtocol, false);
             ExternalMbus external = (ExternalMbus)templateProject.mExternal;
             external._mbusDevices = new List<MbusDevice>() { new MbusDevice(device) { Index = 0 } };
             external._mbusObjects = new List<MbusObject>();
@@ -239,7 +239,7 @@ namespace QuameTix.Protocols.MBUS
             return templateProject;
         }
 
-        private bool SaveTemplate(GalneVan templateProject, MbusDevice device, string filePath)
+        private bool SaveTemplate(Project templateProject, MbusDevice device, string filePath)
         {
             try
             {
@@ -294,7 +294,7 @@ namespace QuameTix.Protocols.MBUS
         /// Reads a template made for internalProtocol into project (a new project of the pair,
         /// which then shows its signals); readSignals false reads only its meter.
         /// </summary>
-        public bool Load(string filePath, Internal_Protocol internalProtocol, GalneVan project, out MbusTemplateError error, bool readSignals)
+        public bool Load(string filePath, Internal_Protocol internalProtocol, Project project, out MbusTemplateError error, bool readSignals)
         {
             Initialized = false;
             try

@@ -280,7 +280,7 @@ namespace QuameTix.Protocols.ME
         /// <summary>
         /// actual: the index of the pair's operation the signal goes through (-1 none),
         /// defaultValue: that operation inverted. The KNX pair's table of operations is not in the
-        /// code (see GalneVanKnxMe.CreateKNXMEObject), so the object gets no operation.
+        /// code (see ProjectKnxMe.CreateKNXMEObject), so the object gets no operation.
         /// </summary>
         public void CreateMEObject(int idxConfig, int idxExternal, int groupID, int g50ID, bool isVirtual, bool isFixed, bool isStatus, int signalIndex, int signalSpecIndex, int actual = -1, bool defaultValue = false)
         {

@@ -16,7 +16,7 @@ namespace QuameTix.Protocols.LON.External
         private readonly bool _initializeForm;
         private List<DataGridViewRow> _rows;
 
-        public GalneVanBacnetLon Project { get; private set; }
+        public ProjectBacnetLon Project { get; private set; }
         public LonDevice LONDevice { get; set; }
         public bool Initialized { get; set; }
         public bool ImportDisabled { get; set; }
@@ -51,7 +51,7 @@ namespace QuameTix.Protocols.LON.External
             }
             LonDevice device = JalvirixLon.CreateDefaultDevice(0);
             device.name = templateName;
-            GalneVanBacnetLon project = new GalneVanBacnetLon(internalProtocol, External_Protocol.LON, _initializeForm);
+            ProjectBacnetLon project = new ProjectBacnetLon(internalProtocol, External_Protocol.LON, _initializeForm);
             project.AddDeviceWithVariables(device, variables);
             Project = project;
             LONDevice = device;

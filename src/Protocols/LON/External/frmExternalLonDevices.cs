@@ -566,16 +566,16 @@ namespace QuameTix.Protocols.LON.External
 			switch (_internalProtocol)
 			{
 				case Internal_Protocol.BACNET:
-					templatesDialog = new frmXifTemplates(new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, true), this._devicesList, Internal_Protocol.BACNET);
+					templatesDialog = new frmXifTemplates(new ProjectBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, true), this._devicesList, Internal_Protocol.BACNET);
 					break;
 				case Internal_Protocol.KNX:
-					templatesDialog = new frmXifTemplates(new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), this._devicesList, Internal_Protocol.KNX);
+					templatesDialog = new frmXifTemplates(new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), this._devicesList, Internal_Protocol.KNX);
 					break;
 				case Internal_Protocol.MBS:
-					templatesDialog = new frmXifTemplates(new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), this._devicesList, Internal_Protocol.KNX);
+					templatesDialog = new frmXifTemplates(new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), this._devicesList, Internal_Protocol.KNX);
 					break;
 				default:
-					templatesDialog = new frmXifTemplates(new GalneVanBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, true), this._devicesList, Internal_Protocol.BACNET);
+					templatesDialog = new frmXifTemplates(new ProjectBacnetLon(Internal_Protocol.BACNET, External_Protocol.LON, true), this._devicesList, Internal_Protocol.BACNET);
 					break;
 			}
 

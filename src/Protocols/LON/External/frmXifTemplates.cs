@@ -21,7 +21,7 @@ namespace QuameTix.Protocols.LON.External
     /// </summary>
     public class frmXifTemplates : MetroFramework.Forms.MetroForm
     {
-        GalneVan _mProject = null;
+        Project _mProject = null;
         private XifTemplate _template;
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace QuameTix.Protocols.LON.External
             SetCustomTooltips();
         }
 
-        public frmXifTemplates(GalneVan project, List<LonDevice> devicesList, Internal_Protocol internalProtocol)
+        public frmXifTemplates(Project project, List<LonDevice> devicesList, Internal_Protocol internalProtocol)
         {
             // Owner is set before InitializeComponent, and the template is created before the form
             // builds its controls.

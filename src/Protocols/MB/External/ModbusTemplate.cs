@@ -30,7 +30,7 @@ namespace QuameTix.Protocols.MB.External
 
         private List<DataGridViewRow> _rows;
 
-        public GalneVan Project { get; private set; }
+        public Project Project { get; private set; }
         public ExternalMbm External { get; private set; }
         public MbmDevice MBMDevice { get; set; }
         public int AuthorOEM { get; set; }
@@ -46,25 +46,25 @@ namespace QuameTix.Protocols.MB.External
         /// <summary>
         /// A project of the pair the template belongs to, without forms.
         /// </summary>
-        internal static GalneVan CreateProject(Internal_Protocol internalProtocol)
+        internal static Project CreateProject(Internal_Protocol internalProtocol)
         {
             if (internalProtocol == Internal_Protocol.KNX)
             {
-                return new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
+                return new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, false);
             }
-            return new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, false);
+            return new ProjectBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, false);
         }
 
-        private static ExternalMbm GetExternal(GalneVan project)
+        private static ExternalMbm GetExternal(Project project)
         {
-            GalneVanKnxMbm knxProject = project as GalneVanKnxMbm;
-            return knxProject != null ? knxProject.mExternal : ((GalneVanBacnetMbm)project).mExternal;
+            ProjectKnxMbm knxProject = project as ProjectKnxMbm;
+            return knxProject != null ? knxProject.mExternal : ((ProjectBacnetMbm)project).mExternal;
         }
 
         /// <summary>
         /// Writes templateProject, which holds only the template's device, to filePath.
         /// </summary>
-        public static bool Save(string filePath, GalneVan templateProject, Internal_Protocol internalProtocol)
+        public static bool Save(string filePath, Project templateProject, Internal_Protocol internalProtocol)
         {
             try
             {
@@ -111,7 +111,7 @@ namespace QuameTix.Protocols.MB.External
                     error = Modbus_Template_Error.PROTOCOL;
                     return false;
                 }
-                GalneVan project = CreateProject(internalProtocol);
+                Project project = CreateProject(internalProtocol);
                 JalvirixXML.ParseConversionsFromXML(root.SelectSingleNode("Conversions"), out project.mOperations, out project.mFilters);
                 project.ParseInternalProtocol(root.SelectSingleNode("InternalProtocol"));
                 project.ParseExternalProtocol(root.SelectSingleNode("ExternalProtocol"));
@@ -188,7 +188,7 @@ namespace QuameTix.Protocols.MB.External
         /// </summary>
         public void ModifyNameObj(int index, ref bool askTruncateName)
         {
-            GalneVanBacnetMbm bacnetProject = Project as GalneVanBacnetMbm;
+            ProjectBacnetMbm bacnetProject = Project as ProjectBacnetMbm;
             if (bacnetProject != null)
             {
                 bacnetProject.PrefixObjectName(index, MBMDevice.Name, ref askTruncateName);

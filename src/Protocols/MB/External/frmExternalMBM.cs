@@ -1144,13 +1144,13 @@ namespace QuameTix.Protocols.MB.External
             switch (_internalProtocol)
             {
                 case Internal_Protocol.BACNET:
-                    temp = new frmMbmTemplates(new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.BACNET);
+                    temp = new frmMbmTemplates(new ProjectBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.BACNET);
                     break;
                 case Internal_Protocol.KNX:
-                    temp = new frmMbmTemplates(new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.KNX);
+                    temp = new frmMbmTemplates(new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.KNX);
                     break;
                 default:
-                    temp = new frmMbmTemplates(new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.BACNET);
+                    temp = new frmMbmTemplates(new ProjectBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), rtuDevicesList, Internal_Protocol.BACNET);
                     break;
             }
             temp.ShowDialog();
@@ -1191,13 +1191,13 @@ namespace QuameTix.Protocols.MB.External
                 switch (_internalProtocol)
                 {
                     case Internal_Protocol.BACNET:
-                         temp = new frmMbmTemplates(new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.BACNET);
+                         temp = new frmMbmTemplates(new ProjectBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.BACNET);
                         break;
                     case Internal_Protocol.KNX:
-                        temp = new frmMbmTemplates(new GalneVanKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.KNX);
+                        temp = new frmMbmTemplates(new ProjectKnxMbm(Internal_Protocol.KNX, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.KNX);
                         break;
                     default:
-                        temp = new frmMbmTemplates(new GalneVanBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.BACNET);
+                        temp = new frmMbmTemplates(new ProjectBacnetMbm(Internal_Protocol.BACNET, External_Protocol.MBM, true), tcpNodes[selectedNode].ContainedDevices, Internal_Protocol.BACNET);
                         break;
                 }
                 temp.ShowDialog();

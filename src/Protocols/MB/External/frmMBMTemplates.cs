@@ -13,7 +13,7 @@ namespace QuameTix.Protocols.MB.External
 {
     public partial class frmMbmTemplates : MetroForm
     {
-        private Projects.GalneVan _mProject;
+        private Projects.Project _mProject;
         private ModbusTemplate _template;
         private List<MbmDevice> _MBMdevicesList;
         private Internal_Protocol _internalProtocol;
@@ -45,7 +45,7 @@ namespace QuameTix.Protocols.MB.External
         /// Class constructor
         /// </summary>
         /// <param name="project">Current project</param>
-        public frmMbmTemplates(Projects.GalneVan project, List<MbmDevice> devicesList, Internal_Protocol internalProtocol)
+        public frmMbmTemplates(Projects.Project project, List<MbmDevice> devicesList, Internal_Protocol internalProtocol)
         {
             // Owning the dialog by the main form keeps it above that form.
             this.Owner = (Form)Program.GetMainForm(null);

@@ -62,7 +62,7 @@ namespace QuameTix.Protocols.MBUS.External
         private readonly string _myTabName = "M-Bus";
         private readonly string _myPrefix = "MU";
         private frmExternalMbus _myForm;
-        private readonly GalneVan _myProject;
+        private readonly Project _myProject;
 
         public List<MbusDevice> _mbusDevices;
         public List<MbusObject> _mbusObjects;
@@ -121,7 +121,7 @@ namespace QuameTix.Protocols.MBUS.External
 
         #region Constructor
 
-        public ExternalMbus(GalneVan project, bool initializeForm = true)
+        public ExternalMbus(Project project, bool initializeForm = true)
         {
             _myProject = project;
             if (initializeForm)

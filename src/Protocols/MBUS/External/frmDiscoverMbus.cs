@@ -62,7 +62,7 @@ namespace QuameTix.Protocols.MBUS.External
 
         public int exportMode;
 
-        QuameTix.Projects.GalneVan _myProject;
+        QuameTix.Projects.Project _myProject;
         #endregion
 
 
@@ -106,7 +106,7 @@ namespace QuameTix.Protocols.MBUS.External
 
         //Constructor
         #region CONSTRUCTOR
-        public frmDiscoverMbus(JalvirixComm.V6CommObject mComm, int meterLimit, int regLimits, int baudRate, int timeInterFrame, QuameTix.Projects.GalneVan myProject)
+        public frmDiscoverMbus(JalvirixComm.V6CommObject mComm, int meterLimit, int regLimits, int baudRate, int timeInterFrame, QuameTix.Projects.Project myProject)
         {
             //Get main form as owner;
             this.Owner = (Form)Program.GetMainForm();

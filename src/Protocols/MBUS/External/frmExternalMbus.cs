@@ -26,7 +26,7 @@ namespace QuameTix.Protocols.MBUS.External
         private JalvirixComm.V6CommObject _mComm;
         private int maxMeters;
         private int maxRegisters;
-        private GalneVan _myProject;
+        private Project _myProject;
         private Internal_Protocol _internalProtocol;
         private int updateNodeCounter = 0;
         public TreeNode previousSelectedNode = null;
@@ -62,7 +62,7 @@ namespace QuameTix.Protocols.MBUS.External
             JalvirixAnalytics.TrackScreen(this.Name);
         }
 
-        public frmExternalMbus(GalneVan myProject)
+        public frmExternalMbus(Project myProject)
         {
             _myProject = myProject;
             InitializeComponent();
@@ -492,17 +492,17 @@ namespace QuameTix.Protocols.MBUS.External
             switch (_internalProtocol)
             {
                 case Internal_Protocol.BACNET:
-                    frm = new frmMbusTemplates(new GalneVanBacnetMbus(Internal_Protocol.BACNET, External_Protocol.MBUS, true), _devicesList, Internal_Protocol.BACNET);
+                    frm = new frmMbusTemplates(new ProjectBacnetMbus(Internal_Protocol.BACNET, External_Protocol.MBUS, true), _devicesList, Internal_Protocol.BACNET);
                     break;
                 case Internal_Protocol.KNX:
-                    frm = new frmMbusTemplates(new GalneVanKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true), _devicesList, Internal_Protocol.KNX);
+                    frm = new frmMbusTemplates(new ProjectKnxMbus(Internal_Protocol.KNX, External_Protocol.MBUS, true), _devicesList, Internal_Protocol.KNX);
                     break;
                 case Internal_Protocol.MBS:
-                    frm = new frmMbusTemplates(new GalneVanMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, true), _devicesList, Internal_Protocol.MBS);
+                    frm = new frmMbusTemplates(new ProjectMbsMbus(Internal_Protocol.MBS, External_Protocol.MBUS, true), _devicesList, Internal_Protocol.MBS);
                     break;
                 // Any other internal protocol opens the BACnet template set.
                 default:
-                    frm = new frmMbusTemplates(new GalneVanBacnetMbus(Internal_Protocol.BACNET, External_Protocol.MBUS, true), _devicesList, Internal_Protocol.BACNET);
+                    frm = new frmMbusTemplates(new ProjectBacnetMbus(Internal_Protocol.BACNET, External_Protocol.MBUS, true), _devicesList, Internal_Protocol.BACNET);
                     break;
             }
             frm.ShowDialog();

@@ -20,7 +20,7 @@ namespace QuameTix.Protocols.MBUS.External
     {
         #region Declarations
 
-        QuameTix.Projects.GalneVan _mProject = null;
+        QuameTix.Projects.Project _mProject = null;
         MbusTemplate _template = null;
         List<MbusDevice> _MBUSdevicesList;
         Internal_Protocol _internalProtocol;
@@ -62,7 +62,7 @@ namespace QuameTix.Protocols.MBUS.External
         /// <summary>
         /// devicesList is used only to reject a device name that is already taken.
         /// </summary>
-        public frmMbusTemplates(QuameTix.Projects.GalneVan project, List<MbusDevice> devicesList, Internal_Protocol internalProtocol)
+        public frmMbusTemplates(QuameTix.Projects.Project project, List<MbusDevice> devicesList, Internal_Protocol internalProtocol)
         {
             Owner = Program.GetMainForm(null);
             _mProject = project;
