@@ -7,7 +7,7 @@ using QuameTix.Protocols.KNX;
 namespace QuameTix.Projects
 {   
     /// <summary>
-    /// Construye los objetos externos e internos para el MAPS en caso de tener un controlador MiniE conectado a una GarroRa KNX
+    /// Construye los objetos externos e internos para el MAPS en caso de tener un controlador MiniE conectado a una pasarela KNX
     /// </summary>
     public partial class ProjectKnxMe : Project
     {   

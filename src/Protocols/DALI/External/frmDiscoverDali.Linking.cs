@@ -71,16 +71,15 @@ namespace QuameTix.Protocols.DALI.External
 					// one passes true to PerformGetInstConfig.
 					for (int i = 0; i < _selectedInstances.Count; i++)
 					{
-						// PerformGetInstConfig takes the input device's and the instance's list indexes.
-						int ShortAddress = _portList[_selectedPort].InputDeviceList.FindIndex(x => x.ShortAddress == _selectedInstances[i].ShortAddress);
-						int InstanceNumber = _portList[_selectedPort].InputDeviceList[ShortAddress].Instances.FindLastIndex(x => x.InstanceNumber == _selectedInstances[i].InstanceNumber);
+						int inputDeviceIndex = _portList[_selectedPort].InputDeviceList.FindIndex(x => x.ShortAddress == _selectedInstances[i].ShortAddress);
+						int instanceIndex = _portList[_selectedPort].InputDeviceList[inputDeviceIndex].Instances.FindLastIndex(x => x.InstanceNumber == _selectedInstances[i].InstanceNumber);
 						if (i == _selectedInstances.Count - 1)
 						{
-							PerformGetInstConfig(ShortAddress, InstanceNumber, true);
+							PerformGetInstConfig(inputDeviceIndex, instanceIndex, true);
 						}
 						else
 						{
-							PerformGetInstConfig(ShortAddress, InstanceNumber, false);
+							PerformGetInstConfig(inputDeviceIndex, instanceIndex, false);
 						}
 						// The loop stops as soon as _isSetGetConfig is false after a call, and the
 						// remaining rows are skipped.
@@ -437,10 +436,10 @@ namespace QuameTix.Protocols.DALI.External
 		{
 			if (DeviceUtils.IsANonHeaderLinkCell(e) && dgv_inputDevList[e.ColumnIndex, e.RowIndex] is DataGridViewButtonCell && e.RowIndex >= 0)
 			{
-				// The short address and instance number come from cells 1 and 2 of the clicked
+				// The input device and instance indexes come from cells 1 and 2 of the clicked
 				// row.
-				int ShortAdd = Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[1].Value);
-				int InstNum = Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[2].Value);
+				int inputDeviceIndex = Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[1].Value);
+				int instanceIndex = Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[2].Value);
 
 				// Events
 				switch (e.ColumnIndex)
@@ -449,7 +448,7 @@ namespace QuameTix.Protocols.DALI.External
 						if (!_daliComm.WinkActive)
 						{
 							EnableAllForScanning(false, true, true);
-							PerformGetInstConfig(ShortAdd, InstNum, true);
+							PerformGetInstConfig(inputDeviceIndex, instanceIndex, true);
 							EnableAllForScanning(true, true, true);
 						}
 						else
@@ -461,7 +460,7 @@ namespace QuameTix.Protocols.DALI.External
 						if (!_daliComm.WinkActive)
 						{
 							EnableAllForScanning(false, true, true);
-							PerformSetInstConfig(ShortAdd, InstNum, true);
+							PerformSetInstConfig(inputDeviceIndex, instanceIndex, true);
 							EnableAllForScanning(true, true, true);
 						}
 						else
@@ -473,13 +472,13 @@ namespace QuameTix.Protocols.DALI.External
 						if (!_daliComm.WinkActive)
 						{
 							if (!_daliComm.IsWaitingInfo())
-								PerformInstanceWink(ShortAdd, InstNum, e.RowIndex);
+								PerformInstanceWink(inputDeviceIndex, instanceIndex, e.RowIndex);
 							else
 								MetroFramework.MetroMessageBox.Show(System.Windows.Forms.Application.OpenForms[0], Resources.msg_cms_errorWINKforBusscan, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 						else
 						{
-							if (_daliComm.WinkSA == _portList[_selectedPort].InputDeviceList[ShortAdd].ShortAddress && _daliComm.WinkInstance == _portList[_selectedPort].InputDeviceList[ShortAdd].Instances[InstNum].InstanceNumber)
+							if (_daliComm.WinkSA == _portList[_selectedPort].InputDeviceList[inputDeviceIndex].ShortAddress && _daliComm.WinkInstance == _portList[_selectedPort].InputDeviceList[inputDeviceIndex].Instances[instanceIndex].InstanceNumber)
 							{
 								PerformStopWink();
 								dgv_inputDevList[e.ColumnIndex, e.RowIndex].Value = "Identify";
@@ -494,7 +493,7 @@ namespace QuameTix.Protocols.DALI.External
 					case 9: // INSTANCE CALIBRATION
 						if (!_daliComm.WinkActive)
 						{
-							PerformInstanceCalibration(ShortAdd, InstNum);
+							PerformInstanceCalibration(inputDeviceIndex, instanceIndex);
 						}
 						else
 						{
