@@ -768,33 +768,33 @@ namespace QuameTix.Projects
             List<BACNetSrvObject> activeObjects = mInternal.BacObjects.Where(x => x.Active==true).ToList();
             // This collects every object after the first one that shares a name with another
             // active object.
-            var enabledObjects = activeObjects.GroupBy(s => s.Name).SelectMany(grp => grp.Skip(1));
-            if (enabledObjects.Count() > 0)
+            var duplicates = activeObjects.GroupBy(s => s.Name).SelectMany(grp => grp.Skip(1));
+            if (duplicates.Count() > 0)
             {
                 // With automatic names, repeated names are accepted as long as the repeated
                 // entries also differ in Prefix.
                 if (this.mInternal.AutoBacName)
                 {
-                    var enabledObjects2 = activeObjects.GroupBy(s => s.Name).Where(grp => grp.Count() > 1).SelectMany(grp => grp).GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
-                    if (enabledObjects2.Count() > 0)
+                    var duplicateNamesAndPrefix = activeObjects.GroupBy(s => s.Name).Where(grp => grp.Count() > 1).SelectMany(grp => grp).GroupBy(s => s.Prefix).SelectMany(grp => grp.Skip(1));
+                    if (duplicateNamesAndPrefix.Count() > 0)
                     {
-                        firstError = enabledObjects2.ElementAt(0).ConfigID;
+                        firstError = duplicateNamesAndPrefix.ElementAt(0).ConfigID;
                         return "Duplicated BAC name";
                     }
                 }
                 else
                 {
-                    firstError = enabledObjects.ElementAt(0).ConfigID;
+                    firstError = duplicates.ElementAt(0).ConfigID;
                     return "Duplicated BAC name";
                 }
             }
 
             // Only the second object of each ObjectID group is collected. firstError points to the
             // first object that repeats an ID.
-            enabledObjects = activeObjects.GroupBy(s => s.ObjectID).SelectMany(grp => grp.Skip(1).Take(1));
-            if (enabledObjects.Count() > 0)
+            duplicates = activeObjects.GroupBy(s => s.ObjectID).SelectMany(grp => grp.Skip(1).Take(1));
+            if (duplicates.Count() > 0)
             {
-                firstError = enabledObjects.ElementAt(0).ConfigID;
+                firstError = duplicates.ElementAt(0).ConfigID;
                 return "Duplicated ObjectId";
             }
 
