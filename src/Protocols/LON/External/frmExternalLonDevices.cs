@@ -145,34 +145,34 @@ namespace QuameTix.Protocols.LON.External
 
 			// The node's position among its siblings is used as the list position, so _devicesList
 			// must stay in the same order as the device nodes under the network node.
-			int id = selectedNode.Index;
+			int deviceIndex = selectedNode.Index;
 
-			tb_devName.Text = _devicesList[id].name;
-			tb_devNeuronID.Text = TypeUtils.ByteArrayToString(_devicesList[id].neuronID);
-			nb_devNode.Value = _devicesList[id].node;
-			nb_devSubnet.Value = _devicesList[id].subnet;
+			tb_devName.Text = _devicesList[deviceIndex].name;
+			tb_devNeuronID.Text = TypeUtils.ByteArrayToString(_devicesList[deviceIndex].neuronID);
+			nb_devNode.Value = _devicesList[deviceIndex].node;
+			nb_devSubnet.Value = _devicesList[deviceIndex].subnet;
 		}
 
 		private void UpdateThisDevice(object sender, EventArgs e)
 		{
 			if (tv_devices.SelectedNode != null)
 			{
-				int selectedID = tv_devices.SelectedNode.Index;
+				int deviceIndex = tv_devices.SelectedNode.Index;
 				// Saved first so the event carries the edited values.
-				SaveThisDevice(selectedID);
-				ModifyDevice.Invoke(_devicesList[selectedID], new MyEventArgs(true)); //Last parameter true to inform that do not have to reconfigurate all the networks
+				SaveThisDevice(deviceIndex);
+				ModifyDevice.Invoke(_devicesList[deviceIndex], new MyEventArgs(true)); //Last parameter true to inform that do not have to reconfigurate all the networks
 			}
 		}
 
-		private void UpdateDeviceTreeView(int selectedID)
+		private void UpdateDeviceTreeView(int deviceIndex)
 		{
 			// Device nodes are looked up only under the first root node.
 			foreach (TreeNode node in tv_devices.Nodes[0].Nodes)
 			{
-				if (selectedID == node.Index)
+				if (deviceIndex == node.Index)
 				{
-					node.Text = _devicesList[selectedID].name;
-					node.Checked = _devicesList[selectedID].enabled;
+					node.Text = _devicesList[deviceIndex].name;
+					node.Checked = _devicesList[deviceIndex].enabled;
 				}
 			}
 		}
@@ -187,16 +187,16 @@ namespace QuameTix.Protocols.LON.External
 			};
 		}
 
-		private void SaveThisDevice(int selectedID)
+		private void SaveThisDevice(int deviceIndex)
 		{
-			LonDevice tempDevice = new LonDevice(_devicesList[selectedID]);
+			LonDevice tempDevice = new LonDevice(_devicesList[deviceIndex]);
 
 			tempDevice.name = tb_devName.Text;
 			tempDevice.neuronID = TypeUtils.StringToByteArray(tb_devNeuronID.Text);
 			tempDevice.subnet = (int)nb_devSubnet.Value;
 			tempDevice.node = (int)nb_devNode.Value;
 
-			_devicesList[selectedID] = tempDevice;
+			_devicesList[deviceIndex] = tempDevice;
 		}
 
 		private void tv_devices_AfterCheck(object sender, TreeViewEventArgs e)
@@ -466,15 +466,15 @@ namespace QuameTix.Protocols.LON.External
 		{
 			if (tv_devices.SelectedNode != null)
 			{
-				int selectedID = tv_devices.SelectedNode.Index;
+				int deviceIndex = tv_devices.SelectedNode.Index;
 				// An unchanged name skips the save and the ModifyDevice event.
-				if (tb_devName.Text == _devicesList[selectedID].name)
+				if (tb_devName.Text == _devicesList[deviceIndex].name)
 					return;
 
 				//Set back device information to it's familly
-				this.SaveThisDevice(selectedID);
-				ModifyDevice(_devicesList[selectedID], new MyEventArgs(true));
-				this.UpdateDeviceTreeView(selectedID);
+				this.SaveThisDevice(deviceIndex);
+				ModifyDevice(_devicesList[deviceIndex], new MyEventArgs(true));
+				this.UpdateDeviceTreeView(deviceIndex);
 			}
 		}
 

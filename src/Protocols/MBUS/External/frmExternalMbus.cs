@@ -171,9 +171,9 @@ namespace QuameTix.Protocols.MBUS.External
         {
             p_device.Visible = true;
             // The node's position under the Devices node is used directly as the list position.
-            int selectedID = selectedNode.Index;
-            tb_deviceName.Text = _devicesList[selectedID].Name;
-            if (_devicesList[selectedID].IsPrimary)
+            int deviceIndex = selectedNode.Index;
+            tb_deviceName.Text = _devicesList[deviceIndex].Name;
+            if (_devicesList[deviceIndex].IsPrimary)
             {
                 rb_devPrimary.Checked = true;
             }
@@ -181,17 +181,17 @@ namespace QuameTix.Protocols.MBUS.External
             {
                 rb_devSecondary.Checked = true;
             }
-            tb_devIdentifier.Text = _devicesList[selectedID].Identifier;
-            tb_devManufacturer.Text = _devicesList[selectedID].Manufacturer;
-            nb_devVersion.Value = _devicesList[selectedID].SoftVersion;
-            nb_devMedia.Value = _devicesList[selectedID].Medium;
-            nb_deviceAddress.Value = _devicesList[selectedID].Address;
-            cb_disableMan.Checked = _devicesList[selectedID].DisabledMan;
-            cb_disableMedium.Checked = _devicesList[selectedID].DisabledMedium;
-            cb_disableVersion.Checked = _devicesList[selectedID].DisabledVersion;
+            tb_devIdentifier.Text = _devicesList[deviceIndex].Identifier;
+            tb_devManufacturer.Text = _devicesList[deviceIndex].Manufacturer;
+            nb_devVersion.Value = _devicesList[deviceIndex].SoftVersion;
+            nb_devMedia.Value = _devicesList[deviceIndex].Medium;
+            nb_deviceAddress.Value = _devicesList[deviceIndex].Address;
+            cb_disableMan.Checked = _devicesList[deviceIndex].DisabledMan;
+            cb_disableMedium.Checked = _devicesList[deviceIndex].DisabledMedium;
+            cb_disableVersion.Checked = _devicesList[deviceIndex].DisabledVersion;
             // This runs after the disable checkboxes are set, because in secondary mode they
             // decide which fields are enabled.
-            EnableRedirectionControls(_devicesList[selectedID].IsPrimary);
+            EnableRedirectionControls(_devicesList[deviceIndex].IsPrimary);
         }
 
         /// <summary>
@@ -298,18 +298,18 @@ namespace QuameTix.Protocols.MBUS.External
             if (tv_devices.SelectedNode != null && isCursorOnClient)
             {
                 int treePosition = tv_devices.SelectedNode.Index;
-                int selectedID = _devicesList[treePosition].Index;
-                SaveThisDevice(selectedID);
-                ModifyDevice(_devicesList[selectedID], new MyEventArgs(true));
+                int deviceIndex = _devicesList[treePosition].Index;
+                SaveThisDevice(deviceIndex);
+                ModifyDevice(_devicesList[deviceIndex], new MyEventArgs(true));
             }          
             EnableRedirectionControls(rb_devPrimary.Checked);
         }
 
-        private void SaveThisDevice(int selectedID)
+        private void SaveThisDevice(int deviceIndex)
         {
             // The entry is replaced with a copy rather than changed in place. Every field is read
             // from the panel, so the panel must be showing this device.
-            MbusDevice newDevice = new MbusDevice(_devicesList[selectedID]);
+            MbusDevice newDevice = new MbusDevice(_devicesList[deviceIndex]);
             newDevice.Name = tb_deviceName.Text;
 
             if (rb_devPrimary.Checked)
@@ -328,7 +328,7 @@ namespace QuameTix.Protocols.MBUS.External
             newDevice.DisabledMan = cb_disableMan.Checked;
             newDevice.DisabledMedium = cb_disableMedium.Checked;
             newDevice.DisabledVersion = cb_disableVersion.Checked ;
-            _devicesList[selectedID] = newDevice;
+            _devicesList[deviceIndex] = newDevice;
         }        
 
         /// <summary>
@@ -340,14 +340,14 @@ namespace QuameTix.Protocols.MBUS.External
             if (tv_devices.SelectedNode != null && tv_devices.SelectedNode.Parent != null) //Check that we do not-change the name of the "device" node.
             {
                 int treePosition = tv_devices.SelectedNode.Index;
-                int selectedID = _devicesList[treePosition].Index;
+                int deviceIndex = _devicesList[treePosition].Index;
                 // The device is saved only when the name really changed, so focus leaving the box
                 // without an edit sends no notification.
-                if (tb_deviceName.Text != _devicesList[selectedID].Name)
+                if (tb_deviceName.Text != _devicesList[deviceIndex].Name)
                 {
-                    SaveThisDevice(selectedID);
-                    ModifyDevice(_devicesList[selectedID], new MyEventArgs(true));
-                    UpdateDeviceTreeView(selectedID);
+                    SaveThisDevice(deviceIndex);
+                    ModifyDevice(_devicesList[deviceIndex], new MyEventArgs(true));
+                    UpdateDeviceTreeView(deviceIndex);
                 }
             }
         }
@@ -355,14 +355,14 @@ namespace QuameTix.Protocols.MBUS.External
         /// <summary>
         /// Updates name and status (enabled/disabled) in the TreeView
         /// </summary>
-        private void UpdateDeviceTreeView(int selectedID)
+        private void UpdateDeviceTreeView(int deviceIndex)
         {
             foreach (TreeNode node in tv_devices.Nodes[0].Nodes)
             {
-                if (selectedID == node.Index)
+                if (deviceIndex == node.Index)
                 {
-                    node.Text = _devicesList[selectedID].Name;
-                    node.Checked = _devicesList[selectedID].Enabled;
+                    node.Text = _devicesList[deviceIndex].Name;
+                    node.Checked = _devicesList[deviceIndex].Enabled;
                 }
             }
         }
@@ -771,9 +771,9 @@ namespace QuameTix.Protocols.MBUS.External
             // version, medium and disable controls. It saves the whole panel to the selected
             // device.
             int treePosition = tv_devices.SelectedNode.Index;
-            int selectedID = _devicesList[treePosition].Index;                
-            SaveThisDevice(selectedID);
-            this.ModifyDevice(_devicesList[selectedID], new MyEventArgs(true));
+            int deviceIndex = _devicesList[treePosition].Index;                
+            SaveThisDevice(deviceIndex);
+            this.ModifyDevice(_devicesList[deviceIndex], new MyEventArgs(true));
         }
 
         /// <summary>
