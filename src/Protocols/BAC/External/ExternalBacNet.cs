@@ -1198,10 +1198,10 @@ namespace QuameTix.Protocols.BAC.External
         {
             for(int i = offset+1; i<_bacObjects.Count; i++)
             {
-                int tempIndex = (this._bacObjects[i].ConfigID + increment);
+                int newConfigId = (this._bacObjects[i].ConfigID + increment);
                 BACNetClientObject tempObject = new BACNetClientObject(this._bacObjects[i]);
-                tempObject.ConfigID = (short)tempIndex;
-                tempObject.ExternalID = (short)tempIndex;
+                tempObject.ConfigID = (short)newConfigId;
+                tempObject.ExternalID = (short)newConfigId;
                 this._bacObjects[i] = tempObject;
             }
         }
