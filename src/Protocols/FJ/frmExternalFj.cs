@@ -249,23 +249,23 @@ namespace QuameTix.Protocols.FJ
             // unchanged description is not reported.
             if (this.statusCreating || this.tv_airUnits.SelectedNode == null || this.tv_airUnits.SelectedNode.Parent == null)
                 return;
-            int tag = (int)this.tv_airUnits.SelectedNode.Tag;
-            if (this.tb_unitDescription.Text == this._airUnits[tag].description)
+            int unitIndex = (int)this.tv_airUnits.SelectedNode.Tag;
+            if (this.tb_unitDescription.Text == this._airUnits[unitIndex].description)
                 return;
-            int oldRefrigID = this._airUnits[tag].refrigID;
-            this.SaveThisDevice(tag);
-            this.ModifyUnit((object)this._airUnits[tag], new MyEventArgs(tag, true));
-            if (this._airUnits[tag].refrigID == oldRefrigID)
+            int oldRefrigID = this._airUnits[unitIndex].refrigID;
+            this.SaveThisDevice(unitIndex);
+            this.ModifyUnit((object)this._airUnits[unitIndex], new MyEventArgs(unitIndex, true));
+            if (this._airUnits[unitIndex].refrigID == oldRefrigID)
             {
-                this.UpdateUnitTreeView(tag, oldRefrigID);
+                this.UpdateUnitTreeView(unitIndex, oldRefrigID);
                 return;
             }
             this.autoCheckNode = true;
             this.DrawUnitsTreeView();
             this.autoCheckNode = false;
             this.tv_airUnits.ExpandAll();
-            int refNode = this.GetRefNodeIndex(this._airUnits[tag].refrigID);
-            this.tv_airUnits.SelectedNode = this.tv_airUnits.Nodes[refNode].Nodes[this.GetUnitTreeNodeIdx(refNode, this._airUnits[tag])];
+            int refNodeIndex = this.GetRefNodeIndex(this._airUnits[unitIndex].refrigID);
+            this.tv_airUnits.SelectedNode = this.tv_airUnits.Nodes[refNodeIndex].Nodes[this.GetUnitTreeNodeIdx(refNodeIndex, this._airUnits[unitIndex])];
         }
 
         private void frmExternalFJ_Load(object sender, EventArgs e)
@@ -306,8 +306,8 @@ namespace QuameTix.Protocols.FJ
                 return;
             if (this.tv_airUnits.SelectedNode == null || this.tv_airUnits.SelectedNode.Parent == null)
                 return;
-            int tag = (int)this.tv_airUnits.SelectedNode.Tag;
-            this.DeleteUnit(tag);
+            int unitIndex = (int)this.tv_airUnits.SelectedNode.Tag;
+            this.DeleteUnit(unitIndex);
         }
 
         private void SetAirUnitDefaultParams(FjAirUnit newAirUnit)

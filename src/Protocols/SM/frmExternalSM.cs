@@ -343,16 +343,16 @@ namespace QuameTix.Protocols.SM
 		{
 			if (dgv_units.SelectedCells.Count > 0)
 			{
-				int num = dgv_units.SelectedCells[0].ColumnIndex;
+				int columnIndex = dgv_units.SelectedCells[0].ColumnIndex;
 				foreach (DataGridViewCell selectedCell in dgv_units.SelectedCells)
 				{
-					if (num != selectedCell.ColumnIndex)
+					if (columnIndex != selectedCell.ColumnIndex)
 					{
-						num = -1;
+						columnIndex = -1;
 						break;
 					}
 				}
-				if (num != -1)
+				if (columnIndex != -1)
 				{
 					selected = dgv_units.SelectedCells;
 				}
@@ -545,12 +545,12 @@ namespace QuameTix.Protocols.SM
 							{
 								continue;
 							}
-							int num = _units.FindIndex((SMUnit x) => !x.enabled);
-							if (num != -1)
+							int freeSlotIndex = _units.FindIndex((SMUnit x) => !x.enabled);
+							if (freeSlotIndex != -1)
 							{
 								SMUnit sMUnit = new SMUnit(_scannedUnit);
-								sMUnit.idx = num;
-								_units[num] = sMUnit;
+								sMUnit.idx = freeSlotIndex;
+								_units[freeSlotIndex] = sMUnit;
 							}
 						}
 						break;

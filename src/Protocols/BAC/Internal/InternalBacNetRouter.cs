@@ -1951,23 +1951,23 @@ namespace QuameTix.Protocols.BAC.Internal
             // and editable when no table is chosen. Binary uses 2, or "-" when no table is chosen.
             if (indexChanged == COL_MAPVALUE && isCorrect)
             {
-                int num = ParseLutIndex(newDataRow.Cells[COL_MAPVALUE].Value.ToString());
+                int lutIndex = ParseLutIndex(newDataRow.Cells[COL_MAPVALUE].Value.ToString());
                 if (oldDataRow.Cells[COL_BACTYPE].Value.ToString() == "13: MI" || oldDataRow.Cells[COL_BACTYPE].Value.ToString() == "14: MO" || oldDataRow.Cells[COL_BACTYPE].Value.ToString() == "19: MV")
                 {
-                    if (num == -1)
+                    if (lutIndex == -1)
                     {
                         newDataRow.Cells[COL_NUMSTATES].Value = 65535;
                         newDataRow.Cells[COL_NUMSTATES].ReadOnly = false;
                     }
                     else
                     {
-                        newDataRow.Cells[COL_NUMSTATES].Value = _multiStateValues[num].ElementsCount.ToString();
+                        newDataRow.Cells[COL_NUMSTATES].Value = _multiStateValues[lutIndex].ElementsCount.ToString();
                         newDataRow.Cells[COL_NUMSTATES].ReadOnly = true;
                     }
                 }
                 else if (oldDataRow.Cells[COL_BACTYPE].Value.ToString() == "3: BI" || oldDataRow.Cells[COL_BACTYPE].Value.ToString() == "4: BO" || oldDataRow.Cells[COL_BACTYPE].Value.ToString() == "5: BV")
                 {
-                    if (num == -1)
+                    if (lutIndex == -1)
                     {
                         newDataRow.Cells[COL_NUMSTATES].Value = "-";
                     }
