@@ -117,10 +117,10 @@ namespace QuameTix
                 // and must still fit a ushort (0..65535). For example, start 65534 with 3 objects and
                 // increment 1 gives 65535 and then 65536, which TryParse rejects. With 0 or 1
                 // objects the loop does not run.
-                uint aux = (uint)(startAddress + i * (int)nb_increment.Value);
+                uint address = (uint)(startAddress + i * (int)nb_increment.Value);
                 ushort check;
 
-                if (!ushort.TryParse(aux.ToString(), out check))
+                if (!ushort.TryParse(address.ToString(), out check))
                 {
                     MetroFramework.MetroMessageBox.Show(this.TopLevelControl, "Please, select a valid value Group Address Value", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                     return;

@@ -128,70 +128,70 @@ namespace QuameTix.Protocols.MBUS
             try
             {
                 string returnValue = "";
-                Int32 aux;
+                Int32 intValue;
 
                 switch (mbusObject.Code)
                 {
                     case MbusCode.COMM_ERR:
-                        if (!Int32.TryParse(valueString, out aux) || (aux != 0 && aux != 1))
+                        if (!Int32.TryParse(valueString, out intValue) || (intValue != 0 && intValue != 1))
                         {
                             // Needs at least one open form; with none, the indexing throws and the
                             // catch returns an empty string.
                             MetroMessageBox.Show((IWin32Window)Application.OpenForms[0], Resources.message_mbus_invalidBool, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return "";
                         }
-                        returnValue = regID + "=" + aux + ";";
+                        returnValue = regID + "=" + intValue + ";";
                         break;
                     case MbusCode.FORCE_BUS_READ:
-                        if (!Int32.TryParse(valueString, out aux) || (aux != 0 && aux != 1))
+                        if (!Int32.TryParse(valueString, out intValue) || (intValue != 0 && intValue != 1))
                         {
                             MetroMessageBox.Show((IWin32Window)Application.OpenForms[0], Resources.message_mbus_invalidBool, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return "";
                         }
-                        returnValue = regID + "=" + aux + ";";
+                        returnValue = regID + "=" + intValue + ";";
                         break;
                     case MbusCode.CONT_POLLING:
-                        if (!Int32.TryParse(valueString, out aux) || (aux != 0 && aux != 1))
+                        if (!Int32.TryParse(valueString, out intValue) || (intValue != 0 && intValue != 1))
                         {
                             MetroMessageBox.Show((IWin32Window)Application.OpenForms[0], Resources.message_mbus_invalidBool, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return "";
                         }
-                        returnValue = regID + "=" + aux + ";";
+                        returnValue = regID + "=" + intValue + ";";
                         break;
                     case MbusCode.BUS_ACTIVITY:
-                        if (!Int32.TryParse(valueString, out aux) || (aux != 0 && aux != 1))
+                        if (!Int32.TryParse(valueString, out intValue) || (intValue != 0 && intValue != 1))
                         {
                             MetroMessageBox.Show((IWin32Window)Application.OpenForms[0], Resources.message_mbus_invalidBool, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return "";
                         }
-                        returnValue = regID + "=" + aux + ";";
+                        returnValue = regID + "=" + intValue + ";";
                         break;
                     case MbusCode.DEV_FORCE_READ:
-                        if (!Int32.TryParse(valueString, out aux) || (aux != 0 && aux != 1))
+                        if (!Int32.TryParse(valueString, out intValue) || (intValue != 0 && intValue != 1))
                         {
                             MetroMessageBox.Show((IWin32Window)Application.OpenForms[0], Resources.message_mbus_invalidBool, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return "";
                         }
-                        returnValue = regID + "=" + aux + ";";
+                        returnValue = regID + "=" + intValue + ";";
                         break;
                     case MbusCode.DEV_STATUS:
-                        if (!Int32.TryParse(valueString, out aux) || (aux < 0 || aux > 255))
+                        if (!Int32.TryParse(valueString, out intValue) || (intValue < 0 || intValue > 255))
                         {
                             MetroMessageBox.Show((IWin32Window)Application.OpenForms[0], Resources.message_mbus_invalidInteger, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return "";
                         }
-                        returnValue = regID + "=" + aux + ";";
+                        returnValue = regID + "=" + intValue + ";";
                         break;
                     case MbusCode.MEASURE:
-                        float aux2 = 0.0f;
-                        if (!float.TryParse(valueString, out aux2))
+                        float floatValue = 0.0f;
+                        if (!float.TryParse(valueString, out floatValue))
                         {
                             MetroMessageBox.Show((IWin32Window)Application.OpenForms[0], Resources.message_mbus_invalidFloat, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return "";
                         }
                         // The float is formatted with the invariant culture, so the decimal
                         // separator is always a dot.
-                        returnValue = regID + "=" + aux2.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
+                        returnValue = regID + "=" + floatValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
                         break;
                 }
 
