@@ -22,7 +22,7 @@ namespace QuameTix.Protocols.DALI.External
             // device.
             foreach (DataGridViewRow row in dgv_ecgList.Rows)
             {
-                var pb = (DataGridViewProgressCell)row.Cells[6];
+                var pb = (DataGridViewProgressCell)row.Cells[COL_ECG_STATUS];
                 pb.ProgressBarStyle = ProgressBarStyle.Marquee;
             }
 
@@ -32,7 +32,7 @@ namespace QuameTix.Protocols.DALI.External
                 // one to one.
                 var index = row.Index;
                 row.DefaultCellStyle.BackColor = Color.White;
-                var pb = (DataGridViewProgressCell)row.Cells[6];
+                var pb = (DataGridViewProgressCell)row.Cells[COL_ECG_STATUS];
                 pb.ProgressBarStyle = ProgressBarStyle.Marquee;
 
                 // False shows ERR with "Not available". True means a request is pending and its
@@ -79,8 +79,8 @@ namespace QuameTix.Protocols.DALI.External
             {
                 // Instance rows carry the input device index in column 1 and the instance index in
                 // column 2, so row position is not used.
-                var inputDeviceIndex = Convert.ToInt32(row.Cells[1].Value);
-                var instanceIndex = Convert.ToInt32(row.Cells[2].Value);
+                var inputDeviceIndex = Convert.ToInt32(row.Cells[COL_INST_IDIDX].Value);
+                var instanceIndex = Convert.ToInt32(row.Cells[COL_INST_INSTIDX].Value);
                 DaliInputDevice inputDev = _portList[_selectedPort].InputDeviceList[inputDeviceIndex];
                 DaliInstance inst = inputDev.Instances[instanceIndex];
 
@@ -213,8 +213,8 @@ namespace QuameTix.Protocols.DALI.External
 
             foreach (DataGridViewRow row in dgv_inputDevList.Rows)
             {
-                var inputDeviceIndex = Convert.ToInt32(row.Cells[1].Value);
-                var instanceIndex = Convert.ToInt32(row.Cells[2].Value);
+                var inputDeviceIndex = Convert.ToInt32(row.Cells[COL_INST_IDIDX].Value);
+                var instanceIndex = Convert.ToInt32(row.Cells[COL_INST_INSTIDX].Value);
 
                 if (_portList[_selectedPort].InputDeviceList[inputDeviceIndex].ShortAddress != -1 &&
                     _portList[_selectedPort].InputDeviceList[inputDeviceIndex].Instances[instanceIndex].InstanceNumber != -1)
@@ -310,8 +310,8 @@ namespace QuameTix.Protocols.DALI.External
 
             foreach (DataGridViewRow row in dgv_inputDevList.Rows)
             {
-                var inputDeviceIndex = Convert.ToInt32(row.Cells[1].Value);
-                var instanceIndex = Convert.ToInt32(row.Cells[2].Value);
+                var inputDeviceIndex = Convert.ToInt32(row.Cells[COL_INST_IDIDX].Value);
+                var instanceIndex = Convert.ToInt32(row.Cells[COL_INST_INSTIDX].Value);
 
                 if (_portList[_selectedPort].InputDeviceList[inputDeviceIndex].ShortAddress != -1 && _portList[_selectedPort].InputDeviceList[inputDeviceIndex].Instances[instanceIndex].InstanceNumber != -1)
                 {
@@ -371,8 +371,8 @@ namespace QuameTix.Protocols.DALI.External
                 var scannedInstanceIndex = GetInstanceIndexFromScannedRow(dgv_scanList.SelectedRows[0]);
                 if (scannedInstanceIndex != -1)
                 {
-                    var indexInputDevice = Convert.ToInt32(dgv_inputDevList.SelectedRows[0].Cells[1].Value);
-                    var indexInstance = Convert.ToInt32(dgv_inputDevList.SelectedRows[0].Cells[2].Value);
+                    var indexInputDevice = Convert.ToInt32(dgv_inputDevList.SelectedRows[0].Cells[COL_INST_IDIDX].Value);
+                    var indexInstance = Convert.ToInt32(dgv_inputDevList.SelectedRows[0].Cells[COL_INST_INSTIDX].Value);
 
                     if (!LinkInstance(indexInputDevice, indexInstance, _scannedInstances[_selectedPort][scannedInstanceIndex]))
                     {
@@ -416,8 +416,8 @@ namespace QuameTix.Protocols.DALI.External
             {
                 foreach (DataGridViewRow row in dgv_inputDevList.SelectedRows)
                 {
-                    var indexInputDevice = Convert.ToInt32(row.Cells[1].Value);
-                    var indexInstance = Convert.ToInt32(row.Cells[2].Value);
+                    var indexInputDevice = Convert.ToInt32(row.Cells[COL_INST_IDIDX].Value);
+                    var indexInstance = Convert.ToInt32(row.Cells[COL_INST_INSTIDX].Value);
 
                     if (!UnlinkInstance(indexInputDevice, indexInstance))
                     {

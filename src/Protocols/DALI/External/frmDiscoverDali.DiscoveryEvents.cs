@@ -260,9 +260,9 @@ namespace QuameTix.Protocols.DALI.External
             {
                 // Column 1 holds the short address as text, so it is compared with the decimal
                 // string of sa.
-                if (dgv_ecgList.Rows[i].Cells[1].Value.ToString() == sa.ToString())
+                if (dgv_ecgList.Rows[i].Cells[COL_ECG_ADDRESS].Value.ToString() == sa.ToString())
                 {
-                    DataGridViewProgressCell cell = (DataGridViewProgressCell)dgv_ecgList.Rows[i].Cells[6];
+                    DataGridViewProgressCell cell = (DataGridViewProgressCell)dgv_ecgList.Rows[i].Cells[COL_ECG_STATUS];
 
                     // A status code not listed here leaves the cell's value unchanged. The style
                     // below is still applied.
@@ -318,7 +318,7 @@ namespace QuameTix.Protocols.DALI.External
                 // Column 1 holds the device's position in InputDeviceList and column 2 the
                 // instance's position in its Instances list. The short address and instance number
                 // themselves are not in these columns.
-                if (dgv_inputDevList.Rows[i].Cells[1].Value.ToString() == deviceIndex.ToString() && dgv_inputDevList.Rows[i].Cells[2].Value.ToString() == instanceIndex.ToString())
+                if (dgv_inputDevList.Rows[i].Cells[COL_INST_IDIDX].Value.ToString() == deviceIndex.ToString() && dgv_inputDevList.Rows[i].Cells[COL_INST_INSTIDX].Value.ToString() == instanceIndex.ToString())
                 {
                     DataGridViewProgressCell cell = (DataGridViewProgressCell)dgv_inputDevList.Rows[i].Cells[COL_INST_STATUS];
 

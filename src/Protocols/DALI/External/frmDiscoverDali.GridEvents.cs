@@ -223,7 +223,7 @@ namespace QuameTix.Protocols.DALI.External
         {
             int saValue;
             // Only column 0, the short address, is validated.
-            if (e.ColumnIndex != 0)
+            if (e.ColumnIndex != COL_SCAN_SA)
                 return;
 
             // While a reply is pending, an edit in progress is not accepted and no request is sent.
@@ -234,7 +234,7 @@ namespace QuameTix.Protocols.DALI.External
                 return;
             }
 
-            if (e.ColumnIndex == 0 && dgv_scanList.IsCurrentCellInEditMode)
+            if (e.ColumnIndex == COL_SCAN_SA && dgv_scanList.IsCurrentCellInEditMode)
             {
                 string error;
                 if (RowIsECG(dgv_scanList.Rows[e.RowIndex]))

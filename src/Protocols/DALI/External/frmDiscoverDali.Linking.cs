@@ -378,7 +378,7 @@ namespace QuameTix.Protocols.DALI.External
 				switch (e.ColumnIndex)
 				{
 					// Column indices are fixed positions in the ECG table layout.
-					case 3: // GET ECG
+					case COL_ECG_GET: // GET ECG
 						// Reading or writing configuration is refused while a wink is running.
 						if (!_daliComm.WinkActive)
 						{
@@ -391,7 +391,7 @@ namespace QuameTix.Protocols.DALI.External
 							MetroFramework.MetroMessageBox.Show(System.Windows.Forms.Application.OpenForms[0], "Please, stop wink device", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 						break;
-					case 4: // SET ECG
+					case COL_ECG_SET: // SET ECG
 						if (!_daliComm.WinkActive)
 						{
 							EnableAllForScanning(false, true, true);
@@ -403,7 +403,7 @@ namespace QuameTix.Protocols.DALI.External
 							MetroFramework.MetroMessageBox.Show(System.Windows.Forms.Application.OpenForms[0], "Please, stop wink device", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 						break;
-					case 5: // WINK ECG
+					case COL_ECG_WINK: // WINK ECG
 						if (!_daliComm.WinkActive)
 						{
 							if (!_daliComm.IsWaitingInfo())
@@ -438,13 +438,13 @@ namespace QuameTix.Protocols.DALI.External
 			{
 				// The input device and instance indexes come from cells 1 and 2 of the clicked
 				// row.
-				int inputDeviceIndex = Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[1].Value);
-				int instanceIndex = Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[2].Value);
+				int inputDeviceIndex = Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[COL_INST_IDIDX].Value);
+				int instanceIndex = Convert.ToInt32(dgv_inputDevList.Rows[e.RowIndex].Cells[COL_INST_INSTIDX].Value);
 
 				// Events
 				switch (e.ColumnIndex)
 				{
-					case 6: // GET INSTANCE
+					case COL_INST_GET: // GET INSTANCE
 						if (!_daliComm.WinkActive)
 						{
 							EnableAllForScanning(false, true, true);
@@ -456,7 +456,7 @@ namespace QuameTix.Protocols.DALI.External
 							MetroFramework.MetroMessageBox.Show(System.Windows.Forms.Application.OpenForms[0], "Please, stop wink device", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 						break;
-					case 7: // SET INSTANCE
+					case COL_INST_SET: // SET INSTANCE
 						if (!_daliComm.WinkActive)
 						{
 							EnableAllForScanning(false, true, true);
@@ -468,7 +468,7 @@ namespace QuameTix.Protocols.DALI.External
 							MetroFramework.MetroMessageBox.Show(System.Windows.Forms.Application.OpenForms[0], "Please, stop wink device", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 						break;
-					case 8: // WINK INSTANCE
+					case COL_INST_IDENTIFY: // WINK INSTANCE
 						if (!_daliComm.WinkActive)
 						{
 							if (!_daliComm.IsWaitingInfo())
@@ -490,7 +490,7 @@ namespace QuameTix.Protocols.DALI.External
 						}
 						
 						break;
-					case 9: // INSTANCE CALIBRATION
+					case COL_INST_CALIBRATION: // INSTANCE CALIBRATION
 						if (!_daliComm.WinkActive)
 						{
 							PerformInstanceCalibration(inputDeviceIndex, instanceIndex);
@@ -515,10 +515,10 @@ namespace QuameTix.Protocols.DALI.External
 				{
 					// The guarded case must come before the plain case 4. That way a click while a
 					// wink is active stops it instead of launching another.
-					case 4 when _daliComm.WinkActive: // STOP WINK
+					case COL_SCAN_WINK when _daliComm.WinkActive: // STOP WINK
 						StopWinkOnScanRow(e.RowIndex);
 						break;
-					case 4: // LAUNCH WINK
+					case COL_SCAN_WINK: // LAUNCH WINK
 						LaunchWinkOnScanRow(e.RowIndex);
 						break;
 					default:
