@@ -156,11 +156,11 @@ namespace QuameTix.Protocols.SM
 		private void SetCustomTooltips()
 		{
 			tt_sm.SetToolTip(b_discoverUnits, Resources.sm_b_scanTooltip);
-			dgv_units.Columns[0].ToolTipText = Resources.sm_unitTooltip;
-			dgv_units.Columns[1].ToolTipText = Resources.sm_typeTooltip;
-			dgv_units.Columns[2].ToolTipText = Resources.sm_IUTooltip;
-			dgv_units.Columns[3].ToolTipText = Resources.sm_OUTooltip;
-			dgv_units.Columns[5].ToolTipText = Resources.sm_descriptionTooltip;
+			dgv_units.Columns[COL_ENABLED].ToolTipText = Resources.sm_unitTooltip;
+			dgv_units.Columns[COL_TYPE].ToolTipText = Resources.sm_typeTooltip;
+			dgv_units.Columns[COL_IU].ToolTipText = Resources.sm_IUTooltip;
+			dgv_units.Columns[COL_OU].ToolTipText = Resources.sm_OUTooltip;
+			dgv_units.Columns[COL_DESCRIPTION].ToolTipText = Resources.sm_descriptionTooltip;
 		}
 
 		/// <summary>
@@ -222,20 +222,20 @@ namespace QuameTix.Protocols.SM
 		{
 			// Only EHS units can have the optional temperature sensor: changing type to EHS
 			// unlocks the sensor cell at DISABLED, any other type locks it at NA.
-			if (e.ColumnIndex == 1)
+			if (e.ColumnIndex == COL_TYPE)
 			{
-				if (JalvirixSM.GetTypeFromText(dgv_units.Rows[e.RowIndex].Cells[1].Value.ToString()) == SmUnitType.EHS)
+				if (JalvirixSM.GetTypeFromText(dgv_units.Rows[e.RowIndex].Cells[COL_TYPE].Value.ToString()) == SmUnitType.EHS)
 				{
-					dgv_units.Rows[e.RowIndex].Cells[4].ReadOnly = false;
-					if (object.Equals(dgv_units.Rows[e.RowIndex].Cells[4].Value, JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.NA)))
+					dgv_units.Rows[e.RowIndex].Cells[COL_TEMP].ReadOnly = false;
+					if (object.Equals(dgv_units.Rows[e.RowIndex].Cells[COL_TEMP].Value, JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.NA)))
 					{
-						dgv_units.Rows[e.RowIndex].Cells[4].Value = JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.DISABLED);
+						dgv_units.Rows[e.RowIndex].Cells[COL_TEMP].Value = JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.DISABLED);
 					}
 				}
 				else
 				{
-					dgv_units.Rows[e.RowIndex].Cells[4].ReadOnly = true;
-					dgv_units.Rows[e.RowIndex].Cells[4].Value = JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.NA);
+					dgv_units.Rows[e.RowIndex].Cells[COL_TEMP].ReadOnly = true;
+					dgv_units.Rows[e.RowIndex].Cells[COL_TEMP].Value = JalvirixSM.GetTempSensorTextFromIndex(SmTempSensor.NA);
 				}
 			}
 			// autoChangeTable is set while FillUnitsTable rebuilds the grid and loadingForm while
@@ -243,7 +243,7 @@ namespace QuameTix.Protocols.SM
 			if (!autoChangeTable && !loadingForm)
 			{
 				SaveUnitInformation(e.RowIndex);
-				if (e.ColumnIndex == 0)
+				if (e.ColumnIndex == COL_ENABLED)
 				{
 					AddRemoveUnit(_units[e.RowIndex], new MyEventArgs(e.RowIndex, true, false));
 				}
@@ -294,7 +294,7 @@ namespace QuameTix.Protocols.SM
 				return;
 			}
 			object obj = null;
-			if (selected[0].ColumnIndex == 0)
+			if (selected[0].ColumnIndex == COL_ENABLED)
 			{
 				// Column 0 is a checkbox whose dirty state fires before the value commits, so the
 				// new state is the inverse of the current value.
@@ -302,11 +302,11 @@ namespace QuameTix.Protocols.SM
 			}
 			else
 			{
-				if (selected[0].ColumnIndex == 1)
+				if (selected[0].ColumnIndex == COL_TYPE)
 				{
 					obj = dgv_units.CurrentCell.EditedFormattedValue;
 				}
-				else if (selected[0].ColumnIndex == 2 || selected[0].ColumnIndex == 3 || selected[0].ColumnIndex == 4 || selected[0].ColumnIndex == 5)
+				else if (selected[0].ColumnIndex == COL_IU || selected[0].ColumnIndex == COL_OU || selected[0].ColumnIndex == COL_TEMP || selected[0].ColumnIndex == COL_DESCRIPTION)
 				{
 					obj = dgv_units.CurrentCell.EditedFormattedValue;
 				}
@@ -315,7 +315,7 @@ namespace QuameTix.Protocols.SM
 			{
 				selected[i].Value = obj;
 				SaveUnitInformation(selected[i].RowIndex);
-				if (selected[i].ColumnIndex == 0)
+				if (selected[i].ColumnIndex == COL_ENABLED)
 				{
 					bool lastVal = i == selected.Count - 1;
 					AddRemoveUnit(_units[selected[i].RowIndex], new MyEventArgs(selected[i].RowIndex, lastVal, true));
@@ -375,12 +375,12 @@ namespace QuameTix.Protocols.SM
 				// failure part way leaves the stored unit unchanged; any exception makes this
 				// return false and the edit is not saved.
 				SMUnit sMUnit = new SMUnit(_units[unitIndex]);
-				sMUnit.enabled = Convert.ToBoolean(dgv_units.Rows[unitIndex].Cells[0].Value);
-				sMUnit.description = ((dgv_units.Rows[unitIndex].Cells[5].Value == null) ? "" : dgv_units.Rows[unitIndex].Cells[5].Value.ToString());
-				sMUnit.type = JalvirixSM.GetTypeFromText(dgv_units.Rows[unitIndex].Cells[1].Value.ToString());
-				sMUnit.indoorUnit = Convert.ToInt32(dgv_units.Rows[unitIndex].Cells[2].Value);
-				sMUnit.outdoorUnit = Convert.ToInt32(dgv_units.Rows[unitIndex].Cells[3].Value);
-				sMUnit.tempSensor = JalvirixSM.GetTempSensorFromText(dgv_units.Rows[unitIndex].Cells[4].Value.ToString());
+				sMUnit.enabled = Convert.ToBoolean(dgv_units.Rows[unitIndex].Cells[COL_ENABLED].Value);
+				sMUnit.description = ((dgv_units.Rows[unitIndex].Cells[COL_DESCRIPTION].Value == null) ? "" : dgv_units.Rows[unitIndex].Cells[COL_DESCRIPTION].Value.ToString());
+				sMUnit.type = JalvirixSM.GetTypeFromText(dgv_units.Rows[unitIndex].Cells[COL_TYPE].Value.ToString());
+				sMUnit.indoorUnit = Convert.ToInt32(dgv_units.Rows[unitIndex].Cells[COL_IU].Value);
+				sMUnit.outdoorUnit = Convert.ToInt32(dgv_units.Rows[unitIndex].Cells[COL_OU].Value);
+				sMUnit.tempSensor = JalvirixSM.GetTempSensorFromText(dgv_units.Rows[unitIndex].Cells[COL_TEMP].Value.ToString());
 				_units[unitIndex] = sMUnit;
 				return true;
 			}
@@ -443,16 +443,16 @@ namespace QuameTix.Protocols.SM
 			int result = 0;
 			switch (columnIndex)
 			{
-			case 0:
+			case COL_ENABLED:
 				errorMessage = null;
 				return true;
-			case 5:
+			case COL_DESCRIPTION:
 				errorMessage = null;
 				return true;
-			case 1:
+			case COL_TYPE:
 				errorMessage = null;
 				return true;
-			case 2:
+			case COL_IU:
 				// IU must be an integer from 0 to 63 and OU from 0 to 15; other columns accept any
 				// value.
 				if (!int.TryParse(newValue.ToString(), out result) || result < 0 || result > 63)
@@ -462,7 +462,7 @@ namespace QuameTix.Protocols.SM
 				}
 				errorMessage = null;
 				return true;
-			case 3:
+			case COL_OU:
 				if (!int.TryParse(newValue.ToString(), out result) || result < 0 || result > 15)
 				{
 					errorMessage = "Please, insert a valid OU value (0..15)";
@@ -470,7 +470,7 @@ namespace QuameTix.Protocols.SM
 				}
 				errorMessage = null;
 				return true;
-			case 4:
+			case COL_TEMP:
 				errorMessage = null;
 				return true;
 			default:
@@ -487,17 +487,17 @@ namespace QuameTix.Protocols.SM
 		{
 			switch (columnIndex)
 			{
-			case 0:
+			case COL_ENABLED:
 				return true;
-			case 1:
+			case COL_TYPE:
 				return true;
-			case 2:
+			case COL_IU:
 				return true;
-			case 3:
+			case COL_OU:
 				return true;
-			case 4:
+			case COL_TEMP:
 				return true;
-			case 5:
+			case COL_DESCRIPTION:
 				return true;
 			default:
 				return false;
