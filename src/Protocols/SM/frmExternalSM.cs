@@ -455,7 +455,7 @@ namespace QuameTix.Protocols.SM
 			case COL_IU:
 				// IU must be an integer from 0 to 63 and OU from 0 to 15; other columns accept any
 				// value.
-				if (!int.TryParse(newValue.ToString(), out result) || result < 0 || result > 63)
+				if (!int.TryParse(newValue.ToString(), out result) || result < IU_MIN || result > IU_MAX)
 				{
 					errorMessage = "Please, insert a valid IU value (0..63)";
 					return false;
@@ -463,7 +463,7 @@ namespace QuameTix.Protocols.SM
 				errorMessage = null;
 				return true;
 			case COL_OU:
-				if (!int.TryParse(newValue.ToString(), out result) || result < 0 || result > 15)
+				if (!int.TryParse(newValue.ToString(), out result) || result < OU_MIN || result > OU_MAX)
 				{
 					errorMessage = "Please, insert a valid OU value (0..15)";
 					return false;
@@ -569,7 +569,7 @@ namespace QuameTix.Protocols.SM
 		private List<SMUnit> InitializeDefaultUnits()
 		{
 			List<SMUnit> list = new List<SMUnit>();
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < MAX_UNITS; i++)
 			{
 				SMUnit sMUnit = new SMUnit();
 				sMUnit.enabled = false;
