@@ -175,7 +175,7 @@ namespace QuameTix.Protocols.MD
                 SaveUnitInformation(nodeIndex, e.RowIndex);
 
                 //A disabled unit information is not stored in the unit array
-                if (e.ColumnIndex == 0)
+                if (e.ColumnIndex == COL_ENABLED)
                 {
                     // A change to the Enabled column raises AddRemoveUnit first, then ModifyUnit.
                     AddRemoveUnit(_lines[nodeIndex].UnitsList[e.RowIndex], new MyEventArgs(nodeIndex, e.RowIndex, true, false));
@@ -237,17 +237,17 @@ namespace QuameTix.Protocols.MD
                 int selectedNodeIndex = tv_lines.SelectedNode.Index;
 
                 //Click enable checkbox
-                if (selected[0].ColumnIndex == 0)
+                if (selected[0].ColumnIndex == COL_ENABLED)
                 {
                     // The new value is the inverse of the current cell's committed value, and
                     // every selected cell receives that same value. So a mixed selection becomes
                     // uniformly checked or unchecked, not toggled per cell.
                     newVal = Convert.ToBoolean(dgv_units.CurrentCell.Value) ? false : true;
                 }
-                else if (selected[0].ColumnIndex == 1 ||
-                         selected[0].ColumnIndex == 2 ||
-                         selected[0].ColumnIndex == 3 ||
-                         selected[0].ColumnIndex == 3)
+                else if (selected[0].ColumnIndex == COL_IU ||
+                         selected[0].ColumnIndex == COL_TYPE ||
+                         selected[0].ColumnIndex == COL_DESCRIPTION ||
+                         selected[0].ColumnIndex == COL_DESCRIPTION)
                 {
                     //Assign all the values with the new one                    
                     newVal = dgv_units.CurrentCell.EditedFormattedValue;
@@ -258,7 +258,7 @@ namespace QuameTix.Protocols.MD
                     SaveUnitInformation(selectedNodeIndex, selected[selectedCellIndex].RowIndex);
 
                     //A disabled unit information is not stored in the unit array
-                    if (selected[selectedCellIndex].ColumnIndex == 0)
+                    if (selected[selectedCellIndex].ColumnIndex == COL_ENABLED)
                     {
                         // Only the event for the final selected cell carries isLast true. Every
                         // earlier cell in the batch reports false.
@@ -327,13 +327,13 @@ namespace QuameTix.Protocols.MD
                 // converted. If the Type cell is null or a conversion throws, the list entry stays
                 // unchanged and false is returned.
                 MdUnit unit = new MdUnit(_lines[lineIndex].UnitsList[unitIndex]);
-                unit.Enabled = Convert.ToBoolean(dgv_units.Rows[unitIndex].Cells[0].Value);
+                unit.Enabled = Convert.ToBoolean(dgv_units.Rows[unitIndex].Cells[COL_ENABLED].Value);
                 // An empty Description cell is stored as an empty string rather than null.
-                unit.Description = dgv_units.Rows[unitIndex].Cells[3].Value == null ? "" : dgv_units.Rows[unitIndex].Cells[3].Value.ToString();
-                unit.Type = JalvirixMD.GetTypeFromText(dgv_units.Rows[unitIndex].Cells[2].Value.ToString());
+                unit.Description = dgv_units.Rows[unitIndex].Cells[COL_DESCRIPTION].Value == null ? "" : dgv_units.Rows[unitIndex].Cells[COL_DESCRIPTION].Value.ToString();
+                unit.Type = JalvirixMD.GetTypeFromText(dgv_units.Rows[unitIndex].Cells[COL_TYPE].Value.ToString());
                 // The IU cell shows a 1-based number while IUAddress is 0-based, so the typed
                 // value is reduced by one. For example, a cell reading "5" stores IUAddress 4.
-                unit.IUAddress = Convert.ToInt32(dgv_units.Rows[unitIndex].Cells[1].Value) - 1;
+                unit.IUAddress = Convert.ToInt32(dgv_units.Rows[unitIndex].Cells[COL_IU].Value) - 1;
                 _lines[lineIndex].UnitsList[unitIndex] = unit;
                 return true;
             }
@@ -366,14 +366,14 @@ namespace QuameTix.Protocols.MD
             int intValue = 0;
             switch (columnIndex)
             {
-                case 0: //Enable
+                case COL_ENABLED: //Enable
                     return true;
-                case 3: //Description
+                case COL_DESCRIPTION: //Description
                     return true;
-                case 2: //Type
+                case COL_TYPE: //Type
                     // Do not allow modifying type
                     return true;
-                case 1: //IU
+                case COL_IU: //IU
                     // This accepts typed values 1 to 64, because IU_MIN..IU_MAX (0..63) is
                     // compared after subtracting one. "64" passes as 63, while "0", "65" and
                     // non-numeric text are rejected.
@@ -398,13 +398,13 @@ namespace QuameTix.Protocols.MD
         {
             switch (columnIndex)
             {
-                case 0: //Enable
+                case COL_ENABLED: //Enable
                     return true;
-                case 1: //IU
+                case COL_IU: //IU
                     return true;
-                case 2: //Type
+                case COL_TYPE: //Type
                     return true;
-                case 3: //Description
+                case COL_DESCRIPTION: //Description
                     return true;
                 default:
                     return false;
