@@ -150,7 +150,7 @@ namespace QuameTix.Protocols.DALI.External
             // GetLimitedRaw with the instance resolution and _isLimited.
             _instance.LightConfig.Calibration.Measures[index].Raw = newRawValue;
             UpdateCellWithValue(dgv_calibration, index, COL_RAW,
-                _instance.LightConfig.Calibration.Measures[index].GetLimitedRaw(10,
+                _instance.LightConfig.Calibration.Measures[index].GetLimitedRaw(DaliInstanceCalibration.MAX_LIMITED_RESOLUTION,
                     _instance.Resolution, _isLimited).ToString());
             // The table is written back from the grid rows, so the cell must be updated before
             // saving or the old text would overwrite the new Raw.
@@ -165,7 +165,7 @@ namespace QuameTix.Protocols.DALI.External
             // Rows are built by the calibration model with 10 as a fixed argument, the same value
             // used when limiting a single raw reading.
             foreach (DataGridViewRow row in _instance.LightConfig.Calibration.GetCalibrationRows(
-                10, _instance.Resolution, _isLimited))
+                DaliInstanceCalibration.MAX_LIMITED_RESOLUTION, _instance.Resolution, _isLimited))
             {
                 dgv_calibration.Rows.Add(row);
             }
@@ -256,7 +256,7 @@ namespace QuameTix.Protocols.DALI.External
             // Only the lux column is editable and checked; "-" is accepted as the cleared marker,
             // anything else must parse as a non-negative integer. Setting Cancel keeps the cell in
             // edit mode.
-            if (e.ColumnIndex == 0 && dgv_calibration.IsCurrentCellInEditMode)
+            if (e.ColumnIndex == COL_LUX && dgv_calibration.IsCurrentCellInEditMode)
                 if (e.FormattedValue.ToString() != "-" &&
                     !uint.TryParse(e.FormattedValue.ToString(), out var dummy))
                 {
