@@ -104,7 +104,7 @@ namespace QuameTix
         /// </summary>
         private void b_autoEnumBacInstance_Click(object sender, EventArgs e)
         {
-            AutoEnumStruct result = ShowAutoEnum(new AutoEnumStruct() { StartIndex = 0, MaxValue = 4194302, ObjectCount = _signalsGrid.Rows.Count });
+            AutoEnumStruct result = ShowAutoEnum(new AutoEnumStruct() { StartIndex = 0, MaxValue = Protocols.BAC.JalvirixBACnet.MAX_BAC_INSTANCE, ObjectCount = _signalsGrid.Rows.Count });
             if (result != null)
             {
                 AutoEnumBacInstance?.Invoke(result, e);

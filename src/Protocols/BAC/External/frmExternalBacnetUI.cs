@@ -382,7 +382,7 @@ namespace QuameTix.Protocols.BAC.External
                 MetroFramework.MetroMessageBox.Show(this.TopLevelControl, Properties.Resources.message_validNumber, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 e.Cancel = true;
             }
-            else if (num < 0 || num > 4194302)
+            else if (num < 0 || num > JalvirixBACnet.MAX_BAC_INSTANCE)
             {
                 MetroFramework.MetroMessageBox.Show(this, Properties.Resources.message_rangeBacInstance, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 e.Cancel = true;

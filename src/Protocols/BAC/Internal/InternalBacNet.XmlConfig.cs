@@ -274,7 +274,7 @@ namespace QuameTix.Protocols.BAC.Internal
                     return true;
                 case 5: // BAC Instance
                     // The instance must be a whole number from 0 to 4194302.
-                    if (((string)value).CheckUInt32(out uintValue, 0, 4194302))
+                    if (((string)value).CheckUInt32(out uintValue, 0, MAX_BACINSTANCE))
                     {
                         error = RowValidation.OK;
                         return true;
