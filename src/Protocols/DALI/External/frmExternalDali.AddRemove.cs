@@ -343,7 +343,7 @@ namespace QuameTix.Protocols.DALI.External
         {
             // Level 1 index 0 is the ECG category node of a port. Adding is allowed only while
             // that node is selected.
-            if (tv_devices.SelectedNode.Level != 1 || tv_devices.SelectedNode.Index != 0) //Not on ECG subtree.
+            if (tv_devices.SelectedNode.Level != 1 || tv_devices.SelectedNode.Index != NODE_ECG) //Not on ECG subtree.
             {
                 JalvirixLog.WriteError("Unable to b_addECG_Click. Invalid selected node");
                 return;
@@ -352,7 +352,7 @@ namespace QuameTix.Protocols.DALI.External
 
             // No port may hold more than 64 ECGs. The check counts the whole batch, so a request
             // that would go past the limit adds nothing at all.
-            if (_portList[portIndex].EcgList.Count + nb_ecgToAdd.Value > 64)
+            if (_portList[portIndex].EcgList.Count + nb_ecgToAdd.Value > MAX_ECG)
             {
                 MetroMessageBox.Show(System.Windows.Forms.Application.OpenForms[0], "Max ECG Devices on Port", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -369,20 +369,20 @@ namespace QuameTix.Protocols.DALI.External
                 _portList[portIndex].EcgList.Add(newECG);
 
                 //1. Add new item in treeview
-                tv_devices.Nodes[portIndex].Nodes[0].Nodes.Add(GetECGsTreeNode(newECG));
+                tv_devices.Nodes[portIndex].Nodes[NODE_ECG].Nodes.Add(GetECGsTreeNode(newECG));
 
                 //3. Create Device in JalvirixLink
                 CreateECG(_portList[portIndex].EcgList.Last(), new MyEventArgs(portIndex, true));
             }
 
             // Only the ECG subtree of the port that received the devices is expanded.
-            tv_devices.Nodes[portIndex].Nodes[0].ExpandAll();   //Expand treeview     
+            tv_devices.Nodes[portIndex].Nodes[NODE_ECG].ExpandAll();   //Expand treeview     
         }
 
         private void b_addSensor_Click(object sender, EventArgs e)
         {
             // Level 1 index 1 is the Sensors category node of a port.
-            if (tv_devices.SelectedNode.Level != 1 || tv_devices.SelectedNode.Index != 1) //Not on Sensors subtree.
+            if (tv_devices.SelectedNode.Level != 1 || tv_devices.SelectedNode.Index != NODE_INPUTDEV) //Not on Sensors subtree.
             {
                 JalvirixLog.WriteError("Unable to b_addSensor_Click. Invalid selected node");
                 return;
@@ -391,7 +391,7 @@ namespace QuameTix.Protocols.DALI.External
 
             // A port holds at most 64 input devices. As with ECGs, the whole batch is checked
             // before any device is added.
-            if (_portList[portIndex].InputDeviceList.Count + nb_sensorsToAdd.Value > 64)
+            if (_portList[portIndex].InputDeviceList.Count + nb_sensorsToAdd.Value > MAX_INPUTDEV)
             {
                 MetroMessageBox.Show(System.Windows.Forms.Application.OpenForms[0], "Max Sensors on Port", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -405,20 +405,20 @@ namespace QuameTix.Protocols.DALI.External
                 _portList[portIndex].InputDeviceList.Add(newInputDev);
 
                 //1. Add new item in treeview
-                tv_devices.Nodes[portIndex].Nodes[1].Nodes.Add(GetInputDevicesTreeNode(newInputDev));
+                tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes.Add(GetInputDevicesTreeNode(newInputDev));
 
                 //3. Create Device in JalvirixLink
                 CreateInputDevice(_portList[portIndex].InputDeviceList.Last(), new MyEventArgs(portIndex, true));
             }
 
-            tv_devices.Nodes[portIndex].Nodes[1].ExpandAll();   //Expand treeview  
+            tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].ExpandAll();   //Expand treeview  
         }
 
         private void b_addInstance_Click(object sender, EventArgs e)
         {
             // Instances are added under a single sensor node, which is at level 2 below the
             // Sensors category.
-            if (tv_devices.SelectedNode.Level != 2 || tv_devices.SelectedNode.Parent.Index != 1) //Not on Sensors subtree.
+            if (tv_devices.SelectedNode.Level != 2 || tv_devices.SelectedNode.Parent.Index != NODE_INPUTDEV) //Not on Sensors subtree.
             {
                 JalvirixLog.WriteError("Unable to b_addInstance_Click. Invalid selected node");
                 return;
@@ -428,7 +428,7 @@ namespace QuameTix.Protocols.DALI.External
 
             // A sensor holds at most 4 instances. The check counts existing instances plus the
             // requested batch.
-            if (_portList[portIndex].InputDeviceList[sensorIndex].Instances.Count + nb_instancesToAdd.Value > 4)
+            if (_portList[portIndex].InputDeviceList[sensorIndex].Instances.Count + nb_instancesToAdd.Value > MAX_INSTANCES)
             {
                 MetroMessageBox.Show(System.Windows.Forms.Application.OpenForms[0], "Max Instances on sensor", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -442,12 +442,12 @@ namespace QuameTix.Protocols.DALI.External
                 _portList[portIndex].InputDeviceList[sensorIndex].Instances.Add(newInstance);
 
                 //1. Add new item in treeview
-                tv_devices.Nodes[portIndex].Nodes[1].Nodes[sensorIndex].Nodes.Add(GetInstanceTreeNode(newInstance));
+                tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes[sensorIndex].Nodes.Add(GetInstanceTreeNode(newInstance));
 
                 //3. Create Device in JalvirixLink
                 CreateInstance(_portList[portIndex].InputDeviceList[sensorIndex].Instances.Last(), new MyEventArgs(portIndex, sensorIndex, true));
             }
-            tv_devices.Nodes[portIndex].Nodes[1].Nodes[sensorIndex].ExpandAll();   //Expand treeview  
+            tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes[sensorIndex].ExpandAll();   //Expand treeview  
         }
 
         private void b_deleteECG_Click(object sender, EventArgs e)
@@ -487,7 +487,7 @@ namespace QuameTix.Protocols.DALI.External
                 RemoveECGFromList(portIndex, delEcgData); //Remove from Portlist and update indexes.                                    
 
                 //Remove info from UI.
-                tv_devices.Nodes[portIndex].Nodes[0].Nodes.Remove(selNodes[i]);
+                tv_devices.Nodes[portIndex].Nodes[NODE_ECG].Nodes.Remove(selNodes[i]);
 
                 // Only the last removal passes true. The earlier calls pass false, so one batch
                 // makes a single final notification.
@@ -504,13 +504,13 @@ namespace QuameTix.Protocols.DALI.External
             //Basic update UI.
             tv_devices.SelectedNodes.Clear();
             // This always checks the first port's ECG list, whichever port the deletion was on.
-            if (tv_devices.Nodes[0].Nodes[0].Nodes.Count == 0)
+            if (tv_devices.Nodes[NODE_PORT_A].Nodes[NODE_ECG].Nodes.Count == 0)
             {
                 p_device.Visible = false;
             }
             else
             {
-                tv_devices.SelectedNode = tv_devices.Nodes[0].Nodes[0];
+                tv_devices.SelectedNode = tv_devices.Nodes[NODE_PORT_A].Nodes[NODE_ECG];
             }
         }
 
@@ -546,7 +546,7 @@ namespace QuameTix.Protocols.DALI.External
                     RemoveInputDeviceFromList(portIndex, delData); //Remove from Portlist and update indexes.                                    
 
                     //Remove info from UI.
-                    tv_devices.Nodes[portIndex].Nodes[1].Nodes.Remove(selNodes[i]);
+                    tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes.Remove(selNodes[i]);
 
                     // As with ECG deletion, only the last removal in the batch passes true.
                     if (i == selNodes.Count - 1)
@@ -563,13 +563,13 @@ namespace QuameTix.Protocols.DALI.External
                 tv_devices.SelectedNodes.Clear();
                 // This checks the sensor list of the first port only. When sensors remain,
                 // selection moves to that port's ECG category node.
-                if (tv_devices.Nodes[0].Nodes[1].Nodes.Count == 0)
+                if (tv_devices.Nodes[NODE_PORT_A].Nodes[NODE_INPUTDEV].Nodes.Count == 0)
                 {
                     p_inputDevice.Visible = false;
                 }
                 else
                 {
-                    tv_devices.SelectedNode = tv_devices.Nodes[0].Nodes[0];
+                    tv_devices.SelectedNode = tv_devices.Nodes[NODE_PORT_A].Nodes[NODE_ECG];
                 }
             }
         }
@@ -609,7 +609,7 @@ namespace QuameTix.Protocols.DALI.External
                     RemoveInstanceFromList(portIndex, sensorIndex, delData); //Remove from Portlist and update indexes.                                    
 
                     //Remove info from UI.
-                    tv_devices.Nodes[portIndex].Nodes[1].Nodes[sensorIndex].Nodes.Remove(selNodes[i]);
+                    tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes[sensorIndex].Nodes.Remove(selNodes[i]);
 
                     // Only the last instance removal in the batch passes true.
                     if (i == selNodes.Count - 1)
@@ -624,7 +624,7 @@ namespace QuameTix.Protocols.DALI.External
 
                 //Basic update UI.
                 tv_devices.SelectedNodes.Clear();               
-                tv_devices.SelectedNode = tv_devices.SelectedNode ?? tv_devices.Nodes[portIndex].Nodes[1].Nodes[sensorIndex];
+                tv_devices.SelectedNode = tv_devices.SelectedNode ?? tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes[sensorIndex];
             }
         }
                 
@@ -632,7 +632,7 @@ namespace QuameTix.Protocols.DALI.External
         private void b_ecgClone_Click(object sender, EventArgs e)
         {
             //Pop up a dialog windows to get the number of clones to do.
-            using (frmCloneCount cloneCount = new frmCloneCount(64))
+            using (frmCloneCount cloneCount = new frmCloneCount(MAX_ECG))
             {
                 cloneCount.ShowDialog();
 
@@ -647,9 +647,9 @@ namespace QuameTix.Protocols.DALI.External
                 int ecgIndex  = tv_devices.SelectedNode.Index;
 
                 //Avoid exceeding 64 devices.
-                if (_portList[portIndex].EcgList.Count + nClones > 64)
+                if (_portList[portIndex].EcgList.Count + nClones > MAX_ECG)
                 {
-                    MetroMessageBox.Show(this, string.Format(Resources.msg_maxDALIECG,64.ToString()), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MetroMessageBox.Show(this, string.Format(Resources.msg_maxDALIECG,MAX_ECG.ToString()), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
 
@@ -664,7 +664,7 @@ namespace QuameTix.Protocols.DALI.External
                     _portList[portIndex].EcgList.Add(cloneFactory);
 
                     //3. Add new item in treeview
-                    tv_devices.Nodes[portIndex].Nodes[0].Nodes.Add(GetECGsTreeNode(cloneFactory));
+                    tv_devices.Nodes[portIndex].Nodes[NODE_ECG].Nodes.Add(GetECGsTreeNode(cloneFactory));
 
                     //4. Create Device in JalvirixLink
                     if (i == nClones-1)
@@ -678,7 +678,7 @@ namespace QuameTix.Protocols.DALI.External
         private void b_inputDeviceClone_Click(object sender, EventArgs e)
         {
             //Pop up a dialog windows to get the number of clones to do.
-            using (frmCloneCount cloneCount = new frmCloneCount(64))
+            using (frmCloneCount cloneCount = new frmCloneCount(MAX_INPUTDEV))
             {
                 cloneCount.ShowDialog();
 
@@ -691,10 +691,10 @@ namespace QuameTix.Protocols.DALI.External
                 int sensorIndex = tv_devices.SelectedNode.Index;
 
                 //Avoid exceeding 64 devices.
-                if (_portList[portIndex].InputDeviceList.Count + nClones > 64)
+                if (_portList[portIndex].InputDeviceList.Count + nClones > MAX_INPUTDEV)
                 {
                     // This reuses the ECG maximum message for sensors, with the same limit of 64.
-                    MetroMessageBox.Show(this, string.Format(Resources.msg_maxDALIECG, 64.ToString()), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MetroMessageBox.Show(this, string.Format(Resources.msg_maxDALIECG, MAX_INPUTDEV.ToString()), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
 
@@ -709,16 +709,16 @@ namespace QuameTix.Protocols.DALI.External
                     _portList[portIndex].InputDeviceList.Add(cloneFactory);
                     
                     //3. Add new item in treeview
-                    tv_devices.Nodes[portIndex].Nodes[1].Nodes.Add(GetInputDevicesTreeNode(cloneFactory));
+                    tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes.Add(GetInputDevicesTreeNode(cloneFactory));
                     // The node just added is the last one, and it lines up with the last
                     // InputDeviceList entry because tree order and list order are kept the same.
-                    int rIndex = tv_devices.Nodes[portIndex].Nodes[1].Nodes.Count - 1; //NOde where the device was added.
+                    int rIndex = tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes.Count - 1; //NOde where the device was added.
 
                     //3.1 Create Instances
                     for (int j = 0; j < _portList[portIndex].InputDeviceList[rIndex].Instances.Count; j++)
                     {                        
                         TreeNode instTN = GetInstanceTreeNode(_portList[portIndex].InputDeviceList[rIndex].Instances[j]);
-                        tv_devices.Nodes[portIndex].Nodes[1].Nodes[rIndex].Nodes.Add(instTN);
+                        tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes[rIndex].Nodes.Add(instTN);
 
                         //Check add instance depending on the state of the device.
                         if (instTN.Checked)
