@@ -143,14 +143,14 @@ namespace QuameTix.Protocols.DALI.External
         /// </summary>
         internal void FillPortTreeView()
         {
-            FillPortNode(0);
+            FillPortNode(NODE_PORT_A);
             if (_portsCount > 1)
-                FillPortNode(1);
+                FillPortNode(NODE_PORT_B);
             else if (tv_devices.Nodes.Count > 1)
-                tv_devices.Nodes[1].Remove();
+                tv_devices.Nodes[NODE_PORT_B].Remove();
             tv_devices.SelectedNodes.Clear();
-            tv_devices.SelectedNode = tv_devices.Nodes[0];
-            tv_devices.SelectedNodes.Add(tv_devices.Nodes[0]);
+            tv_devices.SelectedNode = tv_devices.Nodes[NODE_PORT_A];
+            tv_devices.SelectedNodes.Add(tv_devices.Nodes[NODE_PORT_A]);
             tv_devices_AfterSelect(null, null);
             tv_devices.Focus();
         }
@@ -167,7 +167,7 @@ namespace QuameTix.Protocols.DALI.External
             for (int i = 0; i < _portList[portNumber].EcgList.Count; i++)
             {
                 TreeNode child = GetECGsTreeNode(_portList[portNumber].EcgList[i]);
-                tv_devices.Nodes[portNumber].Nodes[0].Nodes.Add(child);
+                tv_devices.Nodes[portNumber].Nodes[NODE_ECG].Nodes.Add(child);
                 // TreeNode.Checked alone does not set the tri-state view's state, so that state is
                 // set to match it.
                 if (child.Checked)
@@ -184,7 +184,7 @@ namespace QuameTix.Protocols.DALI.External
                 for (int i = 0; i < _portList[portNumber].InputDeviceList.Count; i++)
                 {
                     TreeNode child = GetInputDevicesTreeNode(_portList[portNumber].InputDeviceList[i]);
-                    tv_devices.Nodes[portNumber].Nodes[1].Nodes.Add(child);
+                    tv_devices.Nodes[portNumber].Nodes[NODE_INPUTDEV].Nodes.Add(child);
                     if (child.Checked)
                         tv_devices.SetChecked(child, TriStateTreeView.CheckState.Checked);
                     else
@@ -192,7 +192,7 @@ namespace QuameTix.Protocols.DALI.External
                     for (int j = 0; j < _portList[portNumber].InputDeviceList[i].Instances.Count; j++)
                     {
                         TreeNode grandChild = GetInstanceTreeNode(_portList[portNumber].InputDeviceList[i].Instances[j]);
-                        tv_devices.Nodes[portNumber].Nodes[1].Nodes[i].Nodes.Add(grandChild);
+                        tv_devices.Nodes[portNumber].Nodes[NODE_INPUTDEV].Nodes[i].Nodes.Add(grandChild);
                         if (grandChild.Checked)
                             tv_devices.SetChecked(grandChild, TriStateTreeView.CheckState.Checked);
                         else
@@ -288,16 +288,16 @@ namespace QuameTix.Protocols.DALI.External
                         break;
                     case 1: //ECG or INPUT_DEVICE node
                         channelIndex = tv_devices.SelectedNode.Parent.Index;
-                        if (tv_devices.SelectedNode.Index == 0)
+                        if (tv_devices.SelectedNode.Index == NODE_ECG)
                             LoadECGSummary();
-                        else if (tv_devices.SelectedNode.Index == 1)
+                        else if (tv_devices.SelectedNode.Index == NODE_INPUTDEV)
                             LoadInputDeviceSummary(channelIndex);
                         break;
                     case 2: //ECG or INPUT_DEVICE CHILD (ECG 0, ECG 1...)
                         channelIndex = tv_devices.SelectedNode.Parent.Parent.Index;
-                        if (tv_devices.SelectedNode.Parent.Index == 0)
+                        if (tv_devices.SelectedNode.Parent.Index == NODE_ECG)
                             LoadECGInformation(tv_devices.SelectedNode, tv_devices.SelectedNodes, channelIndex);
-                        else if (tv_devices.SelectedNode.Parent.Index == 1)
+                        else if (tv_devices.SelectedNode.Parent.Index == NODE_INPUTDEV)
                             LoadInputDeviceParameters(tv_devices.SelectedNode, tv_devices.SelectedNodes, channelIndex);
                         break;
                     case 3: //Input device child (INSTANCE 0)
@@ -348,7 +348,7 @@ namespace QuameTix.Protocols.DALI.External
         private void tv_devices_AfterCollapse(object sender, TreeViewEventArgs e)
         {            
             tv_devices.TopNode = topNode;
-            tv_devices.Nodes[0].EnsureVisible();
+            tv_devices.Nodes[NODE_PORT_A].EnsureVisible();
         }
 
         private void tv_devices_BeforeSelect(object sender, TreeViewCancelEventArgs e)
@@ -435,7 +435,7 @@ namespace QuameTix.Protocols.DALI.External
                     break;
                     //ECG_NODE or INPUT_DEVICE_NODE level
                 case 1:
-                    if (selectedNode.Index == 0)
+                    if (selectedNode.Index == NODE_ECG)
                     {
                         if (autoCheckNode)
                         {
@@ -445,7 +445,7 @@ namespace QuameTix.Protocols.DALI.External
                         //ECG node cannot be disabled
                         updateDevCounter = 0;
                     }
-                    else if (selectedNode.Index == 1)
+                    else if (selectedNode.Index == NODE_INPUTDEV)
                     {
                         if (autoCheckNode)
                         {

@@ -17,7 +17,7 @@ namespace QuameTix.Protocols.DALI.External
         private void b_instanceClone_Click(object sender, EventArgs e)
         {
             // The 4 passed here matches the per-device instance limit checked below.
-            using (frmCloneCount fcc = new frmCloneCount(4))
+            using (frmCloneCount fcc = new frmCloneCount(MAX_INSTANCES))
             {
                 fcc.ShowDialog();
 
@@ -35,9 +35,9 @@ namespace QuameTix.Protocols.DALI.External
                 // Each sensor device holds at most 4 instances; the check runs before any clone is
                 // added, so a request that would overflow adds nothing at all. Example: 3
                 // instances plus 2 clones gives 5 > 4, so the request is rejected.
-                if (_portList[portIndex].InputDeviceList[inputDeviceIndex].Instances.Count + numOfClones > 4)
+                if (_portList[portIndex].InputDeviceList[inputDeviceIndex].Instances.Count + numOfClones > MAX_INSTANCES)
                 {
-                    MetroFramework.MetroMessageBox.Show(this, string.Format(Properties.Resources.msg_maxDALIECG,4.ToString()),
+                    MetroFramework.MetroMessageBox.Show(this, string.Format(Properties.Resources.msg_maxDALIECG,MAX_INSTANCES.ToString()),
                                                         "",
                                                         MessageBoxButtons.OK,
                                                         MessageBoxIcon.Asterisk);
@@ -57,7 +57,7 @@ namespace QuameTix.Protocols.DALI.External
                     _portList[portIndex].InputDeviceList[inputDeviceIndex].Instances.Add(instance);
 
                     // add node with instance to TreeView
-                    tv_devices.Nodes[portIndex].Nodes[1].Nodes[inputDeviceIndex].Nodes.Add(GetInstanceTreeNode(instance));
+                    tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes[inputDeviceIndex].Nodes.Add(GetInstanceTreeNode(instance));
 
 
                     // Post cloned instance, flagging the last clone
@@ -433,7 +433,7 @@ namespace QuameTix.Protocols.DALI.External
                         nodeText += " (" + _portList[portIndex].EcgList[ecgIndex].ShortAddress + ")";
 
                     // Update TreeView
-                    tv_devices.Nodes[portIndex].Nodes[0].Nodes[ecgIndex].Text = nodeText;
+                    tv_devices.Nodes[portIndex].Nodes[NODE_ECG].Nodes[ecgIndex].Text = nodeText;
 
                     // Update Database
                     if (needsInitialization)
@@ -462,7 +462,7 @@ namespace QuameTix.Protocols.DALI.External
                         nodeText += " (" + _portList[portIndex].InputDeviceList[inpDevIdx].ShortAddress + ")";
 
                     // Update TreeView
-                    tv_devices.Nodes[portIndex].Nodes[1].Nodes[inpDevIdx].Text = nodeText;
+                    tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes[inpDevIdx].Text = nodeText;
 
                     // Update Database
                     if (needsInitialization)
@@ -486,7 +486,7 @@ namespace QuameTix.Protocols.DALI.External
         /// </summary>
         private void UpdateInstanceTreeView(int portIndex, int inputDevIdx, int instanceIdx, string newText, bool checkState)
         {
-            TreeNode nodeToModify = tv_devices.Nodes[portIndex].Nodes[1].Nodes[inputDevIdx].Nodes[instanceIdx];
+            TreeNode nodeToModify = tv_devices.Nodes[portIndex].Nodes[NODE_INPUTDEV].Nodes[inputDevIdx].Nodes[instanceIdx];
 
             // Only update if something has changed
             if (newText != nodeToModify.Text)
@@ -699,7 +699,7 @@ namespace QuameTix.Protocols.DALI.External
         /// </summary>
         private void InstanceMode_Validated(object sender, EventArgs e)
         {
-            if (tv_devices.SelectedNode != null && tv_devices.SelectedNode.Level == 1 && tv_devices.SelectedNode.Index == 1)
+            if (tv_devices.SelectedNode != null && tv_devices.SelectedNode.Level == 1 && tv_devices.SelectedNode.Index == NODE_INPUTDEV)
             {
                 int portIndex = tv_devices.SelectedNode.Parent.Index;
 
