@@ -438,7 +438,7 @@ namespace QuameTix
 
             // The size is logged in whole KB with integer division, so 1500 bytes is logged as
             // 1KB.
-            JalvirixLog.WriteAction(ActionKind.Receive, ActionType.Project, new string[] { String.Format("Bytes size: {0}KB", (int)hexData.Length / 1024) }, Environment.NewLine);
+            JalvirixLog.WriteAction(ActionKind.Receive, ActionType.Project, new string[] { String.Format("Bytes size: {0}KB", hexData.Length / 1024) }, Environment.NewLine);
 
             // The raw link is closed before parsing; the full disconnect with SPONS and COMMS
             // reset is done only at the end.

@@ -1390,9 +1390,9 @@ namespace QuameTix.Projects
                     break;
                 case "cb_parity":
                     ComboBox cbPar = (ComboBox)cSender;
-                    if (mInternal.parity != (int)cbPar.SelectedIndex)
+                    if (mInternal.parity != cbPar.SelectedIndex)
                         needsUpdate = true;
-                    mInternal.parity = (int)cbPar.SelectedIndex;
+                    mInternal.parity = cbPar.SelectedIndex;
                     break;
                 case "cb_stopBits":
                     ComboBox cbStop = (ComboBox)cSender;

@@ -320,7 +320,7 @@ namespace QuameTix.Projects
             DataGridViewSelectedCellCollection selectedCells = (DataGridViewSelectedCellCollection)e.Args[0];
 
             // dirty trick because there is no referenced object besides the project
-            UpdateNeedSave((object)sender, (EventArgs)e);
+            UpdateNeedSave(sender, (EventArgs)e);
         }
 
         public override bool CheckDeviceMatches(List<DiscoveredDevice> devices, ConnMode connMode, string connectDevice)

@@ -1460,7 +1460,7 @@ namespace QuameTix.Projects
                     i = Convert.ToInt32(selectedCell.OwningRow.Cells[0].Value) - 1;
 
                     // The text cell sits just left of the button cell.
-                    DataGridViewCell Conversions = (DataGridViewCell)(((DataGridView)btn.Parent.Parent).Rows[selectedCell.RowIndex].Cells[selectedCell.ColumnIndex - 1]);
+                    DataGridViewCell Conversions = ((DataGridView)btn.Parent.Parent).Rows[selectedCell.RowIndex].Cells[selectedCell.ColumnIndex - 1];
 
                     ConversionObject internalObject = JalvirixConversion.GetConversionObject(mInternal.BacObjects[i]);
                     ConversionObject externalObject = JalvirixConversion.GetConversionObject(mExternal._mbusObjects[i]);
@@ -2609,7 +2609,7 @@ namespace QuameTix.Projects
 
         void StopUpdate(object sender, EventArgs e)
         {
-            StopUpdateSignalsGridView(String.Empty, (EventArgs)e);
+            StopUpdateSignalsGridView(String.Empty, e);
         }
 
         void ManageTimeouts(object sender, EventArgs e)
@@ -3010,7 +3010,7 @@ namespace QuameTix.Projects
                 mInternal.CreateBacNetObject(reg.Description, BacnetType.AI, true, units, 255, -1, -1, newIndex, newIndex, false, false);
                 mInternal.ObjectsCount++;
                 // The memory bank number is added to the scanned meter index to pick the device.
-                mExternal.CreateMBUSObject(newIndex, newIndex, (reg.MeterIndex + (int)memoryBank), MbusCode.MEASURE, reg.RegNum, false, false, false, convIdx);
+                mExternal.CreateMBUSObject(newIndex, newIndex, (reg.MeterIndex + memoryBank), MbusCode.MEASURE, reg.RegNum, false, false, false, convIdx);
                 mExternal.objectsCount++;
             }
 

@@ -739,7 +739,7 @@ namespace QuameTix.Projects
                     // The object index is read from the clicked row's id cell (1-based, hence
                     // minus 1) and not from the captured i. After rows are moved or sorted, i may
                     // point at a different object.
-                    i = Convert.ToInt32(((DataGridViewCell)cell1).OwningRow.Cells[0].Value) - 1;
+                    i = Convert.ToInt32(cell1.OwningRow.Cells[0].Value) - 1;
 
                     // The summary text cell is assumed to sit directly left of the button cell.
                     var cell2 = dataGrid.Rows[cell1.RowIndex].Cells[cell1.ColumnIndex - 1];

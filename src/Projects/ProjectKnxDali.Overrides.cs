@@ -216,7 +216,7 @@ namespace QuameTix.Projects
 
             // Column col_id holds the one-based signal number; one is subtracted to get the object
             // index.
-            int configIdGridview = Convert.ToInt32((oldDataRow as DataGridViewRow).Cells[(int)SignalsGridViewCols.col_id].Value) - 1;
+            int configIdGridview = Convert.ToInt32(oldDataRow.Cells[(int)SignalsGridViewCols.col_id].Value) - 1;
             List<DataGridViewColumn> internalStringVariables = mInternal.GetInternalCols();
             // The first part of the row up to the internal column count is cloned into a fresh row
             // for the KNX side. The rest, up to the external count, goes to the DALI side. Both
@@ -224,8 +224,8 @@ namespace QuameTix.Projects
             for (int i = 0; i < internalStringVariables.Count; i++)
             {
                 // Clone does not carry the value, so it is copied explicitly.
-                DataGridViewCell clonedCell = (DataGridViewCell)(oldDataRow as DataGridViewRow).Cells[i].Clone();
-                clonedCell.Value = (oldDataRow as DataGridViewRow).Cells[i].Value;
+                DataGridViewCell clonedCell = (DataGridViewCell)oldDataRow.Cells[i].Clone();
+                clonedCell.Value = oldDataRow.Cells[i].Value;
                 row.Cells.Add(clonedCell);
             }
             mInternal.SaveThisRow(row, configIdGridview);
@@ -233,8 +233,8 @@ namespace QuameTix.Projects
             row = new DataGridViewRow();
             for (int i = mInternal.GetInternalCols().Count; i < mInternal.GetInternalCols().Count + mExternal.GetExternalCols().Count; i++)
             {
-                DataGridViewCell clonedCell = (DataGridViewCell)(oldDataRow as DataGridViewRow).Cells[i].Clone();
-                clonedCell.Value = (oldDataRow as DataGridViewRow).Cells[i].Value;
+                DataGridViewCell clonedCell = (DataGridViewCell)oldDataRow.Cells[i].Clone();
+                clonedCell.Value = oldDataRow.Cells[i].Value;
                 row.Cells.Add(clonedCell);
             }
             mExternal.SaveThisRow(row, configIdGridview);
@@ -868,7 +868,7 @@ namespace QuameTix.Projects
         private void RemoveECG(object sender, MyEventArgs e)
         {
             DaliEcg daliEcg = new DaliEcg((DaliEcg)sender);
-            MyEventArgs args = (MyEventArgs)e;
+            MyEventArgs args = e;
             int configID = (int)args.Args[0];
             bool modifiedSth = (bool)args.Args[1];
             //Delete Current Eccg
@@ -897,7 +897,7 @@ namespace QuameTix.Projects
         private void RemoveInputDevice(object sender, MyEventArgs e)
         {
             DaliInputDevice daliInput = new DaliInputDevice((DaliInputDevice)sender);
-            MyEventArgs args = (MyEventArgs)e;
+            MyEventArgs args = e;
             int configID = (int)args.Args[0];
             bool modifiedSth = (bool)args.Args[1];
             // Signals are removed before the input device, while the device is still in the port's
@@ -916,7 +916,7 @@ namespace QuameTix.Projects
         private void RemoveInstance(object sender, MyEventArgs e)
         {
             DaliInstance daliInstance = new DaliInstance((DaliInstance)sender);
-            MyEventArgs args = (MyEventArgs)e;
+            MyEventArgs args = e;
             int portIndex = (int)args.Args[0];
             int deviceIndex = (int)args.Args[1];
             bool modifiedSth = (bool)args.Args[2];

@@ -313,9 +313,9 @@ namespace QuameTix.Forms.Controls
 
                 // The "* " prefix marks rows shown while a filter is hiding other lines.
                 if (filter.enabled && filter.filterType == TextFilterType.FILTER)
-                    g.DrawString("* " + item.ToString(), textFont, foregroundBrush, (Point)GetItemRectangle(itemIndex).Location);
+                    g.DrawString("* " + item.ToString(), textFont, foregroundBrush, GetItemRectangle(itemIndex).Location);
                 else
-                    g.DrawString(item.ToString(), textFont, foregroundBrush, (Point)GetItemRectangle(itemIndex).Location);
+                    g.DrawString(item.ToString(), textFont, foregroundBrush, GetItemRectangle(itemIndex).Location);
 
             }
 

@@ -177,7 +177,7 @@ namespace QuameTix.Protocols.MD
                 {
                     byte[] concBytes = new byte[1];
                     // Only the low byte of ConversionID is kept.
-                    concBytes[0] = BitConverter.GetBytes((int)unitEnabledStatus[i].ConversionID)[0];
+                    concBytes[0] = BitConverter.GetBytes(unitEnabledStatus[i].ConversionID)[0];
                     int nId = JalvirixMD.GetSignalNodeNumber(unitEnabledStatus[i].SignalIndex, true);
 
                     bool isReadOnly = false;

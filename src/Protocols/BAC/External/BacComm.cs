@@ -671,13 +671,13 @@ namespace QuameTix.Protocols.BAC.External
             _mComm.SendString(sendString, true);
             int flag=0;
             int delay=100;
-            for (; askingProperty && flag < (int)TOUT_ASKPROPERTY/delay; flag++)
+            for (; askingProperty && flag < TOUT_ASKPROPERTY/delay; flag++)
             {
                 Thread.Sleep(delay);
             }
 
             // The loop reaches its limit only when no END or ERR cleared askingProperty in time.
-            if (flag >= (int)TOUT_ASKPROPERTY/delay)
+            if (flag >= TOUT_ASKPROPERTY/delay)
             {
                 JalvirixLog.WriteError(string.Format("Unable to retrieve object name. DevInstance={0}, Address={1}", devInstance, address), 0);
                 value = "";

@@ -324,7 +324,7 @@ namespace QuameTix.Protocols.BAC.External
 
         private void control_Leave(object sender, EventArgs e)
         {
-            UpdateInfo((object)sender, e);
+            UpdateInfo(sender, e);
         }
 
         private void rb_IP_CheckedChanged(object sender, EventArgs e)
@@ -450,7 +450,7 @@ namespace QuameTix.Protocols.BAC.External
 
         private void tb_udpPort_Validated(object sender, EventArgs e)
         {
-            UpdateInfo((object)sender, e);
+            UpdateInfo(sender, e);
 
             if (dgv_bdt.Rows.Count > 0)
             {
@@ -839,7 +839,7 @@ namespace QuameTix.Protocols.BAC.External
             EventHandler<MyEventArgs> modify = ModifyDeviceUpdate;
             if (CommonUtils.TriStateTreeViewNodeClicked(tv_devices, selectedNode) && selectedNode.Parent != null && !AutoCheckNode)
             {
-                int selectedIndex = (int)selectedNode.Index;
+                int selectedIndex = selectedNode.Index;
                 BACnetDevice device = new BACnetDevice(_devices[selectedIndex]);
                 device.Enabled = tv_devices.GetChecked(selectedNode) == TriStateTreeView.CheckState.Checked;
                 _devices[selectedIndex] = device;
@@ -852,7 +852,7 @@ namespace QuameTix.Protocols.BAC.External
                 {
                     updateNodeCounter++;
 
-                    int selectedIndex = (int)selectedNode.Index;
+                    int selectedIndex = selectedNode.Index;
                     BACnetDevice device = new BACnetDevice(_devices[selectedIndex]);
                     device.Enabled = tv_devices.GetChecked(selectedNode) == TriStateTreeView.CheckState.Checked;
                     _devices[selectedIndex] = device;
@@ -1136,7 +1136,7 @@ namespace QuameTix.Protocols.BAC.External
                     device.ReadType = (BacDeviceReadType)cb_devReadType.SelectedIndex;
                     break;
                 case "cb_devWritePriority":
-                    device.WritePriority = (int)cb_devWritePriority.SelectedIndex;
+                    device.WritePriority = cb_devWritePriority.SelectedIndex;
                     break;
                 case "nb_devCOVPriority":
                     device.LifeTimeCOV = (int)nb_devCOVPriority.Value;

@@ -175,7 +175,7 @@ namespace QuameTix.Protocols.BAC.Internal
                         {
                             e.Text = frmNotif.ModifiedObject.NcConfig.NotificationIndex.ToString();
                         }
-                        var evArgs = (TextButton.TextButtonEventArgs)e;
+                        var evArgs = e;
                         UpdateNeedSave(string.Empty,evArgs);
                     }
                 }

@@ -288,7 +288,7 @@ namespace QuameTix.Protocols.BAC.Internal
             // numOfStates, which may be -1, is kept.
             if (numOfStates == -1 && JalvirixBACnet.ObjectIsMultistate(mybacnetObject) && mybacnetObject.LutIndex == -1)
             {
-                mybacnetObject.StatesCount = (int)65535;
+                mybacnetObject.StatesCount = 65535;
             }
             else if (numOfStates == -1 && JalvirixBACnet.ObjectIsMultistate(mybacnetObject) && MultiStateValues.Count > mybacnetObject.LutIndex)
             {
@@ -926,7 +926,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 }
                 else if (JalvirixBACnet.ObjectIsMultistate(auxBacnetObject) && auxBacnetObject.LutIndex == -1)
                 {
-                    auxBacnetObject.StatesCount = (int)65535;
+                    auxBacnetObject.StatesCount = 65535;
                 }
                 else if (JalvirixBACnet.ObjectIsMultistate(auxBacnetObject) && auxBacnetObject.LutIndex != -1)
                 {
@@ -941,7 +941,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 // always 2 and analog is always -1, whatever was read above.
                 if (JalvirixBACnet.ObjectIsMultistate(auxBacnetObject) && auxBacnetObject.StatesCount == -1)
                 {
-                    auxBacnetObject.StatesCount = (int)65535;
+                    auxBacnetObject.StatesCount = 65535;
                 }
                 else if (JalvirixBACnet.ObjectIsBinary(auxBacnetObject))
                 {

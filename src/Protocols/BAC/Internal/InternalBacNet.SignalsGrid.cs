@@ -157,11 +157,11 @@ namespace QuameTix.Protocols.BAC.Internal
                 // The cast assumes the first column always holds a bool; an empty cell would
                 // throw.
                 bdtObj.Enabled = (bool)row.Cells[0].Value;
-                bdtObj.Ip = row.Cells[1].Value != null ? (string)row.Cells[1].Value.ToString() : "";
+                bdtObj.Ip = row.Cells[1].Value != null ? row.Cells[1].Value.ToString() : "";
                 // An empty port cell becomes 0.
                 bdtObj.Port = Convert.ToInt32(row.Cells[2].Value != null ? row.Cells[2].Value.ToString() : "0");
-                bdtObj.Mask = row.Cells[3].Value != null ? (string)row.Cells[3].Value.ToString() : "";
-                bdtObj.Description = row.Cells[4].Value != null ? (string)row.Cells[4].Value.ToString() : "";
+                bdtObj.Mask = row.Cells[3].Value != null ? row.Cells[3].Value.ToString() : "";
+                bdtObj.Description = row.Cells[4].Value != null ? row.Cells[4].Value.ToString() : "";
 
                 // The first row read from the grid is always marked as the fixed entry.
                 if (BdtTable.Count == 0)

@@ -128,7 +128,7 @@ namespace QuameTix.Protocols.BAC.Internal
             }
             catch (Exception ex)
             {
-                JalvirixLog.WriteError((Exception)ex);
+                JalvirixLog.WriteError(ex);
                 internalNode = null;
                 messageError = QuameTix.Properties.Resources.error_createInternalXBLNode;
                 return false;
@@ -587,7 +587,7 @@ namespace QuameTix.Protocols.BAC.Internal
             // ParseBACObjects raises both together.
             for (int k = 0; k < objectsCount; k++)
             {
-                newXmlNode2 = (XmlElement)CreateObjectNode(k, xDoc);
+                newXmlNode2 = CreateObjectNode(k, xDoc);
                 node.AppendChild(newXmlNode2);
             }
             return node;

@@ -447,7 +447,7 @@ namespace QuameTix.Protocols.BAC.Internal
                 needSaveCalendar = false;
                 needSaveEntry = false;
 
-                DeleteCalendar((int)lb_calendars.SelectedIndex);
+                DeleteCalendar(lb_calendars.SelectedIndex);
 
                 lb_calendars.Items.Clear();
 
@@ -558,14 +558,14 @@ namespace QuameTix.Protocols.BAC.Internal
         {
             if (lb_calEntries.SelectedItem != null)
             {
-                var index = (int)lb_calEntries.SelectedIndex;
+                var index = lb_calEntries.SelectedIndex;
 
                 if (needSaveEntry)
                     SaveCurrentEntry(currentSelectedEntry);
 
                 needSaveEntry = false;
 
-                DeleteEntry((int)lb_calendars.SelectedIndex, (int)lb_calEntries.SelectedIndex);
+                DeleteEntry(lb_calendars.SelectedIndex, lb_calEntries.SelectedIndex);
 
                 lb_calEntries.Items.Clear();
 

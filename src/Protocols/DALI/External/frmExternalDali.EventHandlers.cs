@@ -277,7 +277,7 @@ namespace QuameTix.Protocols.DALI.External
 
             int portIndex = tv_devices.SelectedNode.Parent.Index;
             PortConfigurationChanged(null, e);
-            FailSignalModeChanged((DALIFailSignalMode)_portList[portIndex].FailSignalMode, new MyEventArgs(new object[] { portIndex}));
+            FailSignalModeChanged(_portList[portIndex].FailSignalMode, new MyEventArgs(new object[] { portIndex}));
         }
 
         /// <summary>
