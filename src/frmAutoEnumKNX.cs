@@ -38,7 +38,7 @@ namespace QuameTix
 
         public frmAutoEnumKNX(int objectsCount)
         {
-            base.Owner = (System.Windows.Forms.Form)Program.GetMainForm(null);
+            base.Owner = Program.GetMainForm(null);
             _autoEnumResult = new KnxAutoEnumStruct();
             _selectedObjects = objectsCount;
             InitializeComponent();

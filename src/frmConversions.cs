@@ -41,7 +41,7 @@ namespace QuameTix
         public frmConversions(List<Conversion> _filters, List<Conversion> _operations)
         {
             // Set before InitializeComponent. The cast assumes the main form is a Form.
-            Owner = (Form) Program.GetMainForm();
+            Owner = Program.GetMainForm();
 
             // The caller's lists are kept by reference, not copied, so add, delete and save change
             // them in place.

@@ -17,7 +17,7 @@ namespace QuameTix
         public frmExtraSummary(Project project)
         {
             // The owner is the main form, so this window stays above it and closes with it.
-            Owner = (Form)Program.GetMainForm(null);
+            Owner = Program.GetMainForm(null);
             _mProject = project;
             InitializeComponent();
             JalvirixAnalytics.TrackScreen(Name);

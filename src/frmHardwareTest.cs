@@ -35,7 +35,7 @@ namespace QuameTix
         public frmHardwareTest(JalvirixComm.V6CommObject comm, Internal_Protocol internalProt, External_Protocol externalProt)
         {
             // The main form is set as owner so this dialog stays above it.
-            Owner = (Form)Program.GetMainForm(null);
+            Owner = Program.GetMainForm(null);
 
             _mComm = comm;
             _hwTest = new IntesisHwTest(internalProt, externalProt);

@@ -46,7 +46,7 @@ namespace QuameTix {
 
     #region Constructor
     public frmTemplateExplorer(Internal_Protocol intProtocol, External_Protocol extProtocol) {
-      this.Owner = (Form)Program.GetMainForm();
+      this.Owner = Program.GetMainForm();
       _intProtocol = intProtocol;
       _extProtocol = extProtocol;
       _tempServer = new TemplateServer(_intProtocol, _extProtocol);
@@ -535,7 +535,7 @@ namespace QuameTix {
 
     public frmAutoEnum(QuameTix.Common.AutoEnumStruct autoEnumStruct) {
 
-      this.Owner = (Form)Program.GetMainForm();
+      this.Owner = Program.GetMainForm();
 
       _autoEnumDefinition = autoEnumStruct;
       _autoEnumResult = new QuameTix.Common.AutoEnumStruct();

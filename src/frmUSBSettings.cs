@@ -46,7 +46,7 @@ namespace QuameTix
         {
             // Owner is set before InitializeComponent, so the dialog is tied to the main form from
             // the start.
-            Owner = (Form)Program.GetMainForm();
+            Owner = Program.GetMainForm();
             _appMode = appMode;
             Config = usb;
             _mProject = proj;

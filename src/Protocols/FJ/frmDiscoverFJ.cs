@@ -68,7 +68,7 @@ namespace QuameTix.Protocols.FJ
         {
             // Owner is set before InitializeComponent, so the dialog belongs to the main form from
             // the start.
-            Owner = (Form)Program.GetMainForm();
+            Owner = Program.GetMainForm();
             _mComm = mComm;
             _defUnit = defUnit;
             iuLimit = _iuLimit;

@@ -41,7 +41,7 @@ namespace QuameTix.Protocols.ME
             // Only members that don't touch controls can be used then.
             if (initializeForm) //If form is initialized from another form with its configuration properties it changes its parameters
             {
-                Owner = (Form)(Program.GetMainForm(null));
+                Owner = Program.GetMainForm(null);
             }
 
             savingGroupMutex = new Mutex();

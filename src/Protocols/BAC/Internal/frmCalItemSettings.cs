@@ -88,7 +88,7 @@ namespace QuameTix.Protocols.BAC.Internal
 
         public frmCalItemSettings(BacExceptionEvent ev, int id, int type, List<BACCalendar> calendars)
         {
-            Owner = (Form)Program.GetMainForm(null);
+            Owner = Program.GetMainForm(null);
             _exception = ev;
             timeValueId = id;
             valueType = type;

@@ -53,7 +53,7 @@ namespace QuameTix.Protocols.BAC.Internal
 
         public frmCalendars(List<BACCalendar> calendars, int maxNameLength)
         {
-            Owner = (Form)Program.GetMainForm(null);
+            Owner = Program.GetMainForm(null);
 
             // A new list is built from BACCalendar(BACCalendar), so adding or removing calendars
             // here never changes the caller's list.

@@ -220,7 +220,7 @@ namespace QuameTix.Protocols.BAC.Internal
         /// <param name="maxNameLength">maximum length for names</param>
         public frmNC(List<NotificationClassObject> nc, int maxNameLength)
         {
-            base.Owner = (Form)Program.GetMainForm(null);
+            base.Owner = Program.GetMainForm(null);
             // Adding, removing or replacing classes works on this new list of new entries, never
             // on the caller's list.
             this._ncList = new List<NotificationClassObject>();

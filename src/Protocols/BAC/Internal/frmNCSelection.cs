@@ -28,7 +28,7 @@ namespace QuameTix.Protocols.BAC.Internal
         {
             // The owner is set before the controls are built, so the dialog belongs to the main
             // form.
-            this.Owner = (Form)Program.GetMainForm(null);
+            this.Owner = Program.GetMainForm(null);
             this._modifyObject = bacObject;
             this.currentNC = ncObjects;
 

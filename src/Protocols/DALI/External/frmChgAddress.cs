@@ -17,7 +17,7 @@ namespace QuameTix.Protocols.DALI.External
 
         public frmChgAddress(int oldAddress, List<DaliScannedECG> devices, bool onlyDisable)
         {
-            Owner = (Form)Program.GetMainForm();
+            Owner = Program.GetMainForm();
             _oldAddress = oldAddress;
             _scannedDevices = devices;
             _onlydisable = onlyDisable;

@@ -32,7 +32,7 @@ namespace QuameTix.Protocols.DALI.External
         /// </summary>
         public frmEcgGroups(List<int> groupsInECG, List<DaliGroup> groups)
         {
-            Owner = (Form)Program.GetMainForm();
+            Owner = Program.GetMainForm();
             _groups = groups;
             selectedGroups = groupsInECG;
             InitializeComponent();

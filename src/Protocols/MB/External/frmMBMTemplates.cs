@@ -48,7 +48,7 @@ namespace QuameTix.Protocols.MB.External
         public frmMbmTemplates(Projects.Project project, List<MbmDevice> devicesList, Internal_Protocol internalProtocol)
         {
             // Owning the dialog by the main form keeps it above that form.
-            this.Owner = (Form)Program.GetMainForm(null);
+            this.Owner = Program.GetMainForm(null);
 
             // Initialize project and desired format
             _mProject = project;

@@ -109,7 +109,7 @@ namespace QuameTix.Protocols.MBUS.External
         public frmDiscoverMbus(JalvirixComm.V6CommObject mComm, int meterLimit, int regLimits, int baudRate, int timeInterFrame, QuameTix.Projects.Project myProject)
         {
             //Get main form as owner;
-            this.Owner = (Form)Program.GetMainForm();
+            this.Owner = Program.GetMainForm();
 
             // The limits are checked in SaveChanges, where 0 disables a limit.
             _mComm = mComm;
