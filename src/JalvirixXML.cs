@@ -512,8 +512,7 @@ namespace QuameTix
             catch (Exception ex)
             {
                 JalvirixLog.WriteError(ex);
-                var result = new List<XmlColumn>();
-                return result;
+                return new List<XmlColumn>();
             }
 
         }

@@ -222,8 +222,7 @@ namespace QuameTix.Projects
         private void InitializeECGs(object sender, MyEventArgs e)
         {
             List<DaliEcg> deviceUpdated = ((List<DaliEcg>)sender).ToList();
-            MyEventArgs myArgs = e;
-            int portIndex = (int)myArgs.Args[0];
+            int portIndex = (int)e.Args[0];
             DaliPort newport = new DaliPort(mExternal._portsList[portIndex]);
             newport.EcgList = deviceUpdated.ToList();
             mExternal._portsList[portIndex] = newport;

@@ -9,8 +9,7 @@ namespace QuameTix.Protocols.BAC
         public string description;
         public BACUnits CopyTo()
         {
-            var units = new BACUnits(this);
-            return units;
+            return new BACUnits(this);
         }
 
         /// <summary>

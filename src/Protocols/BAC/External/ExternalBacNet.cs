@@ -672,8 +672,7 @@ namespace QuameTix.Protocols.BAC.External
             this.baudRate = Convert.ToInt16(auxXmlNode.SelectSingleNode("Baudrate").InnerText);
 
             auxXmlNode = node.SelectSingleNode("BACnetDevices");
-            List<BACnetDevice> aux = this.ParseBACnetDevices(auxXmlNode);
-            _bacDevices = aux;
+            _bacDevices = this.ParseBACnetDevices(auxXmlNode);
 
 
             auxXmlNode = node.SelectSingleNode("Objects");
@@ -1489,8 +1488,7 @@ namespace QuameTix.Protocols.BAC.External
             Buffer.BlockCopy(BitConverter.GetBytes(XBLParser.ReverseBytes((ushort)(device.IndexLast - device.IndexFirst+1))), 0, tempByte, 7, 2);
 
 
-            XblNode confXblNode = new XblNode(2, (uint)tempByte.Length, tempByte);
-            return confXblNode;
+            return new XblNode(2, (uint)tempByte.Length, tempByte);
         }
         private XblNode GetDeviceAddressStruct(BACnetDevice device)
         {
@@ -1572,8 +1570,7 @@ namespace QuameTix.Protocols.BAC.External
             }
             
 
-            XblNode tempNode = new XblNode(1, (uint)tempByte.Length, tempByte);
-            return tempNode;
+            return new XblNode(1, (uint)tempByte.Length, tempByte);
         }
 
         private XblNode CreateBACNetIpNode()

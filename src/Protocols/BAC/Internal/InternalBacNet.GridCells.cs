@@ -175,8 +175,7 @@ namespace QuameTix.Protocols.BAC.Internal
                         {
                             e.Text = frmNotif.ModifiedObject.NcConfig.NotificationIndex.ToString();
                         }
-                        var evArgs = e;
-                        UpdateNeedSave(string.Empty,evArgs);
+                        UpdateNeedSave(string.Empty,e);
                     }
                 }
                 // Handled is set even when the dialog is cancelled.

@@ -21,8 +21,7 @@ namespace QuameTix.Protocols.BAC.Internal
             int offset = 0;
             PopulateObjIdsXBLArray(trendLog.ObjectIdList, loprArray, offset);
 
-            XblNode node = new XblNode(7, (uint)loprArray.Length, loprArray);
-            return node;
+            return new XblNode(7, (uint)loprArray.Length, loprArray);
         }
 
         private void PopulateWeekSchedulerXBLArray(List<List<BacTimeValue>> weekScheduler, byte[] specArray, int offset, int type)
