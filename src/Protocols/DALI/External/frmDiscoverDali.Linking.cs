@@ -20,8 +20,6 @@ namespace QuameTix.Protocols.DALI.External
 	{
 		private void LinkMultipleInstancesSelection()
 		{
-			// This is the total instance count before anything is linked.
-			int newIndex = GetInstancesCount(_portList[_selectedPort].InputDeviceList);
 			List<DaliScannedInstance> _selectedInstances = new List<DaliScannedInstance>();
 
 			foreach (DataGridViewRow row in dgv_scanList.SelectedRows)
