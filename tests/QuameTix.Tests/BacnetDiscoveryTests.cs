@@ -135,6 +135,30 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void ADeviceDiscoveredAgainAfterDiscoverAllGetsItsObjectNames()
+        {
+            Connect();
+
+            using (var form = new frmDiscoverBacnet(_comm, Internal_Protocol.KNX, new List<BACnetDevice>(), "1BC"))
+            {
+                form.Show();
+                var devices = Find<DataGridView>(form, "dgv_bacDevices");
+                WaitFor(() => devices.Rows.Count == 1);
+                DiscoverAll(form);
+                devices.Rows[0].Selected = true;
+
+                // As a click on the device's Discover button does.
+                FormDriver.Call(form, "dgv_bacDevices_CellContentClick", devices, new DataGridViewCellEventArgs(6, 0));
+                var discover = Find<Button>(form, "b_discoverAll");
+                WaitFor(() => discover.Text.StartsWith("Discover") && !FormDriver.ThreadRunning(form, DiscoveryThreads));
+
+                var objects = Find<DataGridView>(form, "dgv_bacObjects");
+                Assert.Equal(new[] { "Plant Controller", "Room Temperature", "Pump Command", "Fan Speed" },
+                    objects.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+            }
+        }
+
+        [Fact]
         public void ADiscoveryCancelledWhileItRunsEndsItsThreadsBeforeTheWindowCloses()
         {
             Connect();

@@ -1640,7 +1640,10 @@ namespace QuameTix.Protocols.BAC.External
                         // assigned, this cell is replaced by a read-only "-" text cell, which
                         // fails the button-cell type check above.
                         if (((DataGridViewDisableButtonCell)dgv_bacDevices[COL_DEV_DISCOVER, e.RowIndex]).Enabled)
+                        {
+                            _forceStop = false;
                             PerformDiscover(dgv_bacDevices.SelectedRows[0].Index, true);
+                        }
                     }
                 }
             }
