@@ -1439,9 +1439,7 @@ namespace QuameTix.Protocols.BAC.External
                     for (int i = 0; i < selectedDevs.Count; i++)
                     {
                         selectedDevs[i].Value = action;
-                        // Every iteration writes to the first selected row's index, not to each
-                        // cell's own row.
-                        SaveDeviceEnabled(dgv_bacDevices.SelectedRows[0].Index, action);
+                        SaveDeviceEnabled(selectedDevs[i].RowIndex, action);
                     }
                 }
 
