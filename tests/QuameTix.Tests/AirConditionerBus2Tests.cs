@@ -24,9 +24,9 @@ namespace QuameTix.Tests
 {
     public class AirConditionerBus2Tests
     {
-        private static Gateway StartGateway(out V6CommObject comm)
+        private static Gateway StartGateway(out V6CommObject comm, string devicesFile = "devices.txt")
         {
-            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt"), "");
+            Gateway gateway = new Gateway(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, devicesFile), "");
             gateway.Start();
             comm = new V6CommObject();
             var established = new ManualResetEventSlim();
@@ -133,6 +133,42 @@ namespace QuameTix.Tests
             {
                 comm.Disconnect();
                 gateway.Stop();
+            }
+        }
+
+        [Fact]
+        public void FjUnitTickedAfterASaveOverTheLimitIsTheUnitOfItsRow()
+        {
+            // The indoor unit is reported ahead of its outdoor master.
+            string devices = Path.Combine(Path.GetTempPath(), "fj-" + Guid.NewGuid() + ".txt");
+            File.WriteAllLines(devices, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Where(l => !l.StartsWith("1FV"))
+                .Concat(new[] { "1FV:CMD:BUSSCAN:REFR[0]:IU[1]:M/S[SLAVE]", "1FV:CMD:BUSSCAN:REFR[0]:OU[65]:M/S[MASTER]" }));
+            Gateway gateway = StartGateway(out V6CommObject comm, devices);
+            try
+            {
+                using (frmDiscoverFj form = new frmDiscoverFj(comm, new DefaultAirUnit(), 0, 1))
+                {
+                    form.Show();
+                    DataGridView grid = Find<DataGridView>(form, "dgv_airUnits");
+                    Driving(() =>
+                    {
+                        Click(form, "b_scan_Click");
+                        WaitFor(() => grid.Rows.Count == 2 && !ThreadRunning(form, "scanningTimeout"));
+                        // No indoor unit is allowed: the save is refused and the window stays open.
+                        Click(form, "b_save_Click");
+                    });
+
+                    grid.CurrentCell = grid[0, 0];
+                    grid[0, 0].Value = false;
+                    Assert.Equal("IU", grid[3, 0].Value);
+                    Assert.Equal(new[] { "False True", "True False" }, form._discoveredUnits.Select(u => u.isIndoor + " " + u.enabled).OrderBy(x => x));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+                File.Delete(devices);
             }
         }
 

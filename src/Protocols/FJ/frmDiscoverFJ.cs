@@ -701,27 +701,27 @@ namespace QuameTix.Protocols.FJ
 
             // Units are sorted by refrigerant, then outdoor before indoor (false sorts first),
             // then unit id. idx is assigned only to enabled units, so it runs 0, 1, 2, ... with no
-            // gaps.
-            _discoveredUnits = _discoveredUnits.OrderBy(x => x.refrigerantID)
+            // gaps. The sorted copy leaves _discoveredUnits in the order of the grid's rows.
+            List<ScannedVrfDevice> sortedUnits = _discoveredUnits.OrderBy(x => x.refrigerantID)
                                 .ThenBy(x => x.isIndoor)
                                 .ThenBy(x => x.unitID).ToList();
 
             // exportMode is 0 for replace and 1 for add.
             exportMode = (rb_saveReplace.Checked) ? 0 : 1;
 
-            for (int i = 0; i < _discoveredUnits.Count; i++) {
-                if (_discoveredUnits[i].enabled)
+            for (int i = 0; i < sortedUnits.Count; i++) {
+                if (sortedUnits[i].enabled)
                 {
                     FjAirUnit newUnit = new FjAirUnit();
                     newUnit.idx = _airUnits.Count;
                     newUnit.enabled = true;
-                    newUnit.refrigID = _discoveredUnits[i].refrigerantID;
-                    newUnit.description = _discoveredUnits[i].unitID.ToString();
-                    newUnit.isIndoor = _discoveredUnits[i].isIndoor;
-                    newUnit.unitID = _discoveredUnits[i].unitID;
-                    newUnit.extraParameters = _discoveredUnits[i].extraParameters;
-                    newUnit.isMaster = _discoveredUnits[i].isMaster;
-                    newUnit.masterID = _discoveredUnits[i].masterID;
+                    newUnit.refrigID = sortedUnits[i].refrigerantID;
+                    newUnit.description = sortedUnits[i].unitID.ToString();
+                    newUnit.isIndoor = sortedUnits[i].isIndoor;
+                    newUnit.unitID = sortedUnits[i].unitID;
+                    newUnit.extraParameters = sortedUnits[i].extraParameters;
+                    newUnit.isMaster = sortedUnits[i].isMaster;
+                    newUnit.masterID = sortedUnits[i].masterID;
 
                     _airUnits.Add(newUnit);
                 }
