@@ -173,6 +173,34 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void FjDiscoveryCancelledAfterASaveOverTheLimitGivesNoUnits()
+        {
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            try
+            {
+                using (frmDiscoverFj form = new frmDiscoverFj(comm, new DefaultAirUnit(), 0, 1))
+                {
+                    form.Show();
+                    Driving(() =>
+                    {
+                        Click(form, "b_scan_Click");
+                        WaitFor(() => Find<DataGridView>(form, "dgv_airUnits").Rows.Count == 2 && !ThreadRunning(form, "scanningTimeout"));
+                        Click(form, "b_save_Click");
+                    });
+                    Click(form, "b_cancel_Click");
+
+                    // The units page takes the units of a window whose list is not null.
+                    Assert.Null(form._airUnits);
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+            }
+        }
+
+        [Fact]
         public void FjUnitMovedToANewRefrigerantSystemIsShownUnderThatSystem()
         {
             ProjectMbsFj project = new ProjectMbsFj(Internal_Protocol.MBS, External_Protocol.FUJITSU, false);

@@ -194,8 +194,9 @@ namespace QuameTix.Protocols.FJ
                 }
             }
 
-            // A null list tells the caller that the dialog was cancelled.
+            // A null list tells the caller that the dialog was cancelled, also after a refused save.
             _discoveredUnits = null;
+            _airUnits = null;
             _mComm.NewCommMessage -= new EventHandler(InfoReceived);
 
             // The scan's 500 ms watcher calls into the window: it has ended before the window goes.
