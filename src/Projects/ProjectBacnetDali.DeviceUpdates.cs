@@ -213,9 +213,10 @@ namespace QuameTix.Projects
             // enabled.
             mExternal._portsList[portIndex].EcgList[selectedDevice] = ecg;
 
-            // if the device is not enabled we are done
+            // if the device is not enabled it has no signals, and only the change is to be saved
             if (!mExternal._portsList[portIndex].EcgList[selectedDevice].Enabled)
             {
+                UpdateNeedSave.Invoke("", e);
                 return;
             }
 

@@ -392,8 +392,8 @@ namespace QuameTix.Projects
                 mInternal.objectsCount = mInternal._knxObjects.Count;
                 mExternal.objectsCount = mExternal._dlObjects.Count;
                 UpdateSignalsGridView(string.Empty, e);
-                UpdateNeedSave(string.Empty, e);
             }
+            UpdateNeedSave(string.Empty, e);
         }
 
         private void ModifyInputDeviceUpdate(object sender, EventArgs e)

@@ -343,10 +343,11 @@ namespace QuameTix.Projects
             {
                mExternal._portsList[portIndex].EcgList[selectedDevice] = modDevice;
 
-                // A disabled ECG with a changed type returns here without removing its signals and
-                // without marking the project as needing a save.
+                // A disabled ECG, which has no signals, with a changed type returns here once the
+                // project is marked as needing a save.
                 if (mExternal._portsList[portIndex].EcgList[selectedDevice].Enabled == false)
                 {
+                    this.UpdateNeedSave("", e);
                     return;
                 }
 
