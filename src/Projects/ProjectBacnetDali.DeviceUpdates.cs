@@ -92,9 +92,9 @@ namespace QuameTix.Projects
                     continue;
                 }
 
-                // Every instance of an enabled device gets its own block of signals; a device with
-                // no instances adds nothing.
-                foreach (DaliInstance instance in device.Instances)
+                // Every enabled instance of an enabled device gets its own block of signals; a
+                // device with no instances adds nothing.
+                foreach (DaliInstance instance in device.Instances.Where(x => x.Enabled))
                 {
                     CreateInstanceSignals(portIndex, device.Idx, instance);
                     mInternal.ObjectsCount = mInternal.BacObjects.Count;

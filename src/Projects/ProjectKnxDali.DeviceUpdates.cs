@@ -255,8 +255,8 @@ namespace QuameTix.Projects
 
         /// <summary>
         /// All instance signals on the port are cleared, together with their conversions, and are
-        /// then recreated per instance of each enabled device. Disabled devices end up with no
-        /// signals.
+        /// then recreated per enabled instance of each enabled device. Disabled devices and
+        /// instances end up with no signals.
         /// </summary>
         private void InitializeInputDevices(object sender, EventArgs e)
         {
@@ -291,7 +291,7 @@ namespace QuameTix.Projects
             {
                 if (dev.Enabled)
                 {
-                    foreach (var instance in dev.Instances)
+                    foreach (var instance in dev.Instances.Where(x => x.Enabled))
                     {
                         CreateInstanceSignals(portIndex, dev.Idx, instance);
                         mInternal.objectsCount = mInternal._knxObjects.Count;

@@ -113,9 +113,9 @@ namespace QuameTix.Projects
             {
                 if (newInputDevice.Enabled == true)
                 {
-                    // Signals are created per instance, not per input device; an enabled device
-                    // with no instances adds nothing.
-                    foreach (DaliInstance instance in newInputDevice.Instances)
+                    // Signals are created per enabled instance, not per input device; an enabled
+                    // device with no instances adds nothing.
+                    foreach (DaliInstance instance in newInputDevice.Instances.Where(x => x.Enabled))
                     {
                         this.CreateInstanceSignals(portIndex, newInputDevice.Idx, instance);
 
