@@ -258,10 +258,11 @@ namespace QuameTix.Projects
                 // delete all signals
                 mExternal._portsList[portIndex].InputDeviceList[inputDevIdx].Instances[instanceIdx] = inst;
 
-                // A disabled instance with a new type keeps its stored data, and its old signals
-                // are left in place.
+                // A disabled instance has no signals, so with a new type only the change is to be
+                // saved.
                 if(!mExternal._portsList[portIndex].InputDeviceList[inputDevIdx].Instances[instanceIdx].Enabled)
                 {
+                    UpdateNeedSave.Invoke("", e);
                     return;
                 }
 

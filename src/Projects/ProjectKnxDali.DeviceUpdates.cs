@@ -416,10 +416,11 @@ namespace QuameTix.Projects
             else
             {
                 mExternal._portsList[portIndex].InputDeviceList[inputDevIdx].Instances[instanceIdx] = updated;
-                // A disabled instance with a changed type returns before the grid and save flag
-                // are refreshed.
+                // A disabled instance, which has no signals, with a changed type returns once the
+                // project is marked as needing a save.
                 if (!mExternal._portsList[portIndex].InputDeviceList[inputDevIdx].Instances[instanceIdx].Enabled)
                 {
+                    UpdateNeedSave(string.Empty, e);
                     return;
                 }
                 //Delete signals where this instance are

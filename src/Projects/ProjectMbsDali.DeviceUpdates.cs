@@ -413,6 +413,7 @@ namespace QuameTix.Projects
 
                 if (mExternal._portsList[portIndex].InputDeviceList[inputDevIdx].Instances[instanceIdx].Enabled == false)
                 {
+                    this.UpdateNeedSave("", e);
                     return;
                 }
 
