@@ -539,5 +539,76 @@ namespace QuameTix.Tests
                 }
             }
         }
+
+        [Fact]
+        public void EcgOrInstanceRetypedWhileTurnedOffMarksTheProjectChanged()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PROTOCOL_XML);
+            Project[] projects =
+            {
+                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
+            };
+            foreach (Project project in projects)
+            {
+                int changes = 0;
+                project.UpdateNeedSave += (s, e) => changes++;
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.StopUpdateSignalsGridView += (s, e) => { };
+                project.ParseExternalProtocol(doc.DocumentElement);
+                project.RecreateSignals(new Version("0.0.0.0"));
+                ExternalDali external = Field<ExternalDali>(project, "mExternal");
+                using (frmExternalDali form = (frmExternalDali)project.LoadExternalForm())
+                {
+                    project.LoadExternalConfigOptions(form);
+                    form.Show();
+                    TreeNode stairsNode = form.tv_devices.Nodes[0].Nodes[0].Nodes[1];
+                    form.tv_devices.SelectedNode = stairsNode;
+                    form.tv_devices.ToggleChecked(stairsNode);
+                    changes = 0;
+                    form.cb_ecgType.SelectedIndex = (int)DaliTypeEcg.LED;
+                    Call(form, "cb_ecgType_Validated", form.cb_ecgType, EventArgs.Empty);
+                    Assert.Equal(DaliTypeEcg.LED, external._portsList[0].EcgList[1].Type);
+                    Assert.True(changes > 0, project.GetType().Name);
+
+                    TreeNode instanceNode = form.tv_devices.Nodes[0].Nodes[1].Nodes[0].Nodes[0];
+                    form.tv_devices.SelectedNode = instanceNode;
+                    form.tv_devices.ToggleChecked(instanceNode);
+                    Assert.False(external._portsList[0].InputDeviceList[0].Instances[0].Enabled, project.GetType().Name);
+                    changes = 0;
+                    form.cb_instanceType.SelectedIndex = 0;
+                    Call(form, "cb_instanceType_Validated", form.cb_instanceType, EventArgs.Empty);
+                    Assert.Equal(DaliInstanceType.OCCUPANCY, external._portsList[0].InputDeviceList[0].Instances[0].Type);
+                    Assert.True(changes > 0, project.GetType().Name);
+                    Assert.DoesNotContain(external._dlObjects, x => x.Type == DaliSignalType.INSTANCE);
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void InstanceTurnedOffGetsNoSignalsWhenItsPortIsRebuilt()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PROTOCOL_XML.Replace("InstanceNumber='1' Enabled='True'", "InstanceNumber='1' Enabled='False'"));
+            Project[] projects =
+            {
+                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
+            };
+            foreach (Project project in projects)
+            {
+                project.UpdateNeedSave += (s, e) => { };
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.ParseExternalProtocol(doc.DocumentElement);
+                project.RecreateSignals(new Version("0.0.0.0"));
+                ExternalDali external = Field<ExternalDali>(project, "mExternal");
+                Assert.DoesNotContain(external._dlObjects, x => x.Type == DaliSignalType.INSTANCE);
+                Assert.Equal(Enumerable.Range(0, external._dlObjects.Count), external._dlObjects.Select(x => x.ConfigID));
+            }
+        }
     }
 }
