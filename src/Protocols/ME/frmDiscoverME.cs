@@ -48,7 +48,7 @@ namespace QuameTix.Protocols.ME
 
             _mComm = mComm;
             _groupLimits = groupLimits;
-            // InfoReceived is unsubscribed only in b_cancel_Click.
+            // Both handlers are unsubscribed when the form closes, by any button.
             _mComm.NewCommMessage += InfoReceived;
             _mComm.ConnectionLoss += CommLossConnection;
             this.FormClosed += (s, e) =>
