@@ -361,6 +361,24 @@ namespace QuameTix.Tests
         }
 
         [Theory]
+        [InlineData(2)]
+        public void EachInstanceSignalOfTheConfigurationPointsAtItsOwnInstance(int secondAddress)
+        {
+            ExternalDali external = LoadExternal();
+            DaliInputDevice second = new DaliInputDevice(external._portsList[0].InputDeviceList[0]) { Idx = 1, ShortAddress = secondAddress };
+            second.Instances = Enumerable.Range(0, 3).Select(i => new DaliInstance(second.Instances[0]) { Index = i, InstanceNumber = i }).ToList();
+            external._portsList[0].InputDeviceList.Add(second);
+            external.CreateDaliObject(0, 0, -1, -1, -1, 0, 0, false, true, true, 0, 0, DaliSignalType.INSTANCE);
+            for (int i = 0; i < 3; i++)
+                external.CreateDaliObject(i + 1, 0, -1, -1, -1, 1, i, false, true, true, 0, 0, DaliSignalType.INSTANCE);
+            external._enabledDlbjects = external._dlObjects.ToList();
+
+            external.MountEnabledECGArray();
+            Assert.Equal(new[] { "1/1" }.Concat(Enumerable.Range(0, 3).Select(i => secondAddress + "/" + i)),
+                external._enabledDlbjects.Select(x => external._enabledInstances[0][x.InstanceIndex]).Select(x => x.ShortAddress + "/" + x.InstanceNumber));
+        }
+
+        [Theory]
         [InlineData("1DL:CMD:A:IBUSSCAN:SA[01];IN[00];TYPE[03];RES[00];", false)]
         [InlineData("1DL:CMD:A:IBUSSCAN:SA[01];IN[0G];TYPE[03];RES[08];", false)]
         [InlineData("1DL:CMD:A:IBUSSCAN:SA[FF];IN[00];TYPE[04];RES[08];", true)]

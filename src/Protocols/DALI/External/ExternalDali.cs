@@ -601,6 +601,7 @@ namespace QuameTix.Protocols.DALI.External
             {
                 List<DaliEcg> enabledEcgOnPort = new List<DaliEcg>();
                 List<DALI.Inputs.DaliInstance> enabledInstancesOnPort = new List<DALI.Inputs.DaliInstance>();
+                List<int> dupConfID = new List<int>();
 
                 for (int i = 0; i < _portsList[ind].EcgList.Count; i++)
                 {
@@ -640,13 +641,17 @@ namespace QuameTix.Protocols.DALI.External
                             x => x.PortIndex == _portsList[ind].Index &&
                             x.InputDeviceIndex == _portsList[ind].InputDeviceList[i].Idx).ToList())
                         {
-                            if (dlObject.InstanceIndex == _portsList[ind].InputDeviceList[i].Instances[j].Index)
+                            if (dlObject.InstanceIndex == _portsList[ind].InputDeviceList[i].Instances[j].Index &&
+                                !dupConfID.Contains(dlObject.ConfigID))
                             {
                                 // Instance indexes on enabled signals are compacted the same way,
                                 // to the instance's position in the enabled list before sorting;
                                 // SortEnabledInstancesArray then maps them again to the sorted
-                                // position.
+                                // position. Each signal is compacted once, keyed by ConfigID, so a
+                                // later instance of the device whose Index equals the new value
+                                // does not catch it again.
                                 dlObject.InstanceIndex = enabledInstancesOnPort.Count;
+                                dupConfID.Add(dlObject.ConfigID);
                             }
                         }
 
