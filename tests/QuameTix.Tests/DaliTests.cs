@@ -362,6 +362,7 @@ namespace QuameTix.Tests
 
         [Theory]
         [InlineData(2)]
+        [InlineData(0)]
         public void EachInstanceSignalOfTheConfigurationPointsAtItsOwnInstance(int secondAddress)
         {
             ExternalDali external = LoadExternal();

@@ -668,18 +668,17 @@ namespace QuameTix.Protocols.DALI.External
                 }
 
                 // Sort List
-                SortEnabledInstancesArray(enabledInstancesOnPort, _portsList[ind].Index);
+                SortEnabledInstancesArray(ref enabledInstancesOnPort, _portsList[ind].Index);
 
                 _enabledDLECG.Add(enabledEcgOnPort);
                 _enabledInstances.Add(enabledInstancesOnPort);
             }
         }
 
-        private void SortEnabledInstancesArray(List<DALI.Inputs.DaliInstance> enabledInstancesOnPort, int portIndex)
+        private void SortEnabledInstancesArray(ref List<DALI.Inputs.DaliInstance> enabledInstancesOnPort, int portIndex)
         {
-            // The sorted result is assigned to the local parameter only, so the caller's list
-            // keeps its unsorted order; only the Index fields and the signal InstanceIndex values
-            // set below reach the caller through the shared objects.
+            // The sorted list goes back to the caller, so the instances array keeps the same
+            // order as the Index fields and the signal InstanceIndex values set below.
             enabledInstancesOnPort = enabledInstancesOnPort.OrderBy(x => x.ShortAddress)
                 .ThenBy(x => x.InstanceNumber).ToList();
 
