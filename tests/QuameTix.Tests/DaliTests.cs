@@ -308,6 +308,19 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void CalibrationRowsWithAnEmptyCellLeaveTheStoredMeasures()
+        {
+            DaliInstanceCalibration calibration = new DaliInstance(Node("//Instance")).LightConfig.Calibration;
+            using (DataGridView grid = new DataGridView { ColumnCount = 4 })
+            {
+                grid.Rows.AddRange(calibration.GetCalibrationRows(DaliInstanceCalibration.MAX_LIMITED_RESOLUTION, 10, false).ToArray());
+                grid.Rows[1].Cells[0].Value = "";
+                Assert.False(calibration.SetCalibrationParamsFromRows(grid.Rows, 10, false));
+            }
+            Assert.Equal(new[] { "150/200", "350/600", "-1/-1" }, calibration.Measures.Select(x => x.Lux + "/" + x.Raw));
+        }
+
+        [Fact]
         public void SignalValuesGoToTheGatewayAndComeBackByTheSignalsId()
         {
             ExternalDali external = LoadExternal();

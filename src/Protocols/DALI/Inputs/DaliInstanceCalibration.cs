@@ -275,9 +275,9 @@ namespace QuameTix.Protocols.DALI.Inputs
         /// <returns></returns>
         internal bool SetCalibrationParamsFromRows(DataGridViewRowCollection rows, int resolution, bool isLimited)
         {
-            // The old measures are cleared first, so a row that fails to parse leaves only the
-            // rows read before it.
-            _measures.Clear();
+            // The rows are read into a new list, so a row that fails to parse leaves the stored
+            // measures as they were.
+            List<CalibrationMeasure> measures = new List<CalibrationMeasure>();
             try
             {
                 foreach (DataGridViewRow row in rows)
@@ -302,7 +302,7 @@ namespace QuameTix.Protocols.DALI.Inputs
                         // stored, unlimited raw.
                         m.SetNonLimitedRaw(Convert.ToDecimal(row.Cells[1].Value), MAX_LIMITED_RESOLUTION, resolution, isLimited);
                     }
-                    _measures.Add(m);
+                    measures.Add(m);
                 }
             }
             catch (Exception ex)
@@ -310,6 +310,7 @@ namespace QuameTix.Protocols.DALI.Inputs
                 JalvirixLog.WriteError(ex);
                 return false;
             }
+            _measures = measures;
             return true;
         }
     }
