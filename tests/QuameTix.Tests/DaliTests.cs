@@ -278,6 +278,24 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void ScannedInstanceTakesThePlaceOfItsSensorsPlaceholderRow()
+        {
+            V6CommObject comm = new V6CommObject();
+            DaliComm daliComm = new DaliComm(comm, DaliPortType.A);
+            daliComm.InitializeComms(comm);
+            using (frmDiscoverDali form = new frmDiscoverDali(daliComm, LoadExternal()._portsList))
+            {
+                form.Show();
+                DataGridView scanList = Field<DataGridView>(form, "dgv_scanList");
+                Call(form, "ScannedInputSA", new DaliInputScanSA { ShortAddress = 3, RandomAddress = 0x123 }, EventArgs.Empty);
+                Call(form, "ScannedInstance", new DaliScannedInstance { ShortAddress = 3, InstanceNumber = 0, Type = DaliInstanceType.LIGHT, Resolution = 10 }, new MyEventArgs(false));
+                Application.DoEvents();
+                Assert.Equal(new[] { JalvirixDali.GetStringFromInstanceType(DaliInstanceType.LIGHT) }, scanList.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[3].Value));
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void LightSensorIsCalibratedWithValuesReadFromTheGateway()
         {
             Gateway gateway = StartGateway(out V6CommObject comm);

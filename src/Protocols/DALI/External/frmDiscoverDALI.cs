@@ -458,7 +458,9 @@ namespace QuameTix.Protocols.DALI.External
 					dummyInstance.Resolution = scannedInstance.Resolution;
 					dummyInstance.Type = scannedInstance.Type;
 
-					BeginInvoke(new MethodInvoker(() =>
+					// Removed at once, on either thread, so the rebuilt row below is not the
+					// one removed.
+					Invoke(new MethodInvoker(() =>
 					{
 						dgv_scanList.Rows.RemoveAt(dummyInstance.RowIndex);
 					}));
