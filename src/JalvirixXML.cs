@@ -295,6 +295,7 @@ namespace QuameTix
             // folder and overwrites any earlier backup there.
             var tmpPath = string.Format("{0}\\{1}", Environment.GetFolderPath(System.Environment.SpecialFolder.InternetCache), fileName);
             bool tmpFileCopied = false;
+            bool originalDeleted = false;
 
             var settings = new XmlWriterSettings()
             {
@@ -314,6 +315,7 @@ namespace QuameTix
                     // The original is deleted before the new content is written. Only the backup
                     // in tmpPath can restore it if writing fails.
                     File.Delete(saveProjectPath);
+                    originalDeleted = true;
                 }
                 // This is set even when no file existed yet, so a first save still proceeds to the
                 // write step.
@@ -361,9 +363,9 @@ namespace QuameTix
             // If hwe couldn't save the file, copy it back.
             if (!tmpFileCopied)
             {
-                // Restores only when no file is at the target. A partially written file is left in
-                // place, and the backup is kept.
-                if (!File.Exists(saveProjectPath))
+                // Restores only when the original was deleted above; the backup then replaces any
+                // partially written file at the target.
+                if (originalDeleted)
                 {
                     if (File.Exists(tmpPath))
                     {
