@@ -624,7 +624,7 @@ namespace QuameTix
             if (!CheckProjectIntegrity(projectPath))
                 return;
 
-            bool updateXBL = connectedDevice.externalChanged == "Y";
+            bool updateXBL = connectedDevice?.externalChanged == "Y";
             NeedSave = false;
             bool projectLoaded = false;
             this.Invoke((MethodInvoker)(() => projectLoaded = LoadProject(projectPath)));

@@ -34,10 +34,13 @@ namespace QuameTix.Tests
 
         private static readonly List<string> Messages = new List<string>();
 
-        /// <summary>The answer to a message box: Yes, but No to saving a received project to a new file.</summary>
+        /// <summary>The answer to saving a received project to a new file: No unless a test says Yes.</summary>
+        private static DialogResult SaveReceived;
+
+        /// <summary>The answer to a message box: Yes, but SaveReceived to saving a received project to a new file.</summary>
         private static DialogResult Answer(string message)
         {
-            return message == Properties.Resources.message_downloadOKAsk ? DialogResult.No : DialogResult.Yes;
+            return message == Properties.Resources.message_downloadOKAsk ? SaveReceived : DialogResult.Yes;
         }
 
         /// <summary>
@@ -49,6 +52,7 @@ namespace QuameTix.Tests
         private static void WithConnectedProject(Action<frmMain, Gateway> job, Func<Form, bool> drive = null, string pair = "BACnet-KNX", string appName = "IBOX-BAC-KNX", string license = "1")
         {
             Messages.Clear();
+            SaveReceived = DialogResult.No;
             string devices = Path.GetTempFileName();
             File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).Replace("appName=IBOX-BAC-KNX", "appName=" + appName).Replace("appLicense=1;", "appLicense=" + license + ";"));
             Gateway gateway = new Gateway(0, devices, "");
@@ -191,6 +195,36 @@ namespace QuameTix.Tests
                 Call(console, "b_send_Click", null, EventArgs.Empty);
                 WaitFor(() => Find<ListBox>(console, "lb_consoleInfo").Items.Cast<object>().Any(i => i.ToString() == "> HWTEST:LEDS;ETH;RTC;KNX"));
                 Directory.Delete(Path.GetDirectoryName(path), true);
+            }, pair: "BACnet-DALI", appName: "SCY-1DALI");
+        }
+
+        [Fact]
+        public void ProjectReceivedToANewFileAfterTheGatewayIsDisconnectedReopensTheOpenProject()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string received = Path.Combine(folder, "Received." + JalvirixOem.ProjectExtension);
+            WithConnectedProject((main, gateway) =>
+            {
+                Find<Control>(main, "tb_configPwd").Text = "admin";
+                string path = Path.Combine(folder, "Plant." + JalvirixOem.ProjectExtension);
+                main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, path);
+                Call(main, "b_send_Click", null, EventArgs.Empty);
+                WaitFor(() => Messages.Count > 0);
+                Call(main, "b_connect_Click", null, EventArgs.Empty);
+                WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
+                object open = Field<object>(main, "mProject");
+                SaveReceived = DialogResult.Yes;
+                Call(main, "b_receive_Click", null, EventArgs.Empty);
+                // The received project is saved to the new file, then the open one is opened again.
+                WaitFor(() => Field<object>(main, "mProject") != open && Field<string>(main, "saveProjectPath") == path);
+                Assert.True(File.Exists(received));
+                Directory.Delete(folder, true);
+            }, form =>
+            {
+                // The gateway is disconnected before the received project's file is chosen.
+                Call(Application.OpenForms.OfType<frmMain>().First(), "b_disconnect_Click", null, EventArgs.Empty);
+                ChooseFile(form, received);
+                return true;
             }, pair: "BACnet-DALI", appName: "SCY-1DALI");
         }
 
