@@ -513,10 +513,12 @@ namespace QuameTix
 			_mComm.IsWaitingInfo = true;
 			_mComm.SendString("INFO?", true);
 			
-			// Blocks here until the comm layer clears IsWaitingInfo after the INFO? reply arrives.
-			// DoEvents keeps the form painting meanwhile. If no reply ever clears the flag, this
-			// loop does not end.
-			while (_mComm.IsWaitingInfo) {
+			// Blocks here until the comm layer clears IsWaitingInfo after the INFO? reply arrives,
+			// for at most the time a connection waits for it. DoEvents keeps the form painting
+			// meanwhile. Without a reply the receive goes on, and fails there if the link is gone.
+			int waitingCounter = 0;
+			int maxTime = _mComm.ConnectionMode == JalvirixComm.Enums.ConnMode.Serial ? CONNECTION_TIMEOUT_SERIAL : CONNECTION_TIMEOUT_TCP;
+			while (_mComm.IsWaitingInfo && waitingCounter++ < maxTime / 100) {
 				Thread.Sleep(100);
 				Application.DoEvents();
 			}

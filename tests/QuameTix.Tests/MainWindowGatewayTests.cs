@@ -229,6 +229,46 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void ReceiveGoesOnWhenTheGatewayDoesNotAnswerItsInformationRequest()
+        {
+            // A gateway that answers the connection's information request but the receive's only 20 s later.
+            string info = File.ReadLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices.txt")).First(l => l.StartsWith("gatewayName="));
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                {
+                    var reader = new StreamReader(client.GetStream());
+                    var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                    int infos = 0;
+                    for (string line; (line = reader.ReadLine()) != null;)
+                    {
+                        if (line.StartsWith("LOGIN"))
+                            writer.WriteLine("LOGIN:OK");
+                        else if (line == "INFO?")
+                        {
+                            if (infos++ > 0)
+                                Thread.Sleep(20000);
+                            writer.WriteLine(info + "\r\nEND");
+                        }
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            WithConnectedProject((main, gateway) =>
+            {
+                Find<Control>(main, "tb_connectionDevice").Text = "127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+                Call(main, "b_connect_Click", null, EventArgs.Empty);
+                WaitFor(() => Find<Control>(main, "l_connected").Text == "Connected");
+                main.GetType().GetField("saveProjectPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, Path.Combine(Path.GetTempPath(), "Plant." + JalvirixOem.ProjectExtension));
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                Call(main, "b_receive_Click", null, EventArgs.Empty);
+                Assert.True(watch.ElapsedMilliseconds < 15000);
+            });
+            listener.Stop();
+        }
+
+        [Fact]
         public void ConsoleCommandsAndTheGatewaysAnswersShowInTheDiagnosticTraces()
         {
             WithConnectedProject((main, gateway) =>
