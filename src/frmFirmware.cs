@@ -464,11 +464,11 @@ namespace QuameTix
             // The caller's reference is replaced before any check, so on a false return it holds
             // an empty or partly filled record rather than the previous firmware info.
             newInfo = new DiscoveredDevice();
-            // The whole file is read although only the first 128 bytes are used; a missing or
-            // locked file throws here, outside the try, into the caller.
-            byte[] fileHeader = System.IO.File.ReadAllBytes(filePath);
             try
             {
+                // The whole file is read although only the first 128 bytes are used; a missing or
+                // locked file throws here, which the catch below turns into a false return.
+                byte[] fileHeader = System.IO.File.ReadAllBytes(filePath);
                 // The header is valid only when a CRC-16/CCITT over its first 128 bytes, with the
                 // stored CRC among them, comes out zero. A file shorter than 128 bytes makes the
                 // indexer throw, which the catch below turns into a false return.

@@ -96,6 +96,16 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void MissingFirmwareFileIsNotTaken()
+        {
+            using (var form = new frmFirmware(_comm, new DiscoveredDevice(), Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin")))
+            {
+                Answering(form.Show);
+                Assert.False(((Button)Find(form, "b_sendFirmware")).Enabled);
+            }
+        }
+
+        [Fact]
         public void UnknownFirmwareAndTemplatesAreReportedNotFound()
         {
             Assert.Null(JalvirixServer.GetFirmwareLastVersion("IBOX-BAC-KNX", "7", "MAPS", out ServerError firmwareError));
