@@ -240,6 +240,24 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void DatePickerPopupOpensOnAnEmptyText()
+        {
+            using (var form = new Form())
+            {
+                var picker = new QuameTix.Forms.Controls.DatePicker.AdvancedDatePicker();
+                form.Controls.Add(picker);
+                form.Show();
+                picker.Controls.OfType<Button>().First().PerformClick();
+                var popup = Application.OpenForms.OfType<QuameTix.Forms.Controls.DatePicker.frmDatePicker>().Single();
+                Application.DoEvents();
+                popup.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                Application.DoEvents();
+
+                Assert.StartsWith(string.Join("/", System.DateTime.Today.Day, System.DateTime.Today.Month, System.DateTime.Today.Year, ""), picker.Text);
+            }
+        }
+
+        [Fact]
         public void SaveDialogAskedFromAnotherThreadIsShownOnTheMainWindowsThread()
         {
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Received.dimaps");

@@ -41,10 +41,12 @@ namespace QuameTix.Forms.Controls.DatePicker
             frmDatePicker popup = new frmDatePicker(HeaderColor, AllowCheckboxes);   // create new frmDatePicker object
             popup.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.OnPopupClosed); 
             popup.cmb_Cal = new System.Windows.Forms.DateTimePicker();               // reset time value
-            popup.cmb_Cal.Value = ParseDateTimeFromAdvancedText(this.Text);
-            // Text needs at least four slash-separated parts, and numeric fields must parse.
-            // Otherwise the switches below throw.
-            string[] dateParts = this.Text.Split('/');
+            // A text of fewer than four slash-separated parts, such as an empty one, is read as
+            // today's date.
+            string text = this.Text.Split('/').Length < 4 ? string.Join("/", System.DateTime.Now.Day, System.DateTime.Now.Month, System.DateTime.Now.Year, "") : this.Text;
+            popup.cmb_Cal.Value = ParseDateTimeFromAdvancedText(text);
+            // Numeric fields must parse. Otherwise the switches below throw.
+            string[] dateParts = text.Split('/');
             // Modes are reset first so that only a matching keyword changes them.
             popup.DaysMode = DaysSelectionMode.DEFAULT;
             popup.MonthsMode = MonthsSelectionMode.DEFAULT;
