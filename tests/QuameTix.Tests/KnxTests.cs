@@ -87,6 +87,7 @@ namespace QuameTix.Tests
             Assert.Equal("15.15.255", JalvirixKnx.ConvertKNXPhysicalAddressToString(65535));
             Assert.Equal(-1, JalvirixKnx.ConvertStringToPhysicalKNXAddress("16.1.1"));
             Assert.Equal(-1, JalvirixKnx.ConvertStringToPhysicalKNXAddress("1.1"));
+            Assert.Equal(40000, JalvirixKnx.ConvertStringToPhysicalKNXAddress("40000"));
         }
 
         #endregion Group addresses

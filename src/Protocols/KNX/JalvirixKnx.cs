@@ -293,7 +293,7 @@ namespace QuameTix.Protocols.KNX
                 //if single direction
                 if (!s.Contains(separator))
                 {
-                    return (Int16)Convert.ToInt32(s);
+                    return (UInt16)Convert.ToInt32(s);
                 }
 
                 // The validation above guarantees exactly three numeric parts here.
