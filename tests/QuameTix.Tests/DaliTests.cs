@@ -55,6 +55,29 @@ namespace QuameTix.Tests
             return external;
         }
 
+        /// <summary>The KNX-, Modbus- and BACnet-DALI projects in turn, each with the DALI side of
+        /// xml read and its signals made.</summary>
+        private static IEnumerable<Project> DaliProjects(string xml = PROTOCOL_XML)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            Project[] projects =
+            {
+                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
+                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
+                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
+            };
+            foreach (Project project in projects)
+            {
+                project.UpdateNeedSave += (s, e) => { };
+                project.UpdateSignalsGridView += (s, e) => { };
+                project.StopUpdateSignalsGridView += (s, e) => { };
+                project.ParseExternalProtocol(doc.DocumentElement);
+                project.RecreateSignals(new Version("0.0.0.0"));
+                yield return project;
+            }
+        }
+
         /// <summary>The external protocol as the project file keeps it, read back.</summary>
         private static ExternalDali SaveAndReload(ExternalDali external)
         {
@@ -441,20 +464,8 @@ namespace QuameTix.Tests
         [Fact]
         public void EachProjectMakesTheSignalsOfItsDaliPorts()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(PROTOCOL_XML);
-            Project[] projects =
+            foreach (Project project in DaliProjects())
             {
-                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
-                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
-                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
-            };
-            foreach (Project project in projects)
-            {
-                project.UpdateNeedSave += (s, e) => { };
-                project.UpdateSignalsGridView += (s, e) => { };
-                project.ParseExternalProtocol(doc.DocumentElement);
-                project.RecreateSignals(new Version("0.0.0.0"));
                 ExternalDali external = Field<ExternalDali>(project, "mExternal");
                 List<DaliObject> signals = external._dlObjects;
 
@@ -478,21 +489,8 @@ namespace QuameTix.Tests
         [Fact]
         public void EcgAddedAndSensorClonedInTheEcgListGetTheirSignalsAsWhenChecked()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(PROTOCOL_XML);
-            Project[] projects =
+            foreach (Project project in DaliProjects())
             {
-                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
-                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
-                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
-            };
-            foreach (Project project in projects)
-            {
-                project.UpdateNeedSave += (s, e) => { };
-                project.UpdateSignalsGridView += (s, e) => { };
-                project.StopUpdateSignalsGridView += (s, e) => { };
-                project.ParseExternalProtocol(doc.DocumentElement);
-                project.RecreateSignals(new Version("0.0.0.0"));
                 ExternalDali external = Field<ExternalDali>(project, "mExternal");
                 using (frmExternalDali form = (frmExternalDali)project.LoadExternalForm())
                 {
@@ -545,21 +543,8 @@ namespace QuameTix.Tests
         [Fact]
         public void EcgTurnedOffOrRetypedInTheEcgListChangesOnlyItsOwnSignals()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(PROTOCOL_XML);
-            Project[] projects =
+            foreach (Project project in DaliProjects())
             {
-                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
-                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
-                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
-            };
-            foreach (Project project in projects)
-            {
-                project.UpdateNeedSave += (s, e) => { };
-                project.UpdateSignalsGridView += (s, e) => { };
-                project.StopUpdateSignalsGridView += (s, e) => { };
-                project.ParseExternalProtocol(doc.DocumentElement);
-                project.RecreateSignals(new Version("0.0.0.0"));
                 ExternalDali external = Field<ExternalDali>(project, "mExternal");
                 Func<DaliObject, bool> stairs = x => x.PortIndex == 0 && x.EcgIndex == 1 && (x.Type == DaliSignalType.ECG || x.Type == DaliSignalType.ERROR);
                 Func<DaliObject, bool> hall = x => x.PortIndex == 0 && x.EcgIndex == 0 && (x.Type == DaliSignalType.ECG || x.Type == DaliSignalType.ERROR);
@@ -593,22 +578,10 @@ namespace QuameTix.Tests
         [Fact]
         public void EcgOrInstanceRetypedWhileTurnedOffMarksTheProjectChanged()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(PROTOCOL_XML);
-            Project[] projects =
-            {
-                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
-                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
-                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
-            };
-            foreach (Project project in projects)
+            foreach (Project project in DaliProjects())
             {
                 int changes = 0;
                 project.UpdateNeedSave += (s, e) => changes++;
-                project.UpdateSignalsGridView += (s, e) => { };
-                project.StopUpdateSignalsGridView += (s, e) => { };
-                project.ParseExternalProtocol(doc.DocumentElement);
-                project.RecreateSignals(new Version("0.0.0.0"));
                 ExternalDali external = Field<ExternalDali>(project, "mExternal");
                 using (frmExternalDali form = (frmExternalDali)project.LoadExternalForm())
                 {
@@ -641,20 +614,8 @@ namespace QuameTix.Tests
         [Fact]
         public void InstanceTurnedOffGetsNoSignalsWhenItsPortIsRebuilt()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(PROTOCOL_XML.Replace("InstanceNumber='1' Enabled='True'", "InstanceNumber='1' Enabled='False'"));
-            Project[] projects =
+            foreach (Project project in DaliProjects(PROTOCOL_XML.Replace("InstanceNumber='1' Enabled='True'", "InstanceNumber='1' Enabled='False'")))
             {
-                new ProjectKnxDali(Internal_Protocol.KNX, External_Protocol.DALI, false),
-                new ProjectMbsDali(Internal_Protocol.MBS, External_Protocol.DALI, false),
-                new ProjectBacnetDali(Internal_Protocol.BACNET, External_Protocol.DALI, false),
-            };
-            foreach (Project project in projects)
-            {
-                project.UpdateNeedSave += (s, e) => { };
-                project.UpdateSignalsGridView += (s, e) => { };
-                project.ParseExternalProtocol(doc.DocumentElement);
-                project.RecreateSignals(new Version("0.0.0.0"));
                 ExternalDali external = Field<ExternalDali>(project, "mExternal");
                 Assert.DoesNotContain(external._dlObjects, x => x.Type == DaliSignalType.INSTANCE);
                 Assert.Equal(Enumerable.Range(0, external._dlObjects.Count), external._dlObjects.Select(x => x.ConfigID));
