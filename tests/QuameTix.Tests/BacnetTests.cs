@@ -578,6 +578,20 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void NotificationClassRecipientKeepsItsConfirmedNotificationsWhenTheWindowIsSaved()
+        {
+            var bac = Server();
+            var nc = new NotificationClassObject() { Name = "Alarms", TypeIndex = BacnetType.NC, BacInstance = 1,
+                Priority = new[] { 100, 110, 120 }, BacDestinationArray = new List<BacNetDestination>() };
+            BacNetDestination dest = JalvirixBACnet.CreateDefaultBACDestination(nc.BacDestinationArray);
+            dest.IssueConfirmedNotifications = true;
+            nc.BacDestinationArray.Add(dest);
+            bac.NcList.Add(nc);
+            WithDialog<frmNC>(bac.ManageNotificationClass, f => Click(f, "b_save"));
+            Assert.True(Assert.Single(Assert.Single(SavedAndReadBack(bac).NcList).BacDestinationArray).IssueConfirmedNotifications);
+        }
+
+        [Fact]
         public void NotificationClassKeepsTheFirstPriorityTypedAndAnObjectSavedWithNoClassPickedHasNone()
         {
             var bac = Server();

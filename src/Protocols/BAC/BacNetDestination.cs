@@ -39,8 +39,7 @@ namespace QuameTix.Protocols.BAC
         public bool IsBroadcast { get; set; }
 
         /// <summary>
-        /// Copies every property except IssueConfirmedNotifications, which keeps its default of
-        /// false. The byte arrays are shared with the source, not duplicated.
+        /// Copies every property. The byte arrays are shared with the source, not duplicated.
         /// </summary>
         public BacNetDestination(BacNetDestination baseObject)
         {
@@ -62,6 +61,7 @@ namespace QuameTix.Protocols.BAC
             Transitions = baseObject.Transitions;
             ValidDays = baseObject.ValidDays;
             RecipientOtherAddress = baseObject.RecipientOtherAddress;
+            IssueConfirmedNotifications = baseObject.IssueConfirmedNotifications;
 
         }
 
