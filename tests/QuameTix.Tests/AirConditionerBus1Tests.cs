@@ -422,6 +422,49 @@ namespace QuameTix.Tests
         }
 
         [Fact]
+        public void MeExportToAnExistingFileReplacesIt()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            Gateway gateway = StartGateway(out V6CommObject comm);
+            var answered = new HashSet<Form>();
+            try
+            {
+                MeController controller = MeController.CreateDefault(0);
+                using (frmDiscoverMe form = new frmDiscoverMe(comm, controller, 50))
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    form.Show();
+                    Click(form, "b_scanStart_Click");
+                    WaitFor(() => form.dgv_groups.Rows.Count == 2 && !ThreadRunning(form, "scanningTimeout"));
+                    // The save dialog is given the file, and its replace prompt answered Yes.
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && answered.Add(f)).ToList())
+                        {
+                            if (open.GetType().Name == "DialogForm")
+                                MainWindowGatewayTests.ChooseFile(open, file);
+                            else if (open.GetType().Name.Contains("MessageBox"))
+                                open.DialogResult = DialogResult.Yes;
+                        }
+                    };
+                    timer.Start();
+                    Click(form, "b_exportConfig_Click");
+                    string[] first = File.ReadAllLines(file);
+                    Click(form, "b_exportConfig_Click");
+
+                    Assert.Equal(3, first.Length);
+                    Assert.Equal(first, File.ReadAllLines(file));
+                }
+            }
+            finally
+            {
+                comm.Disconnect();
+                gateway.Stop();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void MeGroupsEnabledInTheFormAreSavedInTheProjectAndReadBack()
         {
             ExternalME external = new ExternalME(false);

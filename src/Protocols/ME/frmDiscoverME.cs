@@ -961,8 +961,8 @@ namespace QuameTix.Protocols.ME
             {
                 return;
             }
-            // The controller line is appended first, so it comes before all group lines in the
-            // file.
+            // The controller line is written first, replacing any earlier content of the file, and
+            // the group lines are appended after it.
             CreateControllerFileLine(saveFile);
             CreateGroupFileLines(saveFile);
         }
@@ -975,9 +975,8 @@ namespace QuameTix.Protocols.ME
                 + _controller.IP.ToString() + ";"
                 + _controller.model.ToString();
             string[] lines = { controllerLine };
-            // AppendAllLines adds to the end of an existing file rather than replacing it, so
-            // exporting twice to one file keeps both copies.
-            System.IO.File.AppendAllLines(filePath, lines);
+            // WriteAllLines replaces an existing file, so exporting twice to one file keeps one copy.
+            System.IO.File.WriteAllLines(filePath, lines);
         }
 
         private void CreateGroupFileLines(string filePath)
