@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -359,6 +360,26 @@ namespace QuameTix.Tests
                 Assert.False(calibration.SetCalibrationParamsFromRows(grid.Rows, 10, false));
             }
             Assert.Equal(new[] { "150/200", "350/600", "-1/-1" }, calibration.Measures.Select(x => x.Lux + "/" + x.Raw));
+        }
+
+        [Fact]
+        public void CalibrationSavedUnderACommaCultureKeepsItsFractionalLux()
+        {
+            ExternalDali external = LoadExternal();
+            external._portsList[0].InputDeviceList[0].Instances[0].LightConfig.Calibration.Measures[0].Lux = 150.5m;
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                XmlDocument doc = new XmlDocument();
+                doc.AppendChild(external.GetXMLProtocol(doc.CreateElement("ExternalProtocol"), doc));
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Assert.Equal(150.5m, LoadExternal(doc.OuterXml)._portsList[0].InputDeviceList[0].Instances[0].LightConfig.Calibration.Measures[0].Lux);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using QuameTix.Protocols.DALI.External.Inputs;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -62,8 +63,8 @@ namespace QuameTix.Protocols.DALI.Inputs
                 {
                     CalibrationMeasure m = new CalibrationMeasure();
                     // Missing Lux or Raw attributes throw here; there is no default.
-                    m.Lux = Convert.ToDecimal(measureNode.Attributes["Lux"].Value);
-                    m.Raw = Convert.ToDecimal(measureNode.Attributes["Raw"].Value);
+                    m.Lux = Convert.ToDecimal(measureNode.Attributes["Lux"].Value, CultureInfo.InvariantCulture);
+                    m.Raw = Convert.ToDecimal(measureNode.Attributes["Raw"].Value, CultureInfo.InvariantCulture);
                     _measures.Add(m);
                 }
             }
@@ -86,10 +87,9 @@ namespace QuameTix.Protocols.DALI.Inputs
             foreach (CalibrationMeasure m in _measures)
             {
                 XmlElement mNode = xDoc.CreateElement("Measure");
-                // Written with the current culture's decimal separator, and read back with
-                // Convert.ToDecimal in the same culture.
-                mNode.SetAttribute("Lux", m.Lux.ToString());
-                mNode.SetAttribute("Raw", m.Raw.ToString());
+                // Written with InvariantCulture, as the XmlNode constructor reads them.
+                mNode.SetAttribute("Lux", m.Lux.ToString(CultureInfo.InvariantCulture));
+                mNode.SetAttribute("Raw", m.Raw.ToString(CultureInfo.InvariantCulture));
                 instanceCalibrationNode.AppendChild(mNode);
             }
 
