@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 
@@ -77,7 +78,7 @@ namespace QuameTix.Protocols.DALI
             Index = JalvirixXML.GetAttributeWithDefault(node, "Index", index);
             PortIndex = JalvirixXML.GetAttributeWithDefault(node, "PortIndex", 0);
             WorkingMode = (DaliBiMode)Convert.ToInt32(node.Attributes["Mode"].Value);
-            Level = Convert.ToDouble(node.Attributes["Level"].Value);
+            Level = Convert.ToDouble(node.Attributes["Level"].Value, CultureInfo.InvariantCulture);
             Scene = Convert.ToInt32(node.Attributes["Scene"].Value);
             SwitchMode = (DaliBiSwitchMode)Convert.ToInt32(node.Attributes["SwitchingMode"].Value);
             CyclicSending = JalvirixXML.GetAttributeWithDefault(node, "CyclicSending", false);
@@ -97,7 +98,7 @@ namespace QuameTix.Protocols.DALI
             eleBI.SetAttribute("Index", Index.ToString());
             eleBI.SetAttribute("PortIndex", PortIndex.ToString());
             eleBI.SetAttribute("Mode", ((int)WorkingMode).ToString());
-            eleBI.SetAttribute("Level", Level.ToString());
+            eleBI.SetAttribute("Level", Level.ToString(CultureInfo.InvariantCulture));
             eleBI.SetAttribute("Scene", Scene.ToString());
             eleBI.SetAttribute("SwitchingMode", ((int)SwitchMode).ToString());
             eleBI.SetAttribute("CyclicSending", CyclicSending.ToString());

@@ -1,6 +1,7 @@
 using QuameTix.JalvirixUtils;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -94,13 +95,13 @@ namespace QuameTix.Protocols.DALI
                 PortType = (DaliPortType)Convert.ToInt32(JalvirixXML.GetAttributeWithDefault(ecgNode, "Port", "0"));
                 ShortAddress = Convert.ToInt32(ecgNode.Attributes["ShortAddress"].Value);
                 Groups = JalvirixDali.GetGroupsFromString((ecgNode.Attributes["Groups"].Value.ToString()));
-                MinLevel = Convert.ToDouble(ecgNode.Attributes["MinLevel"].Value);
-                MaxLevel = Convert.ToDouble(ecgNode.Attributes["MaxLevel"].Value);
+                MinLevel = Convert.ToDouble(ecgNode.Attributes["MinLevel"].Value, CultureInfo.InvariantCulture);
+                MaxLevel = Convert.ToDouble(ecgNode.Attributes["MaxLevel"].Value, CultureInfo.InvariantCulture);
                 PowerDisabled = Convert.ToBoolean(ecgNode.Attributes["PowerDisabled"].Value);
-                PowerLevel = Convert.ToDouble(ecgNode.Attributes["PowerLevel"].Value);
+                PowerLevel = Convert.ToDouble(ecgNode.Attributes["PowerLevel"].Value, CultureInfo.InvariantCulture);
                 FailDisabled = Convert.ToBoolean(ecgNode.Attributes["FailDisabled"].Value);
-                FailLevel = Convert.ToDouble(ecgNode.Attributes["FailLevel"].Value);
-                PhysicalMin = Convert.ToDouble(ecgNode.Attributes["PhysicalMin"].Value);
+                FailLevel = Convert.ToDouble(ecgNode.Attributes["FailLevel"].Value, CultureInfo.InvariantCulture);
+                PhysicalMin = Convert.ToDouble(ecgNode.Attributes["PhysicalMin"].Value, CultureInfo.InvariantCulture);
 
                 FadeRate = (DaliEcgFadeRate)Convert.ToInt32(ecgNode.Attributes["FadeRate"].Value);
                 FadeTime = (DaliEcgFadeTime)Convert.ToInt32(ecgNode.Attributes["FadeTime"].Value);
@@ -303,9 +304,9 @@ namespace QuameTix.Protocols.DALI
                 WeeksDurationTest = Convert.ToInt32(emgNode.Attributes["WeeksDurationTest"].Value);
                 DaysFunctionTest = Convert.ToInt32(emgNode.Attributes["DaysFunctionTest"].Value);
                 EmgLevelAvailable = Convert.ToBoolean(emgNode.Attributes["EmergencyLevelEnabled"].Value);
-                EmgLevel = Convert.ToDouble(emgNode.Attributes["EmergencyLevel"].Value);
-                MinEmgLevel = Convert.ToDouble(emgNode.Attributes["MinEmergencyLevel"].Value);
-                MaxEmgLevel = Convert.ToDouble(emgNode.Attributes["MaxEmergencyLevel"].Value);
+                EmgLevel = Convert.ToDouble(emgNode.Attributes["EmergencyLevel"].Value, CultureInfo.InvariantCulture);
+                MinEmgLevel = Convert.ToDouble(emgNode.Attributes["MinEmergencyLevel"].Value, CultureInfo.InvariantCulture);
+                MaxEmgLevel = Convert.ToDouble(emgNode.Attributes["MaxEmergencyLevel"].Value, CultureInfo.InvariantCulture);
             }
         }
 

@@ -257,9 +257,9 @@ namespace QuameTix.Protocols.DALI
             node.SetAttribute("WeeksDurationTest", ecg.WeeksDurationTest.ToString());
             node.SetAttribute("DaysFunctionTest", ecg.DaysFunctionTest.ToString());
             node.SetAttribute("EmergencyLevelEnabled", ecg.EmgLevelAvailable.ToString());
-            node.SetAttribute("EmergencyLevel", ecg.EmgLevel.ToString());
-            node.SetAttribute("MinEmergencyLevel", ecg.MinEmgLevel.ToString());
-            node.SetAttribute("MaxEmergencyLevel", ecg.MaxEmgLevel.ToString());
+            node.SetAttribute("EmergencyLevel", ecg.EmgLevel.ToString(CultureInfo.InvariantCulture));
+            node.SetAttribute("MinEmergencyLevel", ecg.MinEmgLevel.ToString(CultureInfo.InvariantCulture));
+            node.SetAttribute("MaxEmergencyLevel", ecg.MaxEmgLevel.ToString(CultureInfo.InvariantCulture));
             return node;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -934,7 +935,7 @@ namespace QuameTix.Protocols.DALI.External
                 myDaliPort.ChannelID = Convert.ToInt32(JalvirixXML.GetAttributeWithDefault(portNode, "ChannelID", myDaliPort.Index.ToString()));
                 myDaliPort.UpdateOnInit = Convert.ToBoolean(portNode.SelectSingleNode("UpdateOnInit").InnerText.ToString());
                 myDaliPort.PowerBus = Convert.ToBoolean(JalvirixXML.GetInnerTextWithDefault(portNode, "PowerBus", "True"));
-                myDaliPort.FailSafeLevel = Convert.ToSingle(JalvirixXML.GetInnerTextWithDefault(portNode, "FailSafeLevel", "100"));
+                myDaliPort.FailSafeLevel = Convert.ToSingle(JalvirixXML.GetInnerTextWithDefault(portNode, "FailSafeLevel", "100"), CultureInfo.InvariantCulture);
                 myDaliPort.EnabledFailsafe = Convert.ToBoolean(JalvirixXML.GetInnerTextWithDefault(portNode, "FailSafeEnabled", "False"));
                 myDaliPort.FailSignalMode = (DALIFailSignalMode)Convert.ToInt32(JalvirixXML.GetInnerTextWithDefault(portNode, "FailSignalMode", "0"));
                 myDaliPort.EnableInstEvents = Convert.ToBoolean(JalvirixXML.GetInnerTextWithDefault(portNode, "EnableInstanceEvent", "True"));
@@ -1065,7 +1066,7 @@ namespace QuameTix.Protocols.DALI.External
             elNode.AppendChild(xmlAuxNode);
 
             xmlAuxNode = xDoc.CreateElement("FailSafeLevel");
-            xmlAuxNode.InnerText = _portsList[portIndex].FailSafeLevel.ToString();
+            xmlAuxNode.InnerText = _portsList[portIndex].FailSafeLevel.ToString(CultureInfo.InvariantCulture);
             elNode.AppendChild(xmlAuxNode);
 
             xmlAuxNode = xDoc.CreateElement("FailSafeEnabled");
@@ -1137,13 +1138,13 @@ namespace QuameTix.Protocols.DALI.External
             xmleleMain.SetAttribute("Type", ((int)ecg.Type).ToString());
             xmleleMain.SetAttribute("Port", ((int)ecg.PortType).ToString());
             xmleleMain.SetAttribute("ShortAddress", ecg.ShortAddress.ToString());
-            xmleleMain.SetAttribute("PhysicalMin", ecg.PhysicalMin.ToString());
-            xmleleMain.SetAttribute("MinLevel", ecg.MinLevel.ToString());
-            xmleleMain.SetAttribute("MaxLevel", ecg.MaxLevel.ToString());
+            xmleleMain.SetAttribute("PhysicalMin", ecg.PhysicalMin.ToString(CultureInfo.InvariantCulture));
+            xmleleMain.SetAttribute("MinLevel", ecg.MinLevel.ToString(CultureInfo.InvariantCulture));
+            xmleleMain.SetAttribute("MaxLevel", ecg.MaxLevel.ToString(CultureInfo.InvariantCulture));
             xmleleMain.SetAttribute("PowerDisabled", ecg.PowerDisabled.ToString());
-            xmleleMain.SetAttribute("PowerLevel", ecg.PowerLevel.ToString());
+            xmleleMain.SetAttribute("PowerLevel", ecg.PowerLevel.ToString(CultureInfo.InvariantCulture));
             xmleleMain.SetAttribute("FailDisabled", ecg.FailDisabled.ToString());
-            xmleleMain.SetAttribute("FailLevel", ecg.FailLevel.ToString());
+            xmleleMain.SetAttribute("FailLevel", ecg.FailLevel.ToString(CultureInfo.InvariantCulture));
             xmleleMain.SetAttribute("FadeRate", ((int)ecg.FadeRate).ToString());
             xmleleMain.SetAttribute("FadeTime", ((int)ecg.FadeTime).ToString());
             xmleleMain.SetAttribute("Groups", JalvirixDali.GetStringFromGroups(ecg.Groups));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.Xml;
 using System.Windows.Forms;
@@ -476,7 +477,7 @@ namespace QuameTix.Protocols.DALI.Inputs
         {
             IlumEvEnabled = Convert.ToBoolean(JalvirixXML.GetAttributeWithDefault(lightNode, "Illumination", "False"));
             ReportTime = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(lightNode, "ReportTime", "False"));
-            DeadTime = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(lightNode, "DeadTime", "False"));
+            DeadTime = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(lightNode, "DeadTime", "False"), CultureInfo.InvariantCulture);
             HysteresisMin = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(lightNode, "HysteresisMin", "False"));
             Hysteresis = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(lightNode, "Hysteresis", "False"));
             ReportTimeEnabled = Convert.ToBoolean(JalvirixXML.GetAttributeWithDefault(lightNode, "ReportTimeEnabled", "True"));
@@ -495,7 +496,7 @@ namespace QuameTix.Protocols.DALI.Inputs
             aLightConfig = xDoc.CreateElement("LightConfig");
             aLightConfig.SetAttribute("Illumination", IlumEvEnabled.ToString());
             aLightConfig.SetAttribute("ReportTime", ReportTime.ToString());
-            aLightConfig.SetAttribute("DeadTime", DeadTime.ToString());
+            aLightConfig.SetAttribute("DeadTime", DeadTime.ToString(CultureInfo.InvariantCulture));
             aLightConfig.SetAttribute("HysteresisMin", HysteresisMin.ToString());
             aLightConfig.SetAttribute("Hysteresis", Hysteresis.ToString());
             aLightConfig.SetAttribute("ReportTimeEnabled", ReportTimeEnabled.ToString());
@@ -696,7 +697,7 @@ namespace QuameTix.Protocols.DALI.Inputs
             NoMovementEvEnabled = Convert.ToBoolean(JalvirixXML.GetAttributeWithDefault(occNode, "NoMovement", "False"));
             HoldTime = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(occNode, "HoldTime", "False"));
             ReportTime = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(occNode, "ReportTime", "False"));
-            DeadTime = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(occNode, "DeadTime", "False"));
+            DeadTime = Convert.ToSingle(JalvirixXML.GetAttributeWithDefault(occNode, "DeadTime", "False"), CultureInfo.InvariantCulture);
             HoldTimeEnabled = Convert.ToBoolean(JalvirixXML.GetAttributeWithDefault(occNode, "HoldTimeEnabled", "True"));
             ReportTimeEnabled = Convert.ToBoolean(JalvirixXML.GetAttributeWithDefault(occNode, "ReportTimeEnabled", "True"));
         }
@@ -718,7 +719,7 @@ namespace QuameTix.Protocols.DALI.Inputs
             aOccConfig.SetAttribute("NoMovement", NoMovementEvEnabled.ToString());
             aOccConfig.SetAttribute("HoldTime", HoldTime.ToString());
             aOccConfig.SetAttribute("ReportTime", ReportTime.ToString());
-            aOccConfig.SetAttribute("DeadTime", DeadTime.ToString());
+            aOccConfig.SetAttribute("DeadTime", DeadTime.ToString(CultureInfo.InvariantCulture));
             aOccConfig.SetAttribute("HoldTimeEnabled", HoldTimeEnabled.ToString());
             aOccConfig.SetAttribute("ReportTimeEnabled", ReportTimeEnabled.ToString());
 
